@@ -1,0 +1,27 @@
+using System.ComponentModel;
+using System.Drawing;
+using System.Windows.Forms;
+
+public class Cbutton_matrix_Q1S
+{
+	public MyPanel @base = new MyPanel();
+
+	/// <summary>
+	/// This default is not used by the members shown; placement comes from parent1 and parent2.
+	/// </summary>
+	public Point location = new Point(720, 130);
+
+	public Control parent1 = new Control();
+
+	public Control parent2 = new Control();
+
+	public MyLabel titlel = new MyLabel();
+
+	public static Label[] l;
+
+	public static Label[] lp;
+
+	public CQ1S_setting Q1S_setting = new CQ1S_setting();
+
+	public BackgroundWorker update_worker = new BackgroundWorker();
+}
