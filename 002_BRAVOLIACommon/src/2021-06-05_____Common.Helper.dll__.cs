@@ -2,16 +2,12 @@ using Aliyun.Acs.Core;
 using Aliyun.Acs.Core.Exceptions;
 using Aliyun.Acs.Core.Http;
 using Aliyun.Acs.Core.Profile;
-using Aliyun.Acs.Vod.Model.V20170321;
 using Aliyun.OSS;
 using AlibabaCloud.SDK.Dysmsapi20170525;
 using AlibabaCloud.SDK.Dysmsapi20170525.Models;
-using AlibabaCloud.TeaUtil;
-using AlibabaCloud.TeaUtil.Models;
 using Microsoft.IO;
 using Newtonsoft.Json;
 using Newtonsoft.Json.Linq;
-using NPinyin;
 using NPOI.HSSF.UserModel;
 using NPOI.SS.UserModel;
 using NPOI.XSSF.UserModel;
@@ -28,7 +24,6 @@ using System.Text;
 using System.Web;
 using System.Web.UI;
 using System.Windows.Forms;
-using ThoughtWorks.QRCode.Codec;
 
 
 namespace BRAVOLIA.Common
@@ -114,7 +109,7 @@ namespace BRAVOLIA.Common
                     {
                         // The folder must exist first because ffmpeg writes straight to
                         // NewVideoPath.
-                        FileHelper.CreateDir(FileHelper.GetFolderPath(NewVideoPath));   //创建目录
+                        FileHelper.CreateDir(FileHelper.GetFolderPath(NewVideoPath), true);   //创建目录
                         // A null input format lets ffmpeg detect the source container. The output
                         // is always mp4.
                         ffMpegconvert.ConvertMedia(VIdeoPath, null, NewVideoPath, "mp4", ffConvertSettings);
@@ -191,7 +186,7 @@ namespace BRAVOLIA.Common
 
                     if (is_change == true)
                     {
-                        FileHelper.CreateDir(FileHelper.GetFolderPath(NewVideoPath));   //创建目录
+                        FileHelper.CreateDir(FileHelper.GetFolderPath(NewVideoPath), true);   //创建目录
                         ffMpegconvert.ConvertMedia(VIdeoPath, null, NewVideoPath, "mp4", ffConvertSettings);
                         return true;
                     }
@@ -268,7 +263,7 @@ namespace BRAVOLIA.Common
 
                     if (is_change == true)
                     {
-                        FileHelper.CreateDir(FileHelper.GetFolderPath(NewVideoPath));   //创建目录
+                        FileHelper.CreateDir(FileHelper.GetFolderPath(NewVideoPath), true);   //创建目录
                         ffMpegconvert.ConvertMedia(VIdeoPath, null, NewVideoPath, "mp4", ffConvertSettings);
                         return true;
                     }
@@ -417,7 +412,7 @@ namespace BRAVOLIA.Common
                     base64str = base64str.Substring(base64str.IndexOf(",") + 1);
                     string VideoPath = FullFilePath;
                     string FolderPath = FileHelper.GetFolderPath(FullFilePath);
-                    FileHelper.CreateDir(FolderPath, false);   //创建目录
+                    FileHelper.CreateDir(FolderPath, true);   //创建目录
 
 
                     // This overload does no space or '%' cleanup. Malformed base64 throws, is

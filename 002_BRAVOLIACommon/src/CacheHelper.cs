@@ -8,7 +8,7 @@ namespace BRAVOLIA.Common
     /// <summary>
     /// Cache帮助类
     /// </summary>
-    public class CacheHelper
+    public partial class CacheHelper
     {
         /// <summary>
         /// 获取缓存

@@ -19,10 +19,6 @@ namespace BRAVOLIA.Common
   /// </summary> 
   public class FileHelper
   {
-    //创建多级目录  
-    [DllImport("dbgHelp", SetLastError = true)]
-    private static extern bool MakeSureDirectoryPathExists(string FullFolderPath);
-
 
     /// <summary> 
     /// 判断是否为Web应用 
@@ -222,9 +218,9 @@ namespace BRAVOLIA.Common
       }
       else
       {
-        FullFolderPath = virtual_FolderPath.Replace("/", "\\");
+        FullFolderPath = virtual_FolderPath;
       }
-      return MakeSureDirectoryPathExists(FullFolderPath);
+      return Directory.CreateDirectory(FullFolderPath).Exists;
     }
 
     /// <summary> 

@@ -49,6 +49,7 @@ namespace PageCommon
             else
             {
                 UserId = LoginUser.UserId;
+                RoleID = LoginUser.RoleID;
                 if (UserId.ToString().Equals(adminid))
                 {
                     IsAdminRole = true;

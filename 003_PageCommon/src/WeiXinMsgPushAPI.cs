@@ -1,10 +1,6 @@
-using bravolia.Common.AutoZero;
-using bravolia.Common.PageParasManage;
-using bravolia.Dao;
 using bravolia.Model;
 using BRAVOLIA.Common;
 using Newtonsoft.Json;
-using Plat;
 using System;
 using System.Collections.Generic;
 using System.Data.SqlClient;

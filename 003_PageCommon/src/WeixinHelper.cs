@@ -285,9 +285,8 @@ namespace PageCommon
 
             string schoolIDText = SchoolID.ToLower().Replace("-", "");
 
-            // The whole raw response is cached per school for 7200 seconds without nextOpenId in
-            // the key, so later pages requested within that time get the cached first response.
-            if (CacheHelper.Get("wxapi/user/getuserlist"+ schoolIDText) == null || CacheHelper.Get("wxapi/user/getuserlist" + schoolIDText).ToString().Equals(""))
+            // The whole raw response is cached per school and page (nextOpenId) for 7200 seconds.
+            if (CacheHelper.Get("wxapi/user/getuserlist"+ schoolIDText + nextOpenId) == null || CacheHelper.Get("wxapi/user/getuserlist" + schoolIDText + nextOpenId).ToString().Equals(""))
             {
                 string url = string.Format("https://api.weixin.qq.com/cgi-bin/user/get?access_token={0}", GetAccessToken(SchoolID));
 
@@ -305,7 +304,7 @@ namespace PageCommon
                 // responses are cached too.
                 if (strResp.ToString().IndexOf("41001") == -1)
                 {
-                    CacheHelper.Insert("wxapi/user/getuserlist" + schoolIDText, strResp, 7200);
+                    CacheHelper.Insert("wxapi/user/getuserlist" + schoolIDText + nextOpenId, strResp, 7200);
                 }
                 else
                 {
@@ -314,7 +313,7 @@ namespace PageCommon
             }
             else
             {
-                strResp = CacheHelper.Get("wxapi/user/getuserlist" + schoolIDText).ToString();
+                strResp = CacheHelper.Get("wxapi/user/getuserlist" + schoolIDText + nextOpenId).ToString();
             }
 
             UserListJsonResult userlist = WeChatJsonHelper.JsonDeserialize<UserListJsonResult>(strResp);

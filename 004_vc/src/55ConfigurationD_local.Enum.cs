@@ -8,7 +8,7 @@ using System.Windows.Forms;
 /// Drop-down list of profile files in ini_path, with a draggable scroll bar. box holds all rows and
 /// is moved inside list, which clips it to 187 px. About six 38 px rows are visible.
 /// </summary>
-public class MyComboBoxB {
+public partial class MyComboBoxB {
     public Control parent = new Control();
     public ComboLabelB @base = new ComboLabelB();
     public CitemA itemA = new CitemA();
@@ -31,7 +31,7 @@ public class MyComboBoxB {
         @base.Location = new Point(location.X,location.Y - 191);
         @base.Size = new Size(208, 229);
         @base.BackgroundImageLayout = ImageLayout.Stretch;
-        @base.BackgroundImage = new Bitmap(Application.StartupPath + @"\images\MyComboBox\base.png");
+        @base.BackgroundImage = new Bitmap(Application.StartupPath + @"/images/MyComboBox/base.png");
         @base.MouseDown += LostFocus;
         @base.LostFocus += OnLostFocus;
         @base.MouseWheel += OnMouseWheel;
@@ -163,7 +163,7 @@ public class MyComboBoxB {
             }
         }
         // Row 0 always gets the default background, whether or not a default file exists.
-        itemC[0].@base.BackgroundImage = new Bitmap(Application.StartupPath + @"\images\MyComboBox\CitemB_default.png");
+        itemC[0].@base.BackgroundImage = new Bitmap(Application.StartupPath + @"/images/MyComboBox/CitemB_default.png");
         @base.Refresh();
         @base.Hide();
     }

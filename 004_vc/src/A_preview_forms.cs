@@ -92,7 +92,7 @@ public partial class Ccolor_FX_pro
 		{
 			case 12:
 				l.Size = new Size(54, 39);
-				l.BackgroundImage = new Bitmap(Application.StartupPath + "\\images\\Cwheels\\FX_pro_13color1.png");
+				l.BackgroundImage = new Bitmap(Application.StartupPath + "/images/Cwheels/FX_pro_13color1.png");
 				// The larger buttons open their picker 108 to the right and 150 below, so it
 				// clears the taller art.
 				Point location2 = new Point(location.X + 108, location.Y + 150);
@@ -101,28 +101,28 @@ public partial class Ccolor_FX_pro
 
 			case 13:
 				l.Size = new Size(54, 39);
-				l.BackgroundImage = new Bitmap(Application.StartupPath + "\\images\\Cwheels\\FX_pro_14color1.png");
+				l.BackgroundImage = new Bitmap(Application.StartupPath + "/images/Cwheels/FX_pro_14color1.png");
 				Point location3 = new Point(location.X + 108, location.Y + 150);
 				color_panel_A.location = location3;
 				break;
 
 			case 14:
 				l.Size = new Size(42, 53);
-				l.BackgroundImage = new Bitmap(Application.StartupPath + "\\images\\Cwheels\\FX_pro_15color1.png");
+				l.BackgroundImage = new Bitmap(Application.StartupPath + "/images/Cwheels/FX_pro_15color1.png");
 				Point location4 = new Point(location.X + 108, location.Y + 150);
 				color_panel_A.location = location4;
 				break;
 
 			case 15:
 				l.Size = new Size(54, 39);
-				l.BackgroundImage = new Bitmap(Application.StartupPath + "\\images\\Cwheels\\FX_pro_16color1.png");
+				l.BackgroundImage = new Bitmap(Application.StartupPath + "/images/Cwheels/FX_pro_16color1.png");
 				Point location5 = new Point(location.X + 108, location.Y + 150);
 				color_panel_A.location = location5;
 				break;
 
 			case 16:
 				l.Size = new Size(54, 39);
-				l.BackgroundImage = new Bitmap(Application.StartupPath + "\\images\\Cwheels\\FX_pro_17color1.png");
+				l.BackgroundImage = new Bitmap(Application.StartupPath + "/images/Cwheels/FX_pro_17color1.png");
 				Point location6 = new Point(location.X + 108, location.Y + 150);
 				color_panel_A.location = location6;
 				break;
@@ -134,7 +134,7 @@ public partial class Ccolor_FX_pro
 			case 21:
 			case 22:
 				l.Size = new Size(8, 8);
-				l.BackgroundImage = new Bitmap(Application.StartupPath + "\\images\\Cwheels\\speed1.png");
+				l.BackgroundImage = new Bitmap(Application.StartupPath + "/images/Cwheels/speed1.png");
 				// Speed lights are small, so the picker sits closer: 88 to the right and 115
 				// below.
 				Point location7 = new Point(location.X + 88, location.Y + 115);
@@ -144,7 +144,7 @@ public partial class Ccolor_FX_pro
 			case 0:
 			case 11:
 				l.Size = new Size(32, 32);
-				l.BackgroundImage = new Bitmap(Application.StartupPath + "\\images\\Cwheels\\color1.png");
+				l.BackgroundImage = new Bitmap(Application.StartupPath + "/images/Cwheels/color1.png");
 				// Indices 0 and 11 put the picker 15 pixels higher (118) than the default (133).
 				Point location1 = new Point(location.X + 100, location.Y + 118);
 				color_panel_A.location = location1;
@@ -152,7 +152,7 @@ public partial class Ccolor_FX_pro
 			
 			default:
 				l.Size = new Size(32, 32);
-				l.BackgroundImage = new Bitmap(Application.StartupPath + "\\images\\Cwheels\\color1.png");
+				l.BackgroundImage = new Bitmap(Application.StartupPath + "/images/Cwheels/color1.png");
 				Point location8 = new Point(location.X + 100, location.Y + 133);
 				color_panel_A.location = location8;
 				break;

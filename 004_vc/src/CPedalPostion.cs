@@ -73,21 +73,21 @@ public class CPedalPostion : Form
         StartPosition = FormStartPosition.Manual;
         this.Name = Ct.str[321];
         this.Shown += new EventHandler(this.OnShown);
-        this.Icon = new System.Drawing.Icon(Application.StartupPath + @"\images\" + "icon.ico");
+        this.Icon = new System.Drawing.Icon(Application.StartupPath + @"/images/" + "icon.ico");
 
 
         PedalDown.Size = new Size(155, 155);
         PedalDown.Location = new Point(25, 22);
         PedalDown.AutoSize = false;
         PedalDown.Font = new System.Drawing.Font("Source Han Sans SC Medium", 14F);
-        PedalDown.BackgroundImage = new Bitmap(Application.StartupPath + @"\images\Cpedal\" + "PedalDown1.png");
+        PedalDown.BackgroundImage = new Bitmap(Application.StartupPath + @"/images/Cpedal/" + "PedalDown1.png");
         this.form_panel.Controls.Add(this.PedalDown);
 
         PedalUp.Size = new Size(155, 155);
         PedalUp.Location = new Point(205, 22);
         PedalUp.AutoSize = false;
         PedalUp.Font = new System.Drawing.Font("Source Han Sans SC Medium", 14F);
-        PedalUp.BackgroundImage = new Bitmap(Application.StartupPath + @"\images\Cpedal\" + "PedalUp1.png");
+        PedalUp.BackgroundImage = new Bitmap(Application.StartupPath + @"/images/Cpedal/" + "PedalUp1.png");
         this.form_panel.Controls.Add(this.PedalUp);
 
         // Module1 helpers run after all controls are added, since they work on the finished form

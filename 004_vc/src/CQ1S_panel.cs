@@ -32,7 +32,7 @@ public class CQ1S_panel
 		}
 		l[0].Location = new Point(115, 38);
 		l[0].Size = new Size(50, 50);
-		((Label)l[0]).BackgroundImage = (Image)new Bitmap(Application.StartupPath + "\\images\\Q1S\\Q1S_icon.png");
+		((Label)l[0]).BackgroundImage = (Image)new Bitmap(Application.StartupPath + "/images/Q1S/Q1S_icon.png");
 		l[1].Location = new Point(166, 53);
 		((Label)l[1]).AutoSize = true;
 		l[1].Font = new Font("Source Han Sans SC Medium", 10.5f);
@@ -49,25 +49,25 @@ public class CQ1S_panel
 		// parent's size.
 		int num = -20 - l[3].Width;
 		l[3].Location = new Point(@base.Width + num, 38);
-		((Label)l[3]).BackgroundImage = (Image)new Bitmap(Application.StartupPath + "\\images\\setting_icon_off.png");
+		((Label)l[3]).BackgroundImage = (Image)new Bitmap(Application.StartupPath + "/images/setting_icon_off.png");
 		l[3].Hide();
 		l[4].Size = new Size(40, 40);
 		int num2 = -20 - l[4].Width;
 		// The manual icon goes 20 px left of the settings icon, even though the settings icon is
 		// hidden.
 		l[4].Location = new Point(l[3].Left + num2, 38);
-		((Label)l[4]).BackgroundImage = (Image)new Bitmap(Application.StartupPath + "\\images\\book_icon.png");
+		((Label)l[4]).BackgroundImage = (Image)new Bitmap(Application.StartupPath + "/images/book_icon.png");
 		l[5].Location = new Point(100, 88);
 		l[5].Size = new Size(1100, 2);
-		((Label)l[5]).BackgroundImage = (Image)new Bitmap(Application.StartupPath + "\\images\\info_lineA.png");
+		((Label)l[5]).BackgroundImage = (Image)new Bitmap(Application.StartupPath + "/images/info_lineA.png");
 		l[6].Location = new Point(208, 132);
 		l[6].Size = new Size(296, 413);
-		((Label)l[6]).BackgroundImage = (Image)new Bitmap(Application.StartupPath + "\\images\\Q1S\\Q1S_base.png");
+		((Label)l[6]).BackgroundImage = (Image)new Bitmap(Application.StartupPath + "/images/Q1S/Q1S_base.png");
 		// state must be added after l[2] has been sized, since its position is taken from
 		// l[2].Right.
 		@base.Controls.Add(state);
 		state.Location = new Point(l[2].Right, l[2].Top - 5);
-		state.Image = (Image)new Bitmap(Application.StartupPath + "\\images\\state_icon_red.png");
+		state.Image = (Image)new Bitmap(Application.StartupPath + "/images/state_icon_red.png");
 		state.wordcolor = Color.FromArgb(126, 255, 255, 255);
 		state.ForeColor = Color.FromArgb(0, 255, 255, 255);
 		((Label)state).Text = Ct.str[21];
@@ -92,7 +92,7 @@ public class CQ1S_panel
 			// When disconnected, the version is hidden and the badge moves left to sit right after
 			// the model name.
 			state.Location = new Point(l[1].Right, l[1].Top - 5);
-			state.Image = (Image)new Bitmap(Application.StartupPath + "\\images\\state_icon_red.png");
+			state.Image = (Image)new Bitmap(Application.StartupPath + "/images/state_icon_red.png");
 			((Label)state).Text = Ct.str[21];
 			state.Set();
 			state.Refresh();
@@ -101,7 +101,7 @@ public class CQ1S_panel
 		{
 			l[2].Show();
 			state.Location = new Point(l[2].Right, l[2].Top - 5);
-			state.Image = (Image)new Bitmap(Application.StartupPath + "\\images\\state_icon_green.png");
+			state.Image = (Image)new Bitmap(Application.StartupPath + "/images/state_icon_green.png");
 			((Label)state).Text = Ct.str[60];
 			state.Set();
 			state.Refresh();

@@ -37,7 +37,7 @@ public partial class CQ1S_setting
 			@base.Controls.Add((Control)switchl[i]);
 			switchl[i].Size = new Size(32, 16);
 			switchl[i].BackgroundImageLayout = ImageLayout.Stretch;
-			switchl[i].BackgroundImage = (Image)new Bitmap(Application.StartupPath + "\\images\\off_icon.png");
+			switchl[i].BackgroundImage = (Image)new Bitmap(Application.StartupPath + "/images/off_icon.png");
 			switchl[i].BackColor = Color.FromArgb(0, 255, 255, 255);
 			switchl[i].Left = 10;
 			switchl[i].Top = 50 + 26 * i;
@@ -46,7 +46,7 @@ public partial class CQ1S_setting
 		}
 		// Row 0 starts in the "on" image and row 1 stays "off", so the box opens with the first
 		// option selected.
-		switchl[0].BackgroundImage = (Image)new Bitmap(Application.StartupPath + "\\images\\on_icon.png");
+		switchl[0].BackgroundImage = (Image)new Bitmap(Application.StartupPath + "/images/on_icon.png");
 		label = new Label[2];
 		for (int j = 0; j < label.Length; j++)
 		{

@@ -51,7 +51,7 @@ public class CQ1_panel
 		l[0].Size = new Size(50, 50);
 
 		//背景
-		l[0].BackgroundImage = new Bitmap($"{Application.StartupPath}\\images\\Q1\\Q1_icon.png");
+		l[0].BackgroundImage = new Bitmap($"{Application.StartupPath}/images/Q1/Q1_icon.png");
 
 		//位置
 		l[1].Location = new Point(166, 53);
@@ -97,7 +97,7 @@ public class CQ1_panel
 		l[3].Location = new Point(this.@base.Width + num, 38);
 
 		//關閉圖
-		l[3].BackgroundImage = new Bitmap($"{Application.StartupPath}\\images\\setting_icon_off.png");
+		l[3].BackgroundImage = new Bitmap($"{Application.StartupPath}/images/setting_icon_off.png");
 		l[3].Hide(); // 圖示請先隱藏 
 
 		//大小
@@ -110,7 +110,7 @@ public class CQ1_panel
 		l[4].Location = new Point(l[3].Left + num2, 38);
 
 		//背景
-		l[4].BackgroundImage = new Bitmap($"{Application.StartupPath}\\images\\book_icon.png");
+		l[4].BackgroundImage = new Bitmap($"{Application.StartupPath}/images/book_icon.png");
 
 		//位置
 		l[5].Location = new Point(100, 88);
@@ -119,7 +119,7 @@ public class CQ1_panel
 		l[5].Size = new Size(1100, 2);
 
 		//背景
-		l[5].BackgroundImage = new Bitmap($"{Application.StartupPath}\\images\\info_lineA.png");
+		l[5].BackgroundImage = new Bitmap($"{Application.StartupPath}/images/info_lineA.png");
 
 		//位置
 		l[6].Location = new Point(182, 85);
@@ -128,7 +128,7 @@ public class CQ1_panel
 		l[6].Size = new Size(268, 500);
 
 		//背景
-		l[6].BackgroundImage = new Bitmap($"{Application.StartupPath}\\images\\Q1\\Q1_base.png");
+		l[6].BackgroundImage = new Bitmap($"{Application.StartupPath}/images/Q1/Q1_base.png");
 
 		//將標籤設置為內容物件的子對象
 		@base.Controls.Add(state);
@@ -137,7 +137,7 @@ public class CQ1_panel
 		state.Location = new Point(l[2].Right, l[2].Top - 5);
 
 		//斷線圖
-		state.Image = new Bitmap($"{Application.StartupPath}\\images\\state_icon_red.png");
+		state.Image = new Bitmap($"{Application.StartupPath}/images/state_icon_red.png");
 
 		//文字顏色
 		Color wordcolor = Color.FromArgb(126, 255, 255, 255);
@@ -176,7 +176,7 @@ public class CQ1_panel
 			state.Location = point;
 
 			//圖片
-			state.Image = new Bitmap($"{Application.StartupPath}\\images\\state_icon_red.png");
+			state.Image = new Bitmap($"{Application.StartupPath}/images/state_icon_red.png");
 
 			//文字
 			state.Text = Ct.str[21];
@@ -192,7 +192,7 @@ public class CQ1_panel
 			state.Location = point2;
 
 			//圖片
-			state.Image = new Bitmap($"{Application.StartupPath}\\images\\state_icon_green.png");
+			state.Image = new Bitmap($"{Application.StartupPath}/images/state_icon_green.png");
 
 			//文字
 			state.Text = Ct.str[60];

@@ -75,7 +75,7 @@ public partial class CQ1_setting
 			switchl[i].BackgroundImageLayout = ImageLayout.Stretch;
 
 			//關背景
-			switchl[i].BackgroundImage = new Bitmap($"{Application.StartupPath}\\images\\off_icon.png");
+			switchl[i].BackgroundImage = new Bitmap($"{Application.StartupPath}/images/off_icon.png");
 
 			//背景
 			Color backcolor3 = Color.FromArgb(0, 255, 255, 255);
@@ -92,7 +92,7 @@ public partial class CQ1_setting
 			switchl[i].MouseDown += new MouseEventHandler(this.OnMouseDown);
 		}
 		// The first switch starts in the on state; the others start off.
-		switchl[0].BackgroundImage = new Bitmap($"{Application.StartupPath}\\images\\on_icon.png");
+		switchl[0].BackgroundImage = new Bitmap($"{Application.StartupPath}/images/on_icon.png");
 
 		//三個說明標籤
 		label = new Label[3];

@@ -90,7 +90,7 @@ public class CRdock
             this.page_background.Location = new Point(544, 455);
 
             this.page_background.BackColor = Color.Transparent;
-            this.page_background.BackgroundImage = new Bitmap(Application.StartupPath + "\\images\\screen\\page_sel_bg.png");
+            this.page_background.BackgroundImage = new Bitmap(Application.StartupPath + "/images/screen/page_sel_bg.png");
 
 
             // The dots sit about 19 pixels apart inside page_background; page1 starts selected to
@@ -99,42 +99,42 @@ public class CRdock
             this.page1.Size = new Size(10, 10);
             this.page1.Location = new Point(11, 5);
             this.page1.BackColor = Color.Transparent;
-            this.page1.BackgroundImage = new Bitmap(Application.StartupPath + "\\images\\screen\\page_sel.png");
+            this.page1.BackgroundImage = new Bitmap(Application.StartupPath + "/images/screen/page_sel.png");
             this.page1.MouseDown += this.SwitchPage;
 
             this.page2.AutoSize = false;
             this.page2.Size = new Size(10, 10);
             this.page2.Location = new Point(30,5);
             this.page2.BackColor = Color.Transparent;
-            this.page2.BackgroundImage = new Bitmap(Application.StartupPath + "\\images\\screen\\page_unsel.png");
+            this.page2.BackgroundImage = new Bitmap(Application.StartupPath + "/images/screen/page_unsel.png");
             this.page2.MouseDown += this.SwitchPage;
 
             this.page3.AutoSize = false;
             this.page3.Size = new Size(10, 10);
             this.page3.Location = new Point(49, 5);
             this.page3.BackColor = Color.Transparent;
-            this.page3.BackgroundImage = new Bitmap(Application.StartupPath + "\\images\\screen\\page_unsel.png");
+            this.page3.BackgroundImage = new Bitmap(Application.StartupPath + "/images/screen/page_unsel.png");
             this.page3.MouseDown += this.SwitchPage;
 
             this.page4.AutoSize = false;
             this.page4.Size = new Size(10, 10);
             this.page4.Location = new Point(68, 5);
             this.page4.BackColor = Color.Transparent;
-            this.page4.BackgroundImage = new Bitmap(Application.StartupPath + "\\images\\screen\\page_unsel.png");
+            this.page4.BackgroundImage = new Bitmap(Application.StartupPath + "/images/screen/page_unsel.png");
             this.page4.MouseDown += this.SwitchPage;
 
             this.page5.AutoSize = false;
             this.page5.Size = new Size(10, 10);
             this.page5.Location = new Point(88, 5);
             this.page5.BackColor = Color.Transparent;
-            this.page5.BackgroundImage = new Bitmap(Application.StartupPath + "\\images\\screen\\page_unsel.png");
+            this.page5.BackgroundImage = new Bitmap(Application.StartupPath + "/images/screen/page_unsel.png");
             this.page5.MouseDown += this.SwitchPage;
 
             this.page6.AutoSize = false;
             this.page6.Size = new Size(10, 10);
             this.page6.Location = new Point(108, 5);
             this.page6.BackColor = Color.Transparent;
-            this.page6.BackgroundImage = new Bitmap(Application.StartupPath + "\\images\\screen\\page_unsel.png");
+            this.page6.BackgroundImage = new Bitmap(Application.StartupPath + "/images/screen/page_unsel.png");
             this.page6.MouseDown += this.SwitchPage;
 
 
@@ -219,64 +219,64 @@ public class CRdock
 
         if (ReferenceEquals(label, this.page1))
         {
-            this.page1.BackgroundImage = new Bitmap(Application.StartupPath + "\\images\\screen\\page_sel.png");
-            this.page2.BackgroundImage = new Bitmap(Application.StartupPath + "\\images\\screen\\page_unsel.png");
-            this.page3.BackgroundImage = new Bitmap(Application.StartupPath + "\\images\\screen\\page_unsel.png");
-            this.page4.BackgroundImage = new Bitmap(Application.StartupPath + "\\images\\screen\\page_unsel.png");
-            this.page5.BackgroundImage = new Bitmap(Application.StartupPath + "\\images\\screen\\page_unsel.png");
-            this.page6.BackgroundImage = new Bitmap(Application.StartupPath + "\\images\\screen\\page_unsel.png");
+            this.page1.BackgroundImage = new Bitmap(Application.StartupPath + "/images/screen/page_sel.png");
+            this.page2.BackgroundImage = new Bitmap(Application.StartupPath + "/images/screen/page_unsel.png");
+            this.page3.BackgroundImage = new Bitmap(Application.StartupPath + "/images/screen/page_unsel.png");
+            this.page4.BackgroundImage = new Bitmap(Application.StartupPath + "/images/screen/page_unsel.png");
+            this.page5.BackgroundImage = new Bitmap(Application.StartupPath + "/images/screen/page_unsel.png");
+            this.page6.BackgroundImage = new Bitmap(Application.StartupPath + "/images/screen/page_unsel.png");
             // Each page k (1 to 6) sets list_base.Top = -(k-1) * box.Height, so it depends on
             // list_base being exactly six box heights tall.
             this.list_base.Top = 0;
         }
         else if(ReferenceEquals(label, this.page2))
         {
-            this.page1.BackgroundImage = new Bitmap(Application.StartupPath + "\\images\\screen\\page_unsel.png");
-            this.page2.BackgroundImage = new Bitmap(Application.StartupPath + "\\images\\screen\\page_sel.png");
-            this.page3.BackgroundImage = new Bitmap(Application.StartupPath + "\\images\\screen\\page_unsel.png");
-            this.page4.BackgroundImage = new Bitmap(Application.StartupPath + "\\images\\screen\\page_unsel.png");
-            this.page5.BackgroundImage = new Bitmap(Application.StartupPath + "\\images\\screen\\page_unsel.png");
-            this.page6.BackgroundImage = new Bitmap(Application.StartupPath + "\\images\\screen\\page_unsel.png");
+            this.page1.BackgroundImage = new Bitmap(Application.StartupPath + "/images/screen/page_unsel.png");
+            this.page2.BackgroundImage = new Bitmap(Application.StartupPath + "/images/screen/page_sel.png");
+            this.page3.BackgroundImage = new Bitmap(Application.StartupPath + "/images/screen/page_unsel.png");
+            this.page4.BackgroundImage = new Bitmap(Application.StartupPath + "/images/screen/page_unsel.png");
+            this.page5.BackgroundImage = new Bitmap(Application.StartupPath + "/images/screen/page_unsel.png");
+            this.page6.BackgroundImage = new Bitmap(Application.StartupPath + "/images/screen/page_unsel.png");
             this.list_base.Top = 0 - box.Height;
         }
         else if (ReferenceEquals(label, this.page3))
         {
-            this.page1.BackgroundImage = new Bitmap(Application.StartupPath + "\\images\\screen\\page_unsel.png");
-            this.page2.BackgroundImage = new Bitmap(Application.StartupPath + "\\images\\screen\\page_unsel.png");
-            this.page3.BackgroundImage = new Bitmap(Application.StartupPath + "\\images\\screen\\page_sel.png");
-            this.page4.BackgroundImage = new Bitmap(Application.StartupPath + "\\images\\screen\\page_unsel.png");
-            this.page5.BackgroundImage = new Bitmap(Application.StartupPath + "\\images\\screen\\page_unsel.png");
-            this.page6.BackgroundImage = new Bitmap(Application.StartupPath + "\\images\\screen\\page_unsel.png");
+            this.page1.BackgroundImage = new Bitmap(Application.StartupPath + "/images/screen/page_unsel.png");
+            this.page2.BackgroundImage = new Bitmap(Application.StartupPath + "/images/screen/page_unsel.png");
+            this.page3.BackgroundImage = new Bitmap(Application.StartupPath + "/images/screen/page_sel.png");
+            this.page4.BackgroundImage = new Bitmap(Application.StartupPath + "/images/screen/page_unsel.png");
+            this.page5.BackgroundImage = new Bitmap(Application.StartupPath + "/images/screen/page_unsel.png");
+            this.page6.BackgroundImage = new Bitmap(Application.StartupPath + "/images/screen/page_unsel.png");
             this.list_base.Top = 0- box.Height*2;
         }
         else if (ReferenceEquals(label, this.page4))
         {
-            this.page1.BackgroundImage = new Bitmap(Application.StartupPath + "\\images\\screen\\page_unsel.png");
-            this.page2.BackgroundImage = new Bitmap(Application.StartupPath + "\\images\\screen\\page_unsel.png");
-            this.page3.BackgroundImage = new Bitmap(Application.StartupPath + "\\images\\screen\\page_unsel.png");
-            this.page4.BackgroundImage = new Bitmap(Application.StartupPath + "\\images\\screen\\page_sel.png");
-            this.page5.BackgroundImage = new Bitmap(Application.StartupPath + "\\images\\screen\\page_unsel.png");
-            this.page6.BackgroundImage = new Bitmap(Application.StartupPath + "\\images\\screen\\page_unsel.png");
+            this.page1.BackgroundImage = new Bitmap(Application.StartupPath + "/images/screen/page_unsel.png");
+            this.page2.BackgroundImage = new Bitmap(Application.StartupPath + "/images/screen/page_unsel.png");
+            this.page3.BackgroundImage = new Bitmap(Application.StartupPath + "/images/screen/page_unsel.png");
+            this.page4.BackgroundImage = new Bitmap(Application.StartupPath + "/images/screen/page_sel.png");
+            this.page5.BackgroundImage = new Bitmap(Application.StartupPath + "/images/screen/page_unsel.png");
+            this.page6.BackgroundImage = new Bitmap(Application.StartupPath + "/images/screen/page_unsel.png");
             this.list_base.Top = 0- box.Height*3;
         }
         else if (ReferenceEquals(label, this.page5))
         {
-            this.page1.BackgroundImage = new Bitmap(Application.StartupPath + "\\images\\screen\\page_unsel.png");
-            this.page2.BackgroundImage = new Bitmap(Application.StartupPath + "\\images\\screen\\page_unsel.png");
-            this.page3.BackgroundImage = new Bitmap(Application.StartupPath + "\\images\\screen\\page_unsel.png");
-            this.page4.BackgroundImage = new Bitmap(Application.StartupPath + "\\images\\screen\\page_unsel.png");
-            this.page5.BackgroundImage = new Bitmap(Application.StartupPath + "\\images\\screen\\page_sel.png");
-            this.page6.BackgroundImage = new Bitmap(Application.StartupPath + "\\images\\screen\\page_unsel.png");
+            this.page1.BackgroundImage = new Bitmap(Application.StartupPath + "/images/screen/page_unsel.png");
+            this.page2.BackgroundImage = new Bitmap(Application.StartupPath + "/images/screen/page_unsel.png");
+            this.page3.BackgroundImage = new Bitmap(Application.StartupPath + "/images/screen/page_unsel.png");
+            this.page4.BackgroundImage = new Bitmap(Application.StartupPath + "/images/screen/page_unsel.png");
+            this.page5.BackgroundImage = new Bitmap(Application.StartupPath + "/images/screen/page_sel.png");
+            this.page6.BackgroundImage = new Bitmap(Application.StartupPath + "/images/screen/page_unsel.png");
             this.list_base.Top = 0- box.Height*4;
         }
         else if (ReferenceEquals(label, this.page6))
         {
-            this.page1.BackgroundImage = new Bitmap(Application.StartupPath + "\\images\\screen\\page_unsel.png");
-            this.page2.BackgroundImage = new Bitmap(Application.StartupPath + "\\images\\screen\\page_unsel.png");
-            this.page3.BackgroundImage = new Bitmap(Application.StartupPath + "\\images\\screen\\page_unsel.png");
-            this.page4.BackgroundImage = new Bitmap(Application.StartupPath + "\\images\\screen\\page_unsel.png");
-            this.page5.BackgroundImage = new Bitmap(Application.StartupPath + "\\images\\screen\\page_unsel.png");
-            this.page6.BackgroundImage = new Bitmap(Application.StartupPath + "\\images\\screen\\page_sel.png");
+            this.page1.BackgroundImage = new Bitmap(Application.StartupPath + "/images/screen/page_unsel.png");
+            this.page2.BackgroundImage = new Bitmap(Application.StartupPath + "/images/screen/page_unsel.png");
+            this.page3.BackgroundImage = new Bitmap(Application.StartupPath + "/images/screen/page_unsel.png");
+            this.page4.BackgroundImage = new Bitmap(Application.StartupPath + "/images/screen/page_unsel.png");
+            this.page5.BackgroundImage = new Bitmap(Application.StartupPath + "/images/screen/page_unsel.png");
+            this.page6.BackgroundImage = new Bitmap(Application.StartupPath + "/images/screen/page_sel.png");
             this.list_base.Top = 0- box.Height*5;
         }
         GC.KeepAlive(this);

@@ -44,7 +44,7 @@ public partial class CalibrationP1000
 
 
         l[0].Size = new Size(24, 24);
-        l[0].BackgroundImage = new Bitmap(Application.StartupPath + "\\images\\calibration\\calibration_0.png");
+        l[0].BackgroundImage = new Bitmap(Application.StartupPath + "/images/calibration/calibration_0.png");
         l[0].Location = new Point(45, 30);
         
         
@@ -57,7 +57,7 @@ public partial class CalibrationP1000
         l[1].ForeColor = Color.FromArgb(0, 255, 255, 255);
 
         l[2].Size = new Size(38, 38);
-        l[2].BackgroundImage = new Bitmap(Application.StartupPath + "\\images\\calibration\\close_0.png");
+        l[2].BackgroundImage = new Bitmap(Application.StartupPath + "/images/calibration/close_0.png");
         // Keeps an 18 px gap between the close button and the right edge. For a 1000 px panel the
         // button sits at x = 1000 - 18 - 38 = 944.
         int x = -18 - l[2].Width;
@@ -65,7 +65,7 @@ public partial class CalibrationP1000
         l[2].MouseDown += OnClose;
 
         l[3].Size = new Size(468, 395);
-        l[3].BackgroundImage = new Bitmap(Application.StartupPath + "\\images\\calibration\\p1_0.png");
+        l[3].BackgroundImage = new Bitmap(Application.StartupPath + "/images/calibration/p1_0.png");
         l[3].Location = new Point(105, 100);
 
         l[4].Size=new Size(350, 70);
@@ -90,7 +90,7 @@ public partial class CalibrationP1000
         @base.Controls.Add(startb);
         
         l[6].Size = new Size(359, 303);
-        l[6].BackgroundImage = new Bitmap(Application.StartupPath + "\\images\\calibration\\p2_0.png");
+        l[6].BackgroundImage = new Bitmap(Application.StartupPath + "/images/calibration/p2_0.png");
         l[6].Location = new Point(105, 100);
 
         l[7].Size = new Size(500, 70);
@@ -145,7 +145,7 @@ public partial class CalibrationP1000
             int before = j - 4;
             l[j].Location = new Point(l[before].Left, l[before].Top);
             l[j].Size = new Size(668, 8);
-            l[j].BackgroundImage = new Bitmap(Application.StartupPath + "\\images\\calibration\\p3_0.png");
+            l[j].BackgroundImage = new Bitmap(Application.StartupPath + "/images/calibration/p3_0.png");
         }
         
 
@@ -194,8 +194,8 @@ public partial class CalibrationP1000
         do
         {
             @base.BackgroundImage = bmp[stemp2];
-            l[0].BackgroundImage = new Bitmap(Application.StartupPath + "\\images\\calibration\\calibration_" + Convert.ToString(stemp3) + ".png");
-            l[2].BackgroundImage = new Bitmap(Application.StartupPath + "\\images\\calibration\\close_" + Convert.ToString(stemp3) + ".png");
+            l[0].BackgroundImage = new Bitmap(Application.StartupPath + "/images/calibration/calibration_" + Convert.ToString(stemp3) + ".png");
+            l[2].BackgroundImage = new Bitmap(Application.StartupPath + "/images/calibration/close_" + Convert.ToString(stemp3) + ".png");
             l[1].ForeColor = Color.FromArgb((int)stemp4 / 10, 255, 255, 255);
             @base.Refresh();
             System.Threading.Thread.Sleep(15);
@@ -209,8 +209,8 @@ public partial class CalibrationP1000
         // and _10. The loop stops once the value passes 2550 = 255 * 10.
         for (int stemp6=8,stemp7=2040;stemp7<=255*10;stemp6+=2,stemp7+=51*10)
         {
-            l[0].BackgroundImage = new Bitmap(Application.StartupPath + "\\images\\calibration\\calibration_" + Convert.ToString(stemp6) + ".png");
-            l[2].BackgroundImage = new Bitmap(Application.StartupPath + "\\images\\calibration\\close_" + Convert.ToString(stemp6) + ".png");
+            l[0].BackgroundImage = new Bitmap(Application.StartupPath + "/images/calibration/calibration_" + Convert.ToString(stemp6) + ".png");
+            l[2].BackgroundImage = new Bitmap(Application.StartupPath + "/images/calibration/close_" + Convert.ToString(stemp6) + ".png");
             int stemp5 = (int)stemp7 / 10;
             l[1].ForeColor = Color.FromArgb(stemp5, 255, 255, 255);
             l[2].ForeColor = Color.FromArgb(stemp5, 255, 255, 255);
@@ -221,7 +221,7 @@ public partial class CalibrationP1000
         // 10 = 255 for the notice text and start button.
         for (int stemp6 = 1, stemp7 = 255 ; stemp7 <= 255 * 10; stemp6++, stemp7 += 255)
         {
-            l[3].BackgroundImage = new Bitmap(Application.StartupPath + "\\images\\calibration\\p1_" + Convert.ToString(stemp6) + ".png");
+            l[3].BackgroundImage = new Bitmap(Application.StartupPath + "/images/calibration/p1_" + Convert.ToString(stemp6) + ".png");
             int stemp5 = (int)stemp7 / 10;
             l[4].ForeColor = Color.FromArgb(stemp5, 255, 255, 255);
             l[5].ForeColor = Color.FromArgb(stemp5, 121, 121, 121);

@@ -42,7 +42,7 @@ public partial class CalibrationTB1
 
 
         l[0].Size = new Size(24, 24);
-        l[0].BackgroundImage = new Bitmap(Application.StartupPath + "\\images\\calibration\\calibration_0.png");
+        l[0].BackgroundImage = new Bitmap(Application.StartupPath + "/images/calibration/calibration_0.png");
         l[0].Location = new Point(45, 30);
 
 
@@ -54,14 +54,14 @@ public partial class CalibrationTB1
         l[1].ForeColor = Color.FromArgb(0, 255, 255, 255);
 
         l[2].Size = new Size(38, 38);
-        l[2].BackgroundImage = new Bitmap(Application.StartupPath + "\\images\\calibration\\close_0.png");
+        l[2].BackgroundImage = new Bitmap(Application.StartupPath + "/images/calibration/close_0.png");
         // Leaves an 18 px gap on the right: x = width - 18 - 38.
         int x = -18 - l[2].Width;
         l[2].Location = new Point(@base.Width + x, 25);
         l[2].MouseDown += OnClose;
 
         l[3].Size = new Size(468, 395);
-        l[3].BackgroundImage = new Bitmap(Application.StartupPath + "\\images\\calibration\\TB1_0.png");
+        l[3].BackgroundImage = new Bitmap(Application.StartupPath + "/images/calibration/TB1_0.png");
         l[3].Location = new Point(105, 100);
 
         l[4].Size = new Size(350, 70);
@@ -86,7 +86,7 @@ public partial class CalibrationTB1
         @base.Controls.Add(startb);
 
         l[6].Size = new Size(359, 303);
-        l[6].BackgroundImage = new Bitmap(Application.StartupPath + "\\images\\calibration\\TB1_small_0.png");
+        l[6].BackgroundImage = new Bitmap(Application.StartupPath + "/images/calibration/TB1_small_0.png");
         l[6].Location = new Point(105, 150);
 
         l[7].Size = new Size(500, 70);
@@ -118,7 +118,7 @@ public partial class CalibrationTB1
         // OnMouseMove.
         l[11].Location = new Point(l[10].Left, l[10].Top);
         l[11].Size = new Size(668, 8);
-        l[11].BackgroundImage = new Bitmap(Application.StartupPath + "\\images\\calibration\\p3_0.png");
+        l[11].BackgroundImage = new Bitmap(Application.StartupPath + "/images/calibration/p3_0.png");
 
         finishb.Size = new Size(132, 36);
         finishb.Text = Ct.str[34];
@@ -162,8 +162,8 @@ public partial class CalibrationTB1
         do
         {
             @base.BackgroundImage = bmp[tempnum2];
-            l[0].BackgroundImage = new Bitmap(Application.StartupPath + "\\images\\calibration\\calibration_" + Convert.ToString(tempnum3) + ".png");
-            l[2].BackgroundImage = new Bitmap(Application.StartupPath + "\\images\\calibration\\close_" + Convert.ToString(tempnum3) + ".png");
+            l[0].BackgroundImage = new Bitmap(Application.StartupPath + "/images/calibration/calibration_" + Convert.ToString(tempnum3) + ".png");
+            l[2].BackgroundImage = new Bitmap(Application.StartupPath + "/images/calibration/close_" + Convert.ToString(tempnum3) + ".png");
             l[1].ForeColor = Color.FromArgb((int)tempnum4 / 10, 255, 255, 255);
             @base.Refresh();
             System.Threading.Thread.Sleep(15);
@@ -176,8 +176,8 @@ public partial class CalibrationTB1
         // Two more passes, with alpha 204 and then 255 and icon images _8 and _10.
         for (int tempnum6 = 8, tempnum7 = 2040; tempnum7 <= 255 * 10; tempnum6 += 2, tempnum7 += 51 * 10)
         {
-            l[0].BackgroundImage = new Bitmap(Application.StartupPath + "\\images\\calibration\\calibration_" + Convert.ToString(tempnum6) + ".png");
-            l[2].BackgroundImage = new Bitmap(Application.StartupPath + "\\images\\calibration\\close_" + Convert.ToString(tempnum6) + ".png");
+            l[0].BackgroundImage = new Bitmap(Application.StartupPath + "/images/calibration/calibration_" + Convert.ToString(tempnum6) + ".png");
+            l[2].BackgroundImage = new Bitmap(Application.StartupPath + "/images/calibration/close_" + Convert.ToString(tempnum6) + ".png");
             int tempnum5 = (int)tempnum7 / 10;
             l[1].ForeColor = Color.FromArgb(tempnum5, 255, 255, 255);
             l[2].ForeColor = Color.FromArgb(tempnum5, 255, 255, 255);

@@ -2,7 +2,7 @@ using System;
 using System.Drawing;
 using System.Windows.Forms;
 
-public class Calpha_pedal_panel
+public partial class Calpha_pedal_panel
 {
     public MyPanel @base = new MyPanel();
 
@@ -61,7 +61,7 @@ public class Calpha_pedal_panel
         }
         l[0].Location = new Point(113, 36);
         l[0].Size = new Size(53, 53);
-        l[0].BackgroundImage = new Bitmap(Application.StartupPath + "\\images\\alpha_pedal_icon.png");
+        l[0].BackgroundImage = new Bitmap(Application.StartupPath + "/images/alpha_pedal_icon.png");
         l[1].Location = new Point(166, 53);
         l[1].AutoSize = true;
         l[1].Font = new Font("Source Han Sans SC Medium", 10.5f);
@@ -69,10 +69,10 @@ public class Calpha_pedal_panel
         l[1].Text = Ct.str[16];
         l[2].Location = new Point(100, 88);
         l[2].Size = new Size(1100, 2);
-        l[2].BackgroundImage = new Bitmap(Application.StartupPath + "\\images\\info_lineA.png");
+        l[2].BackgroundImage = new Bitmap(Application.StartupPath + "/images/info_lineA.png");
         l[3].Location = new Point(166, 172);
         l[3].Size = new Size(461, 273);
-        l[3].BackgroundImage = new Bitmap(Application.StartupPath + "\\images\\famliy_picture.png");
+        l[3].BackgroundImage = new Bitmap(Application.StartupPath + "/images/famliy_picture.png");
         l[4].AutoSize = true;
         l[4].Font = new Font("Source Han Sans SC Medium", 10.5f);
         l[4].ForeColor = Color.White;
@@ -94,7 +94,7 @@ public class Calpha_pedal_panel
         // The badge starts at the right edge of the title label l[1], so l[1] must already be
         // sized.
         state.Location = new Point(l[1].Right, l[1].Top - 5);
-        state.Image = new Bitmap(Application.StartupPath + "\\images\\state_icon_red.png");
+        state.Image = new Bitmap(Application.StartupPath + "/images/state_icon_red.png");
         state.wordcolor = Color.FromArgb(126, 255, 255, 255);
         // Fully transparent ForeColor is passed to the background in Set, while the text itself
         // uses wordcolor.

@@ -32,12 +32,12 @@ public partial class Cangle
         Size size = new Size(190, 190);
         @base.Size = size;
         @base.Location = location;
-        @base.BackgroundImage = new Bitmap(Application.StartupPath + "\\images\\X_base.png");
+        @base.BackgroundImage = new Bitmap(Application.StartupPath + "/images/X_base.png");
 
         @base.Controls.Add(layer1);
         Size size1 = new Size(190, 190);
         layer1.Size = size1;
-        layer1.BackgroundImage = new Bitmap(Application.StartupPath + "\\images\\X_layer1.png");
+        layer1.BackgroundImage = new Bitmap(Application.StartupPath + "/images/X_layer1.png");
         layer1.BackgroundImageLayout = ImageLayout.Stretch;
         layer1.ForeColor = Color.White;
         layer1.Font = new Font("Source Han Sans SC Medium", 16);
@@ -82,7 +82,7 @@ public partial class Cangle
     public void OnPaint(int X_input, int max)
     {
         
-        if (X_input != Module1.temp)
+        if (X_input != this.temp)
         {
             try
             {
@@ -157,7 +157,7 @@ public partial class Cangle
             }
             // Records the drawn input even if ArgumentException was swallowed, so the same value
             // is not retried.
-            Module1.temp = X_input;
+            this.temp = X_input;
             GC.KeepAlive(this);
         }
     }

@@ -119,7 +119,7 @@ public partial class Caxis_input_FX
 		l[12].Size = new Size(131, 73);
 		l[12].Top = l[7].Top + 6;
 		l[12].Left = l[7].Right;
-		l[12].BackgroundImage = new Bitmap(Application.StartupPath + @"\images\Cwheels\syn_on_icon.png");
+		l[12].BackgroundImage = new Bitmap(Application.StartupPath + @"/images/Cwheels/syn_on_icon.png");
 		l[13].Text = Ct.str[192];
 		l[13].Parent = l[12];
 		l[13].Top = 24;
@@ -132,7 +132,7 @@ public partial class Caxis_input_FX
 		l[14].AutoSize = false;
 		l[14].Size = new Size(32, 16);
 		l[14].Location = new Point(bias + 417, 6);
-		l[14].BackgroundImage = new Bitmap(Application.StartupPath + @"\images\off_icon.png");
+		l[14].BackgroundImage = new Bitmap(Application.StartupPath + @"/images/off_icon.png");
 		l[14].MouseDown += SwitchToButton;
 
 		// base2 holds the button-mode view and base1 the axis view. Each switch icon toggles
@@ -152,7 +152,7 @@ public partial class Caxis_input_FX
 		l[17].AutoSize = false;
 		l[17].Size = new Size(32, 16);
 		l[17].Location = new Point(bias + 417, 6);
-		l[17].BackgroundImage = new Bitmap(Application.StartupPath + @"\images\on_icon.png");
+		l[17].BackgroundImage = new Bitmap(Application.StartupPath + @"/images/on_icon.png");
 		l[17].MouseDown += SwitchToAxis;
 
 		for (int n = 18; n < 23; n++)
@@ -164,7 +164,7 @@ public partial class Caxis_input_FX
 		l[18].AutoSize = false;
 		l[18].Size = new Size(87, 62);
 		l[18].Top = l[7].Bottom;
-		l[18].BackgroundImage = new Bitmap(Application.StartupPath + @"\images\Cwheels\clutch_slider.png");
+		l[18].BackgroundImage = new Bitmap(Application.StartupPath + @"/images/Cwheels/clutch_slider.png");
 		l[19].AutoSize = false;
 		// The 86-pixel height starts at 96 and reaches 182, the bottom of the lower bar (170 +
 		// 12).
@@ -201,7 +201,7 @@ public partial class Caxis_input_FX
 		button24.AutoSize = false;
 		button24.Size = new Size(28, 28);
 		button24.BackgroundImageLayout = ImageLayout.Stretch;
-		button24.BackgroundImage = new Bitmap(Application.StartupPath + @"\images\Cwheels\button_off.png");
+		button24.BackgroundImage = new Bitmap(Application.StartupPath + @"/images/Cwheels/button_off.png");
 		button24.Text = " 24";
 		button24.Font = new Font("Source Han Sans SC Medium", 12f);
 		button24.ForeColor = Color.White;
@@ -213,7 +213,7 @@ public partial class Caxis_input_FX
 		button27.AutoSize = false;
 		button27.Size = new Size(28, 28);
 		button27.BackgroundImageLayout = ImageLayout.Stretch;
-		button27.BackgroundImage = new Bitmap(Application.StartupPath + @"\images\Cwheels\button_off.png");
+		button27.BackgroundImage = new Bitmap(Application.StartupPath + @"/images/Cwheels/button_off.png");
 		button27.Text = " 27";
 		button27.Font = new Font("Source Han Sans SC Medium", 12f);
 		button27.ForeColor = Color.White;

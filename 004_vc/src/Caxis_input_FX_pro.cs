@@ -138,7 +138,7 @@ public partial class Caxis_input_FX_pro
 		l[12].Top = l[7].Top + 6;
 		l[12].Left = l[7].Right;
 		// The Bitmap loads from the startup folder at run time, and a missing file throws here.
-		l[12].BackgroundImage = new Bitmap(Application.StartupPath + "\\images\\Cwheels\\syn_on_icon.png");
+		l[12].BackgroundImage = new Bitmap(Application.StartupPath + "/images/Cwheels/syn_on_icon.png");
 		l[13].Text = Ct.str[192];
 		l[13].Parent = l[12];
 		l[13].Top = 24;
@@ -152,7 +152,7 @@ public partial class Caxis_input_FX_pro
 		l[14].Size = size9;
 		Point location = new Point(bias + 417, 6);
 		l[14].Location = location;
-		l[14].BackgroundImage = new Bitmap(Application.StartupPath + "\\images\\off_icon.png");
+		l[14].BackgroundImage = new Bitmap(Application.StartupPath + "/images/off_icon.png");
 		l[14].MouseDown += SwitchToButton;
 		l[14].Hide();
 		for (int m = 15; m < 18; m++)
@@ -172,7 +172,7 @@ public partial class Caxis_input_FX_pro
 		l[17].Size = size10;
 		Point location3 = new Point(bias + 417, 6);
 		l[17].Location = location3;
-		l[17].BackgroundImage = new Bitmap(Application.StartupPath + "\\images\\on_icon.png");
+		l[17].BackgroundImage = new Bitmap(Application.StartupPath + "/images/on_icon.png");
 		l[17].MouseDown += SwitchToAxis;
 		for (int n = 18; n < 23; n++)
 		{
@@ -182,7 +182,7 @@ public partial class Caxis_input_FX_pro
 		Size size11 = new Size(87, 62);
 		l[18].Size = size11;
 		l[18].Top = l[7].Bottom;
-		l[18].BackgroundImage = new Bitmap(Application.StartupPath + "\\images\\Cwheels\\clutch_slider.png");
+		l[18].BackgroundImage = new Bitmap(Application.StartupPath + "/images/Cwheels/clutch_slider.png");
 		l[19].AutoSize = false;
 		Size size12 = new Size(3, 86);
 		l[19].Size = size12;
@@ -218,7 +218,7 @@ public partial class Caxis_input_FX_pro
 		Size size13 = new Size(28, 28);
 		button24.Size = size13;
 		button24.BackgroundImageLayout = ImageLayout.Stretch;
-		button24.BackgroundImage = new Bitmap(Application.StartupPath + "\\images\\Cwheels\\button_off.png");
+		button24.BackgroundImage = new Bitmap(Application.StartupPath + "/images/Cwheels/button_off.png");
 		button24.Text = " 24";
 		button24.Font = new Font("Source Han Sans SC Medium", 12f);
 		button24.ForeColor = Color.White;
@@ -231,7 +231,7 @@ public partial class Caxis_input_FX_pro
 		Size size14 = new Size(28, 28);
 		button27.Size = size14;
 		button27.BackgroundImageLayout = ImageLayout.Stretch;
-		button27.BackgroundImage = new Bitmap(Application.StartupPath + "\\images\\Cwheels\\button_off.png");
+		button27.BackgroundImage = new Bitmap(Application.StartupPath + "/images/Cwheels/button_off.png");
 		button27.Text = " 27";
 		button27.Font = new Font("Source Han Sans SC Medium", 12f);
 		button27.ForeColor = Color.White;

@@ -130,7 +130,7 @@ public partial class Caxis_input_GT
         Caxis_input_GT.l[12].Top = Caxis_input_GT.l[7].Top + 6;
         Caxis_input_GT.l[12].Left = Caxis_input_GT.l[7].Right;
         Caxis_input_GT.l[12].BackgroundImage =
-            new Bitmap(Application.StartupPath + "\\images\\Cwheels\\syn_on_icon.png");
+            new Bitmap(Application.StartupPath + "/images/Cwheels/syn_on_icon.png");
         Caxis_input_GT.l[13].Text = Ct.str[192];
         Caxis_input_GT.l[13].Parent = Caxis_input_GT.l[12];
         Caxis_input_GT.l[13].Top = 24;
@@ -141,7 +141,7 @@ public partial class Caxis_input_GT
         Caxis_input_GT.l[14].AutoSize = false;
         Size switchSize = Caxis_input_GT.l[14].Size = new Size(32, 16);
         Point point = Caxis_input_GT.l[14].Location = new Point(bias + 417, 6);
-        Caxis_input_GT.l[14].BackgroundImage = new Bitmap(Application.StartupPath + "\\images\\off_icon.png");
+        Caxis_input_GT.l[14].BackgroundImage = new Bitmap(Application.StartupPath + "/images/off_icon.png");
         Caxis_input_GT.l[14].MouseDown += SwitchToButton;
         for (int m = 15; m < 18; m++)
         {
@@ -156,7 +156,7 @@ public partial class Caxis_input_GT
         Caxis_input_GT.l[17].AutoSize = false;
         Size switchSize2 = Caxis_input_GT.l[17].Size = new Size(32, 16);
         Point point2 = Caxis_input_GT.l[17].Location = new Point(bias + 417, 6);
-        Caxis_input_GT.l[17].BackgroundImage = new Bitmap(Application.StartupPath + "\\images\\on_icon.png");
+        Caxis_input_GT.l[17].BackgroundImage = new Bitmap(Application.StartupPath + "/images/on_icon.png");
         Caxis_input_GT.l[17].MouseDown += SwitchToAxis;
         for (int n = 18; n < 23; n++)
         {
@@ -166,7 +166,7 @@ public partial class Caxis_input_GT
         Size size8 = Caxis_input_GT.l[18].Size = new Size(87, 62);
         Caxis_input_GT.l[18].Top = Caxis_input_GT.l[7].Bottom;
         Caxis_input_GT.l[18].BackgroundImage =
-            new Bitmap(Application.StartupPath + "\\images\\Cwheels\\clutch_slider.png");
+            new Bitmap(Application.StartupPath + "/images/Cwheels/clutch_slider.png");
         Caxis_input_GT.l[19].AutoSize = false;
         Size size9 = Caxis_input_GT.l[19].Size = new Size(3, 86);
         Color color8 = Caxis_input_GT.l[19].BackColor = Color.Red;
@@ -202,7 +202,7 @@ public partial class Caxis_input_GT
         Size button24Size = Caxis_input_GT.button24.Size = new Size(28, 28);
         Caxis_input_GT.button24.BackgroundImageLayout = ImageLayout.Stretch;
         Caxis_input_GT.button24.BackgroundImage =
-            new Bitmap(Application.StartupPath + "\\images\\Cwheels\\button_off.png");
+            new Bitmap(Application.StartupPath + "/images/Cwheels/button_off.png");
         Caxis_input_GT.button24.Text = " 24";
         Caxis_input_GT.button24.Font = new Font("Source Han Sans SC Medium", 12f);
         Color white3 = Caxis_input_GT.button24.ForeColor = Color.White;
@@ -214,7 +214,7 @@ public partial class Caxis_input_GT
         Size button27Size = Caxis_input_GT.button27.Size = new Size(28, 28);
         Caxis_input_GT.button27.BackgroundImageLayout = ImageLayout.Stretch;
         Caxis_input_GT.button27.BackgroundImage =
-            new Bitmap(Application.StartupPath + "\\images\\Cwheels\\button_off.png");
+            new Bitmap(Application.StartupPath + "/images/Cwheels/button_off.png");
         Caxis_input_GT.button27.Text = " 27";
         Caxis_input_GT.button27.Font = new Font("Source Han Sans SC Medium", 12f);
         Color white4 = Caxis_input_GT.button27.ForeColor = Color.White;

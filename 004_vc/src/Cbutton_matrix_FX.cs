@@ -2,7 +2,6 @@ using System;
 using System.Windows.Forms;
 using System.Drawing;
 using System.Timers;
-using static rF2SMMonitor.rFactor2;
 using System.Media;
 using System.ComponentModel;
 using System.Drawing.Text;
@@ -16,7 +15,7 @@ using System.Web;
 /// Button grid for this wheel model. l, lp, lightb, color_FX and index_FX are static, so every
 /// instance shares one set.
 /// </summary>
-public class Cbutton_matrix_FX
+public partial class Cbutton_matrix_FX
 {
 	//介面
 	public MyPanel @base = new MyPanel();

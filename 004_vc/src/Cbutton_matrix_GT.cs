@@ -2,7 +2,6 @@ using System;
 using System.Windows.Forms;
 using System.Drawing;
 using System.Timers;
-using static rF2SMMonitor.rFactor2;
 using System.Media;
 using System.ComponentModel;
 using System.Drawing.Text;
@@ -16,7 +15,7 @@ using System.Web;
 /// Button grid for this wheel model. speedb, l, lp, color_GT and index_GT are static and shared by
 /// all instances.
 /// </summary>
-public class Cbutton_matrix_GT
+public partial class Cbutton_matrix_GT
 {
 	//介面
 	public MyPanel @base = new MyPanel();

@@ -2,7 +2,6 @@ using System;
 using System.Windows.Forms;
 using System.Drawing;
 using System.Timers;
-using static rF2SMMonitor.rFactor2;
 using System.Media;
 using System.ComponentModel;
 using System.Drawing.Text;
@@ -82,7 +81,7 @@ public partial class Cbutton_matrix_GT1
 			l[i].BackgroundImageLayout = ImageLayout.Stretch;
 
 			//背景
-			l[i].BackgroundImage = new Bitmap($"{Application.StartupPath}\\images\\Cwheels\\button_off.png");
+			l[i].BackgroundImage = new Bitmap($"{Application.StartupPath}/images/Cwheels/button_off.png");
 
 			//文字
 			l[i].Text = Convert.ToString(i + 1);
@@ -117,14 +116,14 @@ public partial class Cbutton_matrix_GT1
 		//報告進度
 		this.update_worker.WorkerReportsProgress = true;
 
-		//其他緒執行背景輔助
-		this.update_worker.RunWorkerAsync();
-
 		//執行後台背景工作
 		this.update_worker.DoWork += new DoWorkEventHandler(this.UpdateDoWork);
 
 		//向 UI 報告進度
 		this.update_worker.ProgressChanged += new ProgressChangedEventHandler(this.UpdateProgressChanged);
+
+		//其他緒執行背景輔助
+		this.update_worker.RunWorkerAsync();
 
 		//保持物件存活
 		GC.KeepAlive(this);

@@ -1,7 +1,6 @@
 using System.Windows.Forms;
 using System.Drawing;
 using System.Timers;
-using static rF2SMMonitor.rFactor2;
 using System.Media;
 using System.ComponentModel;
 using System.Drawing.Text;
@@ -11,7 +10,7 @@ using System.Drawing.Drawing2D;
 /// <summary>
 /// Q1 grid container. l and lp are static and shared across instances.
 /// </summary>
-public class Cbutton_matrix_Q1
+public partial class Cbutton_matrix_Q1
 {
 	//介面
 	public MyPanel @base = new MyPanel();

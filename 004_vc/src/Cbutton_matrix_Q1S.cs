@@ -2,7 +2,7 @@ using System.ComponentModel;
 using System.Drawing;
 using System.Windows.Forms;
 
-public class Cbutton_matrix_Q1S
+public partial class Cbutton_matrix_Q1S
 {
 	public MyPanel @base = new MyPanel();
 

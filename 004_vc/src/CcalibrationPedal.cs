@@ -33,7 +33,7 @@ public partial class CcalibrationPedal
 			@base.Controls.Add(array[i]);
 		}
 		l[0].Size = new Size(24, 24);
-		((Label)l[0]).BackgroundImage = (Image)new Bitmap(Application.StartupPath + "\\images\\calibration\\calibration_0.png");
+		((Label)l[0]).BackgroundImage = (Image)new Bitmap(Application.StartupPath + "/images/calibration/calibration_0.png");
 		l[0].Location = new Point(45, 30);
 		((Label)l[1]).AutoSize = true;
 		((Label)l[1]).Text = Ct.str[26];
@@ -41,14 +41,14 @@ public partial class CcalibrationPedal
 		l[1].Location = new Point(l[0].Right + 5, l[0].Top);
 		l[1].ForeColor = Color.FromArgb(0, 255, 255, 255);
 		l[2].Size = new Size(38, 38);
-		((Label)l[2]).BackgroundImage = (Image)new Bitmap(Application.StartupPath + "\\images\\calibration\\close_0.png");
+		((Label)l[2]).BackgroundImage = (Image)new Bitmap(Application.StartupPath + "/images/calibration/close_0.png");
 		// Close button sits 18 px in from the right edge, so the parent size must be set before
 		// Set().
 		int num = -18 - l[2].Width;
 		l[2].Location = new Point(@base.Width + num, 25);
 		l[2].MouseDown += OnClose;
 		l[3].Size = new Size(468, 395);
-		((Label)l[3]).BackgroundImage = (Image)new Bitmap(Application.StartupPath + "\\images\\calibration\\p1_0.png");
+		((Label)l[3]).BackgroundImage = (Image)new Bitmap(Application.StartupPath + "/images/calibration/p1_0.png");
 		l[3].Location = new Point(105, 100);
 		l[4].Size = new Size(350, 70);
 		((Label)l[4]).Text = Ct.str[27] + "\n" + Ct.str[28];
@@ -69,7 +69,7 @@ public partial class CcalibrationPedal
 		startb.MouseDown += BeginCalibration;
 		@base.Controls.Add((Control)startb);
 		l[6].Size = new Size(359, 303);
-		((Label)l[6]).BackgroundImage = (Image)new Bitmap(Application.StartupPath + "\\images\\calibration\\p2_0.png");
+		((Label)l[6]).BackgroundImage = (Image)new Bitmap(Application.StartupPath + "/images/calibration/p2_0.png");
 		l[6].Location = new Point(105, 100);
 		l[7].Size = new Size(500, 70);
 		((Label)l[7]).Text = Ct.str[32] + "\n" + Ct.str[33];
@@ -114,7 +114,7 @@ public partial class CcalibrationPedal
 			int num5 = m - 4;
 			l[m].Location = new Point(l[num5].Left, l[num5].Top);
 			l[m].Size = new Size(668, 8);
-			((Label)l[m]).BackgroundImage = (Image)new Bitmap(Application.StartupPath + "\\images\\calibration\\p3_0.png");
+			((Label)l[m]).BackgroundImage = (Image)new Bitmap(Application.StartupPath + "/images/calibration/p3_0.png");
 		}
 		finishb.Size = new Size(132, 36);
 		((Label)finishb).Text = Ct.str[34];
@@ -152,8 +152,8 @@ public partial class CcalibrationPedal
 		for (int k = 0; k < 8; k += 2)
 		{
 			@base.BackgroundImage = (Image)bmp[num];
-			((Label)l[0]).BackgroundImage = (Image)new Bitmap(Application.StartupPath + "\\images\\calibration\\calibration_" + Convert.ToString(k) + ".png");
-			((Label)l[2]).BackgroundImage = (Image)new Bitmap(Application.StartupPath + "\\images\\calibration\\close_" + Convert.ToString(k) + ".png");
+			((Label)l[0]).BackgroundImage = (Image)new Bitmap(Application.StartupPath + "/images/calibration/calibration_" + Convert.ToString(k) + ".png");
+			((Label)l[2]).BackgroundImage = (Image)new Bitmap(Application.StartupPath + "/images/calibration/close_" + Convert.ToString(k) + ".png");
 			l[1].ForeColor = Color.FromArgb(num2 / 10, 255, 255, 255);
 			@base.Refresh();
 			System.Threading.Thread.Sleep(15);
@@ -166,8 +166,8 @@ public partial class CcalibrationPedal
 		int num4 = 2040;
 		while (true)
 		{
-			((Label)l[0]).BackgroundImage = (Image)new Bitmap(Application.StartupPath + "\\images\\calibration\\calibration_" + Convert.ToString(num3) + ".png");
-			((Label)l[2]).BackgroundImage = (Image)new Bitmap(Application.StartupPath + "\\images\\calibration\\close_" + Convert.ToString(num3) + ".png");
+			((Label)l[0]).BackgroundImage = (Image)new Bitmap(Application.StartupPath + "/images/calibration/calibration_" + Convert.ToString(num3) + ".png");
+			((Label)l[2]).BackgroundImage = (Image)new Bitmap(Application.StartupPath + "/images/calibration/close_" + Convert.ToString(num3) + ".png");
 			int num5 = num4 / 10;
 			l[1].ForeColor = Color.FromArgb(num5, 255, 255, 255);
 			l[2].ForeColor = Color.FromArgb(num5, 255, 255, 255);
@@ -185,7 +185,7 @@ public partial class CcalibrationPedal
 		// p1_1 to p1_10. No sleep here, so only Refresh paces it.
 		for (int n = 255; n <= 2550; n += 255)
 		{
-			((Label)l[3]).BackgroundImage = (Image)new Bitmap(Application.StartupPath + "\\images\\calibration\\p1_" + Convert.ToString(num6) + ".png");
+			((Label)l[3]).BackgroundImage = (Image)new Bitmap(Application.StartupPath + "/images/calibration/p1_" + Convert.ToString(num6) + ".png");
 			int num7 = n / 10;
 			l[4].ForeColor = Color.FromArgb(num7, 255, 255, 255);
 			l[5].ForeColor = Color.FromArgb(num7, 121, 121, 121);

@@ -81,9 +81,9 @@ public class Cchange_path_form : Form
             l[0].Top = 52;
             l[1].Top = 240;
             l[2].Top = 335;
-            l[0].BackgroundImage = new Bitmap(Application.StartupPath + @"\images\game_panel\exe_box.png");
-            l[1].BackgroundImage = new Bitmap(Application.StartupPath + @"\images\game_panel\jpg_box.png");
-            l[2].BackgroundImage = new Bitmap(Application.StartupPath + @"\images\game_panel\jpg_box.png");
+            l[0].BackgroundImage = new Bitmap(Application.StartupPath + @"/images/game_panel/exe_box.png");
+            l[1].BackgroundImage = new Bitmap(Application.StartupPath + @"/images/game_panel/jpg_box.png");
+            l[2].BackgroundImage = new Bitmap(Application.StartupPath + @"/images/game_panel/jpg_box.png");
 
             for (int i = 3; i < 6; i++)
             {
@@ -118,7 +118,7 @@ public class Cchange_path_form : Form
             for (int i = 0; i < 2; i++)
             {
                 lp[i] = new MyLabelAP();
-                lp[i].Image = new Bitmap(Application.StartupPath + @"\images\game_panel\jpg_icon.png");
+                lp[i].Image = new Bitmap(Application.StartupPath + @"/images/game_panel/jpg_icon.png");
                 form_panel.Controls.Add(lp[i]);
                 lp[i].Left = 16;
                 lp[i].ForeColor =System.Drawing.Color.FromArgb(0,255,255,255);
@@ -221,7 +221,7 @@ public class Cchange_path_form : Form
         StartPosition = FormStartPosition.Manual;
         this.Name = Ct.str[47];
         Shown += OnShown;
-        Icon = new Icon(Application.StartupPath + @"\images\icon.ico");
+        Icon = new Icon(Application.StartupPath + @"/images/icon.ico");
     }
     #endregion 代码段结束
 
@@ -371,23 +371,23 @@ public class Cchange_path_form : Form
                             // containing characters invalid in a path makes File.Copy throw; only
                             // IOException is caught below, so other exceptions escape this
                             // handler.
-                            File.Copy(Application.StartupPath + @"\images\game_panel\default_library_600x900.png", Application.StartupPath + @"\game\images\added\" + l[6].Text + "_library_600x900.jpg", true);
+                            File.Copy(Application.StartupPath + @"/images/game_panel/default_library_600x900.png", Application.StartupPath + @"/game/images/added/" + l[6].Text + "_library_600x900.jpg", true);
                         }
                         else
                         {
                             // Overwrite is true, so re-adding a game under the same name replaces
                             // its earlier cover files.
-                            File.Copy(l[4].Text, Application.StartupPath + @"\game\images\added\" + l[6].Text + "_library_600x900.jpg", true);
+                            File.Copy(l[4].Text, Application.StartupPath + @"/game/images/added/" + l[6].Text + "_library_600x900.jpg", true);
                         }
                         // Same placeholder check for the landscape cover, against its initial text
                         // Ct.str[3].
                         if (l[5].Text == Ct.str[3])
                         {
-                            File.Copy(Application.StartupPath + @"\images\game_panel\default_library_hero.png", Application.StartupPath + @"\game\images\added\" + l[6].Text + "_library_hero.jpg", true);
+                            File.Copy(Application.StartupPath + @"/images/game_panel/default_library_hero.png", Application.StartupPath + @"/game/images/added/" + l[6].Text + "_library_hero.jpg", true);
                         }
                         else
                         {
-                            File.Copy(l[5].Text, Application.StartupPath + @"\game\images\added\" + l[6].Text + "_library_hero.jpg", true);
+                            File.Copy(l[5].Text, Application.StartupPath + @"/game/images/added/" + l[6].Text + "_library_hero.jpg", true);
                         }
                     }
                     catch (IOException)

@@ -1,7 +1,6 @@
 using System;
 using System.Windows.Forms;
 using System.Drawing;
-using static rF2SMMonitor.rFactor2;
 using Newtonsoft.Json;
 
 //外掛顏色面板類別
@@ -48,27 +47,27 @@ public partial class Ccolor_FX
 			// from the label. A label at (10,20) puts the panel at (123,162).
 			case 12:
 				l.Size = new System.Drawing.Size(54, 39);
-				l.BackgroundImage = new Bitmap($"{Application.StartupPath}\\images\\Cwheels\\13color1.png");
+				l.BackgroundImage = new Bitmap($"{Application.StartupPath}/images/Cwheels/13color1.png");
 				color_panel_A.location = new Point(l.Location.X + 113, l.Location.Y + 142);
 				break;
 
 			case 13:
 				l.Size = new System.Drawing.Size(54, 39);
-				l.BackgroundImage = new Bitmap($"{Application.StartupPath}\\images\\Cwheels\\14color1.png");
+				l.BackgroundImage = new Bitmap($"{Application.StartupPath}/images/Cwheels/14color1.png");
 				color_panel_A.location = new Point(l.Location.X + 113, l.Location.Y + 142);
 				break;
 
 			// Slot 14 uses a tall 39x51 image with its own 106,154 offset.
 			case 14:
 				l.Size = new System.Drawing.Size(39, 51);
-				l.BackgroundImage = new Bitmap($"{Application.StartupPath}\\images\\Cwheels\\15color1.png");
+				l.BackgroundImage = new Bitmap($"{Application.StartupPath}/images/Cwheels/15color1.png");
 				color_panel_A.location = new Point(l.Location.X + 106, l.Location.Y + 154);
 				break;
 
 			// Every other index shares the 32x32 image and the 102,132 panel offset.
 			default:
 				this.l.Size = new Size(32, 32);
-				l.BackgroundImage = new Bitmap($"{Application.StartupPath}\\images\\Cwheels\\color1.png");
+				l.BackgroundImage = new Bitmap($"{Application.StartupPath}/images/Cwheels/color1.png");
 				this.color_panel_A.location = new Point(this.l.Location.X + 102, this.l.Location.Y + 132);
 				break;
 		}

@@ -1,7 +1,6 @@
 using System;
 using System.Windows.Forms;
 using System.Drawing;
-using static rF2SMMonitor.rFactor2;
 using Newtonsoft.Json;
 
 //外掛顏色面板類別
@@ -48,20 +47,20 @@ public partial class Ccolor_GT
 			// the panel at (120,130).
 			case 8:
 				l.Size = new System.Drawing.Size(28, 30);
-				l.BackgroundImage = new Bitmap($"{Application.StartupPath}\\images\\Cwheels\\9color1.png");
+				l.BackgroundImage = new Bitmap($"{Application.StartupPath}/images/Cwheels/9color1.png");
 				color_panel_A.location = new Point(l.Location.X + 120, l.Location.Y + 130);
 				break;
 
 			case 9:
 				l.Size = new System.Drawing.Size(28, 30);
-				l.BackgroundImage = new Bitmap($"{Application.StartupPath}\\images\\Cwheels\\10color1.png");
+				l.BackgroundImage = new Bitmap($"{Application.StartupPath}/images/Cwheels/10color1.png");
 				color_panel_A.location = new Point(l.Location.X + 120, l.Location.Y + 130);
 				break;
 
 			// Other slots use the 32x32 image with a 116,127 offset.
 			default:
 				this.l.Size = new Size(32, 32);
-				l.BackgroundImage = new Bitmap($"{Application.StartupPath}\\images\\Cwheels\\color1.png");
+				l.BackgroundImage = new Bitmap($"{Application.StartupPath}/images/Cwheels/color1.png");
 				this.color_panel_A.location = new Point(this.l.Location.X + 116, this.l.Location.Y + 127);
 				break;
 		}

@@ -31,14 +31,14 @@ public class CconfigurationD {
         parent.Controls.Add(@base);
         @base.Size = new Size(842, 100);
         @base.Location = location;
-        @base.BackgroundImage = new Bitmap(Application.StartupPath + @"\images\CconfigurationD\base1.png");
+        @base.BackgroundImage = new Bitmap(Application.StartupPath + @"/images/CconfigurationD/base1.png");
 
         #region 标签面板
         #region 云端面板
         @base.Controls.Add(cloudb);
         cloudb.Location = new Point(10, 4);
         cloudb.Text = Ct.str[92];
-        cloudb.Image = new Bitmap(Application.StartupPath + @"\images\cloud_icon.png");
+        cloudb.Image = new Bitmap(Application.StartupPath + @"/images/cloud_icon.png");
         cloudb.ForeColor = Color.FromArgb(0, 255, 255, 255);
         cloudb.Set();
         cloudb.MouseDown += OnCloud;
@@ -49,7 +49,7 @@ public class CconfigurationD {
         @base.Controls.Add(localb);
         localb.Location = new Point(155, 4);
         localb.Text = Ct.str[93];
-        localb.Image = new Bitmap(Application.StartupPath + @"\images\local_icon.png");
+        localb.Image = new Bitmap(Application.StartupPath + @"/images/local_icon.png");
         localb.ForeColor = Color.FromArgb(0, 255, 255, 255);
         localb.Set();
         localb.MouseDown += OnLocal;
@@ -79,7 +79,7 @@ public class CconfigurationD {
     /// 显示云端界面
     /// </summary>
     public void OnCloud(object sender, MouseEventArgs e) {
-        @base.BackgroundImage = new Bitmap(Application.StartupPath + @"\images\CconfigurationD\base1.png");
+        @base.BackgroundImage = new Bitmap(Application.StartupPath + @"/images/CconfigurationD/base1.png");
         configurationD_cloud.@base.Show();
 
         // l1 is the login hint. Its visibility is used as the logged-out flag to decide whether
@@ -99,7 +99,7 @@ public class CconfigurationD {
     /// 显示本地界面
     /// </summary>
     public void OnLocal(object sender, MouseEventArgs e) {
-        @base.BackgroundImage = new Bitmap(Application.StartupPath + @"\images\CconfigurationD\base2.png");
+        @base.BackgroundImage = new Bitmap(Application.StartupPath + @"/images/CconfigurationD/base2.png");
         
         // The cloud selector lives on the grandparent, not inside the cloud bar, so it must be
         // hidden separately.

@@ -73,12 +73,14 @@ public partial class CconfigurationD_cloud {
         #region 登录面板
         base1.Controls.Add(logb);
         logb.Text = Ct.str[94];
-        logb.Image = new Bitmap(Application.StartupPath + @"\images\log_icon.png");
+        logb.Image = new Bitmap(Application.StartupPath + @"/images/log_icon.png");
         logb.ForeColor = Color.FromArgb(33, 255, 255, 255);
         logb.Set();
         // Centres the login button horizontally. Its width is only known after Set lays it out.
         int x1 = logb.Width / 2;
         logb.Location = new Point((base1.Width / 2 - x1), 2);
+        logb.MouseDown += LoginCloud;
+        logb.l.MouseDown += LoginCloud;
 
         base1.Controls.Add(l1);
         l1.Text = Ct.str[282];
@@ -95,24 +97,24 @@ public partial class CconfigurationD_cloud {
         base2.Controls.Add(refreshb);
         refreshb.Location = new Point(227, 13);
         refreshb.Size = new Size(32, 32);
-        refreshb.BackgroundImage = new Bitmap(Application.StartupPath + @"\images\refresh_icon.png");
+        refreshb.BackgroundImage = new Bitmap(Application.StartupPath + @"/images/refresh_icon.png");
         refreshb.MouseDown += Refresh;
 
         base2.Controls.Add(allb);
         allb.Location = new Point(refreshb.Right + 6, 13);
         allb.Size = new Size(32, 32);
-        allb.BackgroundImage = new Bitmap(Application.StartupPath + @"\images\all_icon.png");
+        allb.BackgroundImage = new Bitmap(Application.StartupPath + @"/images/all_icon.png");
 
         base2.Controls.Add(detailb);
         detailb.Location = new Point(allb.Right + 6, 13);
         detailb.Size = new Size(32, 32);
-        detailb.BackgroundImage = new Bitmap(Application.StartupPath + @"\images\detail_icon.png");
+        detailb.BackgroundImage = new Bitmap(Application.StartupPath + @"/images/detail_icon.png");
 
         base2.Controls.Add(saveb);
         saveb.Text = Ct.str[96];
         saveb.ForeColor = Color.Red;
         saveb.Location = new Point(detailb.Right + 6, 13);
-        saveb.Image = new Bitmap(Application.StartupPath + @"\images\save_icon_on.png");
+        saveb.Image = new Bitmap(Application.StartupPath + @"/images/save_icon_on.png");
         saveb.Set();
         // Press greys the button and release runs Save. Both are wired on the button and its inner
         // label so clicks on the text also count.
@@ -124,7 +126,7 @@ public partial class CconfigurationD_cloud {
         base2.Controls.Add(save_as);
         save_as.Text = Ct.str[97];
         save_as.ForeColor = Color.FromArgb(33, 255, 255, 255);
-        save_as.Image = new Bitmap(Application.StartupPath + @"\images\cloud_icon.png");
+        save_as.Image = new Bitmap(Application.StartupPath + @"/images/cloud_icon.png");
         save_as.Set();
         save_as.MouseDown += SaveAs;
         save_as.l.MouseDown += SaveAs;
@@ -136,7 +138,7 @@ public partial class CconfigurationD_cloud {
         base2.Controls.Add(resetb);
         resetb.Text = Ct.str[98];
         resetb.ForeColor = Color.FromArgb(33, 255, 255, 255);
-        resetb.Image = new Bitmap(Application.StartupPath + @"\images\reset_icon.png");
+        resetb.Image = new Bitmap(Application.StartupPath + @"/images/reset_icon.png");
         resetb.Set();
         resetb.Location = new Point(save_as.Left - resetb.Width - 6, 13);
         resetb.MouseDown += Reset;
@@ -157,7 +159,13 @@ public partial class CconfigurationD_cloud {
 
     //登录
     public void LoginCloud(object sender, MouseEventArgs e) {
-        Process.Start("https://www.altavia.example/cloud/");
+        try {
+            Process.Start("https://www.altavia.example/cloud/");
+        }
+        catch (System.ComponentModel.Win32Exception) {
+            // No shell handler for URLs (Mono): xdg-open opens the page.
+            Process.Start("xdg-open", "https://www.altavia.example/cloud/");
+        }
     }
 
     public void SavePressed(object sender, MouseEventArgs e) {
@@ -170,7 +178,7 @@ public partial class CconfigurationD_cloud {
         saveb.wordcolor = Color.FromArgb(100, 255, 255, 255);
         saveb.ForeColor = Color.FromArgb(180, 255, 0, 0);
 
-        saveb.Image = new Bitmap(Application.StartupPath + @"\images\save_icon_off.png");
+        saveb.Image = new Bitmap(Application.StartupPath + @"/images/save_icon_off.png");
         saveb.Set();
         @base.Refresh();
     }
@@ -201,12 +209,12 @@ public partial class CconfigurationD_cloud {
 
         // The save button is dimmed only for Ct.str[0].
         if (confgs.itemA.textl.Text == Ct.str[0]) {
-            saveb.Image = new Bitmap(Application.StartupPath + @"\images\save_icon_off.png");
+            saveb.Image = new Bitmap(Application.StartupPath + @"/images/save_icon_off.png");
             saveb.wordcolor = Color.FromArgb(40, 255, 255, 255);
             saveb.ForeColor = Color.FromArgb(31, 255, 255, 255);
         }
         else {
-            saveb.Image = new Bitmap(Application.StartupPath + @"\images\save_icon_on.png");
+            saveb.Image = new Bitmap(Application.StartupPath + @"/images/save_icon_on.png");
             saveb.wordcolor = Color.White;
             saveb.ForeColor = Color.Red;
         }

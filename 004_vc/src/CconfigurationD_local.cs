@@ -6,7 +6,7 @@ using System.Windows.Forms;
 /// Local profile bar: holds the profile combo box and the save button state for the profile folder
 /// of the selected motor model.
 /// </summary>
-public class CconfigurationD_local {
+public partial class CconfigurationD_local {
     public Control parent = new Control();
 
     public MyPanel @base = new MyPanel();
@@ -40,7 +40,7 @@ public class CconfigurationD_local {
             saveb.wordcolor = Color.FromArgb(100, 255, 255, 255);
             saveb.ForeColor = Color.FromArgb(180, 255, 0, 0);
 
-            saveb.Image = new Bitmap(Application.StartupPath + @"\images\save_icon_off.png");
+            saveb.Image = new Bitmap(Application.StartupPath + @"/images/save_icon_off.png");
             saveb.Set();
             @base.Refresh();
         }
@@ -76,12 +76,12 @@ public class CconfigurationD_local {
         // Saving is enabled only for user profiles. Ct.str[0] and the listed presets get the
         // dimmed off icon instead.
         if (confgs.itemA.textl.Text != Ct.str[0] && confgs.itemA.textl.Text != "AC_default" && confgs.itemA.textl.Text != "AC_Sim" && confgs.itemA.textl.Text != "ACC_default" && confgs.itemA.textl.Text != "ACC_Sim" && confgs.itemA.textl.Text != "AMS_Sim" && confgs.itemA.textl.Text != "BeamNG" && confgs.itemA.textl.Text != "DR2_default" && confgs.itemA.textl.Text != "DR2_Esport" && confgs.itemA.textl.Text != "DR2_Sim" && confgs.itemA.textl.Text != "EuroTrucks" && confgs.itemA.textl.Text != "F1_2022" && confgs.itemA.textl.Text != "F1_2023" && confgs.itemA.textl.Text != "FH5" && confgs.itemA.textl.Text != "iRacing_default" && confgs.itemA.textl.Text != "iRacing_Sim" && confgs.itemA.textl.Text != "KartKraft" && confgs.itemA.textl.Text != "RF2_Sim") {
-            saveb.Image = new Bitmap(Application.StartupPath + @"\images\save_icon_on.png");
+            saveb.Image = new Bitmap(Application.StartupPath + @"/images/save_icon_on.png");
             saveb.wordcolor = Color.White;
             saveb.ForeColor = Color.Red;
         }
         else {
-            saveb.Image = new Bitmap(Application.StartupPath + @"\images\save_icon_off.png");
+            saveb.Image = new Bitmap(Application.StartupPath + @"/images/save_icon_off.png");
             saveb.wordcolor = Color.FromArgb(40, 255, 255, 255);
             saveb.ForeColor = Color.FromArgb(31, 255, 255, 255);
         }

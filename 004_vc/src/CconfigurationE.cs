@@ -27,7 +27,7 @@ public partial class CconfigurationE
         parent.Controls.Add(@base);
         @base.Location = location;
         @base.Size = new Size(476, 90);
-        @base.BackgroundImage = new Bitmap(Application.StartupPath + "\\images\\alpha_pedal_panel\\base.png");
+        @base.BackgroundImage = new Bitmap(Application.StartupPath + "/images/alpha_pedal_panel/base.png");
         // l[0] is the name, l[1] and l[2] the two buttons, l[3] the progress bar and l[4] the
         // value.
         l = new Label[5];
@@ -49,14 +49,14 @@ public partial class CconfigurationE
         l[0].Location = new Point(9, 12);
         l[1].Text = Ct.str[43];
         l[1].Location = new Point(345, 10);
-        l[1].BackgroundImage = new Bitmap(Application.StartupPath + "\\images\\alpha_pedal_panel\\rest.png");
+        l[1].BackgroundImage = new Bitmap(Application.StartupPath + "/images/alpha_pedal_panel/rest.png");
         l[1].MouseHover += OnMouseHover;
         l[1].MouseLeave += OnMouseLeave;
         l[1].MouseDown += OnMouseDown;
         l[1].MouseUp += OnMouseUp;
         l[2].Text = Ct.str[44];
         l[2].Location = new Point(410, 10);
-        l[2].BackgroundImage = new Bitmap(Application.StartupPath + "\\images\\alpha_pedal_panel\\rest.png");
+        l[2].BackgroundImage = new Bitmap(Application.StartupPath + "/images/alpha_pedal_panel/rest.png");
         l[2].MouseHover += OnMouseHover;
         l[2].MouseLeave += OnMouseLeave;
         l[2].MouseDown += OnMouseDown;
@@ -81,19 +81,19 @@ public partial class CconfigurationE
     /// </summary>
     public void OnMouseHover(object sender, EventArgs e)
     {
-        ((Label)sender).BackgroundImage = new Bitmap(Application.StartupPath + "\\images\\alpha_pedal_panel\\hover.png");
+        ((Label)sender).BackgroundImage = new Bitmap(Application.StartupPath + "/images/alpha_pedal_panel/hover.png");
         GC.KeepAlive(this);
     }
 
     public void OnMouseLeave(object sender, EventArgs e)
     {
-        ((Label)sender).BackgroundImage = new Bitmap(Application.StartupPath + "\\images\\alpha_pedal_panel\\rest.png");
+        ((Label)sender).BackgroundImage = new Bitmap(Application.StartupPath + "/images/alpha_pedal_panel/rest.png");
         GC.KeepAlive(this);
     }
 
     public void OnMouseUp(object sender, MouseEventArgs e)
     {
-        ((Label)sender).BackgroundImage = new Bitmap(Application.StartupPath + "\\images\\alpha_pedal_panel\\hover.png");
+        ((Label)sender).BackgroundImage = new Bitmap(Application.StartupPath + "/images/alpha_pedal_panel/hover.png");
         GC.KeepAlive(this);
     }
 }

@@ -2,7 +2,7 @@ using System;
 using System.Windows.Forms;
 using System.Drawing;
 
-public class CconfigurationF
+public partial class CconfigurationF
 {
     public Control parent = new Control();
     public MyPanel @base = new MyPanel();
@@ -22,11 +22,11 @@ public class CconfigurationF
         parent.Controls.Add(@base);
         @base.Size = new Size(313, 100);
         @base.Location = location;
-        @base.BackgroundImage = new Bitmap(Application.StartupPath + "\\images\\CconfigurationF\\base1.png");
+        @base.BackgroundImage = new Bitmap(Application.StartupPath + "/images/CconfigurationF/base1.png");
         @base.Controls.Add(cloudb);
         cloudb.Location = new Point(10, 4);
         cloudb.Text = Ct.str[92];
-        cloudb.Image = new Bitmap(Application.StartupPath + "\\images\\cloud_icon.png");
+        cloudb.Image = new Bitmap(Application.StartupPath + "/images/cloud_icon.png");
         cloudb.ForeColor = Color.FromArgb(0, 255, 255, 255);
         cloudb.BackColor = System.Drawing.Color.FromArgb(0, 255, 255, 255);
         cloudb.Set();
@@ -36,7 +36,7 @@ public class CconfigurationF
         @base.Controls.Add(localb);
         localb.Location = new Point(155, 4);
         localb.Text = Ct.str[93];
-        localb.Image = new Bitmap(Application.StartupPath + "\\images\\local_icon.png");
+        localb.Image = new Bitmap(Application.StartupPath + "/images/local_icon.png");
         localb.ForeColor = Color.FromArgb(0, 255, 255, 255);
         localb.BackColor = Color.FromArgb(0, 255, 255, 255);
         localb.Set();
@@ -57,7 +57,7 @@ public class CconfigurationF
     /// </summary>
     public void OnCloud(object sender, MouseEventArgs e)
     {
-        @base.BackgroundImage = new Bitmap(Application.StartupPath + "\\images\\CconfigurationF\\base1.png");
+        @base.BackgroundImage = new Bitmap(Application.StartupPath + "/images/CconfigurationF/base1.png");
         configurationF_cloud.@base.Show();
         @base.Refresh();
         GC.KeepAlive(this);
@@ -67,7 +67,7 @@ public class CconfigurationF
     /// </summary>
     public void OnLocal(object sender, MouseEventArgs e)
     {
-        @base.BackgroundImage = new Bitmap(Application.StartupPath + "\\images\\CconfigurationF\\base2.png");
+        @base.BackgroundImage = new Bitmap(Application.StartupPath + "/images/CconfigurationF/base2.png");
         configurationF_cloud.@base.Hide();
         @base.Refresh();
         GC.KeepAlive(this);

@@ -31,12 +31,12 @@ public partial class CconfigurationF_cloud
         @base.Controls.Add(allb);
         allb.Location = new Point(227, 13);
         allb.Size = new Size(32, 32);
-        allb.BackgroundImage = new Bitmap(Application.StartupPath + "\\images\\all_icon.png");
+        allb.BackgroundImage = new Bitmap(Application.StartupPath + "/images/all_icon.png");
 
         @base.Controls.Add(detailb);
         detailb.Location = new Point(allb.Right + 6, 13);
         detailb.Size = new Size(32, 32);
-        detailb.BackgroundImage = new Bitmap(Application.StartupPath + "\\images\\detail_icon.png");
+        detailb.BackgroundImage = new Bitmap(Application.StartupPath + "/images/detail_icon.png");
         GC.KeepAlive(this);
     }
     /// <summary>

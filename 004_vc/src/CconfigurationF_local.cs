@@ -2,7 +2,7 @@ using System;
 using System.Windows.Forms;
 using System.Drawing;
 
-public class CconfigurationF_local
+public partial class CconfigurationF_local
 {
     public Control parent = new Control();
     public MyPanel @base = new MyPanel();

@@ -105,7 +105,7 @@ public class Cdelete_form : Form
         StartPosition = System.Windows.Forms.FormStartPosition.Manual;
         Name = Ct.str[104];
         Shown += this.OnShown;
-        Icon = new System.Drawing.Icon(Application.StartupPath + "\\images\\icon.ico");
+        Icon = new System.Drawing.Icon(Application.StartupPath + "/images/icon.ico");
     }
 
     public void Show_Cdelete_form(Control sender)

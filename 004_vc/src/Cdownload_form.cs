@@ -168,7 +168,7 @@ public partial class Cdownload_form : System.Windows.Forms.Form
         this.Name = Ct.str[113];
         this.Shown += new System.EventHandler(this.OnShown);
 
-        this.Icon = new System.Drawing.Icon(Application.StartupPath + "\\images\\icon.ico");
+        this.Icon = new System.Drawing.Icon(Application.StartupPath + "/images/icon.ico");
     }
     #endregion
 

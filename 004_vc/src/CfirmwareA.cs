@@ -35,14 +35,14 @@ public partial class CfirmwareA
 		//base2
 		base2.Location = new Point(310, base1.Top);
 		base2.Size = new Size(241,668);
-		base2.BackgroundImage = new Bitmap(Application.StartupPath + "\\images\\CfirmwareA\\base2.png");
+		base2.BackgroundImage = new Bitmap(Application.StartupPath + "/images/CfirmwareA/base2.png");
 		base2.MouseDown += new MouseEventHandler(OnMouseDown);
 		base2.Hide();
 		
 		//base1
 		base1.Location = new Point(parent.Width,0 );
 		base1.Size = new Size(657,668);
-		base1.BackgroundImage = new Bitmap(Application.StartupPath + "\\images\\CfirmwareA\\base1.png");
+		base1.BackgroundImage = new Bitmap(Application.StartupPath + "/images/CfirmwareA/base1.png");
 		base1.Controls.Add(closeb);
 		closeb.Location = new Point(596,11);
 		closeb.Size = new Size(43,43);
@@ -129,7 +129,7 @@ public partial class CfirmwareA
         factoryb.Text = Ct.str[130];
         factoryb.wordcolor = Color.FromArgb(178,255,255,255);
         factoryb.ForeColor = Color.FromArgb(26,255,255,255);
-        factoryb.Image = new Bitmap(Application.StartupPath + "\\images\\CfirmwareA\\factoryreset.png");
+        factoryb.Image = new Bitmap(Application.StartupPath + "/images/CfirmwareA/factoryreset.png");
         factoryb.Set();
         
         //updateb
@@ -137,7 +137,7 @@ public partial class CfirmwareA
         updateb.Text = Ct.str[131];
         updateb.Location = new Point(30,530);
         updateb.ForeColor = Color.Red;
-        updateb.Image = new Bitmap(Application.StartupPath + "\\images\\CfirmwareA\\update_icon.png");
+        updateb.Image = new Bitmap(Application.StartupPath + "/images/CfirmwareA/update_icon.png");
         updateb.Set();
         
         //manual_updateb
@@ -148,7 +148,7 @@ public partial class CfirmwareA
         manual_updateb.ForeColor = Color.Red;
         manual_updateb.backcolor =  Color.FromArgb(0,255,255,255);
         manual_updateb.BackColor =  Color.FromArgb(0,255,255,255);
-        manual_updateb.Image = new Bitmap(Application.StartupPath + "\\images\\CfirmwareA\\manual_update_icon.png");
+        manual_updateb.Image = new Bitmap(Application.StartupPath + "/images/CfirmwareA/manual_update_icon.png");
         manual_updateb.Set();
         
         //stateb
@@ -157,7 +157,7 @@ public partial class CfirmwareA
         stateb.Location = new Point(l[2].Right + 10,l[2].Top + 1);
         stateb.wordcolor = Color.Green;
         stateb.ForeColor =  Color.FromArgb(0,255,255,255);
-        stateb.Image = new Bitmap(Application.StartupPath + "\\images\\state_icon_green.png");
+        stateb.Image = new Bitmap(Application.StartupPath + "/images/state_icon_green.png");
         stateb.Set();
         
         

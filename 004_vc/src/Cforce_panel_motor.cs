@@ -66,7 +66,7 @@ internal partial class Cforce_panel_motor
         //
         updateb.Text = Ct.str[137];
         updateb.ForeColor = Color.Red;
-        updateb.Image = new Bitmap(Application.StartupPath + "\\images\\forms\\update_icon.png");
+        updateb.Image = new Bitmap(Application.StartupPath + "/images/forms/update_icon.png");
         // Set() must run before the width is read, so the button is centred on its final size.
         updateb.Set();
         var updatebHalfWidth = updateb.Width / 2;

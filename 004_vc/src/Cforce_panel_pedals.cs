@@ -33,7 +33,7 @@ public partial class Cforce_panel_pedals
 
         this.updateb.Text = Ct.str[137];
         this.updateb.ForeColor = Color.Red;
-        this.updateb.Image = new Bitmap(Application.StartupPath + "\\images\\forms\\update_icon.png");
+        this.updateb.Image = new Bitmap(Application.StartupPath + "/images/forms/update_icon.png");
         // Set is called after the text and image are assigned and before the width is read, so the
         // centring uses the final button size.
         this.updateb.Set();

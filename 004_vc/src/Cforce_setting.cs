@@ -7,7 +7,7 @@ public partial class Cforce_setting
     public void Set()
     {
         Cpedal_panel.brake.@base.Controls.Add(forceb);
-        forceb.Image = new Bitmap(Application.StartupPath + "\\images\\force_icon.png");
+        forceb.Image = new Bitmap(Application.StartupPath + "/images/force_icon.png");
         forceb.ForeColor = Color.FromArgb(27, 27, 27);
         forceb.Text = Ct.str[139];
         forceb.Set();
@@ -43,7 +43,7 @@ public partial class Cforce_setting
         // Placed left of l[1], so l[1] must be laid out first.
         Cforce_setting.l[0].Location = new Point(Cforce_setting.l[1].Left + -5 - Cforce_setting.l[0].Width, Cforce_setting.l[1].Top);
         Cforce_setting.l[2].Size = new Size(300, 57);
-        Cforce_setting.l[2].BackgroundImage = new Bitmap(Application.StartupPath + "\\images\\Cpedal\\force_setting_base.png");
+        Cforce_setting.l[2].BackgroundImage = new Bitmap(Application.StartupPath + "/images/Cpedal/force_setting_base.png");
         Cforce_setting.l[2].Location = new Point(forceb.Right+ -1 - Cforce_setting.l[2].Width, forceb.Bottom);
         // Losing focus closes the drop-down; OnSwitch gives l[2] focus when it opens.
         Cforce_setting.l[2].LostFocus += new EventHandler(this.OnLostFocus);
@@ -67,7 +67,7 @@ public partial class Cforce_setting
         Cforce_setting.l[6].Size = new Size(20, 20);
         // X = 273 is the right end of the knob's range, which matches the initial "100%".
         Cforce_setting.l[6].Location = new Point(273, 31);
-        Cforce_setting.l[6].BackgroundImage = new Bitmap(Application.StartupPath + "\\images\\Cpedal\\sliderB.png");
+        Cforce_setting.l[6].BackgroundImage = new Bitmap(Application.StartupPath + "/images/Cpedal/sliderB.png");
         Cforce_setting.l[6].MouseDown += new MouseEventHandler(this.OnMouseDown);
         Cforce_setting.l[6].MouseMove += new MouseEventHandler(this.OnMouseMove);
         Cforce_setting.l[6].MouseUp += new MouseEventHandler(this.OnMouseUp);

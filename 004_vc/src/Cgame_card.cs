@@ -14,8 +14,6 @@ using bravolia;
 using Button = System.Windows.Forms.Button;
 
 
-using static bravolia.Setting;
-using static bravolia.Model.SmConfig;
 using System.Drawing.Drawing2D;
 
 
@@ -46,14 +44,14 @@ public partial class Cgame_card {
         this.@base.Location = this.location;
         this.@base.BackColor = Color.FromArgb(0, 255, 255, 255);
         this.@base.Controls.Add(this.base1);
-        this.@base.BackgroundImage = new Bitmap(Application.StartupPath + "\\images\\game_panel\\card_base_rest.png");
+        this.@base.BackgroundImage = new Bitmap(Application.StartupPath + "/images/game_panel/card_base_rest.png");
         this.@base.MouseMove += this.OnMouseMove;
         this.@base.LostFocus += this.OnLostFocus;
 
         this.base1.Size = new System.Drawing.Size(240, 280);
         this.base1.Location = new Point(15, 15); ;
         this.base1.BackColor = System.Drawing.Color.Black;
-        this.base1.Image = new Bitmap(Application.StartupPath + "\\images\\game_panel\\base.png");
+        this.base1.Image = new Bitmap(Application.StartupPath + "/images/game_panel/base.png");
 
         this.base1.MouseMove += this.OnMouseMove;
         this.base1.MouseDown += this.ShowDetail;
@@ -75,7 +73,7 @@ public partial class Cgame_card {
         this.l0.AutoSize = false;
         this.l0.Size = new System.Drawing.Size(60, 60);
         this.l0.BackColor = Color.FromArgb(0, 255, 255, 255);
-        l0.BackgroundImage = new Bitmap(Application.StartupPath + "\\images\\game_panel\\menu_icon.png");
+        l0.BackgroundImage = new Bitmap(Application.StartupPath + "/images/game_panel/menu_icon.png");
         this.l0.MouseMove += this.OnMouseMove;
         l0.BackgroundImageLayout = ImageLayout.Stretch;
         this.base1.Controls.Add(this.l0);
@@ -94,10 +92,10 @@ public partial class Cgame_card {
             // ArgumentException, which is swallowed so the card shows without its cover.
             if (path.Contains("steam://rungameid/")) {
                 game_name = GetGameName();
-                this.base1.BackgroundImage = new Bitmap(Application.StartupPath + "\\game\\images\\steam\\" + gameid_str + "_library_600x900.jpg");
+                this.base1.BackgroundImage = new Bitmap(Application.StartupPath + "/game/images/steam/" + gameid_str + "_library_600x900.jpg");
             } else {
                 gameid = Module1.GenerateIdByName(game_name);
-                this.base1.BackgroundImage = new Bitmap(Application.StartupPath + "\\game\\images\\added\\" + game_name + "_library_600x900.jpg");
+                this.base1.BackgroundImage = new Bitmap(Application.StartupPath + "/game/images/added/" + game_name + "_library_600x900.jpg");
             }
         } catch (ArgumentException) {
         }
@@ -112,7 +110,7 @@ public partial class Cgame_card {
         //添加按钮
         this.l[3].Size = new System.Drawing.Size(60, 60);
         this.l[3].Location = new System.Drawing.Point(174, 213);
-        this.l[3].BackgroundImage = new Bitmap(Application.StartupPath + "\\images\\game_panel\\start_icon.png");
+        this.l[3].BackgroundImage = new Bitmap(Application.StartupPath + "/images/game_panel/start_icon.png");
         this.l[3].Hide();
         this.l[3].MouseDown += this.OpenURL;
 
@@ -252,7 +250,7 @@ public partial class Cgame_card {
             // Taking focus here is what lets OnLostFocus later reset the hover look and close the
             // menu.
             this.@base.Focus();
-            this.@base.BackgroundImage = new Bitmap(Application.StartupPath + "\\images\\game_panel\\card_base_hover.png");
+            this.@base.BackgroundImage = new Bitmap(Application.StartupPath + "/images/game_panel/card_base_hover.png");
             this.l[3].Show();
             this.@base.Refresh();
         }
@@ -260,7 +258,7 @@ public partial class Cgame_card {
 
     public void OnLostFocus(object sender, EventArgs e) {
         //丢失焦点
-        this.@base.BackgroundImage = new Bitmap(Application.StartupPath + "\\images\\game_panel\\card_base_rest.png");
+        this.@base.BackgroundImage = new Bitmap(Application.StartupPath + "/images/game_panel/card_base_rest.png");
         this.l[3].Hide();
         this.@base.Refresh();
         if (this.l[4].Visible) {

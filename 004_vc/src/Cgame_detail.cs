@@ -55,7 +55,7 @@ public partial class Cgame_detail
         // OnPaint reads base1's size, so the size must be set before this line or the gradient
         // frame is drawn at the default size.
         this.base1.BackgroundImage = this.OnPaint();
-        this.base2.Image = new Bitmap(Application.StartupPath + @"\images\game_panel\detail_base.png");
+        this.base2.Image = new Bitmap(Application.StartupPath + @"/images/game_panel/detail_base.png");
         this.base2.Size = new Size(1056, 344);
         this.base2.Location = new Point(2, 2);
         #endregion
@@ -77,7 +77,7 @@ public partial class Cgame_detail
         l[0].AutoSize = false;
         l[0].Location = new Point(1004, 20);
         l[0].Size = new Size(38, 38);
-        l[0].BackgroundImage = new Bitmap(Application.StartupPath + @"\images\game_panel\close_icon.png");
+        l[0].BackgroundImage = new Bitmap(Application.StartupPath + @"/images/game_panel/close_icon.png");
         l[0].MouseDown += new System.Windows.Forms.MouseEventHandler(this.HideDetail);
         #endregion
         #region 标题
@@ -97,7 +97,7 @@ public partial class Cgame_detail
         l[3].AutoSize = false;
         l[3].Location = new Point(842, 538);
         l[3].Size = new Size(200, 52);
-        l[3].BackgroundImage = new Bitmap(Application.StartupPath + @"\images\game_panel\start_game_icon.png");
+        l[3].BackgroundImage = new Bitmap(Application.StartupPath + @"/images/game_panel/start_game_icon.png");
         l[3].Parent = this.base1;
 
         l[4].Location = new Point(85, 12);
@@ -138,7 +138,7 @@ public partial class Cgame_detail
         l[8].AutoSize = false;//界面2
         l[8].Location = new Point(842, 468);
         l[8].Size = new Size(200, 52);
-        l[8].BackgroundImage = new Bitmap(Application.StartupPath + @"\images\game_panel\start_game_icon.png");
+        l[8].BackgroundImage = new Bitmap(Application.StartupPath + @"/images/game_panel/start_game_icon.png");
         l[8].Parent = this.base1;
         
         l[9].Location = new Point(85, 12);
@@ -153,7 +153,7 @@ public partial class Cgame_detail
         l[10].AutoSize = false;//界面3
         l[10].Location = new Point(600, 538);
         l[10].Size = new Size(200, 52);
-        l[10].BackgroundImage = new Bitmap(Application.StartupPath + @"\images\game_panel\start_game_icon.png");
+        l[10].BackgroundImage = new Bitmap(Application.StartupPath + @"/images/game_panel/start_game_icon.png");
         l[10].Parent = this.base1;
         l[11].Location = new Point(85, 12);
         l[11].Font = new Font("Source Han Sans SC Medium", 12f);
@@ -167,7 +167,7 @@ public partial class Cgame_detail
         l[12].AutoSize = false;//界面4
         l[12].Location = new Point(600, 468);
         l[12].Size = new Size(200, 52);
-        l[12].BackgroundImage = new Bitmap(Application.StartupPath + @"\images\game_panel\start_game_icon.png");
+        l[12].BackgroundImage = new Bitmap(Application.StartupPath + @"/images/game_panel/start_game_icon.png");
         l[12].Parent = this.base1;
         l[13].Location = new Point(85, 12);
         l[13].Font = new Font("Source Han Sans SC Medium", 12f);
@@ -208,14 +208,14 @@ public partial class Cgame_detail
         }
         #region 游戏配置
         this.lp[0].Text = Ct.str[46];// "游戏配置";
-        this.lp[0].Image = new Bitmap(Application.StartupPath + @"\images\game_panel\game_set_icon.png");
+        this.lp[0].Image = new Bitmap(Application.StartupPath + @"/images/game_panel/game_set_icon.png");
         this.lp[0].Set();
         this.lp[0].Location = new Point(900, 480);
         #endregion
 
         #region 修改路径
         this.lp[1].Text = Ct.str[47];// "修改路径";
-        this.lp[1].Image = new Bitmap(Application.StartupPath + @"\images\game_panel\change_icon.png");
+        this.lp[1].Image = new Bitmap(Application.StartupPath + @"/images/game_panel/change_icon.png");
         this.lp[1].Set();
         this.lp[1].Location = new Point(930, 350);
         // Both the inner label and the container take the click, so pressing either the text or
@@ -237,12 +237,12 @@ public partial class Cgame_detail
             // and are the only ones offered a path change.
             if (path.Contains("steam://"))
             {
-                this.base2.BackgroundImage = new Bitmap(Application.StartupPath + @"\game\images\steam\" + this.gameid_str + "_library_hero.jpg");
+                this.base2.BackgroundImage = new Bitmap(Application.StartupPath + @"/game/images/steam/" + this.gameid_str + "_library_hero.jpg");
             }
             else
             {
                 this.lp[1].Show();
-                this.base2.BackgroundImage = new Bitmap(Application.StartupPath + @"\game\images\added\" + this.game_name + "_library_hero.jpg");
+                this.base2.BackgroundImage = new Bitmap(Application.StartupPath + @"/game/images/added/" + this.game_name + "_library_hero.jpg");
             }
         }
         catch (ArgumentException) { }

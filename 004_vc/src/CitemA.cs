@@ -19,7 +19,7 @@ public class CitemA
         @base.Size = new Size(212, 42);
         // The image path is built from the startup folder, so images must ship beside the
         // executable.
-        @base.BackgroundImage = new Bitmap(Application.StartupPath + @"\images\MyComboBox\" + "CitemA_rest.png");
+        @base.BackgroundImage = new Bitmap(Application.StartupPath + @"/images/MyComboBox/" + "CitemA_rest.png");
         @base.MouseEnter += OnMouseEnter;
         @base.MouseLeave += OnMouseLeave;
         @base.Controls.Add(textl);
@@ -38,12 +38,12 @@ public class CitemA
     public void OnMouseEnter(object sender, EventArgs e)
     {
         // A new Bitmap is loaded on every hover change.
-        @base.BackgroundImage = new Bitmap(Application.StartupPath + @"\images\MyComboBox\" + "CitemA_enter.png");
+        @base.BackgroundImage = new Bitmap(Application.StartupPath + @"/images/MyComboBox/" + "CitemA_enter.png");
         GC.KeepAlive(this);
     }
     public void OnMouseLeave(object sender, EventArgs e)
     {
-        @base.BackgroundImage = new Bitmap(Application.StartupPath + @"\images\MyComboBox\" + "CitemA_rest.png");
+        @base.BackgroundImage = new Bitmap(Application.StartupPath + @"/images/MyComboBox/" + "CitemA_rest.png");
         GC.KeepAlive(this);
     }
 }

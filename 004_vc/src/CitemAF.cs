@@ -17,7 +17,7 @@ public class CitemAF
         parent.Controls.Add(@base);
         @base.Location = location;
         @base.Size = new Size(32, 20);
-        @base.BackgroundImage = new Bitmap(Application.StartupPath + @"\images\MyComboBox\" + "CitemAF.png");
+        @base.BackgroundImage = new Bitmap(Application.StartupPath + @"/images/MyComboBox/" + "CitemAF.png");
         @base.Controls.Add(textl);
         textl.ForeColor = Color.White;
         textl.AutoSize = true;

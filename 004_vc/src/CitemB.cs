@@ -15,7 +15,7 @@ public partial class CitemB
         parent.Controls.Add(@base);
         @base.Location = location;
         @base.Size = new Size(195, 30);
-        @base.BackgroundImage = new Bitmap(Application.StartupPath + @"\images\MyComboBox\" + "CitemB.png");
+        @base.BackgroundImage = new Bitmap(Application.StartupPath + @"/images/MyComboBox/" + "CitemB.png");
         @base.MouseEnter += OnMouseEnter;
         @base.MouseLeave += OnMouseLeave;
         // OnMouseDown and DeleteItem are declared in another part of this partial class.

@@ -17,7 +17,7 @@ public partial class CitemC {
         parent.Controls.Add(@base);
         @base.Location = location;
         @base.Size = new Size(195, 30);
-        @base.BackgroundImage = new Bitmap(Application.StartupPath + @"\images\MyComboBox\CitemB.png");
+        @base.BackgroundImage = new Bitmap(Application.StartupPath + @"/images/MyComboBox/CitemB.png");
         @base.MouseEnter += OnMouseEnter;
         @base.MouseLeave += OnMouseLeave;
         @base.MouseDown += OnMouseDown;

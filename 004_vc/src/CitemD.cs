@@ -19,7 +19,7 @@ public partial class CitemD
 		parent.Controls.Add(@base);
 		@base.Location = location;
 		@base.Size = new Size(195,30);
-		@base.BackgroundImage = new Bitmap(Application.StartupPath + "\\images\\MyComboBox\\CitemB.png");
+		@base.BackgroundImage = new Bitmap(Application.StartupPath + "/images/MyComboBox/CitemB.png");
 		
 		@base.MouseEnter += new EventHandler(OnMouseEnter);
 		@base.MouseLeave += new EventHandler(OnMouseLeave);

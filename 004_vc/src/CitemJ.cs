@@ -20,7 +20,7 @@ public partial class CitemJ
         @base.Location = location;
         @base.Size = new Size(195, 30);
         // The Bitmap constructor throws if this file is missing under the startup folder.
-        @base.BackgroundImage = new Bitmap(Application.StartupPath + @"\images\MyComboBox\CitemB.png");
+        @base.BackgroundImage = new Bitmap(Application.StartupPath + @"/images/MyComboBox/CitemB.png");
         @base.MouseEnter += new EventHandler(OnMouseEnter);
         @base.MouseLeave += new EventHandler(OnMouseLeave);
         @base.MouseDown += new MouseEventHandler(OnMouseDown);

@@ -15,7 +15,7 @@ public partial class CitemL
         parent.Controls.Add(@base);
         @base.Location = location;
         @base.Size = new Size(195, 30);
-        @base.BackgroundImage = new Bitmap(Application.StartupPath + "\\images\\MyComboBox\\CitemB_default.png");
+        @base.BackgroundImage = new Bitmap(Application.StartupPath + "/images/MyComboBox/CitemB_default.png");
         @base.MouseEnter += OnMouseEnter;
         @base.MouseLeave += OnMouseLeave;
         @base.MouseDown += OnMouseDown;

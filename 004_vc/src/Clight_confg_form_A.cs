@@ -61,7 +61,7 @@ public class Clight_confg_form_A : Form
         this.StartPosition = FormStartPosition.Manual;
         this.Name = (string)Ct.str[144];
         this.Shown += new EventHandler(this.OnShown);
-        this.Icon = new Icon(Application.StartupPath + "\\images\\icon.ico");
+        this.Icon = new Icon(Application.StartupPath + "/images/icon.ico");
     }
 
     void OnShown(object sender, EventArgs e)
@@ -95,7 +95,7 @@ public class Clight_confg_form_A : Form
         this.closeb.Size = size2;
         Point point2 = new Point(this.titlebar.Right - this.closeb.Width, 4);
         this.closeb.Location = point2;
-        this.closeb.BackgroundImage = new Bitmap(Application.StartupPath + "\\images\\close_rest.png");
+        this.closeb.BackgroundImage = new Bitmap(Application.StartupPath + "/images/close_rest.png");
         this.closeb.MouseDown += new MouseEventHandler(OnHide);
         this.closeb.MouseEnter += new EventHandler(this.OnMouseEnter);
         this.closeb.MouseLeave += new EventHandler(this.OnMouseLeave);
@@ -131,12 +131,12 @@ public class Clight_confg_form_A : Form
 
     public void OnMouseEnter(object sender, EventArgs e)
     {
-        ((MyLabel)sender).BackgroundImage = new Bitmap(Application.StartupPath + "\\images\\close_hover.png");
+        ((MyLabel)sender).BackgroundImage = new Bitmap(Application.StartupPath + "/images/close_hover.png");
     }
 
     public void OnMouseLeave(object sender, EventArgs e)
     {
-        ((MyLabel)sender).BackgroundImage = new Bitmap(Application.StartupPath + "\\images\\close_rest.png");
+        ((MyLabel)sender).BackgroundImage = new Bitmap(Application.StartupPath + "/images/close_rest.png");
     }
 
     public void OnMouseDown(object sender, System.Windows.Forms.MouseEventArgs e)
@@ -210,12 +210,12 @@ public partial class Cpercentage
         Size size2 = new Size(100, 330);
         this.@base.Size = size2;
         this.@base.Location = this.location;
-        this.@base.BackgroundImage = new Bitmap(Application.StartupPath + "\\images\\Cpercentage\\base.png");
+        this.@base.BackgroundImage = new Bitmap(Application.StartupPath + "/images/Cpercentage/base.png");
 
 
         Size size3 = this.@base.Size;
         this.base1.Size = size3;
-        this.base1.BackgroundImage = new Bitmap(Application.StartupPath + "\\images\\Cpercentage\\base.png");
+        this.base1.BackgroundImage = new Bitmap(Application.StartupPath + "/images/Cpercentage/base.png");
 
         int labIndex = 0;
         if (labIndex < Cpercentage.lab.Length)
@@ -283,7 +283,7 @@ public partial class Cpercentage
         this.showb.Size = size5;
         Point point2 = new Point(2, 139);
         this.showb.Location = point2;
-        this.showb.BackgroundImage = new Bitmap(Application.StartupPath + "\\images\\Cpercentage\\setting_button.png");
+        this.showb.BackgroundImage = new Bitmap(Application.StartupPath + "/images/Cpercentage/setting_button.png");
         this.showb.MouseDown += new MouseEventHandler(this.OnSetting);
 
         Size size4_3 = new Size(40, 40);
@@ -292,7 +292,7 @@ public partial class Cpercentage
         // shows its own button in that place.
         Point point1 = new Point(2, 139);
         this.hideb.Location = point1;
-        this.hideb.BackgroundImage = new Bitmap(Application.StartupPath + "\\images\\Cpercentage\\confirm_button.png");
+        this.hideb.BackgroundImage = new Bitmap(Application.StartupPath + "/images/Cpercentage/confirm_button.png");
         this.hideb.MouseDown += new MouseEventHandler(this.OnConfirm);
 
         // base1 covers base at the same size; it starts hidden and the read only labels are shown
@@ -350,7 +350,7 @@ public partial class CflashingB
 
         Size size = new Size(50, 350);
         this.@base.Size = size;
-        this.@base.BackgroundImage = new Bitmap(Application.StartupPath + "\\images\\Cflashing\\base.png");
+        this.@base.BackgroundImage = new Bitmap(Application.StartupPath + "/images/Cflashing/base.png");
 
         CflashingB.l = new MyLabel[4];
         int i = 0;
@@ -390,7 +390,7 @@ public partial class CflashingB
 
         Size size4 = new Size(36, 20);
         CflashingB.l[3].Size = size4;
-        CflashingB.l[3].BackgroundImage = new Bitmap(Application.StartupPath + "\\images\\Cflashing\\flash_on.png");
+        CflashingB.l[3].BackgroundImage = new Bitmap(Application.StartupPath + "/images/Cflashing/flash_on.png");
         Point point4 = new Point(7, 33);
         CflashingB.l[3].Location = point4;
         CflashingB.l[3].MouseDown += new MouseEventHandler(this.OnMouseDown);
@@ -494,7 +494,7 @@ public partial class Ccolor_panel_C
             this.l[imageIndex].BackgroundImage = new Bitmap(string.Concat(new string[]
             {
                 Application.StartupPath,
-                "\\images\\Cwheels\\color_off_",
+                "/images/Cwheels/color_off_",
                     Convert.ToString(imageNumber),
                 ".png"
             }));

@@ -62,19 +62,19 @@ public partial class Cmode_switch
         l2_off.AutoSize = true;
         p1_on.Location = new Point(14, 0);
         p1_on.Size = new Size(l1_on.Width + 10, 31);
-        p1_on.BackgroundImage = new Bitmap(Application.StartupPath + "\\images\\mode_switch1_on.png");
+        p1_on.BackgroundImage = new Bitmap(Application.StartupPath + "/images/mode_switch1_on.png");
         // Segments chain left to right: each Location.X is the previous segment's X plus its
         // width, so widths must be set before the next position is computed.
         p2_off.Location = new Point(p1_on.Width + p1_on.Location.X, 0);
         p2_off.Size = new Size(l2_off.Width + 10, 31);
-        p2_off.BackgroundImage = new Bitmap(Application.StartupPath + "\\images\\mode_switch2_off.png");
+        p2_off.BackgroundImage = new Bitmap(Application.StartupPath + "/images/mode_switch2_off.png");
         // The left end caps p3_on and p3_off get no Location and stay at x = 0, filling the
         // 14-pixel gap before the first segment at x = 14.
         p3_on.Size = new Size(14, 31);
-        p3_on.BackgroundImage = new Bitmap(Application.StartupPath + "\\images\\mode_switch3_on.png");
+        p3_on.BackgroundImage = new Bitmap(Application.StartupPath + "/images/mode_switch3_on.png");
         p4_off.Location = new Point(p2_off.Width + p2_off.Location.X, 0);
         p4_off.Size = new Size(14, 31);
-        p4_off.BackgroundImage = new Bitmap(Application.StartupPath + "\\images\\mode_switch4_off.png");
+        p4_off.BackgroundImage = new Bitmap(Application.StartupPath + "/images/mode_switch4_off.png");
         base2.Controls.Add(p1_off);
         base2.Controls.Add(p2_on);
         base2.Controls.Add(p3_off);
@@ -97,15 +97,15 @@ public partial class Cmode_switch
         // Uses l1_on's width, which has the same text and font as l1_off, so both states get equal
         // segment widths.
         p1_off.Size = new Size(l1_on.Width + 10, 31);
-        p1_off.BackgroundImage = new Bitmap(Application.StartupPath + "\\images\\mode_switch1_off.png");
+        p1_off.BackgroundImage = new Bitmap(Application.StartupPath + "/images/mode_switch1_off.png");
         p2_on.Location = new Point(p1_off.Width + p1_off.Location.X, 0);
         p2_on.Size = new Size(l2_on.Width + 10, 31);
-        p2_on.BackgroundImage = new Bitmap(Application.StartupPath + "\\images\\mode_switch2_on.png");
+        p2_on.BackgroundImage = new Bitmap(Application.StartupPath + "/images/mode_switch2_on.png");
         p3_off.Size = new Size(14, 31);
-        p3_off.BackgroundImage = new Bitmap(Application.StartupPath + "\\images\\mode_switch3_off.png");
+        p3_off.BackgroundImage = new Bitmap(Application.StartupPath + "/images/mode_switch3_off.png");
         p4_on.Location = new Point(p2_on.Width + p2_on.Location.X, 0);
         p4_on.Size = new Size(14, 31);
-        p4_on.BackgroundImage = new Bitmap(Application.StartupPath + "\\images\\mode_switch4_on.png");
+        p4_on.BackgroundImage = new Bitmap(Application.StartupPath + "/images/mode_switch4_on.png");
         GC.KeepAlive(this);
     }
 }

@@ -45,7 +45,7 @@ public class Cmotor_info
         icon.Location   = loc1;
         Size size_icon = new Size(20, 30);
         icon.Size       = size_icon;
-        icon.BackgroundImage = new Bitmap(Application.StartupPath + "\\images\\motor_iconA.png");
+        icon.BackgroundImage = new Bitmap(Application.StartupPath + "/images/motor_iconA.png");
 
         Point loc2 = new Point(44, 20);
         name.Location = loc2;
@@ -66,7 +66,7 @@ public class Cmotor_info
         // connected layout uses.
         Point loc4 = new Point(version.Right, version.Top - 5);
         state.Location = loc4;
-        state.Image = new Bitmap(Application.StartupPath + "\\images\\state_icon_red.png");
+        state.Image = new Bitmap(Application.StartupPath + "/images/state_icon_red.png");
         state.wordcolor = Color.FromArgb(126, 255, 255, 255);
         // A fully transparent ForeColor is needed here, otherwise the background and text colours
         // are not made transparent; the visible text colour comes from wordcolor.
@@ -80,7 +80,7 @@ public class Cmotor_info
         int a_xoffset =- 20 - setting.Width;
         Point loc5 = new Point(@base.Width + a_xoffset, 6);
         setting.Location = loc5;
-        setting.BackgroundImage = new Bitmap(Application.StartupPath + "\\images\\setting_icon_off.png");
+        setting.BackgroundImage = new Bitmap(Application.StartupPath + "/images/setting_icon_off.png");
 
         Size size_book = new Size(40, 40);
         book.Size = size_book;
@@ -89,14 +89,14 @@ public class Cmotor_info
         // setting must be placed first.
         Point loc6 = new Point(setting.Left + a_xoffset2, 6);
         book.Location = loc6;
-        book.BackgroundImage = new Bitmap(Application.StartupPath + "\\images\\book_icon.png");
+        book.BackgroundImage = new Bitmap(Application.StartupPath + "/images/book_icon.png");
 
         // A 2 px rule along the bottom edge of the 58 px panel, at y = 56.
         Point loc7 = new Point(0, @base.Height - 2);
         line.Location = loc7;
         Size loc8 = new Size(@base.Width, 2);
         line.Size = loc8;
-        line.BackgroundImage = new Bitmap(Application.StartupPath + "\\images\\info_lineA.png");
+        line.BackgroundImage = new Bitmap(Application.StartupPath + "/images/info_lineA.png");
 
         //切换按钮
         Point loc10 = new Point(state.Right+200, 12);
@@ -118,7 +118,7 @@ public class Cmotor_info
         if (isConnected)
         {
             //显示Name和版本，并将state图标右移，切换图标为绿色
-            state.Image = new Bitmap(Application.StartupPath + "\\images\\state_icon_green.png");
+            state.Image = new Bitmap(Application.StartupPath + "/images/state_icon_green.png");
             name.Show();
             name.Refresh();
             version.Show();
@@ -131,7 +131,7 @@ public class Cmotor_info
         else
         {
             //隐藏Name和版本，并将state图标左移，切换图标为红色
-            state.Image = new Bitmap(Application.StartupPath + "\\images\\state_icon_red.png");
+            state.Image = new Bitmap(Application.StartupPath + "/images/state_icon_red.png");
             name.Hide();
             version.Hide();
             Point loc2 = new Point(44, version.Top - 5);

@@ -70,13 +70,13 @@ public class ColorSlider : System.Windows.Forms.Panel
         BackColor = Color.Transparent;
 
         // load background 5 ~ 405
-        bg = new Bitmap(Application.StartupPath + "\\images\\Cpedal\\light\\color_bar.png");
+        bg = new Bitmap(Application.StartupPath + "/images/Cpedal/light/color_bar.png");
 
         // load bitmap for detecting color
-        bitmap = new Bitmap(Application.StartupPath + "\\images\\Cpedal\\light\\color_bar.png");
+        bitmap = new Bitmap(Application.StartupPath + "/images/Cpedal/light/color_bar.png");
 
         // load arrow.png
-        arrow = new Bitmap(Application.StartupPath + "\\images\\Cpedal\\light\\arrow.png");
+        arrow = new Bitmap(Application.StartupPath + "/images/Cpedal/light/arrow.png");
 
         // register events
         this.MouseDown += OnSliderMouseDown;

@@ -67,7 +67,7 @@ public class ComboBoxSmall
             freq_icon.Location = new Point(location.X, location.Y + 2);
             freq_icon.ForeColor = Color.White;
             freq_icon.Size = new Size(28, 22);
-            freq_icon.BackgroundImage = new Bitmap(Application.StartupPath + "\\images\\MyComboBox\\frequency.png");
+            freq_icon.BackgroundImage = new Bitmap(Application.StartupPath + "/images/MyComboBox/frequency.png");
             freq_icon.AutoSize = false;
 
             parent.Controls.Add(freq_icon);
@@ -88,7 +88,7 @@ public class ComboBoxSmall
             box.Left = control_name.Width + control_name.Left + 5;
             box.Top = location.Y;
             box.Size = new Size(99, 24);
-            box.BackgroundImage = new Bitmap(Application.StartupPath + "\\images\\MyComboBox\\value.png");
+            box.BackgroundImage = new Bitmap(Application.StartupPath + "/images/MyComboBox/value.png");
             box.AutoSize = false;
             box.LostFocus += OnLostFocus;
 
@@ -191,7 +191,7 @@ public class ComboBoxSmall
     {
         // Collapsing back to 24 px height clips the item rows, which start at y 25, out of view.
         box.Size = new Size(99, 24);
-        box.BackgroundImage = new Bitmap(Application.StartupPath + "\\images\\MyComboBox\\value.png");
+        box.BackgroundImage = new Bitmap(Application.StartupPath + "/images/MyComboBox/value.png");
         GC.KeepAlive(this);
     }
 
@@ -207,7 +207,7 @@ public class ComboBoxSmall
         mouse_area.Focus();
         // The extra 97 px reveals the five rows: the last row ends at 101 + 16 = 117 ≤ 121.
         box.Size = new Size(99, 24 + 97);
-        box.BackgroundImage = new Bitmap(Application.StartupPath + "\\images\\MyComboBox\\list.png");
+        box.BackgroundImage = new Bitmap(Application.StartupPath + "/images/MyComboBox/list.png");
         GC.KeepAlive(this);
     }
 

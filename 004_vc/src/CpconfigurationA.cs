@@ -37,7 +37,7 @@ public partial class CpconfigurationA
         Size size = new Size(1074, 42);
         @base.Size = size;
         save.Text = Ct.str[163];
-        save.Image = new Bitmap(Application.StartupPath + "\\images\\save_icon_off.png");
+        save.Image = new Bitmap(Application.StartupPath + "/images/save_icon_off.png");
         point = new Point(222, 8);
         save.Location = point;
         save.wordcolor = Color.FromArgb(40, 255, 255, 255);
@@ -51,7 +51,7 @@ public partial class CpconfigurationA
         save.l.MouseUp += this.Save;
         @base.Controls.Add(save);
         save_as.Text = Ct.str[100];
-        save_as.Image = new Bitmap(Application.StartupPath + "\\images\\save_as_icon.png");
+        save_as.Image = new Bitmap(Application.StartupPath + "/images/save_as_icon.png");
         save_as.ForeColor = Color.FromArgb(33, 255, 255, 255);
         save_as.MouseDown += this.SaveAs;
         save_as.l.MouseDown += this.SaveAs;
@@ -62,7 +62,7 @@ public partial class CpconfigurationA
         save_as.Location = point;
         @base.Controls.Add(save_as);
         reset.Text = Ct.str[98];
-        reset.Image = new Bitmap(Application.StartupPath + "\\images\\reset_icon.png");
+        reset.Image = new Bitmap(Application.StartupPath + "/images/reset_icon.png");
         reset.ForeColor = Color.FromArgb(33, 255, 255, 255);
         reset.MouseDown += this.Reset;
         reset.l.MouseDown += this.Reset;
@@ -71,7 +71,7 @@ public partial class CpconfigurationA
         reset.Location = point;
         @base.Controls.Add(reset);
         PedalPostion.Text = Ct.str[321];
-        PedalPostion.Image = new Bitmap(Application.StartupPath + "\\images\\CPedal\\PedalDown.png");
+        PedalPostion.Image = new Bitmap(Application.StartupPath + "/images/Cpedal/PedalDown.png");
         PedalPostion.ForeColor = Color.FromArgb(33, 255, 255, 255);
         PedalPostion.MouseDown += this.onPedalPostion;
         PedalPostion.l.MouseDown += this.onPedalPostion;
@@ -91,7 +91,7 @@ public partial class CpconfigurationA
             return;
         save.wordcolor = Color.FromArgb(100, 255, 255, 255);
         save.ForeColor = Color.FromArgb(180, 255, 0, 0);
-        save.Image = new Bitmap(Application.StartupPath + "\\images\\save_icon_off.png");
+        save.Image = new Bitmap(Application.StartupPath + "/images/save_icon_off.png");
         save.Set();
         parent.Refresh();
     }

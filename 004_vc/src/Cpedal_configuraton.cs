@@ -366,6 +366,11 @@ public partial class Cpedal_configuraton
             Color.FromArgb(117, 0, 0, 0), Color.FromArgb(117, 29, 29, 29));
         imgG.FillRectangle(rightBrush, rightX, 141, 307 - topRight.X, 279);
 
+        // 绘制当前位置: a line at the pedal position and a dot at the output it gives.
+        int inputX = 13 + 294 * input_show / 100;
+        imgG.DrawLine(linePen, inputX, 141, inputX, 419);
+        imgG.FillEllipse(Brushes.White, inputX - 4, 420 - 280 * game_input_show / 100 - 4, 8, 8);
+
         // Assigning the new bitmap replaces the whole canvas, so each Paint draws from scratch.
         @base.BackgroundImage = bmp;
     }
@@ -411,7 +416,7 @@ public partial class Cpedal_configuraton
         base1.Size = new Size(324, 436);
         // All images load from the images\Cpedal folder under the startup path. A missing file
         // makes the Bitmap constructor throw.
-        base1.BackgroundImage = new Bitmap(Application.StartupPath + "\\images\\Cpedal\\base.png");
+        base1.BackgroundImage = new Bitmap(Application.StartupPath + "/images/Cpedal/base.png");
 
         // 绘制base
         @base.Location = new Point(0, -2);
@@ -426,7 +431,7 @@ public partial class Cpedal_configuraton
         slider1.MouseDown += new MouseEventHandler(MouseDown);
         slider1.MouseMove += new MouseEventHandler(MouseMove1);
         slider1.MouseUp += new MouseEventHandler(MouseUp);
-        slider1.BackgroundImage = new Bitmap(Application.StartupPath + "\\images\\Cpedal\\sliderA.png");
+        slider1.BackgroundImage = new Bitmap(Application.StartupPath + "/images/Cpedal/sliderA.png");
 
         // 绘制slider2
         @base.Controls.Add(slider2);
@@ -435,7 +440,7 @@ public partial class Cpedal_configuraton
         slider2.MouseDown += new MouseEventHandler(MouseDown);
         slider2.MouseMove += new MouseEventHandler(MouseMove2);
         slider2.MouseUp += new MouseEventHandler(MouseUp);
-        slider2.BackgroundImage = new Bitmap(Application.StartupPath + "\\images\\Cpedal\\sliderB.png");
+        slider2.BackgroundImage = new Bitmap(Application.StartupPath + "/images/Cpedal/sliderB.png");
 
         // 绘制slider3
         @base.Controls.Add(slider3);
@@ -444,7 +449,7 @@ public partial class Cpedal_configuraton
         slider3.MouseDown += new MouseEventHandler(MouseDown);
         slider3.MouseMove += new MouseEventHandler(MouseMove3);
         slider3.MouseUp += new MouseEventHandler(MouseUp);
-        slider3.BackgroundImage = new Bitmap(Application.StartupPath + "\\images\\Cpedal\\sliderB.png");
+        slider3.BackgroundImage = new Bitmap(Application.StartupPath + "/images/Cpedal/sliderB.png");
 
         // 绘制slider4
         @base.Controls.Add(slider4);
@@ -453,7 +458,7 @@ public partial class Cpedal_configuraton
         slider4.MouseDown += new MouseEventHandler(MouseDown);
         slider4.MouseMove += new MouseEventHandler(MouseMove4);
         slider4.MouseUp += new MouseEventHandler(MouseUp);
-        slider4.BackgroundImage = new Bitmap(Application.StartupPath + "\\images\\Cpedal\\sliderB.png");
+        slider4.BackgroundImage = new Bitmap(Application.StartupPath + "/images/Cpedal/sliderB.png");
 
         // 绘制slider5
         @base.Controls.Add(slider5);
@@ -462,7 +467,7 @@ public partial class Cpedal_configuraton
         slider5.MouseDown += new MouseEventHandler(MouseDown);
         slider5.MouseMove += new MouseEventHandler(MouseMove5);
         slider5.MouseUp += new MouseEventHandler(MouseUp);
-        slider5.BackgroundImage = new Bitmap(Application.StartupPath + "\\images\\Cpedal\\sliderA.png");
+        slider5.BackgroundImage = new Bitmap(Application.StartupPath + "/images/Cpedal/sliderA.png");
 
         // 绘制namel
         @base.Controls.Add(namel);
@@ -504,7 +509,7 @@ public partial class Cpedal_configuraton
         sample1.MouseEnter += new EventHandler(OnMouseEnter);
         sample1.MouseLeave += new EventHandler(OnMouseLeave);
         sample1.MouseDown += new MouseEventHandler(Sample1);
-        sample1.BackgroundImage = new Bitmap(Application.StartupPath + "\\images\\Cpedal\\sample1_off.png");
+        sample1.BackgroundImage = new Bitmap(Application.StartupPath + "/images/Cpedal/sample1_off.png");
         // Name is used by OnMouseEnter and OnMouseLeave to build the on and off image file names,
         // so it must match the file prefix.
         sample1.Name = "sample1";
@@ -517,7 +522,7 @@ public partial class Cpedal_configuraton
         sample2.MouseEnter += new EventHandler(OnMouseEnter);
         sample2.MouseLeave += new EventHandler(OnMouseLeave);
         sample2.MouseDown += new MouseEventHandler(Sample2);
-        sample2.BackgroundImage = new Bitmap(Application.StartupPath + "\\images\\Cpedal\\sample2_off.png");
+        sample2.BackgroundImage = new Bitmap(Application.StartupPath + "/images/Cpedal/sample2_off.png");
         sample2.Name = "sample2";
 
         // 绘制sample3
@@ -527,7 +532,7 @@ public partial class Cpedal_configuraton
         sample3.MouseEnter += new EventHandler(OnMouseEnter);
         sample3.MouseLeave += new EventHandler(OnMouseLeave);
         sample3.MouseDown += new MouseEventHandler(Sample3);
-        sample3.BackgroundImage = new Bitmap(Application.StartupPath + "\\images\\Cpedal\\sample3_off.png");
+        sample3.BackgroundImage = new Bitmap(Application.StartupPath + "/images/Cpedal/sample3_off.png");
         sample3.Name = "sample3";
 
         // 绘制sample4
@@ -537,7 +542,7 @@ public partial class Cpedal_configuraton
         sample4.MouseEnter += new EventHandler(OnMouseEnter);
         sample4.MouseLeave += new EventHandler(OnMouseLeave);
         sample4.MouseDown += new MouseEventHandler(Sample4);
-        sample4.BackgroundImage = new Bitmap(Application.StartupPath + "\\images\\Cpedal\\sample4_off.png");
+        sample4.BackgroundImage = new Bitmap(Application.StartupPath + "/images/Cpedal/sample4_off.png");
         sample4.Name = "sample4";
 
         // 设置画布
@@ -609,13 +614,13 @@ public partial class Cpedal_configuraton
         MyLabel sender_t = (MyLabel)sender;
         // The sender must be a MyLabel whose Name has a matching _on.png image; the cast throws
         // for any other control.
-        sender_t.BackgroundImage = new Bitmap(Application.StartupPath + "\\images\\Cpedal\\" + sender_t.Name + "_on.png");
+        sender_t.BackgroundImage = new Bitmap(Application.StartupPath + "/images/Cpedal/" + sender_t.Name + "_on.png");
     }
 
     public void OnMouseLeave(object sender, EventArgs e)
     {
         MyLabel sender_t = (MyLabel)sender;
-        sender_t.BackgroundImage = new Bitmap(Application.StartupPath + "\\images\\Cpedal\\" + sender_t.Name + "_off.png");
+        sender_t.BackgroundImage = new Bitmap(Application.StartupPath + "/images/Cpedal/" + sender_t.Name + "_off.png");
     }
 
     // 设置私有的ToolTip显示事件

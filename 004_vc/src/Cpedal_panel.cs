@@ -79,7 +79,7 @@ public partial class Cpedal_panel
 		Cpedal_panel.left_light_panel.lightbar.Location = new Point(37, 108);
 		Cpedal_panel.left_light_panel.lightbar.SetColorRect(new Rectangle(10, 11, 395, 26));
 		Cpedal_panel.left_light_panel.lightbar.SetColor(Color.Red);
-		Cpedal_panel.left_light_panel.lightbar.SetBackgroundImage(System.Windows.Forms.Application.StartupPath + "\\images\\Cpedal\\light\\bottom_bar.png");
+		Cpedal_panel.left_light_panel.lightbar.SetBackgroundImage(System.Windows.Forms.Application.StartupPath + "/images/Cpedal/light/bottom_bar.png");
 		Cpedal_panel.left_light_panel.Location = new Point(133, 106);
 		Cpedal_panel.left_light_panel.Setup();
 		Cpedal_panel.left_light_panel.brightnessChangedEvent += new LightBarPanel.BrightnessChangedDelegate(this.OnLeftBrightnessChangedEvent);
@@ -92,7 +92,7 @@ public partial class Cpedal_panel
 		Cpedal_panel.right_light_panel.lightbar.Location = new Point(45, 108);
 		Cpedal_panel.right_light_panel.lightbar.SetColorRect(new Rectangle(41, 13, 334, 27));
 		Cpedal_panel.right_light_panel.lightbar.SetColor(Color.Red);
-		Cpedal_panel.right_light_panel.lightbar.SetBackgroundImage(System.Windows.Forms.Application.StartupPath + "\\images\\Cpedal\\light\\top_bar.png");
+		Cpedal_panel.right_light_panel.lightbar.SetBackgroundImage(System.Windows.Forms.Application.StartupPath + "/images/Cpedal/light/top_bar.png");
 		Cpedal_panel.right_light_panel.Location = new Point(676, 106);
 		Cpedal_panel.right_light_panel.Setup();
 		Cpedal_panel.right_light_panel.brightnessChangedEvent += new LightBarPanel.BrightnessChangedDelegate(this.OnRightBrightnessChangedEvent);
@@ -112,7 +112,7 @@ public partial class Cpedal_panel
 		{
 			this.calibrationButton[i] = new MyLabelAP();
 			this.calibrationButton[i].Location = new Point(350, 10);
-			this.calibrationButton[i].Image = new Bitmap(System.Windows.Forms.Application.StartupPath + "\\images\\Cpedal\\calibration_icon.png");
+			this.calibrationButton[i].Image = new Bitmap(System.Windows.Forms.Application.StartupPath + "/images/Cpedal/calibration_icon.png");
 			this.calibrationButton[i].ForeColor = Color.Red;
 			this.calibrationButton[i].Text = Ct.str[164];
 			this.calibrationButton[i].Set();
@@ -125,7 +125,7 @@ public partial class Cpedal_panel
 		Cpedal_panel.p2000TitleBar.Size = new Size(522, 50);
 		Cpedal_panel.p2000TitleBar.SetDeviceName("P2000");
 		Cpedal_panel.p2000TitleBar.SetDeviceVersion("3600");
-		Cpedal_panel.p2000TitleBar.SetDeviceImage(System.Windows.Forms.Application.StartupPath + "\\images\\pedal_iconA.png");
+		Cpedal_panel.p2000TitleBar.SetDeviceImage(System.Windows.Forms.Application.StartupPath + "/images/pedal_iconA.png");
 		Cpedal_panel.p2000TitleBar.Setup();
 		Cpedal_panel.p2000TitleBar.Controls.Add(this.calibrationButton[0]);
 		Cpedal_panel.@base.Controls.Add(Cpedal_panel.p2000TitleBar);
@@ -133,7 +133,7 @@ public partial class Cpedal_panel
 		Cpedal_panel.p1000TitleBar.Size = new Size(1000, 50);
 		Cpedal_panel.p1000TitleBar.SetDeviceName("P1000");
 		Cpedal_panel.p1000TitleBar.SetDeviceVersion("3600");
-		Cpedal_panel.p1000TitleBar.SetDeviceImage(System.Windows.Forms.Application.StartupPath + "\\images\\pedal_iconA.png");
+		Cpedal_panel.p1000TitleBar.SetDeviceImage(System.Windows.Forms.Application.StartupPath + "/images/pedal_iconA.png");
 		Cpedal_panel.p1000TitleBar.Setup();
 		// This tab strip is a child of the P1000 title bar, so its (530, 5) is relative to that
 		// bar. The bar is 1000 wide, not 522 like the others, to leave room for the tab strip.
@@ -147,7 +147,7 @@ public partial class Cpedal_panel
 		Cpedal_panel.tb1TitleBar.Size = new Size(522, 50);
 		Cpedal_panel.tb1TitleBar.SetDeviceName("TB1");
 		Cpedal_panel.tb1TitleBar.SetDeviceVersion("V1.0.4");
-		Cpedal_panel.tb1TitleBar.SetDeviceImage(System.Windows.Forms.Application.StartupPath + "\\images\\Cpedal\\TB1_Icon.png");
+		Cpedal_panel.tb1TitleBar.SetDeviceImage(System.Windows.Forms.Application.StartupPath + "/images/Cpedal/TB1_Icon.png");
 		Cpedal_panel.tb1TitleBar.Setup();
 		Cpedal_panel.tb1TitleBar.Controls.Add(this.calibrationButton[2]);
 		Cpedal_panel.@base.Controls.Add(Cpedal_panel.tb1TitleBar);
@@ -157,15 +157,15 @@ public partial class Cpedal_panel
 		int width = -20 - Cpedal_panel.setting.Width;
 		Point location = new Point(Cpedal_panel.@base.Width + width, 38);
 		Cpedal_panel.setting.Location = location;
-		Cpedal_panel.setting.BackgroundImage = new Bitmap(System.Windows.Forms.Application.StartupPath + "\\images\\setting_icon_off.png");
+		Cpedal_panel.setting.BackgroundImage = new Bitmap(System.Windows.Forms.Application.StartupPath + "/images/setting_icon_off.png");
 		Cpedal_panel.@base.Controls.Add(Cpedal_panel.setting);
 		this.titleLine.Location = new Point(100, 88);
 		this.titleLine.Size = new Size(1100, 2);
-		this.titleLine.BackgroundImage = new Bitmap(System.Windows.Forms.Application.StartupPath + "\\images\\info_lineA.png");
+		this.titleLine.BackgroundImage = new Bitmap(System.Windows.Forms.Application.StartupPath + "/images/info_lineA.png");
 		Cpedal_panel.@base.Controls.Add(this.titleLine);
 		Cpedal_panel.l1.Location = new Point(210, 120);
 		Cpedal_panel.l1.Size = new Size(200, 380);
-		Cpedal_panel.l1.BackgroundImage = new Bitmap(System.Windows.Forms.Application.StartupPath + "\\images\\Cpedal\\handbrake.png");
+		Cpedal_panel.l1.BackgroundImage = new Bitmap(System.Windows.Forms.Application.StartupPath + "/images/Cpedal/handbrake.png");
 		Cpedal_panel.l1.Parent = Cpedal_panel.@base;
 		// ProgressChanged is raised only when WorkerReportsProgress is true. Without it, calling
 		// ReportProgress throws InvalidOperationException.

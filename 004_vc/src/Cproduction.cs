@@ -1,6 +1,5 @@
 using bravolia.Model;
 using PageCommon;
-using prod.Page.Pmain;
 using System.Drawing;
 using System.Windows.Forms;
 

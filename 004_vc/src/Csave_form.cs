@@ -81,7 +81,7 @@ public class Csave_form : Form
         StartPosition = System.Windows.Forms.FormStartPosition.Manual;
         this.Name = Ct.str[174];
         this.Shown += new System.EventHandler(this.OnShown);
-        this.Icon = new System.Drawing.Icon(Application.StartupPath + @"\images\" + "icon.ico");
+        this.Icon = new System.Drawing.Icon(Application.StartupPath + @"/images/" + "icon.ico");
         GC.KeepAlive(this);
     }
 

@@ -71,7 +71,7 @@ public class Cscreen_form : Form
 		this.Name = Ct.str[176];
 
 		Shown += new EventHandler(OnShown);
-		Icon = new Icon(System.Windows.Forms.Application.StartupPath + "\\images\\icon.ico");
+		Icon = new Icon(System.Windows.Forms.Application.StartupPath + "/images/icon.ico");
 	}
 
 	protected override void Dispose(bool disposing)
@@ -124,7 +124,7 @@ public class Cscreen_form : Form
 		// Right-align the close label 4 pixels inside the title bar: 898 - 4 - 34 = 860.
 		Point location = new Point(titlebar.Right - 4 - closeb.Width, 4);
 		closeb.Location = location;
-		closeb.BackgroundImage = new Bitmap(System.Windows.Forms.Application.StartupPath + "\\images\\close_rest.png");
+		closeb.BackgroundImage = new Bitmap(System.Windows.Forms.Application.StartupPath + "/images/close_rest.png");
 		closeb.MouseDown += new MouseEventHandler(OnHide);
 		closeb.MouseEnter += new EventHandler(OnMouseEnter);
 		closeb.MouseLeave += new EventHandler(OnMouseLeave);
@@ -172,12 +172,12 @@ public class Cscreen_form : Form
 
 	public void OnMouseEnter(object sender, EventArgs e)
 	{
-		((MyLabel)sender).BackgroundImage = new Bitmap(System.Windows.Forms.Application.StartupPath + "\\images\\close_hover.png");
+		((MyLabel)sender).BackgroundImage = new Bitmap(System.Windows.Forms.Application.StartupPath + "/images/close_hover.png");
 	}
 
 	public void OnMouseLeave(object sender, EventArgs e)
 	{
-		((MyLabel)sender).BackgroundImage = new Bitmap(System.Windows.Forms.Application.StartupPath + "\\images\\close_rest.png");
+		((MyLabel)sender).BackgroundImage = new Bitmap(System.Windows.Forms.Application.StartupPath + "/images/close_rest.png");
 	}
 
 	public void OnMouseDown(object sender, MouseEventArgs e)

@@ -32,13 +32,13 @@ public partial class Cscreen_itemB
         this.page_pic.Location = this.location;
         this.page_pic.Size = new Size(306, 173);
         // The preview file is chosen by screen_index, so screen_index must be set before Set.
-        this.page_pic.BackgroundImage = new Bitmap(Application.StartupPath + "\\images\\screen\\screen_" + Convert.ToString(this.screen_index) + ".png");
+        this.page_pic.BackgroundImage = new Bitmap(Application.StartupPath + "/images/screen/screen_" + Convert.ToString(this.screen_index) + ".png");
         this.page_pic.MouseMove += this.ShowAdd;
         this.parent.Controls.Add(this.page_pic);
 
 
         this.move_pic.Size = this.page_pic.Size;
-        this.move_pic.BackgroundImage = new Bitmap(Application.StartupPath + "\\images\\screen\\move_cover.png");
+        this.move_pic.BackgroundImage = new Bitmap(Application.StartupPath + "/images/screen/move_cover.png");
         this.move_pic.LostFocus += this.HideAdd;
         this.move_pic.BackColor = Color.Transparent;
         this.move_pic.MouseDown += this.onMovePicMouseDown;
@@ -51,7 +51,7 @@ public partial class Cscreen_itemB
 
         this.add_pic.Size = new Size(39,21);
         this.add_pic.Location= new Point(255, 8);
-        this.add_pic.BackgroundImage = new Bitmap(Application.StartupPath + "\\images\\screen\\add.png");
+        this.add_pic.BackgroundImage = new Bitmap(Application.StartupPath + "/images/screen/add.png");
 
         this.add_pic.BackColor = Color.Transparent;
         this.add_pic.MouseDown += this.AddItem;

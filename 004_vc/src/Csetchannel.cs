@@ -73,7 +73,7 @@ public partial class Csetchannel
         //信道头
         Point loc4 = new Point(-6, 50);
         l1.Location = loc4;
-        l1.Image = new Bitmap(Application.StartupPath + "\\images\\CfirmwareA\\wifi_icon.png");
+        l1.Image = new Bitmap(Application.StartupPath + "/images/CfirmwareA/wifi_icon.png");
         l1.wordcolor = Color.White;
         l1.ForeColor = Color.FromArgb(0, 255, 255, 255);
         l1.BackColor = Color.FromArgb(0, 255, 255, 255);

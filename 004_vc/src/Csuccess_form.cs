@@ -38,7 +38,7 @@ public class Csuccess_form : Form
 			form_panel.Controls.Add(p1);
 			p1.Size = new Size(50, 50);
 			p1.Location = new Point(175, 60);
-			((Label)p1).BackgroundImage = new Bitmap(Application.StartupPath + "\\images\\forms\\success_icon.png");
+			((Label)p1).BackgroundImage = new Bitmap(Application.StartupPath + "/images/forms/success_icon.png");
 			form_panel.Controls.Add(l1);
 			l1.Font = new Font("Source Han Sans SC Medium", 10.5f);
 			((Label)l1).AutoSize = true;
@@ -114,7 +114,7 @@ public class Csuccess_form : Form
 		base.StartPosition = FormStartPosition.Manual;
 		base.Name = Ct.str[113];
 		base.Shown += OnShown;
-		base.Icon = new Icon(Application.StartupPath + "\\images\\icon.ico");
+		base.Icon = new Icon(Application.StartupPath + "/images/icon.ico");
 		GC.KeepAlive(this);
 	}
 

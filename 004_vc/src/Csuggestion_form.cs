@@ -68,7 +68,7 @@ public class Csuggestion_form : Form
 		this.StartPosition = FormStartPosition.Manual;
 		this.Name = Ct.str[256];
 		base.Shown += this.OnShown;
-		base.Icon = new Icon(Application.StartupPath + "\\images\\icon.ico");
+		base.Icon = new Icon(Application.StartupPath + "/images/icon.ico");
 	}
 
 	public void Show_Csuggestion_form(Control sender)

@@ -28,6 +28,112 @@ public class Cupdate_form : System.Windows.Forms.Form
     public MyLabelFixedA skipb = new MyLabelFixedA();
     public string device;
 
+    public Cupdate_form(string name)
+    {
+        InitializeComponent();
+        device = name;
+
+        form_panel.Controls.Add(p1);
+        p1.Size = new Size(50, 50);
+        p1.Location = new Point(175, 50);
+        p1.BackgroundImage = new Bitmap(Application.StartupPath + "/images/forms/update_icon.png");
+
+        form_panel.Controls.Add(l1);
+        l1.Font = new Font("Source Han Sans SC Medium", 10.5f);
+        l1.AutoSize = true;
+        l1.Text = Ct.str[128];
+        l1.ForeColor = Color.White;
+        l1.Location = new Point(this.Width / 2 - l1.Width / 2, 110);
+
+        form_panel.Controls.Add(l2);
+        l2.Font = new Font("Source Han Sans SC Normal", 10.5f);
+        l2.AutoSize = true;
+        l2.Text = Ct.str[125] + ": V" + CurrentVersion(device);
+        l2.ForeColor = Color.FromArgb(119, 119, 119);
+        l2.Location = new Point(this.Width / 2 - l2.Width / 2, 140);
+
+        form_panel.Controls.Add(l3);
+        l3.Font = new Font("Source Han Sans SC Normal", 10.5f);
+        l3.AutoSize = true;
+        l3.Text = Ct.str[126] + ": V" + LatestVersion(device);
+        l3.ForeColor = Color.FromArgb(119, 119, 119);
+        l3.Location = new Point(this.Width / 2 - l3.Width / 2, 165);
+
+        form_panel.Controls.Add(skipb);
+        skipb.Text = Ct.str[193];
+        skipb.ForeColor = Color.FromArgb(56, 255, 255, 255);
+        skipb.Size = new Size(112, 30);
+        skipb.Location = new Point(75, 210);
+        skipb.Set();
+        skipb.MouseDown += OnCancel;
+
+        form_panel.Controls.Add(updateb);
+        updateb.Text = Ct.str[137];
+        updateb.ForeColor = Color.Red;
+        updateb.Image = new Bitmap(Application.StartupPath + "/images/forms/update_icon.png");
+        updateb.Set();
+        updateb.Location = new Point(230, 208);
+        updateb.MouseDown += OnUpdate;
+        updateb.l.MouseDown += OnUpdate;
+
+        Module1.Transparent(this);
+        Module1.CreateTitlebarA(form_panel, false);
+        Module1.Grow(this, Module1.size);
+        Module1.BackgroundPicture(this);
+        Opacity = 0;
+    }
+
+    /// <summary>
+    /// The newest firmware file bundled beside the exe: firmware\motor\*.fw for the wheel base,
+    /// firmware\pedals\*.bin for the pedals; the number in a file's name is its version.
+    /// </summary>
+    public static string LatestFile(string device)
+    {
+        string folder = Application.StartupPath + (device.StartsWith("Motor") ? "/firmware/motor" : "/firmware/pedals");
+        string latest = null;
+        if (System.IO.Directory.Exists(folder))
+        {
+            foreach (string file in System.IO.Directory.GetFiles(folder, device.StartsWith("Motor") ? "*.fw" : "*.bin"))
+            {
+                if (latest == null || FileVersion(file) > FileVersion(latest))
+                    latest = file;
+            }
+        }
+        return latest;
+    }
+
+    public static int FileVersion(string file)
+    {
+        System.Text.RegularExpressions.Match m = System.Text.RegularExpressions.Regex.Match(System.IO.Path.GetFileNameWithoutExtension(file), "[0-9]+");
+        return m.Success ? int.Parse(m.Value) : 0;
+    }
+
+    public static int LatestVersion(string device)
+    {
+        string file = LatestFile(device);
+        return file == null ? 0 : FileVersion(file);
+    }
+
+    /// The device's own version: cfg[37] of the wheel base, the P2000's version read on open.
+    public static unsafe int CurrentVersion(string device)
+    {
+        if (device.StartsWith("Motor"))
+            return *(int*)((byte*)Module1.motor + 1204 + 37 * 4);
+        return *(int*)((byte*)Module1.pedal + 528);
+    }
+
+    private void OnUpdate(object sender, MouseEventArgs e)
+    {
+        string file = LatestFile(device);
+        if (file == null)
+            return;
+        Hide();
+        Cdownload_form download = new Cdownload_form(device, file);
+        download.Show_Cdownload_form(this);
+        download.ShowDialog();
+        Close();
+    }
+
     /// <summary>
     /// 必需的设计器变量。
     /// </summary>
@@ -86,7 +192,7 @@ public class Cupdate_form : System.Windows.Forms.Form
         this.Name = Ct.str[113];
         this.Shown += new System.EventHandler(this.OnShown);
 
-        this.Icon = new System.Drawing.Icon(Application.StartupPath + "\\images\\icon.ico");
+        this.Icon = new System.Drawing.Icon(Application.StartupPath + "/images/icon.ico");
     }
     #endregion
 

@@ -50,7 +50,7 @@ public partial class Cupload_form : Form
 			((Label)l2).AutoSize = false;
 			l2.Location = new Point(15, 102);
 			l2.Size = new Size(370, 32);
-			((Label)l2).BackgroundImage = new Bitmap(Application.StartupPath + "\\images\\forms\\openfile_icon.png");
+			((Label)l2).BackgroundImage = new Bitmap(Application.StartupPath + "/images/forms/openfile_icon.png");
 			((Label)l2).Text = Ct.str[195];
 			l2.ForeColor = Color.White;
 			l2.Controls.Add(openfileb);
@@ -120,7 +120,7 @@ public partial class Cupload_form : Form
 		base.StartPosition = FormStartPosition.Manual;
 		base.Name = Ct.str[197];
 		base.Shown += OnShown;
-		base.Icon = new Icon(Application.StartupPath + "\\images\\icon.ico");
+		base.Icon = new Icon(Application.StartupPath + "/images/icon.ico");
 		GC.KeepAlive(this);
 	}
 

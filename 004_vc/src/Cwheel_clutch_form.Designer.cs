@@ -7,7 +7,7 @@ using Newtonsoft.Json.Linq;
 using Newtonsoft.Json;
 using System.Runtime.ExceptionServices;
 using System.Drawing.Imaging;
-using BRAVOLIA.Model;
+using bravolia.Model;
 using BRAVOLIA.Common;
 
 public class Cwheel_clutch_form : Form
@@ -53,7 +53,7 @@ public class Cwheel_clutch_form : Form
 		p1.AutoSize = false;
 		p1.Location = new Point(210, 50);
 		p1.Size = new Size(141, 142);
-		p1.BackgroundImage = new Bitmap(Application.StartupPath + "//Images//Cwheels//left_clutch.png");
+		p1.BackgroundImage = new Bitmap(Application.StartupPath + "//images//Cwheels//left_clutch.png");
 		#endregion
 		#region Cancel
 		this.cancelb.Text = Ct.str[207];
@@ -136,7 +136,7 @@ public class Cwheel_clutch_form : Form
 		StartPosition = System.Windows.Forms.FormStartPosition.Manual;
 		Name = Ct.str[214];
 		Shown += OnShown;
-		Icon = new Icon(Application.StartupPath + "\\images\\icon.ico");
+		Icon = new Icon(Application.StartupPath + "/images/icon.ico");
 		GC.KeepAlive(this);
 	}
 
@@ -171,7 +171,7 @@ public class Cwheel_clutch_form : Form
 			l2.Text = $"{Ct.str[205]}\n{Ct.str[206]}";
 			cancelb.Text = Ct.str[207];
 			confirmb.Text = Ct.str[208];
-			p1.BackgroundImage = new Bitmap(Application.StartupPath + "//Images//Cwheels//left_clutch.png");
+			p1.BackgroundImage = new Bitmap(Application.StartupPath + "//images//Cwheels//left_clutch.png");
 			page = 1;
 		}
 
@@ -191,7 +191,7 @@ public class Cwheel_clutch_form : Form
 			l2.Text = $"{Ct.str[210]}\n{Ct.str[206]}";
 			cancelb.Text = Ct.str[211];
 			confirmb.Text = Ct.str[191];
-			p1.BackgroundImage = new Bitmap(Application.StartupPath + "//Images//Cwheels//right_clutch.png");
+			p1.BackgroundImage = new Bitmap(Application.StartupPath + "//images//Cwheels//right_clutch.png");
 			page = 2;
 		}
 

@@ -83,10 +83,10 @@ public partial class Cwheelangle
 
 
         base1.Size = new Size(223, 80);
-        base1.BackgroundImage = new Bitmap(Application.StartupPath + "\\images\\wheel_angle\\base.png");
+        base1.BackgroundImage = new Bitmap(Application.StartupPath + "/images/wheel_angle/base.png");
 
         base2.Size = new Size(223, 80);
-        base2.BackgroundImage = new Bitmap(Application.StartupPath + "\\images\\wheel_angle\\common.png");        
+        base2.BackgroundImage = new Bitmap(Application.StartupPath + "/images/wheel_angle/common.png");        
         
 
         auto_pnlA.Size = new Size(90, 28);
@@ -176,7 +176,7 @@ public partial class Cwheelangle
         // the same spot when editing starts.
         showl_on.Location = new Point(showl_off.Location.X - 8, showl_off.Location.Y - 2);
         showl_on.Size = new Size(40, 24);
-        showl_on.BackgroundImage = new Bitmap(Application.StartupPath + "\\images\\textboxB.png");
+        showl_on.BackgroundImage = new Bitmap(Application.StartupPath + "/images/textboxB.png");
         // The textbox lives inside showl_on, so hiding showl_on also hides the editor.
         showl_on.Controls.Add(textbox);
         showl_on.Hide();
@@ -241,7 +241,7 @@ public partial class Cwheelangle
         showl_off.Show();
 
 
-        base2.BackgroundImage = new Bitmap(Application.StartupPath + "\\images\\wheel_angle\\auto_pnlA.png");
+        base2.BackgroundImage = new Bitmap(Application.StartupPath + "/images/wheel_angle/auto_pnlA.png");
         // Indices 4, 5 and 6 are the auto, common and custom sub-pages in the order Set added
         // them; adding controls to base2 before them shifts these indices.
         base2.Controls[4].Show();
@@ -264,7 +264,7 @@ public partial class Cwheelangle
         
 
 
-        base2.BackgroundImage = new Bitmap(Application.StartupPath + "\\images\\wheel_angle\\common.png");//使用path的路径
+        base2.BackgroundImage = new Bitmap(Application.StartupPath + "/images/wheel_angle/common.png");//使用path的路径
         base2.Controls[4].Hide();
         base2.Controls[5].Show();
         base2.Controls[6].Hide();
@@ -286,7 +286,7 @@ public partial class Cwheelangle
 
 
 
-        base2.BackgroundImage = new Bitmap(Application.StartupPath + "\\images\\wheel_angle\\personalize.png");
+        base2.BackgroundImage = new Bitmap(Application.StartupPath + "/images/wheel_angle/personalize.png");
         base2.Controls[4].Hide();
         base2.Controls[5].Hide();
         base2.Controls[6].Show();

@@ -155,13 +155,13 @@ public partial class Cgame_data
         l[0].Size = new Size(190, 40);
 
 
-        l[0].BackgroundImage = new Bitmap(Application.StartupPath + "\\images\\Cwheels\\game_data_base.png");
+        l[0].BackgroundImage = new Bitmap(Application.StartupPath + "/images/Cwheels/game_data_base.png");
 
 
         l[1].Size = new Size(53, 40);
 
 
-        l[1].BackgroundImage = new Bitmap(Application.StartupPath + "\\images\\Cwheels\\abs.png");
+        l[1].BackgroundImage = new Bitmap(Application.StartupPath + "/images/Cwheels/abs.png");
 
 
         l[2].Left = l[1].Right;
@@ -170,7 +170,7 @@ public partial class Cgame_data
         l[2].Size = new Size(42, 40);
 
 
-        l[2].BackgroundImage = new Bitmap(Application.StartupPath + "\\images\\Cwheels\\tc.png");
+        l[2].BackgroundImage = new Bitmap(Application.StartupPath + "/images/Cwheels/tc.png");
 
 
         l[3].Left = l[2].Right;
@@ -179,7 +179,7 @@ public partial class Cgame_data
         l[3].Size = new Size(42, 40);
 
 
-        l[3].BackgroundImage = new Bitmap(Application.StartupPath + "\\images\\Cwheels\\pit.png");
+        l[3].BackgroundImage = new Bitmap(Application.StartupPath + "/images/Cwheels/pit.png");
 
 
         l[4].Left = l[3].Right;
@@ -188,7 +188,7 @@ public partial class Cgame_data
         l[4].Size = new Size(53, 40);
 
 
-        l[4].BackgroundImage = new Bitmap(Application.StartupPath + "\\images\\Cwheels\\drs.png");
+        l[4].BackgroundImage = new Bitmap(Application.StartupPath + "/images/Cwheels/drs.png");
 
 
         // l[1] stays hidden but still receives a SwitchMode handler below; showing it again needs
@@ -290,7 +290,7 @@ public partial class Ccolor_panel_B
             int j = i + 1;
 
 
-            l[i].BackgroundImage = new Bitmap(Application.StartupPath + "\\images\\Cwheels\\color_off_" + Convert.ToString(j) + ".png");
+            l[i].BackgroundImage = new Bitmap(Application.StartupPath + "/images/Cwheels/color_off_" + Convert.ToString(j) + ".png");
         }
 
 
@@ -532,7 +532,7 @@ public partial class Ctrackbar_light
         }
 
 
-        slider.BackgroundImage = new Bitmap(Application.StartupPath + "\\images\\Cwheels\\color_off_" + Convert.ToString(color) + ".png");
+        slider.BackgroundImage = new Bitmap(Application.StartupPath + "/images/Cwheels/color_off_" + Convert.ToString(color) + ".png");
 
 
         Point buf;
@@ -704,7 +704,7 @@ public partial class CflashingA
         @base.Size = new Size(50, 250);
 
 
-        @base.BackgroundImage = new Bitmap(Application.StartupPath + "\\images\\Cflashing\\base_short.png");
+        @base.BackgroundImage = new Bitmap(Application.StartupPath + "/images/Cflashing/base_short.png");
 
 
 
@@ -764,7 +764,7 @@ public partial class CflashingA
         l[3].Size = new Size(36, 20);
 
 
-        l[3].BackgroundImage = new Bitmap(Application.StartupPath + "\\images\\Cflashing\\flash_on.png");
+        l[3].BackgroundImage = new Bitmap(Application.StartupPath + "/images/Cflashing/flash_on.png");
 
 
         l[3].Location = new Point(7, 33);
@@ -1115,7 +1115,7 @@ public partial class Cbrightness
         l[0].Size = new Size(265, 30);
 
 
-        l[0].BackgroundImage = new Bitmap(Application.StartupPath + "\\images\\Cwheels\\brightness1.png");
+        l[0].BackgroundImage = new Bitmap(Application.StartupPath + "/images/Cwheels/brightness1.png");
 
 
         l[0].Left = lf[0].Right + 5;
@@ -1133,7 +1133,7 @@ public partial class Cbrightness
         l[2].Size = new Size(265, 30);
 
 
-        l[2].BackgroundImage = new Bitmap(Application.StartupPath + "\\images\\Cwheels\\brightness2.png");
+        l[2].BackgroundImage = new Bitmap(Application.StartupPath + "/images/Cwheels/brightness2.png");
 
 
         l[1].Controls.Add(l[2]);
@@ -1144,7 +1144,7 @@ public partial class Cbrightness
         l[3].Size = new Size(10, 30);
 
 
-        l[3].BackgroundImage = new Bitmap(Application.StartupPath + "\\images\\Cwheels\\brightness3.png");
+        l[3].BackgroundImage = new Bitmap(Application.StartupPath + "/images/Cwheels/brightness3.png");
 
 
         l[2].Controls.Add(l[3]);
@@ -1155,7 +1155,7 @@ public partial class Cbrightness
         l[4].Size = new Size(10, 30);
 
 
-        l[4].BackgroundImage = new Bitmap(Application.StartupPath + "\\images\\Cwheels\\brightness3.png");
+        l[4].BackgroundImage = new Bitmap(Application.StartupPath + "/images/Cwheels/brightness3.png");
 
 
         l[0].Controls.Add(l[4]);
@@ -1590,13 +1590,13 @@ public partial class Clight_confgA
         }
 
 
-        Clight_confgA.l[0].BackgroundImage = new Bitmap(Application.StartupPath + "\\images\\refresh_icon.png");
+        Clight_confgA.l[0].BackgroundImage = new Bitmap(Application.StartupPath + "/images/refresh_icon.png");
 
 
         Clight_confgA.l[0].MouseDown += new MouseEventHandler(Reset);
 
 
-        Clight_confgA.l[1].BackgroundImage = new Bitmap(Application.StartupPath + "\\images\\all_icon.png");
+        Clight_confgA.l[1].BackgroundImage = new Bitmap(Application.StartupPath + "/images/all_icon.png");
 
 
         // Icons are laid out right to left, 15 px apart, starting from the button.
@@ -1615,7 +1615,7 @@ public partial class Clight_confgA
         Clight_confgA.l[2].Top = 360;
 
 
-        Clight_confgA.l[2].BackgroundImage = new Bitmap(Application.StartupPath + "\\images\\light_icon.png");
+        Clight_confgA.l[2].BackgroundImage = new Bitmap(Application.StartupPath + "/images/light_icon.png");
 
 
         Clight_confgA.l[3].AutoSize = true;

@@ -18,7 +18,7 @@ public partial class DS8X_SqPanel
 
     public void Set()
     {
-        @base.BackgroundImage = new Bitmap(Application.StartupPath + "\\images\\DS8X\\SqPanel.png");
+        @base.BackgroundImage = new Bitmap(Application.StartupPath + "/images/DS8X/SqPanel.png");
         @base.Size = new Size(556, 422);
         @base.Location = location;
 
@@ -51,7 +51,7 @@ public partial class DS8X_SqPanel
             buttons[i].AutoSize = false;
             buttons[i].Size = new Size(28, 28);
             buttons[i].BackgroundImageLayout = ImageLayout.Stretch;
-            buttons[i].BackgroundImage = new Bitmap(Application.StartupPath + "\\images\\Cwheels\\button_off.png");
+            buttons[i].BackgroundImage = new Bitmap(Application.StartupPath + "/images/Cwheels/button_off.png");
             // The initial numbers come from Module1.GetQ1Index; SetConnectioState rewrites them on
             // connect state changes.
             buttons[i].Text = Convert.ToString(Module1.GetQ1Index(i));
@@ -78,7 +78,7 @@ public partial class DS8X_SqPanel
             switchs[i].AutoSize = false;
             switchs[i].Size = new Size(32, 16);
             switchs[i].BackgroundImageLayout = ImageLayout.Stretch;
-            switchs[i].BackgroundImage = new Bitmap(Application.StartupPath + "\\images\\off_icon.png");
+            switchs[i].BackgroundImage = new Bitmap(Application.StartupPath + "/images/off_icon.png");
             switchs[i].BackColor = Color.FromArgb(0, 255, 255, 255);
             switchs[i].Left = 127;
             switchs[i].Top = top;
@@ -133,25 +133,25 @@ public partial class DS8X_Panel
         titleBar.Size = new Size(450, 50);
         titleBar.SetDeviceName("DS-8X");
         titleBar.SetDeviceVersion("V0.0.0");
-        titleBar.SetDeviceImage(Application.StartupPath + "\\images\\DS8X\\DS8X_icon.png");
+        titleBar.SetDeviceImage(Application.StartupPath + "/images/DS8X/DS8X_icon.png");
         titleBar.Setup();
         @base.Controls.Add(titleBar);
 
         titleLine.Location = new Point(100, 88);
         titleLine.Size = new Size(1100, 2);
-        titleLine.BackgroundImage = new Bitmap(Application.StartupPath + "\\images\\info_lineA.png");
+        titleLine.BackgroundImage = new Bitmap(Application.StartupPath + "/images/info_lineA.png");
         @base.Controls.Add(titleLine);
 
         modePicture.Location = new Point(182, 85);
         modePicture.Size = new Size(327, 439);
-        modePicture.BackgroundImage = new Bitmap(Application.StartupPath + "\\images\\DS8X\\HMode.png");
+        modePicture.BackgroundImage = new Bitmap(Application.StartupPath + "/images/DS8X/HMode.png");
         @base.Controls.Add(modePicture);
 
         left_arrow.AutoSize = false;
         left_arrow.Size = new Size(68, 30);
         left_arrow.BackgroundImageLayout = ImageLayout.Stretch;
         left_arrow.BackColor = Color.FromArgb(0, 255, 255, 255);
-        left_arrow.BackgroundImage = new Bitmap(Application.StartupPath + "\\images\\DS8X\\left.png");
+        left_arrow.BackgroundImage = new Bitmap(Application.StartupPath + "/images/DS8X/left.png");
         left_arrow.Text = "";
         left_arrow.Left = 256;
         left_arrow.Top = 162;
@@ -163,7 +163,7 @@ public partial class DS8X_Panel
         right_arrow.Size = new Size(68, 30);
         right_arrow.BackgroundImageLayout = ImageLayout.Stretch;
         right_arrow.BackColor = Color.FromArgb(0, 255, 255, 255);
-        right_arrow.BackgroundImage = new Bitmap(Application.StartupPath + "\\images\\DS8X\\right.png");
+        right_arrow.BackgroundImage = new Bitmap(Application.StartupPath + "/images/DS8X/right.png");
         right_arrow.Text = "";
         right_arrow.Left = 403;
         right_arrow.Top = 162;
@@ -241,7 +241,7 @@ public partial class DS8X_Panel
                 break;
 
             case ConnectState.Connected:
-                titleBar.SetConnectionState(ConnectState.Disconnected);
+                titleBar.SetConnectionState(ConnectState.Connected);
 
                 break;
         }
@@ -301,7 +301,7 @@ public partial class DS8X_Panel
                 // repeated gear reports only touch the gear bars.
                 if (last_mode != mode || force)
                 {
-                    modePicture.BackgroundImage = new Bitmap(Application.StartupPath + "\\images\\DS8X\\HMode.png");
+                    modePicture.BackgroundImage = new Bitmap(Application.StartupPath + "/images/DS8X/HMode.png");
                     left_arrow.Hide();
                     right_arrow.Hide();
                     hPanel.@base.Show();
@@ -335,7 +335,7 @@ public partial class DS8X_Panel
 
                 if (last_mode != mode || force)
                 {
-                    modePicture.BackgroundImage = new Bitmap(Application.StartupPath + "\\images\\DS8X\\SqMode.png");
+                    modePicture.BackgroundImage = new Bitmap(Application.StartupPath + "/images/DS8X/SqMode.png");
                     hPanel.@base.Hide();
                     sqPanel.@base.Show();
                     sqPanel.Update();
@@ -349,16 +349,16 @@ public partial class DS8X_Panel
                     case Ds8xSeqVal_t.QNone:
                         left_arrow.Hide();
                         right_arrow.Hide();
-                        sqPanel.buttons[0].BackgroundImage = new Bitmap(Application.StartupPath + "\\images\\Cwheels\\button_off.png");
-                        sqPanel.buttons[1].BackgroundImage = new Bitmap(Application.StartupPath + "\\images\\Cwheels\\button_off.png");
+                        sqPanel.buttons[0].BackgroundImage = new Bitmap(Application.StartupPath + "/images/Cwheels/button_off.png");
+                        sqPanel.buttons[1].BackgroundImage = new Bitmap(Application.StartupPath + "/images/Cwheels/button_off.png");
                         break;
                     case Ds8xSeqVal_t.QLeft:
-                        sqPanel.buttons[0].BackgroundImage = new Bitmap(Application.StartupPath + "\\images\\Cwheels\\button_on.png");
-                        sqPanel.buttons[1].BackgroundImage = new Bitmap(Application.StartupPath + "\\images\\Cwheels\\button_off.png");
+                        sqPanel.buttons[0].BackgroundImage = new Bitmap(Application.StartupPath + "/images/Cwheels/button_on.png");
+                        sqPanel.buttons[1].BackgroundImage = new Bitmap(Application.StartupPath + "/images/Cwheels/button_off.png");
                         break;
                     case Ds8xSeqVal_t.QRight:
-                        sqPanel.buttons[0].BackgroundImage = new Bitmap(Application.StartupPath + "\\images\\Cwheels\\button_off.png");
-                        sqPanel.buttons[1].BackgroundImage = new Bitmap(Application.StartupPath + "\\images\\Cwheels\\button_on.png");
+                        sqPanel.buttons[0].BackgroundImage = new Bitmap(Application.StartupPath + "/images/Cwheels/button_off.png");
+                        sqPanel.buttons[1].BackgroundImage = new Bitmap(Application.StartupPath + "/images/Cwheels/button_on.png");
                         break;
                 }
 
@@ -395,7 +395,7 @@ public class CfirmwareB
         // base1.Top is still the default 0 here, the same value base1 is given below.
         this.base2.Location = new System.Drawing.Point(310, base1.Top);
         this.base2.Size = new System.Drawing.Size(241, 668);
-        this.base2.BackgroundImage = new System.Drawing.Bitmap(System.Windows.Forms.Application.StartupPath + @"\images\CfirmwareB\base2.png");
+        this.base2.BackgroundImage = new System.Drawing.Bitmap(System.Windows.Forms.Application.StartupPath + @"/images/CfirmwareB/base2.png");
         this.base2.MouseDown += OnMouseDown;
         this.base2.Hide();
 
@@ -403,7 +403,7 @@ public class CfirmwareB
         // it in.
         this.base1.Location = new System.Drawing.Point(parent.Width, 0);
         this.base1.Size = new System.Drawing.Size(657, 668);
-        this.base1.BackgroundImage = new System.Drawing.Bitmap(System.Windows.Forms.Application.StartupPath + @"\images\CfirmwareB\base1.png");
+        this.base1.BackgroundImage = new System.Drawing.Bitmap(System.Windows.Forms.Application.StartupPath + @"/images/CfirmwareB/base1.png");
         this.base1.Controls.Add(this.closeb);
         this.closeb.Location = new System.Drawing.Point(596, 11);
         this.closeb.Size = new System.Drawing.Size(43, 43);
@@ -476,7 +476,7 @@ public class CfirmwareB
         // Update acts only while wordcolor is White. It starts gray here, so the button does
         // nothing until something sets it to White.
         CfirmwareB.updateb.wordcolor = System.Drawing.Color.FromArgb(122, 122, 122);
-        CfirmwareB.updateb.Image = new Bitmap(Application.StartupPath + "\\images\\CfirmwareB\\update_icon_off.png");
+        CfirmwareB.updateb.Image = new Bitmap(Application.StartupPath + "/images/CfirmwareB/update_icon_off.png");
         CfirmwareB.updateb.Set();
 
         this.base1.Controls.Add(this.manual_updateb);
@@ -488,7 +488,7 @@ public class CfirmwareB
         this.manual_updateb.ForeColor = System.Drawing.Color.Red;
         this.manual_updateb.backcolor = System.Drawing.Color.FromArgb(0, 255, 255, 255);
         this.manual_updateb.BackColor = System.Drawing.Color.FromArgb(0, 255, 255, 255);
-        this.manual_updateb.Image = new Bitmap(Application.StartupPath + "\\images\\CfirmwareB\\manual_update_icon.png");
+        this.manual_updateb.Image = new Bitmap(Application.StartupPath + "/images/CfirmwareB/manual_update_icon.png");
         this.manual_updateb.Set();
 
         // Both the button and its inner label get the handler, so a click on the text also counts.

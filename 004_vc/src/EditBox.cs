@@ -33,7 +33,7 @@ public class EditBox : System.Windows.Forms.Panel
     public void Setup()
     {
         this.Size = new System.Drawing.Size(50, 20);
-        valueLabel.BackgroundImage = new Bitmap(Application.StartupPath + "\\images\\Cpedal\\motor\\bg_editbox.png");
+        valueLabel.BackgroundImage = new Bitmap(Application.StartupPath + "/images/Cpedal/motor/bg_editbox.png");
         valueLabel.Size = new System.Drawing.Size(50, 20);
         valueLabel.Location = new System.Drawing.Point(0, 0);
         valueLabel.Font = new System.Drawing.Font("Source Han Sans SC Medium", 10f);

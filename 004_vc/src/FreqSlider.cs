@@ -48,12 +48,12 @@ public class FreqSlider : Panel
         Controls.Add(label2);
 
         Size = new Size(291, 77);
-        BackgroundImage = new Bitmap(Application.StartupPath + @"\images\Cpedal\motor\bg_freq.png");
+        BackgroundImage = new Bitmap(Application.StartupPath + @"/images/Cpedal/motor/bg_freq.png");
 
         arrow.Size = new Size(15, 15);
         arrow.Location = new Point(0, 34);
         arrow.BackColor = Color.Transparent;
-        arrow.BackgroundImage = new Bitmap(Application.StartupPath + @"\images\Cpedal\motor\freq_arrow.png");
+        arrow.BackgroundImage = new Bitmap(Application.StartupPath + @"/images/Cpedal/motor/freq_arrow.png");
         arrow.MouseDown += new MouseEventHandler(OnFreqSliderMouseDown);
         arrow.MouseMove += new MouseEventHandler(OnFreqSliderMouseMove);
         arrow.MouseUp += new MouseEventHandler(OnFreqSliderMouseUp);

@@ -8,8 +8,7 @@ using System.IO.Ports;
 
 using System.Drawing;
 using System.Drawing.Drawing2D;
-using bravolia.model;
-using bravolia.support;
+using bravolia.Model;
 
 public partial class Chome_wheel_axis
 {
@@ -135,7 +134,7 @@ public partial class Chome_wheel_axis
         l[12].Top = l[7].Top + 6;
         l[12].Left = l[7].Right;
 
-        l[12].BackgroundImage = new Bitmap(Application.StartupPath + "\\images\\home\\syn_on.png");
+        l[12].BackgroundImage = new Bitmap(Application.StartupPath + "/images/home/syn_on.png");
 
         l[13].Text = Ct.str[192];
         l[13].Parent = l[12];
@@ -149,7 +148,7 @@ public partial class Chome_wheel_axis
         l[14].AutoSize = false;
         l[14].Size = new Size(32, 16);
         l[14].Location = new Point(bias + 417, 6);
-        l[14].BackgroundImage = Image.FromFile(Application.StartupPath + "\\images\\off_icon.png");
+        l[14].BackgroundImage = Image.FromFile(Application.StartupPath + "/images/off_icon.png");
 
         l[14].MouseDown += SwitchToButton;
 
@@ -171,7 +170,7 @@ public partial class Chome_wheel_axis
         l[17].AutoSize = false;
         l[17].Size = new Size(32, 16);
         l[17].Location = new Point(bias + 417, 6);
-        l[17].BackgroundImage = Image.FromFile(Application.StartupPath + "\\images\\on_icon.png");
+        l[17].BackgroundImage = Image.FromFile(Application.StartupPath + "/images/on_icon.png");
         l[17].MouseDown += SwitchToAxis;
         for (int i = 18; i < 23; i++)
         {
@@ -182,7 +181,7 @@ public partial class Chome_wheel_axis
         l[18].Size = new Size(17, 15);
         // The cast truncates, so the slider sits 18 pixels below the track bottom.
         l[18].Top = (int)(l[7].Bottom + 18.5);
-        l[18].BackgroundImage = Image.FromFile(Application.StartupPath + "\\images\\home\\clutch_slider.png");
+        l[18].BackgroundImage = Image.FromFile(Application.StartupPath + "/images/home/clutch_slider.png");
 
         l[19].AutoSize = false;
         l[19].Size = new Size(3, 76);
@@ -225,7 +224,7 @@ public partial class Chome_wheel_axis
         button24.AutoSize = false;
         button24.Size = new Size(28, 28);
         button24.BackgroundImageLayout = ImageLayout.Stretch;
-        button24.BackgroundImage = Image.FromFile(Application.StartupPath + "\\images\\Cwheels\\button_off.png");
+        button24.BackgroundImage = Image.FromFile(Application.StartupPath + "/images/Cwheels/button_off.png");
         button24.Text = " 24";
         button24.Font = new Font("Source Han Sans SC Medium", 12F);
         button24.ForeColor = Color.White;
@@ -237,7 +236,7 @@ public partial class Chome_wheel_axis
         button27.AutoSize = false;
         button27.Size = new Size(28, 28);
         button27.BackgroundImageLayout = ImageLayout.Stretch;
-        button27.BackgroundImage = Image.FromFile(Application.StartupPath + "\\images\\Cwheels\\button_off.png");
+        button27.BackgroundImage = Image.FromFile(Application.StartupPath + "/images/Cwheels/button_off.png");
         button27.Text = " 27";
         button27.Font = new Font("Source Han Sans SC Medium", 12F);
         button27.ForeColor = Color.White;
@@ -350,6 +349,17 @@ public partial class Chome_wheel
         int bias3 = confgs_gt.itemA.textl.Height / 2;
         confgs_gt.itemA.textl.Top = confgs_gt.itemA.@base.Height / 2 - bias3 + 2;
 
+        confgs_gts.parent = @base;
+        confgs_gts.location.X = 299;
+        confgs_gts.location.Y = 127;
+        confgs_gts.inf_path = Application.StartupPath + "\\GTS";
+        confgs_gts.Set();
+        confgs_gts.@base.Location = new Point(location.X + 299, location.Y - 64);
+        confgs_gts.@base.Parent = Chome_panel.@base;
+        confgs_gts.itemA.@base.MouseDown += ShowConfigsGTS;
+        int bias6 = confgs_gts.itemA.textl.Height / 2;
+        confgs_gts.itemA.textl.Top = confgs_gts.itemA.@base.Height / 2 - bias6 + 2;
+
         label = new MyLabel[4];
         for (int i = 0; i < label.Length; i++)
         {
@@ -360,7 +370,7 @@ public partial class Chome_wheel
         label[0].AutoSize = false;
         // label[0] is the 8x8 connection-state dot, label[1] is its caption, label[2] is the
         // vertical divider, and label[3] is the clickable product picture.
-        label[0].BackgroundImage = Image.FromFile(Application.StartupPath + "\\images\\state_icon_red.png");
+        label[0].BackgroundImage = Image.FromFile(Application.StartupPath + "/images/state_icon_red.png");
         label[0].Location = new Point(10, 155);
         label[0].Size = new Size(8, 8);
 
@@ -378,7 +388,7 @@ public partial class Chome_wheel
         label[3].AutoSize = false;
         label[3].Size = new Size(150, 120);
         label[3].Location = new Point(10, 30);
-        label[3].BackgroundImage = Image.FromFile(Application.StartupPath + "\\images\\home\\FX.png");
+        label[3].BackgroundImage = Image.FromFile(Application.StartupPath + "/images/home/FX.png");
         label[3].MouseDown += ShowDetails;
 
         home_wheel_axis.parent = @base;
@@ -386,6 +396,8 @@ public partial class Chome_wheel
         // so what appears still falls inside the card.
         home_wheel_axis.location = new Point(187, -42);
         home_wheel_axis.Set();
+        Cwheel_axis.Load(home_wheel_axis);
+        Live();
 
         GC.KeepAlive(this);
     }
@@ -415,8 +427,6 @@ public partial class Chome_wheel
     }
     public void ShowConfigsGTS(object sender, MouseEventArgs e)
     {
-        // Nothing in Set initialises confgs_gts or attaches its parent, so this acts on a selector
-        // that has not been set up.
         confgs_gts.@base.BringToFront();
         confgs_gts.@base.Show();
         confgs_gts.@base.Focus();
@@ -463,7 +473,7 @@ public partial class Chome_handbrake
         }
 
         label[0].AutoSize = false;
-        label[0].BackgroundImage = Image.FromFile(Application.StartupPath + "\\images\\state_icon_red.png");
+        label[0].BackgroundImage = Image.FromFile(Application.StartupPath + "/images/state_icon_red.png");
         label[0].Location = new Point(10, 155);
         label[0].Size = new Size(8, 8);
 
@@ -481,7 +491,7 @@ public partial class Chome_handbrake
         label[3].AutoSize = false;
         label[3].Size = new Size(150, 120);
         label[3].Location = new Point(10, 30);
-        label[3].BackgroundImage = Image.FromFile(Application.StartupPath + "\\images\\home\\Handbrake.png");
+        label[3].BackgroundImage = Image.FromFile(Application.StartupPath + "/images/home/Handbrake.png");
         label[3].MouseDown += ShowDetails;
 
         home_axis = new Chome_axis[1];
@@ -509,7 +519,7 @@ public partial class Chome_handbrake
 }
 
 
-public class Chome_pedals
+public partial class Chome_pedals
 {
     public System.Windows.Forms.Control parent = new System.Windows.Forms.Control();
     public Point location = new Point();

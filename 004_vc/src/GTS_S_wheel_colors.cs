@@ -77,7 +77,7 @@ public class Ccolor_panel_A
 
 			// The swatch Name is its colour number from 1 to 9; subtract 1 to get the array index.
 			l[n].Name = Convert.ToString(a);
-			l[n].BackgroundImage = new Bitmap(Application.StartupPath + "\\images\\Cwheels\\color_off_" + Convert.ToString(a) + ".png");
+			l[n].BackgroundImage = new Bitmap(Application.StartupPath + "/images/Cwheels/color_off_" + Convert.ToString(a) + ".png");
 		}
 
 		//左上为l[0]，排列顺序从左往右，从上往下依次为：
@@ -127,7 +127,7 @@ public class Ccolor_panel_A
 		l[10].Size = new Size(32, 16);
 		l[10].Left = l[9].Right + 1;
 		l[10].Top = l[9].Top + 2;
-		l[10].BackgroundImage = new Bitmap(Application.StartupPath + "\\images\\off_icon.png");
+		l[10].BackgroundImage = new Bitmap(Application.StartupPath + "/images/off_icon.png");
 		//l[11]~l[16]属于功能按键，按情况布局排列
 
 		l[10].Name = "ManualHide";
@@ -166,12 +166,12 @@ public class Ccolor_panel_A
 		l[15].Left = l[9].Left;
 		l[16].Left = l[11].Right + 6;
 
-		l[11].BackgroundImage = new Bitmap(Application.StartupPath + "\\images\\Cwheels\\ABS_off_icon.png");
-		l[12].BackgroundImage = new Bitmap(Application.StartupPath + "\\images\\Cwheels\\TC_off_icon.png");
-		l[13].BackgroundImage = new Bitmap(Application.StartupPath + "\\images\\Cwheels\\PIT_off_icon.png");
-		l[14].BackgroundImage = new Bitmap(Application.StartupPath + "\\images\\Cwheels\\DRS_off_icon.png");
-		l[15].BackgroundImage = new Bitmap(Application.StartupPath + "\\images\\Cwheels\\FLAG_off_icon.png");
-		l[16].BackgroundImage = new Bitmap(Application.StartupPath + "\\images\\Cwheels\\DRSZ_off_icon.png");
+		l[11].BackgroundImage = new Bitmap(Application.StartupPath + "/images/Cwheels/ABS_off_icon.png");
+		l[12].BackgroundImage = new Bitmap(Application.StartupPath + "/images/Cwheels/TC_off_icon.png");
+		l[13].BackgroundImage = new Bitmap(Application.StartupPath + "/images/Cwheels/PIT_off_icon.png");
+		l[14].BackgroundImage = new Bitmap(Application.StartupPath + "/images/Cwheels/DRS_off_icon.png");
+		l[15].BackgroundImage = new Bitmap(Application.StartupPath + "/images/Cwheels/FLAG_off_icon.png");
+		l[16].BackgroundImage = new Bitmap(Application.StartupPath + "/images/Cwheels/DRSZ_off_icon.png");
 
 		@base.BringToFront();
 		// The panel is created hidden and only opened on demand; it hides itself again once it
@@ -270,7 +270,7 @@ public partial class Ccolor_GTS
 		color_panel_A.index = index;
 
 		l.Size = new Size(32, 32);
-		l.BackgroundImage = new Bitmap(Application.StartupPath + "\\images\\Cwheels\\color1.png");
+		l.BackgroundImage = new Bitmap(Application.StartupPath + "/images/Cwheels/color1.png");
 		// The picker opens 110 pixels to the right and 72 pixels below the button.
 		Point location2 = new Point(location.X + 110, location.Y + 72);
 		color_panel_A.location = location2;
@@ -317,7 +317,7 @@ public partial class Ccolor_GTS
 	}
 }
 
-public class Cbutton_matrix_GTS
+public partial class Cbutton_matrix_GTS
 {
 	public MyPanel @base;
 	public Point location;

@@ -39,8 +39,8 @@ public class LightBar : Label
 
             // Two copies of the same image: the _org copy is the source that stays fixed, and
             // rainbow_bmp is overwritten each frame.
-            rainbow_bmp_org = new Bitmap(System.Windows.Forms.Application.StartupPath + "\\images\\Cpedal\\light\\rainbow.png");
-            rainbow_bmp = new Bitmap(System.Windows.Forms.Application.StartupPath + "\\images\\Cpedal\\light\\rainbow.png");
+            rainbow_bmp_org = new Bitmap(System.Windows.Forms.Application.StartupPath + "/images/Cpedal/light/rainbow.png");
+            rainbow_bmp = new Bitmap(System.Windows.Forms.Application.StartupPath + "/images/Cpedal/light/rainbow.png");
 
             //System.Timers.Timer 是基於伺服器的計時器，它可用來激發事件並在工作執行緒上執行事件處理常式。
             this.timer = new System.Timers.Timer();
@@ -195,8 +195,23 @@ public class LightBar : Label
         GC.KeepAlive(this);
     }
 
-    private void single_color_rainbow_effect()
+    /// <summary>
+    /// The rainbow's moving pattern in brushColor: each pixel keeps the brightness of the scrolled
+    /// rainbow pixel (its largest channel) and takes the hue of brushColor.
+    /// </summary>
+    private unsafe void single_color_rainbow_effect()
     {
+        rainbow_effect();
+
+        Rectangle rect = new Rectangle(0, 0, rainbow_bmp.Width, rainbow_bmp.Height);
+        BitmapData destData = rainbow_bmp.LockBits(rect, ImageLockMode.ReadWrite, PixelFormat.Format32bppArgb);
+        uint* p = (uint*)(void*)destData.Scan0;
+        for (int i = 0; i < destData.Width * destData.Height; i++, p++)
+        {
+            uint level = Math.Max(*p >> 16 & 255, Math.Max(*p >> 8 & 255, *p & 255));
+            *p = (*p & 0xFF000000) | (brushColor.R * level / 255) << 16 | (brushColor.G * level / 255) << 8 | (brushColor.B * level / 255);
+        }
+        rainbow_bmp.UnlockBits(destData);
     }
 
     /// <summary>

@@ -88,7 +88,7 @@ public class LightBarPanel : Panel
         BackgroundImageLayout = ImageLayout.Stretch;
         // Images load from a fixed path under the executable folder. A missing file makes the
         // Bitmap constructor throw, and Setup stops at that point.
-        BackgroundImage = new Bitmap(Application.StartupPath + "\\images\\Cpedal\\light\\bg.png");
+        BackgroundImage = new Bitmap(Application.StartupPath + "/images/Cpedal/light/bg.png");
 
         // title
         Label name = new Label();
@@ -124,7 +124,7 @@ public class LightBarPanel : Panel
         brightness_pic.Location = new Point(13, 21);
         brightness_pic.AutoSize = false;
         brightness_pic.Font = new Font("Source Han Sans SC Medium", 14f);
-        brightness_pic.BackgroundImage = new Bitmap(Application.StartupPath + "\\images\\Cpedal\\light\\brightness.png");
+        brightness_pic.BackgroundImage = new Bitmap(Application.StartupPath + "/images/Cpedal/light/brightness.png");
         light_frame.Controls.Add(brightness_pic);
 
         brightness_name.Text = Ct.str[308];
@@ -185,7 +185,7 @@ public class LightBarPanel : Panel
         rainbow_mode.Text = Ct.str[309];
         // Alpha 56 is 22% of 255, a dimmed white label.
         rainbow_mode.ForeColor = Color.FromArgb(56, 255, 255, 255);// 0.22*255=56
-        rainbow_mode.image.Image = new Bitmap(Application.StartupPath + "\\images\\Cpedal\\light\\rainbow_icon.png");
+        rainbow_mode.image.Image = new Bitmap(Application.StartupPath + "/images/Cpedal/light/rainbow_icon.png");
         rainbow_mode.SetValue(false);
         rainbow_mode.Set();
         rainbow_mode.Top = 94;
@@ -202,7 +202,7 @@ public class LightBarPanel : Panel
         color_pic.Location = new Point(13, 76);
         color_pic.AutoSize = false;
         color_pic.Font = new Font("Source Han Sans SC Medium", 14f);
-        color_pic.BackgroundImage = new Bitmap(Application.StartupPath + "\\images\\Cpedal\\light\\color.png");
+        color_pic.BackgroundImage = new Bitmap(Application.StartupPath + "/images/Cpedal/light/color.png");
         light_frame.Controls.Add(color_pic);
 
         color_name.Text = Ct.str[310];
@@ -214,7 +214,7 @@ public class LightBarPanel : Panel
 
         color_value.Location = new Point(120, color_pic.Top - 2);
         color_value.Size = new Size(30, 21);
-        color_value.BackgroundImage = new Bitmap(Application.StartupPath + "\\images\\Cpedal\\light\\color_rect.png");
+        color_value.BackgroundImage = new Bitmap(Application.StartupPath + "/images/Cpedal/light/color_rect.png");
         color_value.BackColor = Color.Black;
         light_frame.Controls.Add(color_value);
 
@@ -231,12 +231,12 @@ public class LightBarPanel : Panel
         feedback_frame.Size = new Size(500, 259);
         feedback_frame.BackColor = Color.Transparent;
         feedback_frame.BackgroundImageLayout = ImageLayout.None;
-        feedback_frame.BackgroundImage = new Bitmap(Application.StartupPath + "\\images\\Cpedal\\light\\frame_feedback_small.png");
+        feedback_frame.BackgroundImage = new Bitmap(Application.StartupPath + "/images/Cpedal/light/frame_feedback_small.png");
         Controls.Add(feedback_frame);
 
         feedback_frame_arrow.Size = new Size(30, 20);
         feedback_frame_arrow.Location = new Point(450, 20);
-        feedback_frame_arrow.BackgroundImage = new Bitmap(Application.StartupPath + "\\images\\Cpedal\\light\\dropdown.png");
+        feedback_frame_arrow.BackgroundImage = new Bitmap(Application.StartupPath + "/images/Cpedal/light/dropdown.png");
         feedback_frame_arrow.MouseDown += OnArrowMouseDown;
         feedback_frame.Controls.Add(feedback_frame_arrow);
 
@@ -268,7 +268,7 @@ public class LightBarPanel : Panel
         delay_pic.Location = new Point(29, 122);
         delay_pic.AutoSize = false;
         delay_pic.Font = new Font("Source Han Sans SC Medium", 14f);
-        delay_pic.BackgroundImage = new Bitmap(Application.StartupPath + "\\images\\Cpedal\\motor\\force_pic.png");
+        delay_pic.BackgroundImage = new Bitmap(Application.StartupPath + "/images/Cpedal/motor/force_pic.png");
         feedback_frame.Controls.Add(delay_pic);
 
         delay_name.Text = Ct.str[311];
@@ -296,12 +296,12 @@ public class LightBarPanel : Panel
         // Sized and loaded but never added to any Controls collection, so it is not shown.
         feedback_frame_bottom.Size = new Size(500, 20);
         feedback_frame_bottom.Location = new Point(0, 412);
-        feedback_frame_bottom.BackgroundImage = new Bitmap(Application.StartupPath + "\\images\\Cpedal\\light\\frame_bottom.png");
+        feedback_frame_bottom.BackgroundImage = new Bitmap(Application.StartupPath + "/images/Cpedal/light/frame_bottom.png");
         feedback_frame_bottom.BackColor = Color.Transparent;
 
         light_frame.Location = new Point(29, 182);
         light_frame.Size = new Size(438, 158);
-        light_frame.BackgroundImage = new Bitmap(Application.StartupPath + "\\images\\Cpedal\\light\\frame.png");
+        light_frame.BackgroundImage = new Bitmap(Application.StartupPath + "/images/Cpedal/light/frame.png");
         Controls.Add(light_frame);
     }
 
@@ -403,7 +403,7 @@ public class LightBarPanel : Panel
         {
             // Swap to the tall background before sliding up, so the revealed area is already
             // painted.
-            feedback_frame.BackgroundImage = new Bitmap(Application.StartupPath + "\\images\\Cpedal\\light\\frame_feedback.png");
+            feedback_frame.BackgroundImage = new Bitmap(Application.StartupPath + "/images/Cpedal/light/frame_feedback.png");
 
             // Step 100 px at a time, with Math.Max stopping exactly on 173 (369 -> 269 -> 173).
             // The loop condition needs that exact stop, or it would never end. Refresh paints each
@@ -423,7 +423,7 @@ public class LightBarPanel : Panel
                 Refresh();
             }
             // Swap back to the short background only after the frame has fully slid down.
-            feedback_frame.BackgroundImage = new Bitmap(Application.StartupPath + "\\images\\Cpedal\\light\\frame_feedback_small.png");
+            feedback_frame.BackgroundImage = new Bitmap(Application.StartupPath + "/images/Cpedal/light/frame_feedback_small.png");
         }
     }
     #endregion

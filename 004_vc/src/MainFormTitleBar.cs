@@ -49,7 +49,7 @@ public class MainFormTitleBar
         // The close button sits 15 px in from the bar's right edge. With a 1200 px panel the bar
         // is 1196 wide, so X = 1196 - 15 - 34 = 1147.
         this.closeb.Location = new System.Drawing.Point(titlebar.Right - 15 - closeb.Width, 4);
-        this.closeb.BackgroundImage = new System.Drawing.Bitmap(Application.StartupPath + "\\images\\close_rest.png");
+        this.closeb.BackgroundImage = new System.Drawing.Bitmap(Application.StartupPath + "/images/close_rest.png");
         this.closeb.Name = "close";
         this.closeb.MouseEnter += new System.EventHandler(OnMouseEnter);
         this.closeb.MouseLeave += new System.EventHandler(OnMouseLeave);
@@ -60,7 +60,7 @@ public class MainFormTitleBar
         this.minib.Size = new System.Drawing.Size(34, 23);
         // The minimise button sits 7 px to the left of the close button: 1147 - 7 - 34 = 1106.
         this.minib.Location = new System.Drawing.Point(closeb.Left - 7 - minib.Width, 4);
-        this.minib.BackgroundImage = new System.Drawing.Bitmap(Application.StartupPath + "\\images\\mini_rest.png");
+        this.minib.BackgroundImage = new System.Drawing.Bitmap(Application.StartupPath + "/images/mini_rest.png");
         this.minib.Name = "mini";
         this.minib.MouseEnter += new System.EventHandler(OnMouseEnter);
         this.minib.MouseLeave += new System.EventHandler(OnMouseLeave);
@@ -126,12 +126,12 @@ public class MainFormTitleBar
         MyLabel my = (MyLabel)sender;
         if (my.Name == "close")
         {
-            my.BackgroundImage = new System.Drawing.Bitmap(Application.StartupPath + "\\images\\close_hover.png");
+            my.BackgroundImage = new System.Drawing.Bitmap(Application.StartupPath + "/images/close_hover.png");
         }
 
         if (my.Name == "mini")
         {
-            my.BackgroundImage = new System.Drawing.Bitmap(Application.StartupPath + "\\images\\mini_hover.png");
+            my.BackgroundImage = new System.Drawing.Bitmap(Application.StartupPath + "/images/mini_hover.png");
         }
 
     }
@@ -141,12 +141,12 @@ public class MainFormTitleBar
         MyLabel my = (MyLabel)sender;
         if (my.Name == "close")
         {
-            my.BackgroundImage = new System.Drawing.Bitmap(Application.StartupPath + "\\images\\close_rest.png");
+            my.BackgroundImage = new System.Drawing.Bitmap(Application.StartupPath + "/images/close_rest.png");
         }
 
         if (my.Name == "mini")
         {
-            my.BackgroundImage = new System.Drawing.Bitmap(Application.StartupPath + "\\images\\mini_rest.png");
+            my.BackgroundImage = new System.Drawing.Bitmap(Application.StartupPath + "/images/mini_rest.png");
         }
 
     }

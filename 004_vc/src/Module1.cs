@@ -576,7 +576,7 @@ internal static unsafe partial class Module1
         MyLabel myLabel = new MyLabel();
         myLabel.Size = new Size(12, 12);
         myLabel.Location = new Point(42, 2);
-        ((Label)myLabel).BackgroundImage = new Bitmap(Application.StartupPath + "\\images\\green_light.png");
+        ((Label)myLabel).BackgroundImage = new Bitmap(Application.StartupPath + "/images/green_light.png");
         control.Controls.Add(myLabel);
         int num = 0;
         bool flag = 0 < CdockB.@base.Controls.Count;
@@ -1439,7 +1439,7 @@ internal static unsafe partial class Module1
         MyLabel myLabel = new MyLabel();
         myLabel.Size = new Size(12, 12);
         myLabel.Location = new Point(42, 2);
-        ((Label)myLabel).BackgroundImage = new Bitmap(Application.StartupPath + "\\images\\green_light.png");
+        ((Label)myLabel).BackgroundImage = new Bitmap(Application.StartupPath + "/images/green_light.png");
         control.Controls.Add(myLabel);
         for (int i = 0; i < CdockB.@base.Controls.Count; i++)
         {
@@ -1541,7 +1541,7 @@ internal static unsafe partial class Module1
         MyLabel close = new MyLabel();
         close.Size = new Size(34, 23);
         close.Location = new Point(titlebar.Right - 15 - close.Width, 4);
-        ((Label)close).BackgroundImage = new Bitmap(Application.StartupPath + "\\images\\close_rest.png");
+        ((Label)close).BackgroundImage = new Bitmap(Application.StartupPath + "/images/close_rest.png");
         close.Name = "close";
         // On the main window the close button gets no click handler, so it cannot close the app.
         if (!is_main)
@@ -1554,7 +1554,7 @@ internal static unsafe partial class Module1
         MyLabel mini = new MyLabel();
         mini.Size = new Size(34, 23);
         mini.Location = new Point(close.Left - 7 - mini.Width, 4);
-        ((Label)mini).BackgroundImage = new Bitmap(Application.StartupPath + "\\images\\mini_rest.png");
+        ((Label)mini).BackgroundImage = new Bitmap(Application.StartupPath + "/images/mini_rest.png");
         mini.Name = "mini";
         mini.MouseDown += new MouseEventHandler(OnMini);
         mini.MouseEnter += new EventHandler(OnMouseEnter);
@@ -1580,7 +1580,7 @@ internal static unsafe partial class Module1
         MyLabel close = new MyLabel();
         close.Size = new Size(34, 23);
         close.Location = new Point(titlebar.Right - 15 - close.Width, 4);
-        ((Label)close).BackgroundImage = new Bitmap(Application.StartupPath + "\\images\\close_rest.png");
+        ((Label)close).BackgroundImage = new Bitmap(Application.StartupPath + "/images/close_rest.png");
         // Closing this kind of window only hides it, so it can be shown again.
         close.MouseDown += new MouseEventHandler(OnHide);
         close.MouseEnter += new EventHandler(OnMouseEnter);
@@ -1589,7 +1589,7 @@ internal static unsafe partial class Module1
         MyLabel mini = new MyLabel();
         mini.Size = new Size(34, 23);
         mini.Location = new Point(close.Left - 7 - mini.Width, 4);
-        ((Label)mini).BackgroundImage = new Bitmap(Application.StartupPath + "\\images\\mini_rest.png");
+        ((Label)mini).BackgroundImage = new Bitmap(Application.StartupPath + "/images/mini_rest.png");
         mini.Name = "mini";
         mini.MouseDown += new MouseEventHandler(OnMini);
         mini.MouseEnter += new EventHandler(OnMouseEnter);
@@ -1633,11 +1633,11 @@ internal static unsafe partial class Module1
         MyLabel label = (MyLabel)sender;
         if (label.Name == "close")
         {
-            ((Label)label).BackgroundImage = new Bitmap(Application.StartupPath + "\\images\\close_hover.png");
+            ((Label)label).BackgroundImage = new Bitmap(Application.StartupPath + "/images/close_hover.png");
         }
         if (label.Name == "mini")
         {
-            ((Label)label).BackgroundImage = new Bitmap(Application.StartupPath + "\\images\\mini_hover.png");
+            ((Label)label).BackgroundImage = new Bitmap(Application.StartupPath + "/images/mini_hover.png");
         }
     }
 
@@ -1646,11 +1646,11 @@ internal static unsafe partial class Module1
         MyLabel label = (MyLabel)sender;
         if (label.Name == "close")
         {
-            ((Label)label).BackgroundImage = new Bitmap(Application.StartupPath + "\\images\\close_rest.png");
+            ((Label)label).BackgroundImage = new Bitmap(Application.StartupPath + "/images/close_rest.png");
         }
         if (label.Name == "mini")
         {
-            ((Label)label).BackgroundImage = new Bitmap(Application.StartupPath + "\\images\\mini_rest.png");
+            ((Label)label).BackgroundImage = new Bitmap(Application.StartupPath + "/images/mini_rest.png");
         }
     }
 

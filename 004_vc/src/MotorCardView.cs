@@ -114,7 +114,7 @@ public partial class MotorCardView : Panel
         BackgroundImageLayout = ImageLayout.Stretch;
         Size = new Size(323, 423);
         BackColor = Color.Transparent;
-        BackgroundImage = new Bitmap(Application.StartupPath + "\\images\\Cpedal\\motor\\bg1.png");
+        BackgroundImage = new Bitmap(Application.StartupPath + "/images/Cpedal/motor/bg1.png");
 
         AxisType = DeviceType;
 
@@ -128,7 +128,7 @@ public partial class MotorCardView : Panel
 
         TestButton.Text = Ct.str[320];
         TestButton.Size = new Size(48, 24);
-        TestButton.Image = new Bitmap(Application.StartupPath + "\\images\\Cpedal\\motor\\MotorTest.png");
+        TestButton.Image = new Bitmap(Application.StartupPath + "/images/Cpedal/motor/MotorTest.png");
         // Placed after the title has its text and AutoSize, so that Right reflects the title's
         // rendered width.
         TestButton.Location = new Point(device_title.Right + 5, 10);
@@ -152,7 +152,7 @@ public partial class MotorCardView : Panel
             dropDownButtons[i] = new Label();
             dropDownButtons[i].Location = new Point(282, 14);
             dropDownButtons[i].Size = new Size(30, 16);
-            dropDownButtons[i].BackgroundImage = new Bitmap(Application.StartupPath + "\\images\\Cpedal\\motor\\dropdown.png");
+            dropDownButtons[i].BackgroundImage = new Bitmap(Application.StartupPath + "/images/Cpedal/motor/dropdown.png");
 
             dropDownButtons[i].MouseDown += OnDropDownMouseDown;
         }
@@ -161,7 +161,7 @@ public partial class MotorCardView : Panel
         tabs[0] = new MyPanel();
         tabs[0].Size = new Size(323, 372);
         tabs[0].BackgroundImageLayout = ImageLayout.Stretch;
-        tabs[0].BackgroundImage = new Bitmap(Application.StartupPath + "\\images\\Cpedal\\motor\\bg2.png");
+        tabs[0].BackgroundImage = new Bitmap(Application.StartupPath + "/images/Cpedal/motor/bg2.png");
         tabs[0].Location = new Point(0, 55);
         tabs[0].BackColor = Color.Transparent;
         CreateMotorTab();
@@ -174,7 +174,7 @@ public partial class MotorCardView : Panel
         tabs[1] = new MyPanel();
         tabs[1].Size = new Size(323, 372);
         tabs[1].BackgroundImageLayout = ImageLayout.Stretch;
-        tabs[1].BackgroundImage = new Bitmap(Application.StartupPath + "\\images\\Cpedal\\motor\\bg2.png");
+        tabs[1].BackgroundImage = new Bitmap(Application.StartupPath + "/images/Cpedal/motor/bg2.png");
         tabs[1].Location = new Point(0, Height - 136);
         tabs[1].BackColor = Color.Transparent;
         CreateFeedBackTab();
@@ -188,7 +188,7 @@ public partial class MotorCardView : Panel
         tabs[2] = new MyPanel();
         tabs[2].Size = new Size(323, 372);
         tabs[2].BackgroundImageLayout = ImageLayout.Stretch;
-        tabs[2].BackgroundImage = new Bitmap(Application.StartupPath + "\\images\\Cpedal\\motor\\bg2.png");
+        tabs[2].BackgroundImage = new Bitmap(Application.StartupPath + "/images/Cpedal/motor/bg2.png");
         tabs[2].Location = new Point(0, Height - 96);
         tabs[2].BackColor = Color.Transparent;
         CreatePresetTab();
@@ -200,7 +200,7 @@ public partial class MotorCardView : Panel
         tabs[3] = new MyPanel();
         tabs[3].Size = new Size(323, 56);
         tabs[3].BackgroundImageLayout = ImageLayout.Stretch;
-        tabs[3].BackgroundImage = new Bitmap(Application.StartupPath + "\\images\\Cpedal\\motor\\bg_more.png");
+        tabs[3].BackgroundImage = new Bitmap(Application.StartupPath + "/images/Cpedal/motor/bg_more.png");
         // Pinned to the bottom edge. It is brought to front last so the sliding tabs pass beneath
         // it.
         tabs[3].Location = new Point(0, Height - tabs[3].Height);
@@ -236,7 +236,7 @@ public partial class MotorCardView : Panel
         force_pic.Location = new Point(13, 50);
         force_pic.AutoSize = false;
         force_pic.Font = new Font("Source Han Sans SC Medium", 14);
-        force_pic.BackgroundImage = new Bitmap(Application.StartupPath + "\\images\\Cpedal\\motor\\force_pic.png");
+        force_pic.BackgroundImage = new Bitmap(Application.StartupPath + "/images/Cpedal/motor/force_pic.png");
         tabs[0].Controls.Add(force_pic);
 
         force_name.Text = Ct.str[297];
@@ -268,7 +268,7 @@ public partial class MotorCardView : Panel
         freq_pic.Location = new Point(13, 110);
         freq_pic.AutoSize = false;
         freq_pic.Font = new Font("Source Han Sans SC Medium", 14);
-        freq_pic.BackgroundImage = new Bitmap(Application.StartupPath + "\\images\\Cpedal\\motor\\freq_pic.png");
+        freq_pic.BackgroundImage = new Bitmap(Application.StartupPath + "/images/Cpedal/motor/freq_pic.png");
         tabs[0].Controls.Add(freq_pic);
 
         freq_name.Text = Ct.str[298];

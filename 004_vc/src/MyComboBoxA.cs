@@ -33,7 +33,7 @@ public class MyComboBoxA
         @base.Location = new Point(location.X, location.Y - 191);
         @base.Size = new Size(208, 229);
          @base.BackgroundImageLayout = ImageLayout.Stretch;
-        @base.BackgroundImage = new Bitmap(Application.StartupPath + @"\images\MyComboBox\" + "base.png");
+        @base.BackgroundImage = new Bitmap(Application.StartupPath + @"/images/MyComboBox/" + "base.png");
         // A click on the list background closes the drop-down.
         @base.MouseDown += LostFocus;
         @base.LostFocus += OnLostFocus;
@@ -167,7 +167,7 @@ public class MyComboBoxA
             }
         }
         // Throws when inf_path has no files, since itemB[0] does not exist.
-        itemB[0].@base.BackgroundImage = new Bitmap(Application.StartupPath + @"\images\MyComboBox\" + "CitemB_default.png");
+        itemB[0].@base.BackgroundImage = new Bitmap(Application.StartupPath + @"/images/MyComboBox/" + "CitemB_default.png");
         GC.KeepAlive(this);
         @base.Refresh();
         @base.Hide();

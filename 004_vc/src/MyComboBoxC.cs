@@ -4,7 +4,7 @@ using System.Drawing;
 using System.Windows.Forms;
 using System.IO;
 
-public class MyComboBoxC
+public partial class MyComboBoxC
 {
 	public Control parent = new Control();
 	public ComboLabelB @base = new ComboLabelB();
@@ -29,7 +29,7 @@ public class MyComboBoxC
 		@base.Location = new Point(location.X,location.Y - 191);
 		@base.Size = new Size(208,229);
 		@base.BackgroundImageLayout = ImageLayout.Stretch;
-		@base.BackgroundImage = new Bitmap(Application.StartupPath + "\\images\\MyComboBox\\base.png");
+		@base.BackgroundImage = new Bitmap(Application.StartupPath + "/images/MyComboBox/base.png");
 		
 		@base.MouseDown += new MouseEventHandler(LostFocus);
 		@base.LostFocus += new EventHandler(OnLostFocus);
@@ -176,18 +176,18 @@ public class MyComboBoxC
 				itemD[y].@base.Text = itemD[0].@base.Text;
 				if(itemD[0].@base.Text == "AC_default" || itemD[0].@base.Text == "AC_Sim" || itemD[0].@base.Text == "ACC_default" || itemD[0].@base.Text == "ACC_Sim" || itemD[0].@base.Text == "AMS_Sim" || itemD[0].@base.Text == "BeamNG" || itemD[0].@base.Text == "DR2_default" || itemD[0].@base.Text == "DR2_Esport" || itemD[0].@base.Text == "DR2_Sim" || itemD[0].@base.Text == "EuroTrucks" || itemD[0].@base.Text == "F1_2022" || itemD[0].@base.Text == "F1_2023" || itemD[0].@base.Text == "FH5" || itemD[0].@base.Text == "iRacing_default" || itemD[0].@base.Text == "iRacing_Sim" || itemD[0].@base.Text == "KartKraft" || itemD[0].@base.Text == "RF2_Sim")
 				{
-					itemD[y].@base.BackgroundImage = new Bitmap(Application.StartupPath + "\\images\\MyComboBox\\CitemB_default.png");
+					itemD[y].@base.BackgroundImage = new Bitmap(Application.StartupPath + "/images/MyComboBox/CitemB_default.png");
 				}
 				itemD[0].@base.Text = Ct.str[0];
 			}
 			else if(name[y] == "AC_default" || name[y] == "AC_Sim" || name[y] == "ACC_default" || name[y] == "ACC_Sim" || name[y] == "AMS_Sim" || name[y] == "BeamNG" || name[y] == "DR2_default" || name[y] == "DR2_Esport" || name[y] == "DR2_Sim" || name[y] == "EuroTrucks" || name[y] == "F1_2022" || name[y] == "F1_2023" || name[y] == "FH5" || name[y] == "iRacing_default" || name[y] == "iRacing_Sim" || name[y] == "KartKraft" || name[y] == "RF2_Sim")
 			{
-				itemD[y].@base.BackgroundImage = new Bitmap(Application.StartupPath + "\\images\\MyComboBox\\CitemB_default.png");
+				itemD[y].@base.BackgroundImage = new Bitmap(Application.StartupPath + "/images/MyComboBox/CitemB_default.png");
 			}
 		}
 		
 		// Assumes at least one file exists. With an empty folder, itemD[0] throws.
-		itemD[0].@base.BackgroundImage = new Bitmap(Application.StartupPath + "\\images\\MyComboBox\\CitemB_default.png");
+		itemD[0].@base.BackgroundImage = new Bitmap(Application.StartupPath + "/images/MyComboBox/CitemB_default.png");
 		
 		@base.Text = itemA.textl.Text;
 		@base.Refresh();

@@ -40,7 +40,7 @@ public class MyComboBoxF
         
         this.@base.Size = new System.Drawing.Size(0x20, 0x51);
         this.@base.BackgroundImageLayout = ImageLayout.Stretch;
-        this.@base.BackgroundImage = new Bitmap(Application.StartupPath + @"\images\MyComboBox\baseE.png");
+        this.@base.BackgroundImage = new Bitmap(Application.StartupPath + @"/images/MyComboBox/baseE.png");
         //鼠标事件和失去焦点事件的功能
         this.@base.MouseDown += new MouseEventHandler(this.LostFocus);
         this.@base.LostFocus += new EventHandler(this.OnLostFocus);

@@ -15,7 +15,7 @@ public partial class CitemH
         parent.Controls.Add(@base);
         @base.Location = location;
         @base.Size = new Size(195, 30);
-        @base.BackgroundImage = new Bitmap(Application.StartupPath + "\\images\\MyComboBox\\CitemB.png");
+        @base.BackgroundImage = new Bitmap(Application.StartupPath + "/images/MyComboBox/CitemB.png");
         @base.MouseEnter += new EventHandler(OnMouseEnter);
         @base.MouseLeave += new EventHandler(OnMouseLeave);
         @base.MouseDown += new MouseEventHandler(OnMouseDown);
@@ -68,7 +68,7 @@ public class MyComboBoxG
         @base.Location = new Point(location.X, location.Y-191);
         @base.Size = new Size(208, 229);
         @base.BackgroundImageLayout = ImageLayout.Stretch;
-        @base.BackgroundImage = new Bitmap(Application.StartupPath + "\\images\\MyComboBox\\base.png");
+        @base.BackgroundImage = new Bitmap(Application.StartupPath + "/images/MyComboBox/base.png");
         @base.MouseDown += new MouseEventHandler(LostFocus);
         @base.LostFocus += new EventHandler(OnLostFocus);
         @base.MouseWheel += new MouseEventHandler(OnMouseWheel);
@@ -225,7 +225,7 @@ public class MyComboBoxG
         if (name.Length != 0)
         {
             itemH[0].@base.BackgroundImage =                                                //置顶的选中图片（选择框选中时）
-                new Bitmap(Application.StartupPath + "\\images\\MyComboBox\\CitemB_default.png");
+                new Bitmap(Application.StartupPath + "/images/MyComboBox/CitemB_default.png");
         }
 
         @base.Refresh();

@@ -7,7 +7,7 @@ using System.Drawing;
 /// <summary>
 /// Same list as MyComboBoxK, but with CitemK rows and a separate pair of static drag fields.
 /// </summary>
-public class MyComboBoxJ
+public partial class MyComboBoxJ
 {
     public Control parent = new Control();
     public MyLabel box = new MyLabel();
@@ -30,7 +30,7 @@ public class MyComboBoxJ
         @base.Location = new Point(location.X, location.Y - 191);
         @base.Size = new Size(208, 229);
         @base.BackgroundImageLayout = ImageLayout.Stretch;
-        @base.BackgroundImage = new Bitmap(Application.StartupPath + "\\images\\MyComboBox\\base.png");
+        @base.BackgroundImage = new Bitmap(Application.StartupPath + "/images/MyComboBox/base.png");
         @base.MouseDown += LostFocus;
 
         @base.LostFocus += OnLostFocus;
@@ -160,7 +160,7 @@ public class MyComboBoxJ
         }
         if (name.Length > 0)
         {
-            itemK[0].@base.BackgroundImage = new Bitmap(Application.StartupPath + "\\images\\MyComboBox\\CitemB_default.png");
+            itemK[0].@base.BackgroundImage = new Bitmap(Application.StartupPath + "/images/MyComboBox/CitemB_default.png");
         }
         @base.Refresh();
         @base.Hide();

@@ -8,7 +8,7 @@ using System.Drawing;
 /// Scrollable drop-down of the .sini files in ini_path. Rows are 38 px apart (30 high + 8 gap), and
 /// six rows fit in the visible list.
 /// </summary>
-public class MyComboBoxK
+public partial class MyComboBoxK
 {
     public Control parent = new Control();
     public MyLabel box = new MyLabel();
@@ -31,7 +31,7 @@ public class MyComboBoxK
         @base.Location = new Point(location.X, location.Y - 191);
         @base.Size = new Size(208, 229);
         @base.BackgroundImageLayout = ImageLayout.Stretch;
-        @base.BackgroundImage = new Bitmap(Application.StartupPath + "\\images\\MyComboBox\\base.png");
+        @base.BackgroundImage = new Bitmap(Application.StartupPath + "/images/MyComboBox/base.png");
         @base.MouseDown += LostFocus;
 
         @base.LostFocus += OnLostFocus;
@@ -166,7 +166,7 @@ public class MyComboBoxK
         }
         if (name.Length > 0)
         {
-            itemL[0].@base.BackgroundImage = new Bitmap(Application.StartupPath + "\\images\\MyComboBox\\CitemB_default.png");
+            itemL[0].@base.BackgroundImage = new Bitmap(Application.StartupPath + "/images/MyComboBox/CitemB_default.png");
         }
         @base.Refresh();
         @base.Hide();

@@ -15,7 +15,7 @@ public partial class CitemN
         parent.Controls.Add(@base);
         @base.Location = location;
         @base.Size = new Size(195,30);
-        @base.BackgroundImage = new Bitmap(Application.StartupPath + "\\images\\MyComboBox\\CitemB.png");
+        @base.BackgroundImage = new Bitmap(Application.StartupPath + "/images/MyComboBox/CitemB.png");
         @base.MouseEnter += new EventHandler(OnMouseEnter);
         @base.MouseLeave += new EventHandler(OnMouseLeave);
         @base.MouseDown += new MouseEventHandler(OnMouseDown);
@@ -67,7 +67,7 @@ public class MyComboBoxM
         @base.Location = new Point(location.X, location.Y - 191);
         @base.Size = new Size(208, 229);
         @base.BackgroundImageLayout = ImageLayout.Stretch;
-        @base.BackgroundImage = new Bitmap(Application.StartupPath + "\\images\\MyComboBox\\base.png");
+        @base.BackgroundImage = new Bitmap(Application.StartupPath + "/images/MyComboBox/base.png");
         @base.MouseDown += new MouseEventHandler(LostFocus);
         @base.LostFocus += new EventHandler(OnLostFocus);
         @base.MouseWheel += new MouseEventHandler(OnMouseWheel);
@@ -217,7 +217,7 @@ public class MyComboBoxM
         if (name.Length != 0)
         {
             itemN[0].@base.BackgroundImage =                                                //置顶的选中图片（选择框选中时）
-                new Bitmap(Application.StartupPath + "\\images\\MyComboBox\\CitemB_default.png");
+                new Bitmap(Application.StartupPath + "/images/MyComboBox/CitemB_default.png");
         }
 
         @base.Refresh();

@@ -163,13 +163,13 @@ public class RangeSlider : Panel
     public void Setup()
     {
         bar.Size = new Size(this.Width - 22, 14);
-        bar.BackgroundImage = new Bitmap(Application.StartupPath + "\\images\\Cpedal\\motor\\bar.png");
+        bar.BackgroundImage = new Bitmap(Application.StartupPath + "/images/Cpedal/motor/bar.png");
         bar.Location = new Point(11, 0);
         this.Controls.Add(bar);
 
         arrowLeft.Size = new Size(22, 13);
         arrowLeft.Location = new Point(0, 0);
-        arrowLeft.BackgroundImage = new Bitmap(Application.StartupPath + "\\images\\Cpedal\\motor\\arrow.png");
+        arrowLeft.BackgroundImage = new Bitmap(Application.StartupPath + "/images/Cpedal/motor/arrow.png");
         arrowLeft.MouseDown += OnLeftSliderMouseDown;
         arrowLeft.MouseMove += OnLeftSliderMouseMove;
         arrowLeft.MouseUp += OnLeftSliderMouseUp;
@@ -179,7 +179,7 @@ public class RangeSlider : Panel
         arrowRight.Size = new Size(22, 13);
         // Initial right arrow position before any SetValueRight call.
         arrowRight.Location = new Point(100, 0);
-        arrowRight.BackgroundImage = new Bitmap(Application.StartupPath + "\\images\\Cpedal\\motor\\arrow.png");
+        arrowRight.BackgroundImage = new Bitmap(Application.StartupPath + "/images/Cpedal/motor/arrow.png");
         arrowRight.MouseDown += OnRightSliderMouseDown;
         arrowRight.MouseMove += OnRightSliderMouseMove;
         arrowRight.MouseUp += OnRightSliderMouseUp;

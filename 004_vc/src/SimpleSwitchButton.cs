@@ -48,8 +48,8 @@ public class SimpleSwitchButton : Label
 
         // Both images must exist under the startup folder; a missing file makes the Bitmap
         // constructor throw and Set stops before the switch is added.
-        img_on = new Bitmap(Application.StartupPath + "\\images\\on_icon.png");
-        img_off = new Bitmap(Application.StartupPath + "\\images\\off_icon.png");
+        img_on = new Bitmap(Application.StartupPath + "/images/on_icon.png");
+        img_off = new Bitmap(Application.StartupPath + "/images/off_icon.png");
 
 
         switch_button.BackColor = Color.Transparent;

@@ -44,8 +44,8 @@ public class SwitchLabel : Label
 		image.Location = point;
 		this.Controls.Add(image);
 		//开关
-		img_on = new Bitmap(Application.StartupPath + "\\images\\on_icon.png");
-		img_off = new Bitmap(Application.StartupPath + "\\images\\off_icon.png");
+		img_on = new Bitmap(Application.StartupPath + "/images/on_icon.png");
+		img_off = new Bitmap(Application.StartupPath + "/images/off_icon.png");
 		Color switchColor = Color.Transparent;
 		switch_button.BackColor = switchColor;
 		switch_button.BackgroundImageLayout = ImageLayout.Center;

@@ -101,7 +101,7 @@ public class ThreeStateSwitch : Label
 
 
         // Position 0 image to match m_val = 0; SetValue swaps among threeStateSwitchA..D by index.
-        BackgroundImage = new Bitmap(Application.StartupPath + "\\images\\Cpedal\\threeStateSwitchA.png");
+        BackgroundImage = new Bitmap(Application.StartupPath + "/images/Cpedal/threeStateSwitchA.png");
         GC.KeepAlive(this);
     }
 
@@ -116,7 +116,7 @@ public class ThreeStateSwitch : Label
         switch (val)
         {
             case 0:
-                BackgroundImage = new Bitmap(Application.StartupPath + "\\images\\Cpedal\\threeStateSwitchA.png");
+                BackgroundImage = new Bitmap(Application.StartupPath + "/images/Cpedal/threeStateSwitchA.png");
                 // The selected label is full white; the other three are drawn at alpha 30 of 255
                 // so they look dimmed.
                 state1.ForeColor = Color.White;
@@ -125,21 +125,21 @@ public class ThreeStateSwitch : Label
                 state4.ForeColor = Color.FromArgb(30, Color.White);
                 break;
             case 1:
-                BackgroundImage = new Bitmap(Application.StartupPath + "\\images\\Cpedal\\threeStateSwitchB.png");
+                BackgroundImage = new Bitmap(Application.StartupPath + "/images/Cpedal/threeStateSwitchB.png");
                 state1.ForeColor = Color.FromArgb(30, Color.White);
                 state2.ForeColor = Color.White;
                 state3.ForeColor = Color.FromArgb(30, Color.White);
                 state4.ForeColor = Color.FromArgb(30, Color.White);
                 break;
             case 2:
-                BackgroundImage = new Bitmap(Application.StartupPath + "\\images\\Cpedal\\threeStateSwitchC.png");
+                BackgroundImage = new Bitmap(Application.StartupPath + "/images/Cpedal/threeStateSwitchC.png");
                 state1.ForeColor = Color.FromArgb(30, Color.White);
                 state2.ForeColor = Color.FromArgb(30, Color.White);
                 state3.ForeColor = Color.White;
                 state4.ForeColor = Color.FromArgb(30, Color.White);
                 break;
             case 3:
-                BackgroundImage = new Bitmap(Application.StartupPath + "\\images\\Cpedal\\threeStateSwitchD.png");
+                BackgroundImage = new Bitmap(Application.StartupPath + "/images/Cpedal/threeStateSwitchD.png");
                 state1.ForeColor = Color.FromArgb(30, Color.White);
                 state2.ForeColor = Color.FromArgb(30, Color.White);
                 state3.ForeColor = Color.FromArgb(30, Color.White);

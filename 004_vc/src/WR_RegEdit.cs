@@ -67,24 +67,28 @@ class WR_RegEdit : IDisposable
 
         //从路径字符串path中分离出各个路径
         paths = path.Split(charseparator);
-        // paths[0] is the hive and is skipped. Every later segment must exist, because a missing
-        // one leaves software null.
+        // paths[0] is the hive and is skipped. A missing segment means the key is not there.
         RegistryKey software = key.OpenSubKey(paths[1].ToString(), true);
         int pathslength = paths.Length;
         // For "HKEY_CURRENT_USER\Software\Vendor", Length is 3, so "Vendor" is also opened.
         if (2 != pathslength)
         {
             //逐级打开子键
-            for (int i = 2; i < pathslength; i++)
+            for (int i = 2; i < pathslength && software != null; i++)
             {
                 software = software.OpenSubKey(paths[i], true);
             }
+        }
+        if (software == null)
+        {
+            return false;
         }
 
         subkeyNames = software.GetSubKeyNames();
         for (int i = 0; i < subkeyNames.Length; i++)
         {
-            if (subkeyNames[i] == name)
+            // Registry names are case-insensitive (Mono hands sub-key names back lower-cased).
+            if (string.Equals(subkeyNames[i], name, StringComparison.OrdinalIgnoreCase))
             {
                 return true;
             }
@@ -105,15 +109,19 @@ class WR_RegEdit : IDisposable
         if (2 != pathslength)
         {
             //逐级打开子键
-            for (int i = 2; i < pathslength; i++)
+            for (int i = 2; i < pathslength && software != null; i++)
             {
                 software = software.OpenSubKey(paths[i], true);
             }
         }
+        if (software == null)
+        {
+            return false;
+        }
         subkeyNames = software.GetValueNames();
         for (int i = 0; i < subkeyNames.Length; i++)
         {
-            if (subkeyNames[i] == name)
+            if (string.Equals(subkeyNames[i], name, StringComparison.OrdinalIgnoreCase))
             {
                 return true;
             }

@@ -93,9 +93,9 @@ public partial class Clight_confgC
       l[c].BackColor = Color.FromArgb(0, 255, 255, 255);
       parent.Controls.Add(l[c]);
     }
-    l[0].BackgroundImage = new Bitmap(Application.StartupPath + "\\images\\refresh_icon.png");
+    l[0].BackgroundImage = new Bitmap(Application.StartupPath + "/images/refresh_icon.png");
     l[0].MouseDown += new MouseEventHandler(Reset);
-    l[1].BackgroundImage = new Bitmap(Application.StartupPath + "\\images\\all_icon.png");
+    l[1].BackgroundImage = new Bitmap(Application.StartupPath + "/images/all_icon.png");
     l[0].Left = la[1].Left + (-15 - l[0].Width);
     l[1].Left = 20;
     l[1].Hide();

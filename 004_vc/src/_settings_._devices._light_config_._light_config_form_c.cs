@@ -67,7 +67,7 @@ public class Clight_confg_form_C : Form
     StartPosition = FormStartPosition.Manual;
     Name = Ct.str[144];
     Shown += new EventHandler(OnShown);
-    Icon = new Icon(Application.StartupPath + "\\images\\icon.ico");
+    Icon = new Icon(Application.StartupPath + "/images/icon.ico");
     GC.KeepAlive(this);
   }
   private void OnShown(object sender, EventArgs e)
@@ -99,7 +99,7 @@ public class Clight_confg_form_C : Form
     closeb.Size = k;
     a = new Point(titlebar.Right - closeb.Width, 4);
     closeb.Location = a;
-    closeb.BackgroundImage = new Bitmap(Application.StartupPath + "\\images\\close_rest.png");
+    closeb.BackgroundImage = new Bitmap(Application.StartupPath + "/images/close_rest.png");
     closeb.MouseDown += new MouseEventHandler(OnHide);
     closeb.MouseEnter += new EventHandler(OnMouseEnter);
     closeb.MouseLeave += new EventHandler(OnMouseLeave);
@@ -138,13 +138,13 @@ public class Clight_confg_form_C : Form
   public void OnMouseEnter(object sender, EventArgs e)
   {
     var b = sender as MyLabel;
-    b.BackgroundImage = new Bitmap(Application.StartupPath + "\\images\\close_hover.png");
+    b.BackgroundImage = new Bitmap(Application.StartupPath + "/images/close_hover.png");
     GC.KeepAlive(this);
   }
   public void OnMouseLeave(object sender, EventArgs e)
   {
     var b = sender as MyLabel;
-    b.BackgroundImage = new Bitmap(Application.StartupPath + "\\images\\close_rest.png");
+    b.BackgroundImage = new Bitmap(Application.StartupPath + "/images/close_rest.png");
     GC.KeepAlive(this);
   }
   public void OnMouseDown(object sender, MouseEventArgs e)

@@ -47,6 +47,7 @@ public partial class Cscreen_itemA
   }
   public void DeleteItem(object sender, MouseEventArgs e)
   {
+    Cwheel_screens.Remove(screen_index);
   }
   public void onFrontpMouseDown(object sender, MouseEventArgs e)
   {
@@ -91,12 +92,12 @@ public partial class Cscreen_itemA
     a = new Size(210, 120);
     page_pic.Size = a;
     // The picture file is chosen by screen_page, so the page must be set before Set is called.
-    page_pic.BackgroundImage = new Bitmap(Application.StartupPath + "\\images\\screen\\screen_" + Convert.ToString(screen_page) + ".png");
+    page_pic.BackgroundImage = new Bitmap(Application.StartupPath + "/images/screen/screen_" + Convert.ToString(screen_page) + ".png");
     page_pic.MouseMove += new MouseEventHandler(ShowDelete);
     parent.Controls.Add(page_pic);
     g = page_pic.Size;
     move_pic.Size = g;
-    move_pic.BackgroundImage = new Bitmap(Application.StartupPath + "\\images\\screen\\move_cover.png");
+    move_pic.BackgroundImage = new Bitmap(Application.StartupPath + "/images/screen/move_cover.png");
     move_pic.parentObj = this;
     move_pic.LostFocus += new EventHandler(HideDelete);
     move_pic.BackColor = Color.Transparent;
@@ -109,7 +110,7 @@ public partial class Cscreen_itemA
     delete_pic.Top = 8;
     j = new Size(24, 16);
     delete_pic.Size = j;
-    delete_pic.BackgroundImage = new Bitmap(Application.StartupPath + "\\images\\screen\\delete.png");
+    delete_pic.BackgroundImage = new Bitmap(Application.StartupPath + "/images/screen/delete.png");
     move_pic.Controls.Add(delete_pic);
     delete_pic.Hide();
     delete_pic.parentObj = this;

@@ -20,7 +20,7 @@ internal partial class CScreen_seperator
     image.Location = b;
     a = new Size(184, 1);
     image.Size = a;
-    image.BackgroundImage = new Bitmap(Application.StartupPath + "\\images\\screen\\seperator.png");
+    image.BackgroundImage = new Bitmap(Application.StartupPath + "/images/screen/seperator.png");
     seperator.Controls.Add(image);
     parent.Controls.Add(seperator);
     seperator.AllowDrop = true;
@@ -44,7 +44,7 @@ internal partial class CScreen_seperator
         b = a.index;
         if (c != b && c != b + 1)
         {
-          image.BackgroundImage = new Bitmap(Application.StartupPath + "\\images\\screen\\inserter.png");
+          image.BackgroundImage = new Bitmap(Application.StartupPath + "/images/screen/inserter.png");
           Size g;
           Point h;
           g = new Size(190, 9);
@@ -60,7 +60,7 @@ internal partial class CScreen_seperator
       }
       else
       {
-        image.BackgroundImage = new Bitmap(Application.StartupPath + "\\images\\screen\\inserter.png");
+        image.BackgroundImage = new Bitmap(Application.StartupPath + "/images/screen/inserter.png");
         Size d;
         Point p;
         d = new Size(190, 9);
@@ -83,7 +83,7 @@ internal partial class CScreen_seperator
     image.Location = e;
     d = new Size(184, 1);
     image.Size = d;
-    image.BackgroundImage = new Bitmap(Application.StartupPath + "\\images\\screen\\seperator.png");
+    image.BackgroundImage = new Bitmap(Application.StartupPath + "/images/screen/seperator.png");
     Module1.isInsideDragAera = false;
     GC.KeepAlive(this);
   }

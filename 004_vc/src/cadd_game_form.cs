@@ -27,9 +27,9 @@ public class Cadd_game_form : System.Windows.Forms.Form
             l[0].Top = 52;
             l[1].Top = 240;
             l[2].Top = 335;
-            l[0].BackgroundImage = new System.Drawing.Bitmap(System.Windows.Forms.Application.StartupPath + @"\images\game_panel\exe_box.png");
-            l[1].BackgroundImage = new System.Drawing.Bitmap(System.Windows.Forms.Application.StartupPath + @"\images\game_panel\jpg_box.png");
-            l[2].BackgroundImage = new System.Drawing.Bitmap(System.Windows.Forms.Application.StartupPath + @"\images\game_panel\jpg_box.png");
+            l[0].BackgroundImage = new System.Drawing.Bitmap(System.Windows.Forms.Application.StartupPath + @"/images/game_panel/exe_box.png");
+            l[1].BackgroundImage = new System.Drawing.Bitmap(System.Windows.Forms.Application.StartupPath + @"/images/game_panel/jpg_box.png");
+            l[2].BackgroundImage = new System.Drawing.Bitmap(System.Windows.Forms.Application.StartupPath + @"/images/game_panel/jpg_box.png");
             
             // l[3..5] become children of l[0..2], so each text sits inside its box at offset (8,
             // 8). l[3] is later hidden and nameText takes its place in l[0].
@@ -72,7 +72,7 @@ public class Cadd_game_form : System.Windows.Forms.Form
             for (i = 0; i < 2; i++)
             {
                 lp[i] = new MyLabelAP();
-                lp[i].Image = new System.Drawing.Bitmap(System.Windows.Forms.Application.StartupPath + @"\images\game_panel\jpg_icon.png");
+                lp[i].Image = new System.Drawing.Bitmap(System.Windows.Forms.Application.StartupPath + @"/images/game_panel/jpg_icon.png");
                 form_panel.Controls.Add(lp[i]);
                 lp[i].Left = 16;
                 // Alpha 0 makes the text colour fully transparent.
@@ -167,7 +167,7 @@ public class Cadd_game_form : System.Windows.Forms.Form
         this.StartPosition = System.Windows.Forms.FormStartPosition.Manual;
         this.Name = Ct.str[10];
         Shown += new System.EventHandler(OnShown);
-        Icon = new System.Drawing.Icon(System.Windows.Forms.Application.StartupPath + @"\images\icon.ico");
+        Icon = new System.Drawing.Icon(System.Windows.Forms.Application.StartupPath + @"/images/icon.ico");
     }
 
     protected override void Dispose(bool disposing)
@@ -252,6 +252,13 @@ public class Cadd_game_form : System.Windows.Forms.Form
 
     private void OnConfirm(object sender, System.Windows.Forms.MouseEventArgs e)
     {
+        // Without an EXE there is nothing to launch: l[7] says so.
+        if (!nameText.Text.ToLower().EndsWith(".exe"))
+        {
+            l[7].Show();
+            return;
+        }
+        l[7].Hide();
         // The name typed into textboxB is required, and the image file names are built from it.
         // Without a name, the warning in l[8] is shown and nothing is copied.
         if (textboxB.Text == "")
@@ -275,22 +282,22 @@ public class Cadd_game_form : System.Windows.Forms.Form
                 {
                     // Copying with overwrite on means a second game added with the same name
                     // replaces the earlier pictures.
-                    System.IO.File.Copy(System.Windows.Forms.Application.StartupPath + @"\images\game_panel\default_library_600x900.png",
-                        System.Windows.Forms.Application.StartupPath + "\\game\\images\\added\\" + l[6].Text + "_library_600x900.jpg", true);
+                    System.IO.File.Copy(System.Windows.Forms.Application.StartupPath + @"/images/game_panel/default_library_600x900.png",
+                        System.Windows.Forms.Application.StartupPath + "/game/images/added/" + l[6].Text + "_library_600x900.jpg", true);
                 }
                 else
                 {
-                    System.IO.File.Copy(l[4].Text, System.Windows.Forms.Application.StartupPath + "\\game\\images\\added\\" + l[6].Text + "_library_600x900.jpg", true);
+                    System.IO.File.Copy(l[4].Text, System.Windows.Forms.Application.StartupPath + "/game/images/added/" + l[6].Text + "_library_600x900.jpg", true);
                 }
 
                 if (l[5].Text == Ct.str[3])
                 {
-                    System.IO.File.Copy(System.Windows.Forms.Application.StartupPath + @"\images\game_panel\default_library_hero.png", 
-                        System.Windows.Forms.Application.StartupPath + "\\game\\images\\added\\" + l[6].Text + "_library_hero.jpg", true);
+                    System.IO.File.Copy(System.Windows.Forms.Application.StartupPath + @"/images/game_panel/default_library_hero.png", 
+                        System.Windows.Forms.Application.StartupPath + "/game/images/added/" + l[6].Text + "_library_hero.jpg", true);
                 }
                 else
                 {
-                    System.IO.File.Copy(l[5].Text, System.Windows.Forms.Application.StartupPath + "\\game\\images\\added\\" + l[6].Text + "_library_hero.jpg", true);
+                    System.IO.File.Copy(l[5].Text, System.Windows.Forms.Application.StartupPath + "/game/images/added/" + l[6].Text + "_library_hero.jpg", true);
                 }
             }
             catch(System.IO.IOException)

@@ -149,7 +149,7 @@ public partial class center_form : Form
         this.form_panel.Location = new Point(0, 0);
         this.form_panel.Name = "form_panel";
         this.form_panel.Size = new Size(1200, 700);
-        this.form_panel.BackgroundImage = (Bitmap)new System.Drawing.Bitmap(Application.StartupPath + "\\images\\backgroundImageA.png");
+        this.form_panel.BackgroundImage = (Bitmap)new System.Drawing.Bitmap(Application.StartupPath + "/images/backgroundImageA.png");
         this.home_panel.Location = new Point(0, 0);
         this.home_panel.Name = "home_panel";
         this.home_panel.Size = new Size(1200, 700);
@@ -181,12 +181,12 @@ public partial class center_form : Form
         this.Shown += new EventHandler(this.center_form_Shown);
 
 
-        this.Icon = new Icon(Application.StartupPath + "\\images\\icon.ico");
+        this.Icon = new Icon(Application.StartupPath + "/images/icon.ico");
         this.TopMost = true;
 
 
 
-        this.notifyicon.Icon = new Icon(Application.StartupPath + "\\images\\icon.ico");
+        this.notifyicon.Icon = new Icon(Application.StartupPath + "/images/icon.ico");
         this.notifyicon.Visible = true;
         this.notifyicon.DoubleClick += new EventHandler(OnDoubleClick);
         this.notifyicon.MouseDown += new MouseEventHandler(OnMouseDown);
@@ -270,7 +270,7 @@ public partial class center_form : Form
             WindowState = FormWindowState.Minimized;
             // Puts the first nested control's image back to the close "rest" picture, since the
             // hide happens while the pointer is still over it.
-            form_panel.Controls[0].Controls[0].BackgroundImage = (Bitmap)new System.Drawing.Bitmap(Application.StartupPath + "\\images\\close_rest.png"); 
+            form_panel.Controls[0].Controls[0].BackgroundImage = (Bitmap)new System.Drawing.Bitmap(Application.StartupPath + "/images/close_rest.png"); 
         }
     }
 

@@ -192,7 +192,7 @@ public partial class Chome_motor
         {
             /// 設置遊戲狀態紅圓圈
             ((Label)label[0]).AutoSize = false;
-            ((Label)label[0]).BackgroundImage = new Bitmap(Application.StartupPath + "\\images\\state_icon_red.png");
+            ((Label)label[0]).BackgroundImage = new Bitmap(Application.StartupPath + "/images/state_icon_red.png");
             label[0].Location = new Point(10, 155);
             label[0].Size = new Size(8, 8);
 
@@ -251,7 +251,7 @@ public class Chome_game_1
         @base.Size = new Size(415, 230);
 
         /// 設置背景
-        @base.BackgroundImage = new Bitmap(Application.StartupPath + "\\images\\home\\game1.png");
+        @base.BackgroundImage = new Bitmap(Application.StartupPath + "/images/home/game1.png");
 
         //按鍵事件
         {
@@ -264,7 +264,7 @@ public class Chome_game_1
         {
             page_pic.Size = new Size(413, 133);
             page_pic.Location = new Point(1, 1);
-            page_pic.Image = new Bitmap(Application.StartupPath + "\\images\\home\\game2.png");
+            page_pic.Image = new Bitmap(Application.StartupPath + "/images/home/game2.png");
             //按鍵事件
             {
                 page_pic.MouseMove += new MouseEventHandler(ShowRun);
@@ -295,7 +295,7 @@ public class Chome_game_1
         {
             /// 設置啟動圖標
             ((Label)label[0]).AutoSize = false;
-            ((Label)label[0]).BackgroundImage = new Bitmap(Application.StartupPath + "\\images\\game_panel\\start_icon.png");
+            ((Label)label[0]).BackgroundImage = new Bitmap(Application.StartupPath + "/images/game_panel/start_icon.png");
             label[0].Location = new Point(345, 160);
             label[0].Size = new Size(60, 60);
             // The start icon is moved from page_pic to @base after construction, so its location
@@ -380,7 +380,7 @@ public class Chome_game_1
                     page_pic.BackgroundImage = new Bitmap(
                                 Application.StartupPath
                                 +
-                                $"\\game\\images\\steam\\{Chome_game.home_game_card[0].gameid_str}_library_hero.jpg"  // 560 259
+                                $"/game/images/steam/{Chome_game.home_game_card[0].gameid_str}_library_hero.jpg"  // 560 259
                             );
                 }
                 else
@@ -388,7 +388,7 @@ public class Chome_game_1
                     page_pic.BackgroundImage = new Bitmap(
                                 Application.StartupPath
                                 +
-                                $"\\game\\images\\added\\{Chome_game.home_game_card[0].game_name}_library_hero.jpg"  // 560 259
+                                $"/game/images/added/{Chome_game.home_game_card[0].game_name}_library_hero.jpg"  // 560 259
                             );
                 }
             }
@@ -479,7 +479,7 @@ public partial class Chome_game_card
         /// 設置暫停圖片尺寸
         move_pic.Size = page_pic.Size;
         /// 設置暫停圖片
-        move_pic.BackgroundImage = new Bitmap(Application.StartupPath + "\\images\\home\\run.png");
+        move_pic.BackgroundImage = new Bitmap(Application.StartupPath + "/images/home/run.png");
         // The overlay is hidden only through focus loss, not mouse leave.
         move_pic.LostFocus += new EventHandler(HideRun);
         /// 設置暫停背景色
@@ -526,14 +526,14 @@ public partial class Chome_game_card
                 // by the lookup table. An unknown id yields "Failed".
                 this.game_name = GetGameName();
 
-                ((Label)page_pic).BackgroundImage = new Bitmap(Application.StartupPath + $"\\game\\images\\steam\\{gameid_str}_library_600x900.jpg");
+                ((Label)page_pic).BackgroundImage = new Bitmap(Application.StartupPath + $"/game/images/steam/{gameid_str}_library_600x900.jpg");
             }
             else
             {
                 ((Label)page_pic).BackgroundImage = new Bitmap(
                             Application.StartupPath
                             +
-                            $"\\game\\images\\added\\{game_name}_library_600x900.jpg"  // 560 259
+                            $"/game/images/added/{game_name}_library_600x900.jpg"  // 560 259
                         );
             }
         }

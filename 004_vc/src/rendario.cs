@@ -106,10 +106,10 @@ public partial class Clight_confgB {
             parent.Controls.Add(l[a]);
         }
         // reset
-        l[0].BackgroundImage = new Bitmap(Application.StartupPath+"\\images\\refresh_icon.png");
+        l[0].BackgroundImage = new Bitmap(Application.StartupPath+"/images/refresh_icon.png");
         l[0].MouseDown += new MouseEventHandler(Reset);
         // all
-        l[1].BackgroundImage = new Bitmap(Application.StartupPath+"\\images\\all_icon.png");
+        l[1].BackgroundImage = new Bitmap(Application.StartupPath+"/images/all_icon.png");
         l[1].Left = 20;
         l[1].Hide();
         //bright word
@@ -349,7 +349,7 @@ public class Clight_confg_form_B : Form {
         StartPosition = FormStartPosition.Manual;
         Name = Ct.str[144];
         Shown += new EventHandler(OnShown);
-        this.Icon = new Icon(Application.StartupPath + "\\images\\icon.ico");
+        this.Icon = new Icon(Application.StartupPath + "/images/icon.ico");
         GC.KeepAlive(this);
     }
     private void OnShown(object sender, EventArgs e) {
@@ -375,7 +375,7 @@ public class Clight_confg_form_B : Form {
 
         closeb.Size = new Size(34, 23);
         closeb.Location = new Point(titlebar.Right - 4 - closeb.Width, 4);
-        closeb.BackgroundImage = new Bitmap(Application.StartupPath+"\\images\\close_rest.png");
+        closeb.BackgroundImage = new Bitmap(Application.StartupPath+"/images/close_rest.png");
         closeb.MouseDown += new MouseEventHandler(OnHide);
         closeb.MouseEnter += new EventHandler(OnMouseEnter);
         closeb.MouseLeave += new EventHandler(OnMouseLeave);
@@ -402,11 +402,11 @@ public class Clight_confg_form_B : Form {
         GC.KeepAlive(this);
     }
     public void OnMouseEnter(object sender,EventArgs e) {
-        ((MyLabel)sender).BackgroundImage = new Bitmap(Application.StartupPath+"\\images\\close_hover.png");
+        ((MyLabel)sender).BackgroundImage = new Bitmap(Application.StartupPath+"/images/close_hover.png");
         GC.KeepAlive(this);
     }
     public void OnMouseLeave(object sender, EventArgs e) {
-        ((MyLabel)sender).BackgroundImage = new Bitmap(Application.StartupPath+"\\images\\close_rest.png");
+        ((MyLabel)sender).BackgroundImage = new Bitmap(Application.StartupPath+"/images/close_rest.png");
         GC.KeepAlive(this);
     }
     public void OnMouseDown(object sender, MouseEventArgs e) {

@@ -73,7 +73,7 @@ public class Slider : Panel
     public void Setup()
     {
         bar.Size = new Size(this.Width - 22, 14);
-        bar.BackgroundImage = new Bitmap(Application.StartupPath + "\\images\\Cpedal\\motor\\bar.png");
+        bar.BackgroundImage = new Bitmap(Application.StartupPath + "/images/Cpedal/motor/bar.png");
         bar.Location = new Point(11, 0);
         this.Controls.Add(bar);
 
@@ -84,7 +84,7 @@ public class Slider : Panel
 
         arrow.Size = new Size(22, 14);
         arrow.Location = new Point(0, 0);
-        arrow.BackgroundImage = new Bitmap(Application.StartupPath + "\\images\\Cpedal\\motor\\arrow.png");
+        arrow.BackgroundImage = new Bitmap(Application.StartupPath + "/images/Cpedal/motor/arrow.png");
         arrow.MouseDown += OnSliderMouseDown;
         arrow.MouseMove += OnSliderMouseMove;
         arrow.MouseUp += OnSliderMouseUp;

@@ -62,18 +62,18 @@ namespace BRAVOLIA
             this.@base.Location = location;
             this.base1.Size = new Size(52, 52);
             this.base1.Location = new Point(0, 0);
-            this.base1.BackgroundImage = new System.Drawing.Bitmap(Application.StartupPath + "\\images\\wheel_angle\\none.png");
+            this.base1.BackgroundImage = new System.Drawing.Bitmap(Application.StartupPath + "/images/wheel_angle/none.png");
             this.base2.Size = new Size(52, 52);
             this.base2.Location = new Point(58, 0);
-            this.base2.BackgroundImage = new System.Drawing.Bitmap(Application.StartupPath + "\\images\\wheel_angle\\none.png");
+            this.base2.BackgroundImage = new System.Drawing.Bitmap(Application.StartupPath + "/images/wheel_angle/none.png");
             this.base3.Size = new Size(52, 52);
             this.base3.Location = new Point(114, 0);
             // The third cell starts with the highlighted background, and l3_off is hidden further
             // down, so 900° appears selected from the start.
-            this.base3.BackgroundImage = new System.Drawing.Bitmap(Application.StartupPath + "\\images\\wheel_angle\\common_base.png");
+            this.base3.BackgroundImage = new System.Drawing.Bitmap(Application.StartupPath + "/images/wheel_angle/common_base.png");
             this.base4.Size = new Size(52, 52);
             this.base4.Location = new Point(162, 0);
-            this.base4.BackgroundImage = new System.Drawing.Bitmap(Application.StartupPath + "\\images\\wheel_angle\\none.png");
+            this.base4.BackgroundImage = new System.Drawing.Bitmap(Application.StartupPath + "/images/wheel_angle/none.png");
             this.l1_on.Text = "360°";
             this.l1_on.AutoSize = true;
             this.l1_on.ForeColor = System.Drawing.Color.White;
@@ -133,10 +133,10 @@ namespace BRAVOLIA
         /// </summary>
         public void Show1()
         {
-            this.base1.BackgroundImage = new System.Drawing.Bitmap(Application.StartupPath + "\\images\\wheel_angle\\common_base.png");
-            this.base2.BackgroundImage = new System.Drawing.Bitmap(Application.StartupPath + "\\images\\wheel_angle\\none.png");
-            this.base3.BackgroundImage = new System.Drawing.Bitmap(Application.StartupPath + "\\images\\wheel_angle\\none.png");
-            this.base4.BackgroundImage = new System.Drawing.Bitmap(Application.StartupPath + "\\images\\wheel_angle\\none.png");
+            this.base1.BackgroundImage = new System.Drawing.Bitmap(Application.StartupPath + "/images/wheel_angle/common_base.png");
+            this.base2.BackgroundImage = new System.Drawing.Bitmap(Application.StartupPath + "/images/wheel_angle/none.png");
+            this.base3.BackgroundImage = new System.Drawing.Bitmap(Application.StartupPath + "/images/wheel_angle/none.png");
+            this.base4.BackgroundImage = new System.Drawing.Bitmap(Application.StartupPath + "/images/wheel_angle/none.png");
             this.l1_off.Hide();
             this.l2_off.Show();
             this.l3_off.Show();
@@ -149,10 +149,10 @@ namespace BRAVOLIA
         }
         public void Show2()
         {
-            this.base1.BackgroundImage = new System.Drawing.Bitmap(Application.StartupPath + "\\images\\wheel_angle\\none.png");
-            this.base2.BackgroundImage = new System.Drawing.Bitmap(Application.StartupPath + "\\images\\wheel_angle\\common_base.png");
-            this.base3.BackgroundImage = new System.Drawing.Bitmap(Application.StartupPath + "\\images\\wheel_angle\\none.png");
-            this.base4.BackgroundImage = new System.Drawing.Bitmap(Application.StartupPath + "\\images\\wheel_angle\\none.png");
+            this.base1.BackgroundImage = new System.Drawing.Bitmap(Application.StartupPath + "/images/wheel_angle/none.png");
+            this.base2.BackgroundImage = new System.Drawing.Bitmap(Application.StartupPath + "/images/wheel_angle/common_base.png");
+            this.base3.BackgroundImage = new System.Drawing.Bitmap(Application.StartupPath + "/images/wheel_angle/none.png");
+            this.base4.BackgroundImage = new System.Drawing.Bitmap(Application.StartupPath + "/images/wheel_angle/none.png");
             this.l1_off.Show();
             this.l2_off.Hide();
             this.l3_off.Show();
@@ -162,10 +162,10 @@ namespace BRAVOLIA
         }
         public void Show3()
         {
-            this.base1.BackgroundImage = new System.Drawing.Bitmap(Application.StartupPath + "\\images\\wheel_angle\\none.png");
-            this.base2.BackgroundImage = new System.Drawing.Bitmap(Application.StartupPath + "\\images\\wheel_angle\\none.png");
-            this.base3.BackgroundImage = new System.Drawing.Bitmap(Application.StartupPath + "\\images\\wheel_angle\\common_base.png");
-            this.base4.BackgroundImage = new System.Drawing.Bitmap(Application.StartupPath + "\\images\\wheel_angle\\none.png");
+            this.base1.BackgroundImage = new System.Drawing.Bitmap(Application.StartupPath + "/images/wheel_angle/none.png");
+            this.base2.BackgroundImage = new System.Drawing.Bitmap(Application.StartupPath + "/images/wheel_angle/none.png");
+            this.base3.BackgroundImage = new System.Drawing.Bitmap(Application.StartupPath + "/images/wheel_angle/common_base.png");
+            this.base4.BackgroundImage = new System.Drawing.Bitmap(Application.StartupPath + "/images/wheel_angle/none.png");
             this.l1_off.Show();
             this.l2_off.Show();
             this.l3_off.Hide();
@@ -175,10 +175,10 @@ namespace BRAVOLIA
         }
         public void Show4()
         {
-            this.base1.BackgroundImage = new System.Drawing.Bitmap(Application.StartupPath + "\\images\\wheel_angle\\none.png");
-            this.base2.BackgroundImage = new System.Drawing.Bitmap(Application.StartupPath + "\\images\\wheel_angle\\none.png");
-            this.base3.BackgroundImage = new System.Drawing.Bitmap(Application.StartupPath + "\\images\\wheel_angle\\none.png");
-            this.base4.BackgroundImage = new System.Drawing.Bitmap(Application.StartupPath + "\\images\\wheel_angle\\common_base.png");
+            this.base1.BackgroundImage = new System.Drawing.Bitmap(Application.StartupPath + "/images/wheel_angle/none.png");
+            this.base2.BackgroundImage = new System.Drawing.Bitmap(Application.StartupPath + "/images/wheel_angle/none.png");
+            this.base3.BackgroundImage = new System.Drawing.Bitmap(Application.StartupPath + "/images/wheel_angle/none.png");
+            this.base4.BackgroundImage = new System.Drawing.Bitmap(Application.StartupPath + "/images/wheel_angle/common_base.png");
             this.l1_off.Show();
             this.l2_off.Show();
             this.l3_off.Show();
@@ -216,18 +216,18 @@ namespace BRAVOLIA
             {
                 // The angle is off-preset, so all cells go back to the plain background and all
                 // off labels become visible again.
-                this.base1.BackgroundImage = new System.Drawing.Bitmap(Application.StartupPath + "\\images\\wheel_angle\\none.png");
-                this.base2.BackgroundImage = new System.Drawing.Bitmap(Application.StartupPath + "\\images\\wheel_angle\\none.png");
-                this.base3.BackgroundImage = new System.Drawing.Bitmap(Application.StartupPath + "\\images\\wheel_angle\\none.png");
-                this.base4.BackgroundImage = new System.Drawing.Bitmap(Application.StartupPath + "\\images\\wheel_angle\\none.png");
+                this.base1.BackgroundImage = new System.Drawing.Bitmap(Application.StartupPath + "/images/wheel_angle/none.png");
+                this.base2.BackgroundImage = new System.Drawing.Bitmap(Application.StartupPath + "/images/wheel_angle/none.png");
+                this.base3.BackgroundImage = new System.Drawing.Bitmap(Application.StartupPath + "/images/wheel_angle/none.png");
+                this.base4.BackgroundImage = new System.Drawing.Bitmap(Application.StartupPath + "/images/wheel_angle/none.png");
                 this.l1_off.Show();
                 this.l2_off.Show();
                 this.l3_off.Show();
                 this.l4_off.Show();
             }
-            // The numeric angle goes to child 0, while Show1..Show4 write the preset name to child
-            // 1 of the same container. Both depend on that container's child order.
-            this.@base.Parent.Controls[3].Controls[0].Text = rotate.ToString() + "°";
+            // The numeric angle goes to child 1 of the same container, where Show1..Show4 write
+            // the preset name. It depends on that container's child order.
+            this.@base.Parent.Controls[3].Controls[1].Text = rotate.ToString() + "°";
             GC.KeepAlive(this);
         }
     }

@@ -58,22 +58,22 @@ namespace BRAVOLIA
             this.label2.AutoSize = true;
             this.trackbarC1.Size = new System.Drawing.Size(216, 20);
             this.trackbarC1.Location = new Point(4, 24);
-            this.trackbarC1.BackgroundImage = new System.Drawing.Bitmap(Application.StartupPath + "\\images\\wheel_angle\\" + this.png1 + ".png");
+            this.trackbarC1.BackgroundImage = new System.Drawing.Bitmap(Application.StartupPath + "/images/wheel_angle/" + this.png1 + ".png");
             this.trackbarC1.Controls.Add(this.trackbarC2);
             this.trackbarC2.Size = new System.Drawing.Size(10, 16);
             this.trackbarC2.Location = new Point(slider_location, 2);
-            this.trackbarC2.BackgroundImage = new System.Drawing.Bitmap(Application.StartupPath + "\\images\\wheel_angle\\" + this.png2 + ".png");
+            this.trackbarC2.BackgroundImage = new System.Drawing.Bitmap(Application.StartupPath + "/images/wheel_angle/" + this.png2 + ".png");
             // The clip width is thumb x + 7, so the fill ends inside the 10 px thumb rather than
             // at its left edge.
             this.trackbarC3.Size = new Size(slider_location + 7, 20);
             this.trackbarC3.Location = this.trackbarC1.Location;
             this.trackbarC3.Controls.Add(this.trackbarC4);
             this.trackbarC4.Size = this.trackbarC1.Size;
-            this.trackbarC4.BackgroundImage = new System.Drawing.Bitmap(Application.StartupPath + "\\images\\wheel_angle\\" + this.png3 + ".png");
+            this.trackbarC4.BackgroundImage = new System.Drawing.Bitmap(Application.StartupPath + "/images/wheel_angle/" + this.png3 + ".png");
             this.trackbarC4.Controls.Add(this.trackbarC5);
             this.trackbarC5.Size = this.trackbarC2.Size;
             this.trackbarC5.Location = this.trackbarC2.Location;
-            this.trackbarC5.BackgroundImage = new System.Drawing.Bitmap(Application.StartupPath + "\\images\\wheel_angle\\" + this.png2 + ".png");
+            this.trackbarC5.BackgroundImage = new System.Drawing.Bitmap(Application.StartupPath + "/images/wheel_angle/" + this.png2 + ".png");
             // Both thumb copies get the same handlers, because whichever one sits on top receives
             // the mouse.
             this.trackbarC2.MouseDown += new MouseEventHandler(this.MouseDown);

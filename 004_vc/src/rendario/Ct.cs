@@ -10,7 +10,7 @@ namespace rendario
     /// default profile files when the language changes. Every member is static, so the whole
     /// program shares one language state.
     /// </summary>
-    class Ct
+    partial class Ct
     {
         /// <summary>
         /// Display name of the current language. GetLanguage, SaveLanguage and GetDefault compare
@@ -390,6 +390,7 @@ namespace rendario
                 { "\\GT\\", ".gt" },
                 { "\\GTS\\", ".gts" },
                 { "\\pedals\\P2000\\", ".inf" },
+                { "\\pedals\\P1000\\", ".inf" },
                 { "\\pedals\\TB1\\", ".inf" }
             };
             // Rows are processed in order with no rollback. If a row throws, for example because

@@ -1,5 +1,5 @@
 using BRAVOLIA.Common;
-using BRAVOLIA.Model;
+using bravolia.Model;
 using System;
 using System.Windows.Forms;
 using System.Drawing;
@@ -50,7 +50,7 @@ namespace bravolia.Model
 			easyl.ForeColor = Color.White;
 			easyl.Font = new Font("Source Han Sans SC Medium", 9);
 			easyl.BackgroundImage = new Bitmap(Application.StartupPath
-						   + @"\images\wheel_angle\off.png");
+						   + @"/images/wheel_angle/off.png");
 			easyl.BackgroundImageLayout = ImageLayout.Stretch;
 			easyl.MouseDown += new MouseEventHandler(OnMouseDown);
 
@@ -61,7 +61,7 @@ namespace bravolia.Model
 			defaultl.ForeColor = Color.White;
 			defaultl.Font = new Font("Source Han Sans SC Medium", 9);
 			defaultl.BackgroundImage = new Bitmap(Application.StartupPath
-						   + @"\images\wheel_angle\on.png");
+						   + @"/images/wheel_angle/on.png");
 			defaultl.BackgroundImageLayout = ImageLayout.Stretch;
 			defaultl.MouseDown += new MouseEventHandler(OnMouseDown);
 
@@ -72,7 +72,7 @@ namespace bravolia.Model
 			hardl.ForeColor = Color.White;
 			hardl.Font = new Font("Source Han Sans SC Medium", 9);
 			hardl.BackgroundImage = new Bitmap(Application.StartupPath
-						   + @"\images\wheel_angle\off.png");
+						   + @"/images/wheel_angle/off.png");
 
 			hardl.BackgroundImageLayout = ImageLayout.Stretch;
 			hardl.MouseDown += new MouseEventHandler(OnMouseDown);
@@ -84,7 +84,7 @@ namespace bravolia.Model
 			advanced.ForeColor = Color.Red;
 			advanced.Font = new Font("Source Han Sans SC Medium", 10.5f);
 			advanced.BackgroundImage = new Bitmap(Application.StartupPath
-						   + @"\images\wheel_angle\restA.png");
+						   + @"/images/wheel_angle/restA.png");
 			advanced.BackgroundImageLayout = ImageLayout.Stretch;
 			advanced.MouseDown += new MouseEventHandler(MouseDown);
 			advanced.MouseUp += new MouseEventHandler(MouseUp);
@@ -94,7 +94,7 @@ namespace bravolia.Model
 			help.Size = new Size(16, 16);
 			help.BackgroundImageLayout = ImageLayout.Stretch;
 			help.BackgroundImage = new Bitmap(Application.StartupPath
-				+ @"\images\helpA.png");
+				+ @"/images/helpA.png");
 			tooltip.OwnerDraw = true;
 			tooltip.Draw += new DrawToolTipEventHandler(OnDraw);
 			tooltip.ShowAlways = true;
@@ -109,37 +109,37 @@ namespace bravolia.Model
 		public void Switch()
 		{
 			easyl.BackgroundImage = new Bitmap(Application.StartupPath
-						   + @"\images\wheel_angle\off.png");
+						   + @"/images/wheel_angle/off.png");
 			defaultl.BackgroundImage = new Bitmap(Application.StartupPath
-						   + @"\images\wheel_angle\off.png");
+						   + @"/images/wheel_angle/off.png");
 			hardl.BackgroundImage = new Bitmap(Application.StartupPath
-						   + @"\images\wheel_angle\off.png");
+						   + @"/images/wheel_angle/off.png");
 			if (value < 0.2)
 			{
 				easyl.BackgroundImage = new Bitmap(Application.StartupPath
-						   + @"\images\wheel_angle\on.png");
+						   + @"/images/wheel_angle/on.png");
 			}
 			else if (value < 0.3)
 			{
 				defaultl.BackgroundImage = new Bitmap(Application.StartupPath
-						   + @"\images\wheel_angle\on.png");
+						   + @"/images/wheel_angle/on.png");
 			}
 			else
 			{
 				hardl.BackgroundImage = new Bitmap(Application.StartupPath
-						   + @"\images\wheel_angle\on.png");
+						   + @"/images/wheel_angle/on.png");
 			}
 		}
 
 		public void MouseDown(object sender, MouseEventArgs e)
 		{
 			advanced.BackgroundImage = new Bitmap(Application.StartupPath
-						   + @"\images\wheel_angle\pressedA.png");
+						   + @"/images/wheel_angle/pressedA.png");
 		}
 		public void MouseUp(object sender, MouseEventArgs e)
 		{
 			advanced.BackgroundImage = new Bitmap(Application.StartupPath
-						   + @"\images\wheel_angle\restA.png");
+						   + @"/images/wheel_angle/restA.png");
 			Control form = this.parent.Parent.Parent.Parent;
 			if (configurationC.WindowState == FormWindowState.Minimized)
 			{

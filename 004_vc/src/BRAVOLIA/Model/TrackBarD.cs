@@ -1,5 +1,5 @@
 using BRAVOLIA.Common;
-using BRAVOLIA.Model;
+using bravolia.Model;
 using System;
 using System.Windows.Forms;
 using System.Drawing;
@@ -62,7 +62,7 @@ namespace bravolia.Model
 			sync.ForeColor = Color.White;
 			sync.Font = new Font("Source Han Sans SC Medium", 9);
 			sync.BackgroundImage = new Bitmap(Application.StartupPath
-						   + @"\images\wheel_angle\sync_off.png");
+						   + @"/images/wheel_angle/sync_off.png");
 			sync.BackgroundImageLayout = ImageLayout.Stretch;
 			sync.MouseDown += new MouseEventHandler(Sync);
 
@@ -76,7 +76,7 @@ namespace bravolia.Model
 			textbox_panel.Location = percentage_panel.Location;
 			textbox_panel.Size = percentage_panel.Size;
 			textbox_panel.BackgroundImage = new Bitmap(Application.StartupPath
-				+ @"\images\textboxB.png");
+				+ @"/images/textboxB.png");
 			textbox_panel.Controls.Add(textbox);
 			percentage_label.MouseDown += new MouseEventHandler(SetFeature);
 			textbox_panel.Hide();
@@ -96,13 +96,13 @@ namespace bravolia.Model
 			trackbarD1.Size = new Size(164, 20);
 			trackbarD1.Location = new Point(58, 36);
 			trackbarD1.BackgroundImage = new Bitmap(Application.StartupPath
-				+ @"\images\wheel_angle\" + png1 + ".png");
+				+ @"/images/wheel_angle/" + png1 + ".png");
 			trackbarD1.Controls.Add(trackbarD2);
 
 			trackbarD2.Size = new Size(10, 16);
 			trackbarD2.Location = new Point(slider_location, 2);
 			trackbarD2.BackgroundImage = new Bitmap(Application.StartupPath
-				+ @"\images\wheel_angle\" + png2 + ".png");
+				+ @"/images/wheel_angle/" + png2 + ".png");
 			trackbarD2.MouseDown += new MouseEventHandler(MouseDown);
 			trackbarD2.MouseMove += new MouseEventHandler(MouseMoveD);
 			trackbarD2.MouseUp += new MouseEventHandler(MouseUp);
@@ -113,13 +113,13 @@ namespace bravolia.Model
 
 			trackbarD4.Size = trackbarD1.Size;
 			trackbarD4.BackgroundImage = new Bitmap(Application.StartupPath
-				+ @"\images\wheel_angle\" + png3 + ".png");
+				+ @"/images/wheel_angle/" + png3 + ".png");
 			trackbarD4.Controls.Add(trackbarD5);
 
 			trackbarD5.Size = trackbarD2.Size;
 			trackbarD5.Location = trackbarD2.Location;
 			trackbarD5.BackgroundImage = new Bitmap(Application.StartupPath
-				+ @"\images\wheel_angle\" + png2 + ".png");
+				+ @"/images/wheel_angle/" + png2 + ".png");
 			trackbarD5.MouseDown += new MouseEventHandler(MouseDown);
 			trackbarD5.MouseMove += new MouseEventHandler(MouseMoveD);
 			trackbarD5.MouseUp += new MouseEventHandler(MouseUp);
@@ -128,7 +128,7 @@ namespace bravolia.Model
 			help.AutoSize = false;
 			help.Size = new Size(16, 16);
 			help.BackgroundImage = new Bitmap(Application.StartupPath
-				+ @"\images\helpA.png");
+				+ @"/images/helpA.png");
 			tooltip.OwnerDraw = true;
 			tooltip.Draw += new DrawToolTipEventHandler(OnDraw);
 			tooltip.ShowAlways = true;

@@ -69,7 +69,7 @@ namespace rendario.device
             m_ConnectModeIndicator.Top = 14;
             m_ConnectModeIndicator.Size = new Size(20, 20);
             m_ConnectModeIndicator.AutoSize = false;
-            m_ConnectModeIndicator.BackgroundImage = new Bitmap(Application.StartupPath + "\\images\\state_icon_red.png");
+            m_ConnectModeIndicator.BackgroundImage = new Bitmap(Application.StartupPath + "/images/state_icon_red.png");
             m_ConnectModeIndicator.AutoSize = false;
             m_ConnectModeIndicator.BackgroundImageLayout = ImageLayout.Center;
 
@@ -79,7 +79,7 @@ namespace rendario.device
             m_ConnectModeIcon.AutoSize = false;
             m_ConnectModeIcon.Size = new Size(20, 48);
             m_ConnectModeIcon.BackgroundImageLayout = ImageLayout.Center;
-            m_ConnectModeIcon.BackgroundImage = new Bitmap(Application.StartupPath + "\\images\\ConnectBase.png");
+            m_ConnectModeIcon.BackgroundImage = new Bitmap(Application.StartupPath + "/images/ConnectBase.png");
 
             // 通信模式文本
             m_ConnectModeText.Left = m_ConnectModeIcon.Left + 25;
@@ -113,7 +113,7 @@ namespace rendario.device
                     m_ConnectModeText.Left = m_ConnectModeIndicator.Left + 25;
                     m_DeviceVersion.Hide();
                     m_ConnectModeIcon.Hide();
-                    m_ConnectModeIndicator.BackgroundImage = new Bitmap(Application.StartupPath + "\\images\\state_icon_red.png");
+                    m_ConnectModeIndicator.BackgroundImage = new Bitmap(Application.StartupPath + "/images/state_icon_red.png");
                     m_ConnectModeText.Text = Ct.str[21];
                     m_ConnectModeText.ForeColor = Color.Gray;
                     break;
@@ -126,8 +126,8 @@ namespace rendario.device
                     m_ConnectModeText.Left = m_ConnectModeIcon.Left + 25;
                     m_DeviceVersion.Show();
                     m_ConnectModeIcon.Show();
-                    m_ConnectModeIndicator.BackgroundImage = new Bitmap(Application.StartupPath + "\\images\\state_icon_green.png");
-                    m_ConnectModeIcon.BackgroundImage = new Bitmap(Application.StartupPath + "\\images\\ConnectBase.png");
+                    m_ConnectModeIndicator.BackgroundImage = new Bitmap(Application.StartupPath + "/images/state_icon_green.png");
+                    m_ConnectModeIcon.BackgroundImage = new Bitmap(Application.StartupPath + "/images/ConnectBase.png");
                     m_ConnectModeText.Text = Ct.str[271];
                     m_ConnectModeText.ForeColor = Color.White;
                     break;
@@ -140,8 +140,8 @@ namespace rendario.device
                     m_ConnectModeText.Left = m_ConnectModeIcon.Left + 25;
                     m_DeviceVersion.Show();
                     m_ConnectModeIcon.Show();
-                    m_ConnectModeIndicator.BackgroundImage = new Bitmap(Application.StartupPath + "\\images\\state_icon_green.png");
-                    m_ConnectModeIcon.BackgroundImage = new Bitmap(Application.StartupPath + "\\images\\ConnectPC.png");
+                    m_ConnectModeIndicator.BackgroundImage = new Bitmap(Application.StartupPath + "/images/state_icon_green.png");
+                    m_ConnectModeIcon.BackgroundImage = new Bitmap(Application.StartupPath + "/images/ConnectPC.png");
                     m_ConnectModeText.Text = Ct.str[272];
                     m_ConnectModeText.ForeColor = Color.White;
                     break;
@@ -153,7 +153,7 @@ namespace rendario.device
                     m_ConnectModeText.Left = m_ConnectModeIndicator.Left + 25;
                     m_DeviceVersion.Show();
                     m_ConnectModeIcon.Hide();
-                    m_ConnectModeIndicator.BackgroundImage = new Bitmap(Application.StartupPath + "\\images\\state_icon_green.png");
+                    m_ConnectModeIndicator.BackgroundImage = new Bitmap(Application.StartupPath + "/images/state_icon_green.png");
                     m_ConnectModeText.Text = Ct.str[60];
                     m_ConnectModeText.ForeColor = Color.White;
                     break;

@@ -22,12 +22,12 @@ namespace rendario.device
 
         public int GetTabSel()
         {
-            return 0;
+            return currentTabSel;
         }
 
         public bool isLocked()
         {
-            return false;
+            return lockState;
         }
 
         /// <summary>
@@ -42,7 +42,7 @@ namespace rendario.device
             backPic = new Label();
             backPic.Size = new Size(476, 45);
             backPic.Location = new Point(0, 0);
-            backPic.BackgroundImage = new Bitmap(Application.StartupPath + "\\images\\Cpedal\\tab_basic.png");
+            backPic.BackgroundImage = new Bitmap(Application.StartupPath + "/images/Cpedal/tab_basic.png");
 
             // 通用
             basicTabText = new MyLabel();

@@ -193,7 +193,7 @@ public partial class TrackBarA
         // percentage label is clicked.
         this.textbox_panel.Location = this.percentage_panel.Location;  //将控件panel的位置设置为percentage控件panel的位置
         this.textbox_panel.Size = this.percentage_panel.Size;   //将控件panel的尺寸设置为percentage控件的尺寸
-        this.textbox_panel.BackgroundImage = new System.Drawing.Bitmap(Application.StartupPath + "\\images\\textboxB.png");  //设置控件的背景图片
+        this.textbox_panel.BackgroundImage = new System.Drawing.Bitmap(Application.StartupPath + "/images/textboxB.png");  //设置控件的背景图片
         this.textbox_panel.Controls.Add(this.textbox);  //将文本框添加到控件panel中
         this.textbox_panel.Hide();  //隐藏控件panel，默认不显示
 
@@ -209,12 +209,12 @@ public partial class TrackBarA
 
         this.trackbarA1.Size = new System.Drawing.Size(413, 20);    //设置进度条panel的大小
         this.trackbarA1.Location = new System.Drawing.Point(1, 38);   //设置进度条panel的位置
-        this.trackbarA1.BackgroundImage = new System.Drawing.Bitmap(Application.StartupPath + "\\images\\" + this.png1 + ".png");  //设置进度条panel的背景
+        this.trackbarA1.BackgroundImage = new System.Drawing.Bitmap(Application.StartupPath + "/images/" + this.png1 + ".png");  //设置进度条panel的背景
         this.trackbarA1.Controls.Add(this.trackbarA2);  //将滑块部件添加到trackbarA1中
 
         this.trackbarA2.Size = new System.Drawing.Size(10, 16);  //设置进度条panel中的slider部件
         this.trackbarA2.Location = new System.Drawing.Point(this.slider_location, 2);
-        this.trackbarA2.BackgroundImage = new System.Drawing.Bitmap(Application.StartupPath + "\\images\\" + this.png2 + ".png");
+        this.trackbarA2.BackgroundImage = new System.Drawing.Bitmap(Application.StartupPath + "/images/" + this.png2 + ".png");
 
         this.trackbarA3.Size = new System.Drawing.Size(this.slider_location + 7, 20);
         // trackbarA5 repeats trackbarA2 inside the filled layer, so the slider still shows and can
@@ -223,19 +223,19 @@ public partial class TrackBarA
         this.trackbarA3.Controls.Add(this.trackbarA4);
 
         this.trackbarA4.Size = this.trackbarA1.Size;
-        this.trackbarA4.BackgroundImage = new System.Drawing.Bitmap(Application.StartupPath + "\\images\\" + this.png3 + ".png");
+        this.trackbarA4.BackgroundImage = new System.Drawing.Bitmap(Application.StartupPath + "/images/" + this.png3 + ".png");
         this.trackbarA4.Controls.Add(this.trackbarA5);
 
         this.trackbarA5.Size = this.trackbarA2.Size;
         this.trackbarA5.Location = this.trackbarA2.Location;
-        this.trackbarA5.BackgroundImage = new System.Drawing.Bitmap(Application.StartupPath + "\\images\\" + this.png2 + ".png");
+        this.trackbarA5.BackgroundImage = new System.Drawing.Bitmap(Application.StartupPath + "/images/" + this.png2 + ".png");
 
         // The help icon is placed just after the name text, so name_label must already hold its
         // text when this runs.
         this.help.Location = new System.Drawing.Point(this.name_label.Width, 10);   //设置帮助控件的位置
         this.help.AutoSize = false; //设置帮助控件的尺寸
         this.help.Size = new System.Drawing.Size(16, 16);
-        this.help.BackgroundImage = new System.Drawing.Bitmap(Application.StartupPath + "\\images\\helpA.png"); //设置帮助控件的背景，一般为问号logo
+        this.help.BackgroundImage = new System.Drawing.Bitmap(Application.StartupPath + "/images/helpA.png"); //设置帮助控件的背景，一般为问号logo
 
         this.tooltip.OwnerDraw = true;  //控制工具提示的矩形显示是自绘制还是可视化
         this.tooltip.Draw += new DrawToolTipEventHandler(this.OnDraw); //ToolTip工具提示在绘制时的事件

@@ -1,0 +1,73 @@
+using System;
+using System.Windows.Forms;
+
+// Start, finish and cancel of the three calibration screens. Start and finish call Module1's
+// calibration steps; the live bars move in Cpedal_panel.UpdateProgressChanged while the flag is set.
+public partial class CcalibrationPedal
+{
+    public unsafe void BeginCalibration(object sender, MouseEventArgs e)
+    {
+        HideNotice();
+        ShowCalibration();
+        Module1.StartCalibrationPedal(Module1.pedal);
+    }
+
+    /// <summary>
+    /// finishb saves the limits; the close label cancels and leaves them.
+    /// </summary>
+    public unsafe void OnClose(object sender, MouseEventArgs e)
+    {
+        if (sender == finishb)
+            Module1.EndCalibrationPedal(Module1.pedal);
+        else
+            ((byte*)Module1.pedal)[514] = 0;
+        @base.Hide();
+        ShowNotice();
+        HideCalibration();
+    }
+}
+
+public partial class CalibrationP1000
+{
+    public unsafe void BeginCalibration(object sender, MouseEventArgs e)
+    {
+        HideNotice();
+        ShowCalibration();
+        Module1.StartCalibrationP1000(Module1.pedal);
+    }
+
+    public unsafe void OnClose(object sender, MouseEventArgs e)
+    {
+        if (sender == finishb)
+            Module1.EndCalibrationP1000(Module1.pedal);
+        else
+            ((byte*)Module1.pedal)[519] = 0;
+        @base.Hide();
+        ShowNotice();
+        HideCalibration();
+    }
+}
+
+public partial class CalibrationTB1
+{
+    public unsafe void BeginCalibration(object sender, MouseEventArgs e)
+    {
+        HideNotice();
+        ShowCalibration();
+        // StartCalibrationHandbrake takes the baseline but leaves the bar and marker alone.
+        l[10].Width = 0;
+        l[9].Left = 0;
+        Module1.StartCalibrationHandbrake(Module1.pedal);
+    }
+
+    public unsafe void OnClose(object sender, MouseEventArgs e)
+    {
+        if (sender == finishb)
+            Module1.EndCalibrationHandbrake(Module1.pedal);
+        else
+            ((byte*)Module1.pedal)[524] = 0;
+        @base.Hide();
+        ShowNotice();
+        HideCalibration();
+    }
+}

@@ -1,0 +1,290 @@
+using System;
+using System.Drawing;
+using System.Windows.Forms;
+
+/// <summary>
+/// What the clutch-paddle panels (Caxis_input_GT/GTS/FX/FX_pro and the home card's
+/// Chome_wheel_axis) share: l[7]/l[10] tracks with l[6]/l[9] as the live paddle bars, l[18]/l[19]
+/// bite-point handle and marker, l[12]/l[13] sync switch, l[14]/l[17] button/axis switches.
+/// </summary>
+public interface IClutch_axis
+{
+    MyLabel[] Labels { get; }
+    MyLabel Base1 { get; }
+    MyLabel Base2 { get; }
+    Label Button24 { get; }
+    Label Button27 { get; }
+    int Percentage { get; set; }
+    int Mode { get; set; }
+    bool Adjusting { get; set; }
+    // Index into Cwheel_setting.models of the wheel whose paddles this panel shows.
+    int Model { get; }
+    // Images of the sync switch: on and off.
+    string SyncImage(bool on);
+    void Update();
+}
+
+public static class Cwheel_axis
+{
+    static int grab_x;
+
+    public static Cwheel_setting Setting(IClutch_axis a)
+    {
+        return Cwheel_setting.Get(Cwheel_setting.models[a.Model]);
+    }
+
+    /// <summary>Shows the bite point, sync mode and button mode of the model's settings.</summary>
+    public static void Load(IClutch_axis a)
+    {
+        Cwheel_setting s = Setting(a);
+        a.Percentage = s.bite_point;
+        a.Mode = s.clutch_mode;
+        ShowMode(a);
+        if (s.button_mode == 1)
+        {
+            ShowButtons(a);
+        }
+        else
+        {
+            ShowAxis(a);
+        }
+        a.Update();
+    }
+
+    public static void OnMouseDown(IClutch_axis a, MouseEventArgs e)
+    {
+        a.Adjusting = true;
+        grab_x = a.Labels[18].PointToClient(Control.MousePosition).X - a.Labels[18].Width / 2;
+        a.Labels[20].Show();
+    }
+
+    public static void OnMouseMove(IClutch_axis a, MouseEventArgs e)
+    {
+        if (a.Adjusting)
+        {
+            MyLabel track = a.Labels[7];
+            int x = track.PointToClient(Control.MousePosition).X - grab_x;
+            a.Percentage = x * 100 / track.Width;
+            a.Update();
+            a.Labels[18].Parent.Refresh();
+        }
+    }
+
+    public static void OnMouseUp(IClutch_axis a, MouseEventArgs e)
+    {
+        if (a.Adjusting)
+        {
+            a.Adjusting = false;
+            a.Labels[20].Hide();
+            Cwheel_setting s = Setting(a);
+            s.bite_point = a.Percentage;
+            s.Changed(4);
+        }
+    }
+
+    public static void OnSwitchMode(IClutch_axis a, MouseEventArgs e)
+    {
+        a.Mode = a.Mode == 0 ? 1 : 0;
+        ShowMode(a);
+        Cwheel_setting s = Setting(a);
+        s.clutch_mode = a.Mode;
+        s.Changed(4);
+    }
+
+    // Mode 0: both paddles synced (one caption per track); mode 1: clutch 1 and clutch 2 apart.
+    static void ShowMode(IClutch_axis a)
+    {
+        MyLabel[] l = a.Labels;
+        bool apart = a.Mode == 1;
+        l[1].Visible = apart;
+        l[3].Visible = apart;
+        l[2].Visible = !apart;
+        l[4].Visible = !apart;
+        l[12].BackgroundImage = new Bitmap(Application.StartupPath + a.SyncImage(!apart));
+    }
+
+    public static void SwitchToButton(IClutch_axis a, MouseEventArgs e)
+    {
+        ShowButtons(a);
+        Cwheel_setting s = Setting(a);
+        s.button_mode = 1;
+        s.Changed(4);
+    }
+
+    public static void SwitchToAxis(IClutch_axis a, MouseEventArgs e)
+    {
+        ShowAxis(a);
+        Cwheel_setting s = Setting(a);
+        s.button_mode = 0;
+        s.Changed(4);
+    }
+
+    static void ShowButtons(IClutch_axis a)
+    {
+        a.Base1.Hide();
+        a.Base2.Show();
+        a.Base2.BringToFront();
+    }
+
+    static void ShowAxis(IClutch_axis a)
+    {
+        a.Base2.Hide();
+        a.Base1.Show();
+        a.Base1.BringToFront();
+    }
+
+    /// <summary>
+    /// Runs the two-page paddle calibration wizard; when it ends on its last page the wheel is told
+    /// to take the paddle travel just shown as its range.
+    /// </summary>
+    public static void StartCalibration(IClutch_axis a, Control owner)
+    {
+        Cwheel_clutch_form form = new Cwheel_clutch_form();
+        form.Show_Cwheel_clutch_form(owner);
+        form.ShowDialog();
+        if (form.page == 2)
+        {
+            Cwheel_setting s = Setting(a);
+            if (CWheel_panel.AttachedModel() == s.model)
+            {
+                CWheel_panel.Send(9, new int[] { 1 });
+            }
+        }
+        form.Dispose();
+    }
+
+    /// <summary>
+    /// Live paddles from the base report (type 7: left +1180, right +1184, 12 bits) as the red bars
+    /// over the tracks, and buttons 24/27 in button mode.
+    /// </summary>
+    public static void Live(IClutch_axis a)
+    {
+        MyLabel[] l = a.Labels;
+        if (l == null)
+        {
+            return;
+        }
+        bool attached = CWheel_panel.AttachedModel() == a.Model;
+        int left = attached ? Cwheel_device.Int(1180) : 0;
+        int right = attached ? Cwheel_device.Int(1184) : 0;
+        int w1 = 2 + left * l[7].Width / 4095;
+        int w2 = 2 + right * l[10].Width / 4095;
+        if (l[6].Width != w1)
+        {
+            l[6].Width = w1;
+        }
+        if (l[9].Width != w2)
+        {
+            l[9].Width = w2;
+        }
+        Cwheel_matrix.Light(a.Button24, attached && Cwheel_device.Int(912 + 23 * 4) == 1);
+        Cwheel_matrix.Light(a.Button27, attached && Cwheel_device.Int(912 + 26 * 4) == 1);
+    }
+}
+
+public partial class Caxis_input_GT : IClutch_axis
+{
+    public MyLabel[] Labels => l;
+    public MyLabel Base1 => base1;
+    public MyLabel Base2 => base2;
+    public Label Button24 => button24;
+    public Label Button27 => button27;
+    public int Percentage { get => percentage; set => percentage = value; }
+    public int Mode { get => clutch_mode; set => clutch_mode = value; }
+    public bool Adjusting { get => isAdjusting; set => isAdjusting = value; }
+    public int Model => 0;
+    public string SyncImage(bool on) => on ? "/images/Cwheels/syn_on_icon.png" : "/images/Cwheels/syn_off_icon.png";
+    public void StartCalibration(object sender, MouseEventArgs e) => Cwheel_axis.StartCalibration(this, @base.TopLevelControl);
+    public void OnSwitchMode(object sender, MouseEventArgs e) => Cwheel_axis.OnSwitchMode(this, e);
+    public void SwitchToButton(object sender, MouseEventArgs e) => Cwheel_axis.SwitchToButton(this, e);
+    public void SwitchToAxis(object sender, MouseEventArgs e) => Cwheel_axis.SwitchToAxis(this, e);
+    public void OnMouseDown(object sender, MouseEventArgs e) => Cwheel_axis.OnMouseDown(this, e);
+    public void OnMouseMove(object sender, MouseEventArgs e) => Cwheel_axis.OnMouseMove(this, e);
+    public void OnMouseUp(object sender, MouseEventArgs e) => Cwheel_axis.OnMouseUp(this, e);
+}
+
+public partial class Caxis_input_FX : IClutch_axis
+{
+    public MyLabel[] Labels => l;
+    public MyLabel Base1 => base1;
+    public MyLabel Base2 => base2;
+    public Label Button24 => button24;
+    public Label Button27 => button27;
+    public int Percentage { get => percentage; set => percentage = value; }
+    public int Mode { get => clutch_mode; set => clutch_mode = value; }
+    public bool Adjusting { get => isAdjusting; set => isAdjusting = value; }
+    public int Model => 1;
+    public string SyncImage(bool on) => on ? "/images/Cwheels/syn_on_icon.png" : "/images/Cwheels/syn_off_icon.png";
+    public void StartCalibration(object sender, MouseEventArgs e) => Cwheel_axis.StartCalibration(this, @base.TopLevelControl);
+    public void OnSwitchMode(object sender, MouseEventArgs e) => Cwheel_axis.OnSwitchMode(this, e);
+    public void SwitchToButton(object sender, MouseEventArgs e) => Cwheel_axis.SwitchToButton(this, e);
+    public void SwitchToAxis(object sender, MouseEventArgs e) => Cwheel_axis.SwitchToAxis(this, e);
+    public void OnMouseDown(object sender, MouseEventArgs e) => Cwheel_axis.OnMouseDown(this, e);
+    public void OnMouseMove(object sender, MouseEventArgs e) => Cwheel_axis.OnMouseMove(this, e);
+    public void OnMouseUp(object sender, MouseEventArgs e) => Cwheel_axis.OnMouseUp(this, e);
+}
+
+public partial class Caxis_input_FX_pro : IClutch_axis
+{
+    public MyLabel[] Labels => l;
+    public MyLabel Base1 => base1;
+    public MyLabel Base2 => base2;
+    public Label Button24 => button24;
+    public Label Button27 => button27;
+    public int Percentage { get => percentage; set => percentage = value; }
+    public int Mode { get => clutch_mode; set => clutch_mode = value; }
+    public bool Adjusting { get => isAdjusting; set => isAdjusting = value; }
+    public int Model => 2;
+    public string SyncImage(bool on) => on ? "/images/Cwheels/syn_on_icon.png" : "/images/Cwheels/syn_off_icon.png";
+    public void StartCalibration(object sender, MouseEventArgs e) => Cwheel_axis.StartCalibration(this, @base.TopLevelControl);
+    public void OnSwitchMode(object sender, MouseEventArgs e) => Cwheel_axis.OnSwitchMode(this, e);
+    public void SwitchToButton(object sender, MouseEventArgs e) => Cwheel_axis.SwitchToButton(this, e);
+    public void SwitchToAxis(object sender, MouseEventArgs e) => Cwheel_axis.SwitchToAxis(this, e);
+    public void OnMouseDown(object sender, MouseEventArgs e) => Cwheel_axis.OnMouseDown(this, e);
+    public void OnMouseMove(object sender, MouseEventArgs e) => Cwheel_axis.OnMouseMove(this, e);
+    public void OnMouseUp(object sender, MouseEventArgs e) => Cwheel_axis.OnMouseUp(this, e);
+}
+
+public partial class Caxis_input_GTS : IClutch_axis
+{
+    public MyLabel[] Labels => l;
+    public MyLabel Base1 => base1;
+    public MyLabel Base2 => base2;
+    public Label Button24 => button24;
+    public Label Button27 => button27;
+    public int Percentage { get => percentage; set => percentage = value; }
+    public int Mode { get => clutch_mode; set => clutch_mode = value; }
+    public bool Adjusting { get => isAdjusting; set => isAdjusting = value; }
+    public int Model => 3;
+    public string SyncImage(bool on) => on ? "/images/Cwheels/syn_on_icon.png" : "/images/Cwheels/syn_off_icon.png";
+    public void StartCalibration(object sender, MouseEventArgs e) => Cwheel_axis.StartCalibration(this, @base.TopLevelControl);
+    public void OnSwitchMode(object sender, MouseEventArgs e) => Cwheel_axis.OnSwitchMode(this, e);
+    public void SwitchToButton(object sender, MouseEventArgs e) => Cwheel_axis.SwitchToButton(this, e);
+    public void SwitchToAxis(object sender, MouseEventArgs e) => Cwheel_axis.SwitchToAxis(this, e);
+    public void OnMouseDown(object sender, MouseEventArgs e) => Cwheel_axis.OnMouseDown(this, e);
+    public void OnMouseMove(object sender, MouseEventArgs e) => Cwheel_axis.OnMouseMove(this, e);
+    public void OnMouseUp(object sender, MouseEventArgs e) => Cwheel_axis.OnMouseUp(this, e);
+}
+
+/// <summary>The home card's paddles follow the attached wheel (GT when none is attached).</summary>
+public partial class Chome_wheel_axis : IClutch_axis
+{
+    public bool isAdjusting = false;
+    public MyLabel[] Labels => l;
+    public MyLabel Base1 => base1;
+    public MyLabel Base2 => base2;
+    public Label Button24 => button24;
+    public Label Button27 => button27;
+    public int Percentage { get => percentage; set => percentage = value; }
+    public int Mode { get => clutch_mode; set => clutch_mode = value; }
+    public bool Adjusting { get => isAdjusting; set => isAdjusting = value; }
+    public int Model => Math.Max(0, CWheel_panel.AttachedModel());
+    public string SyncImage(bool on) => on ? "/images/home/syn_on.png" : "/images/home/syn_off.png";
+    public void StartCalibration(object sender, MouseEventArgs e) => Cwheel_axis.StartCalibration(this, @base.TopLevelControl);
+    public void OnSwitchMode(object sender, MouseEventArgs e) => Cwheel_axis.OnSwitchMode(this, e);
+    public void SwitchToButton(object sender, MouseEventArgs e) => Cwheel_axis.SwitchToButton(this, e);
+    public void SwitchToAxis(object sender, MouseEventArgs e) => Cwheel_axis.SwitchToAxis(this, e);
+    public void OnMouseDown(object sender, MouseEventArgs e) => Cwheel_axis.OnMouseDown(this, e);
+    public void OnMouseMove(object sender, MouseEventArgs e) => Cwheel_axis.OnMouseMove(this, e);
+    public void OnMouseUp(object sender, MouseEventArgs e) => Cwheel_axis.OnMouseUp(this, e);
+}

@@ -1,0 +1,206 @@
+using System;
+using System.IO;
+using Xunit;
+
+// Drives Module1's own device functions as the panel workers do, against the device stand-in
+// (state file and log set through RENDARIO_DEVICE_STATE / RENDARIO_DEVICE_LOG).
+public unsafe class DeviceTests
+{
+    static int stamp;
+    readonly string state = Path.Combine(Path.GetTempPath(), "rendario-device-state.txt");
+    readonly string log = Path.Combine(Path.GetTempPath(), "rendario-device-log.txt");
+
+    public DeviceTests()
+    {
+        Environment.SetEnvironmentVariable("RENDARIO_DEVICE_STATE", state);
+        Environment.SetEnvironmentVariable("RENDARIO_DEVICE_LOG", log);
+        File.WriteAllText(log, "");
+    }
+
+    void Plug(string text)
+    {
+        File.WriteAllText(state, text);
+        File.SetLastWriteTimeUtc(state, new DateTime(2020, 1, 1).AddSeconds(++stamp));
+    }
+
+    static byte* Clear(void* block, int size)
+    {
+        byte* data = (byte*)block;
+        for (int i = 0; i < size; i++) data[i] = 0;
+        return data;
+    }
+
+    static MyLabel[] Labels(int count)
+    {
+        MyLabel[] labels = new MyLabel[count];
+        for (int i = 0; i < count; i++) labels[i] = new MyLabel();
+        return labels;
+    }
+
+    [Fact]
+    public void BaseOpensReadsWritesStoresAndReconnects()
+    {
+        CMotor* motor = Module1.motor;
+        byte* m = Clear(motor, sizeof(CMotor));
+        Plug("base = 1\nbase.angle = 40000\nbase.buttons = 2\nbase.wheel = 7\nbase.wheel.model = 5\n");
+        Module1.StartRead(motor);
+        Assert.Equal(1, m[4217]);
+        Assert.Equal(1, m[4215]);
+        Assert.Equal(1, m[4218]);
+        Module1.StartRead(motor);
+        Assert.Equal(40000, *(int*)(m + 864));
+        Assert.Equal(1, *(int*)(m + 916));
+        Assert.Equal(5, *(int*)(m + 1156));
+
+        Module1.EndRead(motor);
+        *(int*)(m + 1204) = 1080;
+        *(int*)(m + 1208) = -50;
+        Module1.ConfigData(motor);
+        *(int*)(m + 1204) = 0;
+        Module1.EndRead(motor);
+        Assert.Equal(1080, *(int*)(m + 1204));
+        Assert.Equal(-50, *(int*)(m + 1208));
+        Module1.StoreEEPROM(motor);
+        Assert.Contains("base set 128 8 2", File.ReadAllText(log));
+
+        Plug("base = 0\n");
+        Module1.StartRead(motor);
+        Assert.Equal(0, m[4217]);
+        Assert.Equal(1, m[4216]);
+        Module1.StartRead(motor);
+        Assert.Equal(0, m[4217]);
+
+        // Replugged in compatibility mode: opens, but settings are not read.
+        Plug("base = 1\nbase.usb = 1155:1314:768\n");
+        m[4215] = 0;
+        Module1.StartRead(motor);
+        Assert.Equal(1, m[4217]);
+        Assert.Equal(1, m[4215]);
+        Assert.Equal(1, m[4220]);
+        *(int*)(m + 1204) = 0;
+        Module1.EndRead(motor);
+        Assert.Equal(0, *(int*)(m + 1204));
+    }
+
+    [Fact]
+    public void BaseFilterPagesComeBack()
+    {
+        CMotor* motor = Module1.motor;
+        byte* m = Clear(motor, sizeof(CMotor));
+        Plug("base = 1\n");
+        Module1.StartRead(motor);
+        Module1.EQ_Filter(motor);
+        *(int*)(m + 1516 + 39 * 4) = 77;
+        *(int*)(m + 2396 + 10 * 4) = 1;
+        *(int*)(m + 4188) = 9;
+        Module1.ReadBeAdv(motor);
+        Clear(m + 1516, 4184 - 1516);
+        Module1.EQ_Filter(motor);
+        Assert.Equal(77, *(int*)(m + 1516 + 39 * 4));
+        Assert.Equal(1, *(int*)(m + 2396 + 10 * 4));
+        Assert.Equal(9, *(int*)(m + 4188));
+        Assert.Contains("base set 128 13", File.ReadAllText(log));
+    }
+
+    [Fact]
+    public void P2000OpensOnlyWithSupportedFirmwareAndReads()
+    {
+        CPedal* pedal = Module1.pedal;
+        byte* p = Clear(pedal, sizeof(CPedal));
+        Plug("p2000 = 1\np2000.version = 3500\n");
+        Module1.ReadPedal(pedal);
+        Assert.Equal(0, p[517]);
+
+        Plug("p2000 = 1\np2000.version = 3626\np2000.out = 10,20,30\np2000.raw = 1000,2000,3000\n");
+        Module1.ReadPedal(pedal);
+        Assert.Equal(1, p[517]);
+        Assert.Equal(3626, *(int*)(p + 528));
+        Module1.ReadPedal(pedal);
+        Assert.Equal(2000, *(int*)(p + 344));
+        Assert.Equal(30, *(int*)(p + 372));
+    }
+
+    [Fact]
+    public void P1000BrakeChannelsSensorAndCalibration()
+    {
+        CPedal* pedal = Module1.pedal;
+        byte* p = Clear(pedal, sizeof(CPedal));
+        CalibrationP1000.l = Labels(20);
+        Plug("p1000 = 1\np1000.raw = 100,200,300,400\n");
+        Module1.ReadPedalP1000(pedal);
+        Assert.Equal(1, p[522]);
+        Module1.ReadPedalP1000(pedal);
+        Assert.Equal(300, *(int*)(p + 344));
+        Assert.Equal(1, *(int*)(p + 584));
+        Module1.SendPedalCommandP1000(pedal, 1);
+        Module1.ReadPedalP1000(pedal);
+        Assert.Equal(200, *(int*)(p + 344));
+        Assert.Equal(0, *(int*)(p + 584));
+        Assert.Equal(1, *(int*)(p + 580));
+
+        Module1.StartCalibrationP1000(pedal);
+        Assert.Equal(400, *(int*)(p + 396));
+        Plug("p1000 = 1\np1000.raw = 100,200,300,3000\n");
+        Module1.ReadPedalP1000(pedal);
+        Module1.UpdateCalibrationP1000(pedal);
+        int limit = *(int*)(p + 420);
+        Assert.InRange(limit, 2990, 3000);
+        Module1.EndCalibrationP1000(pedal);
+        Assert.Equal(0, p[519]);
+        Assert.Contains("p1000 set 241 29", File.ReadAllText(log));
+
+        // Unplug, replug: the stored limits come back on open.
+        Plug("p1000 = 0\n");
+        Module1.ReadPedalP1000(pedal);
+        Assert.Equal(0, p[522]);
+        *(int*)(p + 396) = 0;
+        *(int*)(p + 420) = 0;
+        Plug("p1000 = 1\n");
+        Module1.ReadPedalP1000(pedal);
+        Assert.Equal(1, p[522]);
+        Assert.Equal(400, *(int*)(p + 396));
+        Assert.Equal(limit, *(int*)(p + 420));
+    }
+
+    [Fact]
+    public void Tb1ReadsAndCalibrates()
+    {
+        CPedal* pedal = Module1.pedal;
+        byte* p = Clear(pedal, sizeof(CPedal));
+        CalibrationTB1.l = Labels(12);
+        Plug("tb1 = 1\ntb1.out = 55\ntb1.raw = 500\n");
+        Module1.ReadHandbrake(pedal);
+        Assert.Equal(1, p[527]);
+        Module1.ReadHandbrake(pedal);
+        Assert.Equal(55, *(int*)(p + 376));
+        Assert.Equal(500, *(int*)(p + 352));
+
+        Module1.StartCalibrationHandbrake(pedal);
+        Plug("tb1 = 1\ntb1.raw = 2500\n");
+        Module1.ReadHandbrake(pedal);
+        Module1.UpdateCalibrationHandbrake(pedal);
+        int limit = *(int*)(p + 424);
+        Assert.InRange(limit, 2490, 2500);
+        Module1.EndCalibrationHandbrake(pedal);
+        Assert.Equal(0, p[524]);
+        Assert.Contains("tb1 set 241 5", File.ReadAllText(log));
+
+        // Replugged, the handbrake gives its stored limit back.
+        Plug("tb1 = 0\n");
+        Module1.ReadHandbrake(pedal);
+        *(int*)(p + 424) = 0;
+        Plug("tb1 = 1\n");
+        Module1.ReadHandbrake(pedal);
+        Assert.Equal(limit, *(int*)(p + 424));
+    }
+
+    [Fact]
+    public void ShifterOpensWhenPlugged()
+    {
+        Clear(Module1.shifter, sizeof(HShifter));
+        Plug("ds8x = 0\n");
+        Assert.False(Module1.OpenDeviceByVid_Pid(Module1.shifter));
+        Plug("ds8x = 1\n");
+        Assert.True(Module1.OpenDeviceByVid_Pid(Module1.shifter));
+    }
+}

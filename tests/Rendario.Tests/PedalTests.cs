@@ -1,0 +1,304 @@
+using System;
+using System.IO;
+using System.Linq;
+using System.Reflection;
+using System.Windows.Forms;
+using Xunit;
+using rendario;
+using rendario.device;
+
+// The pedal page (issue 7) through the running program, with stand-in pedals plugged in through the
+// device state file (RENDARIO_DEVICE_STATE) and their commands read from the stand-in log.
+public unsafe class PedalTests
+{
+    static int stamp;
+    readonly string state = Path.Combine(Path.GetTempPath(), "rendario-device-state.txt");
+    readonly string log = Path.Combine(Path.GetTempPath(), "rendario-device-log.txt");
+
+    public PedalTests()
+    {
+        Environment.SetEnvironmentVariable("RENDARIO_DEVICE_STATE", state);
+        Environment.SetEnvironmentVariable("RENDARIO_DEVICE_LOG", log);
+        File.WriteAllText(log, "");
+    }
+
+    void Plug(string text)
+    {
+        File.WriteAllText(state, text);
+        File.SetLastWriteTimeUtc(state, new DateTime(2020, 1, 1).AddSeconds(++stamp));
+    }
+
+    string Log()
+    {
+        return File.ReadAllText(log);
+    }
+
+    /// <summary>Unplugs every pedal, then plugs the given state and waits until model is the page's.</summary>
+    void Replug(string text, PedalDevice model, DeviceTitleBar bar)
+    {
+        byte* data = (byte*)Module1.pedal;
+        Plug("");
+        Assert.True(TestApp.Wait(() => data[517] == 0 && data[522] == 0 && data[527] == 0));
+        Plug(text);
+        Assert.True(TestApp.Wait(() => Cpedal_panel.currentPedalDevice == model && bar.GetConnectionState() == ConnectState.CONNECTED));
+        File.WriteAllText(log, "");
+    }
+
+    void PlugP2000()
+    {
+        Replug("p2000 = 1\np2000.raw = 4095,2048,0\np2000.out = 4095,2048,0\n", PedalDevice.P2000, Cpedal_panel.p2000TitleBar);
+    }
+
+    void PlugP1000()
+    {
+        Replug("p1000 = 1\np1000.raw = 4095,0,2048,0\np1000.out = 4095,2048,0\np1000.version = 101\n", PedalDevice.P1000, Cpedal_panel.p1000TitleBar);
+    }
+
+    static void Raise(Control control, string name, EventArgs e)
+    {
+        typeof(Control).GetMethod(name, BindingFlags.NonPublic | BindingFlags.Instance).Invoke(control, new object[] { e });
+    }
+
+    static MouseEventArgs Left()
+    {
+        return new MouseEventArgs(MouseButtons.Left, 1, 5, 5, 0);
+    }
+
+    static Control Find(Control parent, string text)
+    {
+        foreach (Control c in parent.Controls)
+        {
+            if (c.Text == text) return c;
+            Control inner = Find(c, text);
+            if (inner != null) return inner;
+        }
+        return null;
+    }
+
+    /// <summary>Runs action on the UI thread with a timer that acts on the modal dialog it opens.</summary>
+    static void WithDialog(Action action, Action<Form> answer)
+    {
+        TestApp.Ui(() =>
+        {
+            Timer timer = new Timer { Interval = 300 };
+            timer.Tick += (s, e) =>
+            {
+                Form dialog = Application.OpenForms.Cast<Form>().FirstOrDefault(f => f.Modal);
+                if (dialog == null) return;
+                timer.Stop();
+                answer(dialog);
+            };
+            timer.Start();
+            action();
+        });
+    }
+
+    [Fact]
+    public void PluggedModelsShowTheirViewStateVersionAndLivePositions()
+    {
+        PlugP2000();
+        Assert.True(TestApp.Wait(() => Cpedal_panel.throttle.percentagel.Text == "100%" && Cpedal_panel.brake.percentagel.Text == "50%"
+            && center_form.dockB.pedals == Cpedal_panel.@base));
+        TestApp.Ui(() => { center_form.dockA.Device(null, null); center_form.dockB.Pedals(null, null); });
+        TestApp.Ui(() =>
+        {
+            Assert.True(Cpedal_panel.clutch.base1.Visible);
+            Assert.False(Cpedal_panel.handbrake.base1.Visible);
+            Assert.Equal("3626", Find(Cpedal_panel.p2000TitleBar, "3626").Text);
+            Assert.Equal(220, Chome_pedals.home_axis[0].label[3].Width);
+            Assert.Equal(Ct.str[60], Chome_pedals.label[1].Text);
+        });
+
+        PlugP1000();
+        Assert.True(TestApp.Wait(() => Cpedal_panel.clutch.percentagel.Text == "100%"));
+        TestApp.Ui(() =>
+        {
+            Assert.Equal(ConnectState.Disconnected, Cpedal_panel.p2000TitleBar.GetConnectionState());
+            Assert.True(Cpedal_panel.sensor_switch.Visible);
+            // The tab strip switches to the motor cards.
+            TestApp.Press(Find(Cpedal_panel.p1000TitleBar, Ct.str[287]));
+            Assert.True(Cpedal_panel.clutch_cardview.Visible);
+            Assert.False(Cpedal_panel.clutch.base1.Visible);
+            TestApp.Press(Find(Cpedal_panel.p1000TitleBar, Ct.str[286]));
+        });
+
+        Replug("tb1 = 1\ntb1.raw = 4095\ntb1.out = 2048\ntb1.version = 104\n", PedalDevice.TB1, Cpedal_panel.tb1TitleBar);
+        Assert.True(TestApp.Wait(() => Cpedal_panel.handbrake.percentagel.Text == "100%"));
+        TestApp.Ui(() =>
+        {
+            Assert.Equal(PedalDevice.TB1, Cpedal_panel.currentPedalDevice);
+            Assert.True(Cpedal_panel.handbrake.base1.Visible);
+            Assert.Equal("104", Find(Cpedal_panel.tb1TitleBar, "104").Text);
+            Assert.Equal(220, Chome_handbrake.home_axis[0].label[3].Width);
+            Assert.Equal(110, Chome_handbrake.home_axis[0].label[4].Width);
+        });
+    }
+
+    [Fact]
+    public void CalibrationFinishSendsLimitsAndCancelLeavesThem()
+    {
+        Replug("p2000 = 1\np2000.raw = 100,100,100\n", PedalDevice.P2000, Cpedal_panel.p2000TitleBar);
+        byte* data = (byte*)Module1.pedal;
+        Assert.True(TestApp.Wait(() => *(int*)(data + 340) == 100));
+        TestApp.Ui(() =>
+        {
+            TestApp.Press(Cpedal_panel.p2000TitleBar.Controls.OfType<MyLabelAP>().First());
+            TestApp.Press(CcalibrationPedal.startb);
+        });
+        Plug("p2000 = 1\np2000.raw = 3000,100,100\n");
+        Assert.True(TestApp.Wait(() => CcalibrationPedal.l[16].Width > 0));
+        TestApp.Ui(() => TestApp.Press(CcalibrationPedal.finishb));
+        Assert.InRange(*(int*)(data + 412), 2990, 3000);
+        Assert.Contains("p2000 set 241 4 100 0", Log());
+        // The limits come back from the pedal when it reconnects.
+        *(int*)(data + 412) = 0;
+        PlugP2000();
+        Assert.InRange(*(int*)(data + 412), 2990, 3000);
+
+        File.WriteAllText(log, "");
+        TestApp.Ui(() =>
+        {
+            TestApp.Press(Cpedal_panel.p2000TitleBar.Controls.OfType<MyLabelAP>().First());
+            TestApp.Press(CcalibrationPedal.startb);
+            TestApp.Press(CcalibrationPedal.l[2]);
+            Assert.False(CcalibrationPedal.@base.Visible);
+        });
+        Assert.Equal(0, data[514]);
+        Assert.DoesNotContain("241 4", Log());
+
+        // TB1: its start resets the bar and marker itself; finish sends and reads back.
+        Replug("tb1 = 1\ntb1.raw = 500\n", PedalDevice.TB1, Cpedal_panel.tb1TitleBar);
+        Assert.True(TestApp.Wait(() => *(int*)(data + 352) == 500));
+        TestApp.Ui(() =>
+        {
+            TestApp.Press(Cpedal_panel.tb1TitleBar.Controls.OfType<MyLabelAP>().First());
+            TestApp.Press(CalibrationTB1.startb);
+            Assert.Equal(0, CalibrationTB1.l[9].Left);
+        });
+        Plug("tb1 = 1\ntb1.raw = 2500\n");
+        Assert.True(TestApp.Wait(() => CalibrationTB1.l[10].Width > 0));
+        TestApp.Ui(() => TestApp.Press(CalibrationTB1.finishb));
+        Assert.Contains("tb1 set 241 4", Log());
+        Assert.InRange(*(int*)(data + 424), 2490, 2500);
+    }
+
+    [Fact]
+    public void CurvePresetsAndDraggedSlidersReachThePedal()
+    {
+        PlugP2000();
+        byte* data = (byte*)Module1.pedal;
+        TestApp.Ui(() => TestApp.Press(Cpedal_panel.brake.sample2));
+        TestApp.Ui(() => Assert.Equal(270, Cpedal_panel.brake.slider2.Top));
+        // Brake (group 1) point 2 = settings int 6 = image byte 570: 50 % output at 25 % travel.
+        Assert.Equal(50, data[570]);
+        Assert.Contains("p2000 set 241 32", Log());
+
+        TestApp.Ui(() =>
+        {
+            Cpedal_panel.brake.slider1.Left = 30;
+            Raise(Cpedal_panel.brake.slider1, "OnMouseUp", Left());
+            Assert.False(Module1.mouse_click);
+        });
+        // Start dead zone of group 1 = settings int 5 = image byte 554.
+        Assert.Equal(48, data[554]);
+        // Reconnected, the pedal gives back what it was sent.
+        TestApp.Ui(() => Cpedal_panel.brake.slider1.Left = 6);
+        PlugP2000();
+        TestApp.Ui(() => Assert.Equal(30, Cpedal_panel.brake.slider1.Left));
+        TestApp.Ui(() => TestApp.Press(Cpedal_panel.brake.sample1));
+    }
+
+    [Fact]
+    public void BrakeForceAndBrakeSensorReachThePedals()
+    {
+        PlugP2000();
+        TestApp.Ui(() =>
+        {
+            Cforce_setting.l[6].Left = 140;
+            Raise(Cforce_setting.l[6], "OnMouseUp", Left());
+        });
+        Assert.Equal(50, ((byte*)Module1.pedal)[567]);
+
+        PlugP1000();
+        TestApp.Ui(() => TestApp.Press(Find(Cpedal_panel.sensor_switch, Ct.str[294])));
+        Assert.Contains("p1000 set 241 30", Log());
+        Assert.True(TestApp.Wait(() => Cpedal_panel.sensor_switch.GetValue() == 1 && *(int*)((byte*)Module1.pedal + 580) == 1));
+        TestApp.Ui(() => TestApp.Press(Find(Cpedal_panel.sensor_switch, Ct.str[295])));
+        Assert.True(TestApp.Wait(() => *(int*)((byte*)Module1.pedal + 580) == 2));
+        TestApp.Ui(() => TestApp.Press(Find(Cpedal_panel.sensor_switch, Ct.str[293])));
+        Assert.True(TestApp.Wait(() => *(int*)((byte*)Module1.pedal + 584) == 1));
+    }
+
+    [Fact]
+    public void MotorCardsAndLightBarsSendEachChange()
+    {
+        PlugP1000();
+        TestApp.Ui(() =>
+        {
+            Module1.bin = true;
+            TestApp.Press(Cpedal_panel.clutch_cardview.TestButton);
+            EditBox box = Cpedal_panel.brake_cardview.force_value;
+            ((TextBox)typeof(EditBox).GetField("valueTextBox", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(box)).Text = "60";
+            typeof(EditBox).GetMethod("OnTextBoxLostFocus", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(box, new object[] { null, EventArgs.Empty });
+            TestApp.Press(Find(Cpedal_panel.right_light_panel.three_state_switch, Ct.str[306]));
+        });
+        string sent = Log();
+        Assert.Contains("p1000 set 241 49 3 1", sent);
+        Assert.Contains("p1000 set 241 48 2 60 10", sent);
+        // Only the card that changed is sent.
+        Assert.DoesNotContain("p1000 set 241 48 1 ", sent.Substring(sent.IndexOf("241 48 2 60")));
+        Assert.Contains("p1000 set 241 50 1 1 255 0 0 100", sent);
+    }
+
+    [Fact]
+    public void ProfilesSaveAsSaveRevertPickAndDelete()
+    {
+        PlugP2000();
+        string file = Path.Combine(TestApp.Dir, "pedals", "P2000", "T1.inf");
+        File.Delete(file);
+        CpconfigurationA profiles = Cpedal_panel.pconfigurationA;
+        WithDialog(() => TestApp.Press(profiles.save_as), dialog =>
+        {
+            Csave_form.textboxB.Text = "T1";
+            Csave_form.savef = true;
+            dialog.Close();
+        });
+        Assert.True(File.Exists(file));
+        TestApp.Ui(() =>
+        {
+            Assert.Equal("T1", profiles.confgs.itemA.textl.Text);
+            TestApp.Press(Cpedal_panel.throttle.sample4);
+            Raise(profiles.save, "OnMouseUp", Left());
+            TestApp.Press(Cpedal_panel.throttle.sample1);
+            TestApp.Press(profiles.reset);
+            Assert.Equal(158, Cpedal_panel.throttle.slider4.Top);
+            TestApp.Press(profiles.confgs.itemB.First(i => i.@base.Text == "默认设置").@base);
+            Assert.Equal(200, Cpedal_panel.throttle.slider4.Top);
+            Assert.Equal("默认设置", Cpedal_panel.p2000CurrentProfile);
+        });
+        WithDialog(() => TestApp.Press(profiles.confgs.itemB.First(i => i.@base.Text == "T1").buttonl),
+            dialog => TestApp.Press(((Cdelete_form)dialog).confirmb));
+        Assert.False(File.Exists(file));
+
+        PlugP1000();
+        WithDialog(() => TestApp.Press(profiles.PedalPostion), dialog =>
+            Raise((Control)typeof(CPedalPostion).GetField("PedalUp", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(dialog), "OnMouseUp", Left()));
+        Assert.Contains("p1000 set 241 51 0", Log());
+    }
+
+    [Fact]
+    public void PedalsThroughTheBaseShowAxesAndSendMinMax()
+    {
+        Plug("base = 1\nbase.axes = 4095,2048,1024,0,0,0\n");
+        Assert.True(TestApp.Wait(() => Calpha_pedal_panel.E[2].l[4].Text == "4095" && center_form.dockB.pedals == Calpha_pedal_panel.E[0].parent));
+        TestApp.Ui(() =>
+        {
+            Assert.Equal(456, Calpha_pedal_panel.E[2].l[3].Width);
+            Assert.Equal("2048", Calpha_pedal_panel.E[1].l[4].Text);
+            TestApp.Press(Calpha_pedal_panel.E[1].l[1]);
+            TestApp.Press(Calpha_pedal_panel.E[1].l[2]);
+        });
+        Assert.Contains("base set 128 11 7", Log());
+        Assert.Contains("base set 128 11 8", Log());
+    }
+}

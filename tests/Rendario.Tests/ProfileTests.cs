@@ -1,0 +1,180 @@
+using rendario;
+using System;
+using System.IO;
+using System.Linq;
+using System.Threading.Tasks;
+using System.Windows.Forms;
+using Xunit;
+
+// The wheel base's profile bars (device page, home card, game detail) against the stand-in base.
+public class ProfileTests
+{
+    readonly CconfigurationD_local local = Cmotor_panel.configurationD.configurationD_local;
+
+    public ProfileTests()
+    {
+        MotorTests.Connect();
+    }
+
+    static string Folder(string store)
+    {
+        return TestApp.Dir + "/" + store + "/sini/" + new[] { "alpha", "alpha_mini", "alpha_u", "m10" }[Cmotor_panel.motor_type];
+    }
+
+    static void Write(string path, int force, int id)
+    {
+        File.WriteAllText(path, "wheel_angle=540\ntotal_force=" + force + "\nlimit_angel=540\nlocal_id=" + id + "\n");
+    }
+
+    /// <summary>
+    /// Runs a handler that opens a modal dialog, then acts in the dialog once it is open.
+    /// </summary>
+    static void Dialog<T>(Action open, Action<T> act) where T : Form
+    {
+        Task task = Task.Run(() => TestApp.Ui(open));
+        Assert.True(TestApp.Wait(() => Application.OpenForms.OfType<T>().Any(f => f.Visible)));
+        TestApp.Ui(() => act(Application.OpenForms.OfType<T>().First(f => f.Visible)));
+        Assert.True(task.Wait(5000));
+    }
+
+    static ComboLabelA Row(Control box, string name)
+    {
+        return TestApp.Ui(() => box.Controls.OfType<ComboLabelA>().First(r => r.Text == name));
+    }
+
+    [Fact]
+    public void PickingALocalProfileSendsItAndShowsIt()
+    {
+        Write(Folder("local") + "/Rally.sini", -20, 4242);
+        TestApp.Ui(() => { local.confgs.Update(); TestApp.Press(local.confgs.itemA.@base); });
+        Assert.True(TestApp.Ui(() => local.confgs.@base.Visible));
+        TestApp.Ui(() => TestApp.Press(Row(local.confgs.box, "Rally")));
+        Assert.Equal(-20, MotorTests.Kept(1));
+        Assert.Equal(540, MotorTests.Kept(0));
+        Assert.Equal(4242, MotorTests.Kept(38));
+        Assert.True(TestApp.Wait(() => Cmotor_panel.configurationA.total_force.percentage_label.Text == "-20%"
+            && Chome_motor.configurationF_local.confgs.itemA.textl.Text == "Rally"));
+        Assert.Equal("Rally", TestApp.Ui(() => local.confgs.itemA.textl.Text));
+        File.Delete(Folder("local") + "/Rally.sini");
+    }
+
+    [Fact]
+    public void SaveSaveAsRevertDeleteAndImport()
+    {
+        string folder = Folder("local");
+        // Save-as: an empty name is refused by the dialog, then "Mine" is made and selected.
+        Dialog<Csave_form>(() => local.SaveAs(null, null), f =>
+        {
+            Csave_form.textboxB.Text = "";
+            TestApp.Press(f.saveb);
+            Assert.Equal(Ct.str[175], f.inputl.Text);
+            Csave_form.textboxB.Text = "Mine";
+            TestApp.Press(f.saveb);
+        });
+        int id = CconfigurationD_local.ReadSini(folder + "/Mine.sini")[38];
+        Assert.Equal(id, MotorTests.Kept(38));
+        Assert.Equal("Mine", TestApp.Ui(() => local.confgs.itemA.textl.Text));
+
+        // Save to current writes the base's settings into it; revert brings them back.
+        TestApp.Ui(() => { Cmotor_panel.configurationA.total_force.value = 0.6; Cmotor_panel.configurationA.total_force.MouseUp(null, null); });
+        TestApp.Ui(() => local.Save(null, null));
+        Assert.Equal(20, CconfigurationD_local.ReadSini(folder + "/Mine.sini")[1]);
+        TestApp.Ui(() => { Cmotor_panel.configurationA.total_force.value = 0.1; Cmotor_panel.configurationA.total_force.MouseUp(null, null); });
+        Assert.Equal(-80, MotorTests.Kept(1));
+        TestApp.Ui(() => local.Reset(null, null));
+        Assert.Equal(20, MotorTests.Kept(1));
+
+        // The default profile is not written over.
+        string before = File.ReadAllText(folder + "/" + Ct.str[0] + ".sini");
+        TestApp.Ui(() => { local.Select(Ct.str[0]); local.Save(null, null); });
+        Assert.Equal(before, File.ReadAllText(folder + "/" + Ct.str[0] + ".sini"));
+
+        // Import: a file naming no setting is refused with the code's message, a profile is copied in.
+        string bad = Path.Combine(Path.GetTempPath(), "notes.sini");
+        string good = Path.Combine(Path.GetTempPath(), "Imported.sini");
+        File.WriteAllText(bad, "hello\n");
+        Write(good, 10, 77);
+        Dialog<Cupload_form>(() => local.Upload(null, null), f =>
+        {
+            Cupload_form.filename = bad;
+            f.updateb.ForeColor = System.Drawing.Color.Red;
+            TestApp.Press(f.updateb);
+            Assert.Equal(Ct.str[198], f.l3.Text);
+            Cupload_form.filename = good;
+            TestApp.Press(f.updateb);
+        });
+        Assert.True(File.Exists(folder + "/Imported.sini"));
+        Assert.NotNull(Row(local.confgs.box, "Imported"));
+
+        // Delete: the default row asks nothing and stays; "Mine" goes after the confirmation.
+        TestApp.Ui(() => local.Delete(Ct.str[0]));
+        Assert.True(File.Exists(folder + "/" + Ct.str[0] + ".sini"));
+        TestApp.Ui(() => local.Select("Mine"));
+        Dialog<Cdelete_form>(() => TestApp.Press(Row(local.confgs.box, "Mine").Controls[0]), f => TestApp.Press(f.confirmb));
+        Assert.False(File.Exists(folder + "/Mine.sini"));
+        Assert.Equal(Ct.str[0], TestApp.Ui(() => local.confgs.itemA.textl.Text));
+        File.Delete(folder + "/Imported.sini");
+    }
+
+    [Fact]
+    public void CloudBarLoggedOutAndLoggedIn()
+    {
+        CconfigurationD_cloud page = Cmotor_panel.configurationD.configurationD_cloud;
+        TestApp.Ui(() => Cmotor_panel.configurationD.OnCloud(null, null));
+        Assert.True(TestApp.Ui(() => page.base1.Visible && !page.confgs.itemA.@base.Visible));
+
+        // Launched with the user id argument: the bar is logged in and works on cloud\sini.
+        CconfigurationD_cloud cloud = new CconfigurationD_cloud();
+        TestApp.Ui(() =>
+        {
+            MyPanel host = new MyPanel();
+            host.Size = new System.Drawing.Size(900, 700);
+            TestApp.Form.Controls.Add(host);
+            cloud.parent = new MyPanel();
+            host.Controls.Add(cloud.parent);
+            cloud.Set(true, new[] { "rendario://userID=42&lang=zh" });
+            cloud.UpDate(0, Cmotor_panel.motor_type);
+        });
+        Assert.Equal("42", CconfigurationD_cloud.userID);
+        Assert.False(TestApp.Ui(() => cloud.base1.Visible));
+        string folder = Folder("cloud");
+        Write(folder + "/Track.sini", 30, 555);
+        TestApp.Ui(() => { cloud.Refresh(null, null); cloud.Select("Track"); });
+        Assert.Equal(30, MotorTests.Kept(1));
+        Assert.Equal(555, MotorTests.Kept(38));
+        TestApp.Ui(() => { Cmotor_panel.configurationA.total_force.value = 0.25; Cmotor_panel.configurationA.total_force.MouseUp(null, null); cloud.Save(null, null); });
+        Assert.Equal(-50, CconfigurationD_local.ReadSini(folder + "/Track.sini")[1]);
+        Dialog<Cdelete_form>(() => cloud.Delete("Track"), f => TestApp.Press(f.confirmb));
+        Assert.False(File.Exists(folder + "/Track.sini"));
+        Assert.Equal(Ct.str[0], TestApp.Ui(() => cloud.confgs.itemA.textl.Text));
+    }
+
+    [Fact]
+    public void GameBoundProfileShowsAgain()
+    {
+        CconfigurationF bar = Cgame_detail.configurationF;
+        string folder = Folder("local");
+        Write(folder + "/Drift.sini", 40, 9090);
+        TestApp.Ui(() =>
+        {
+            MyPanel host = new MyPanel();
+            host.Size = new System.Drawing.Size(900, 700);
+            TestApp.Form.Controls.Add(host);
+            bar.parent = new MyPanel();
+            bar.parent.Size = new System.Drawing.Size(600, 600);
+            host.Controls.Add(bar.parent);
+            bar.location = new System.Drawing.Point(20, 495);
+            bar.Set();
+            Module1.GAMEID = 31337;
+            bar.Update();
+            TestApp.Press(bar.configurationF_local.confgs.itemA.@base);
+            TestApp.Press(Row(bar.configurationF_local.confgs.box, "Drift"));
+        });
+        Assert.Contains("31337=9090", File.ReadAllLines(TestApp.Dir + "/local/game.ini"));
+        TestApp.Ui(() => { Module1.GAMEID = 31338; bar.Update(); });
+        Assert.Equal(Ct.str[0], TestApp.Ui(() => bar.configurationF_local.confgs.itemA.textl.Text));
+        TestApp.Ui(() => { Module1.GAMEID = 31337; bar.Update(); });
+        Assert.Equal("Drift", TestApp.Ui(() => bar.configurationF_local.confgs.itemA.textl.Text));
+        File.Delete(folder + "/Drift.sini");
+    }
+}

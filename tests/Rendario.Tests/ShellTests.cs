@@ -1,0 +1,321 @@
+using System;
+using System.Collections.Generic;
+using System.Diagnostics;
+using System.Drawing;
+using System.IO;
+using System.Linq;
+using System.Reflection;
+using System.Threading;
+using System.Windows.Forms;
+using Microsoft.Win32;
+using Xunit;
+
+public class ShellTests
+{
+    [Fact]
+    public void Start_ShowsWindowWithBlurAndTitleBar()
+    {
+        center_form f = TestApp.Form;
+        Settings.ReadSettings();
+        Assert.Equal("1.0.0", Settings.items.version);
+        TestApp.Ui(() =>
+        {
+            Assert.True(f.Visible);
+            Assert.NotNull(f.BackgroundImage);
+            Control bar = f.form_panel.Controls[0];
+            Assert.Equal("  SimPro Manager", bar.Text);
+            Assert.Equal(new[] { "close", "mini" }, bar.Controls.Cast<Control>().Select(c => c.Name).ToArray());
+        });
+    }
+
+    [Fact]
+    public void Start_RewritesBadSettingsAndEndsTheOtherInstance()
+    {
+        using (AppCopy app = new AppCopy())
+        {
+            File.WriteAllText(app.SettingsFile, "<SettingItems><version>0.9</version><AppLanguageId>2</AppLanguageId></SettingItems>");
+            Process first = app.Run();
+            Assert.True(Until(() => File.ReadAllText(app.SettingsFile).Contains("<version>1.0.0</version>"), 60000));
+            Assert.Contains("<AppLanguageId>0</AppLanguageId>", File.ReadAllText(app.SettingsFile));
+            Assert.NotNull(app.Window(60000));
+
+            Process second = app.Run();
+            Assert.True(first.WaitForExit(60000));
+            Assert.True(Until(() => app.Xdo("search --name center_form").Trim().Split('\n').Length == 1 && !second.HasExited, 60000));
+        }
+    }
+
+    [Fact]
+    public void Close_WithTrayOff_EndsTheProgram()
+    {
+        using (AppCopy app = new AppCopy())
+        {
+            Process p = app.Run();
+            string window = app.Window(60000);
+            Thread.Sleep(2000);
+            // The close button: title bar at (2,2), button 15 px from its right end, 34x23 at y 4.
+            app.Xdo("mousemove --window " + window + " 1164 17 click 1");
+            Assert.True(p.WaitForExit(30000));
+        }
+    }
+
+    [Fact]
+    public void Close_WithTrayOn_HidesAndTrayDoubleClickRestores()
+    {
+        center_form f = TestApp.Form;
+        Settings.items.AppMinimizeToTray = true;
+        try
+        {
+            TestApp.Ui(() => TestApp.Press(f.form_panel.Controls[0].Controls[0]));
+            Assert.False(TestApp.Ui(() => f.Visible || f.ShowInTaskbar));
+            TestApp.Ui(() => typeof(NotifyIcon).GetMethod("OnDoubleClick", BindingFlags.NonPublic | BindingFlags.Instance)
+                .Invoke(f.notifyicon, new object[] { EventArgs.Empty }));
+            Assert.True(TestApp.Wait(() => f.Visible && f.ShowInTaskbar && f.WindowState == FormWindowState.Normal));
+        }
+        finally
+        {
+            Settings.items.AppMinimizeToTray = false;
+        }
+    }
+
+    [Fact]
+    public void TitleBar_DragMovesWindow()
+    {
+        center_form f = TestApp.Form;
+        Control bar = TestApp.Ui(() => f.form_panel.Controls[0]);
+        Point start = TestApp.Ui(() => f.Location);
+        TestApp.Ui(() =>
+        {
+            Cursor.Position = new Point(start.X + 300, start.Y + 200);
+            TestApp.Press(bar, 40, 10);
+        });
+        // The grab point stays under the cursor, 1 px inset.
+        Assert.True(TestApp.Wait(() => f.Location == new Point(start.X + 300 - 41, start.Y + 200 - 11)));
+        TestApp.Ui(() => TestApp.Release(bar, 40, 10));
+    }
+
+    [Fact]
+    public void Docks_SwitchPagesAndDevicePanels()
+    {
+        center_form f = TestApp.Form;
+        TestApp.Ui(() =>
+        {
+            TestApp.Press(center_form.dockA.l[1]);
+            Assert.True(f.game_panel.Visible && !f.home_panel.Visible && !f.device_panel.Visible && !f.software_panel.Visible);
+            TestApp.Press(center_form.dockA.l[3]);
+            Assert.True(f.software_panel.Visible && !f.game_panel.Visible);
+
+            TestApp.Press(center_form.dockA.l[2]);
+            TestApp.Press(center_form.dockB.pedalsb);
+            Assert.True(Cpedal_panel.@base.Visible && !f.motor_panel.@base.Visible && !f.GT_panel.@base.Visible);
+            TestApp.Press(center_form.dockB.motorb);
+            Assert.True(f.motor_panel.@base.Visible && !Cpedal_panel.@base.Visible);
+
+            // The wheel card's picture opens the device page on the wheel tab.
+            TestApp.Press(center_form.dockA.l[0]);
+            Assert.True(f.home_panel.Visible && !f.device_panel.Visible);
+            TestApp.Press(Chome_wheel.label[3]);
+            Assert.True(f.device_panel.Visible && f.GT_panel.@base.Visible && !f.motor_panel.@base.Visible);
+
+            TestApp.Press(center_form.dockA.l[0]);
+            Assert.Equal("  SimPro Manager", f.form_panel.Controls[0].Text);
+        });
+    }
+
+    [Fact]
+    public void DeviceTab_LightsTakeTheFirstSlots()
+    {
+        TestApp.Ui(() =>
+        {
+            CdockB dock = center_form.dockB;
+            int lit = Module1.device_connected;
+            int left = dock.shifterb.Left;
+            dock.Light(dock.shifterb, true);
+            dock.Light(dock.shifterb, true);
+            Assert.Equal(lit + 1, Module1.device_connected);
+            Assert.Equal(lit * 100 + 40, dock.shifterb.Left);
+            Assert.Single(dock.shifterb.Controls.Cast<Control>());
+            dock.Light(dock.shifterb, false);
+            Assert.Equal(lit, Module1.device_connected);
+            Assert.Empty(dock.shifterb.Controls.Cast<Control>());
+            Assert.Equal(left, dock.shifterb.Left);
+        });
+    }
+
+    [Fact]
+    public void Options_LanguageAutostartAndTrayPersist()
+    {
+        center_form f = TestApp.Form;
+        Csoftware_panel options = f.software_base;
+        string folder = Path.Combine(TestApp.Dir, "pedals", "TB1");
+        string first = TestApp.Ui(() => Ct.language);
+        int id = Array.IndexOf(Csoftware_panel.languages, first);
+        int next = id == 2 ? 3 : 2;
+        string[] table = { "简体中文", "繁體中文", "English", "Español" };
+
+        TestApp.Ui(() => TestApp.Press(options.language_name[next]));
+        Settings.ReadSettings();
+        Assert.Equal(next, Settings.items.AppLanguageId);
+        Assert.True(File.Exists(Path.Combine(folder, Ct.GetDefault(table[next]) + ".inf")));
+        Assert.False(File.Exists(Path.Combine(folder, Ct.GetDefault(first) + ".inf")));
+        // What the next start does: main reads the settings, then Ct.Set.
+        TestApp.Ui(() => Ct.Set());
+        Assert.Equal(Ct.GetDefault(table[next]), Ct.str[0]);
+        TestApp.Ui(() => TestApp.Press(options.language_name[id]));
+        Assert.True(File.Exists(Path.Combine(folder, Ct.GetDefault(first) + ".inf")));
+        Assert.Equal(first, Ct.language);
+
+        RegistryKey run = Registry.LocalMachine.CreateSubKey("Software\\Microsoft\\Windows\\CurrentVersion\\Run");
+        TestApp.Ui(() => TestApp.Click(options.autostartb.switch_button));
+        Settings.ReadSettings();
+        Assert.True(Settings.items.AppAutoStartup);
+        Assert.Equal(Application.ExecutablePath, run.GetValue("rendario.exe"));
+        TestApp.Ui(() => TestApp.Click(options.autostartb.switch_button));
+        Settings.ReadSettings();
+        Assert.False(Settings.items.AppAutoStartup);
+        Assert.Null(run.GetValue("rendario.exe"));
+
+        TestApp.Ui(() => TestApp.Click(options.trayb.switch_button));
+        Settings.ReadSettings();
+        Assert.True(Settings.items.AppMinimizeToTray);
+        TestApp.Ui(() => TestApp.Click(options.trayb.switch_button));
+        Settings.ReadSettings();
+        Assert.False(Settings.items.AppMinimizeToTray);
+    }
+
+    [Fact]
+    public void FirstShow_WithAutostartAndTray_StartsInTrayOnce()
+    {
+        center_form f = TestApp.Form;
+        MethodInfo onShown = typeof(center_form).GetMethod("OnActivated", BindingFlags.NonPublic | BindingFlags.Instance);
+        TestApp.Ui(() =>
+        {
+            Module1.bha = true;
+            Settings.items.AppAutoStartup = true;
+            Settings.items.AppMinimizeToTray = true;
+            try
+            {
+                onShown.Invoke(f, new object[] { f, EventArgs.Empty });
+                Assert.False(f.ShowInTaskbar);
+                Assert.False(Module1.bha);
+                f.ShowInTaskbar = true;
+                onShown.Invoke(f, new object[] { f, EventArgs.Empty });
+                Assert.True(f.ShowInTaskbar);
+            }
+            finally
+            {
+                Settings.items.AppAutoStartup = false;
+                Settings.items.AppMinimizeToTray = false;
+                f.WindowState = FormWindowState.Normal;
+                f.ShowInTaskbar = true;
+            }
+        });
+    }
+
+    [Fact]
+    public void Options_FeedbackDialogOpensAndCloses()
+    {
+        center_form f = TestApp.Form;
+        f.BeginInvoke(new Action(() => TestApp.Press(f.software_base.feedbackb)));
+        Assert.True(TestApp.Wait(() => Application.OpenForms.OfType<Csuggestion_form>().Any(x => x.Visible), 20000));
+        TestApp.Ui(() => TestApp.Press(Application.OpenForms.OfType<Csuggestion_form>().First().saveb));
+        Assert.True(TestApp.Wait(() => !Application.OpenForms.OfType<Csuggestion_form>().Any()));
+        Assert.True(Csuggestion_form.savef);
+    }
+
+    static bool Until(Func<bool> condition, int ms)
+    {
+        Stopwatch watch = Stopwatch.StartNew();
+        while (watch.ElapsedMilliseconds < ms)
+        {
+            try
+            {
+                if (condition())
+                {
+                    return true;
+                }
+            }
+            catch (IOException)
+            {
+            }
+            Thread.Sleep(200);
+        }
+        return false;
+    }
+
+    /// <summary>
+    /// The program beside the tests, as a copy of its own (own exe name, so its single-instance
+    /// kill meets only its own instances, own settings) on a private X display.
+    /// </summary>
+    sealed class AppCopy : IDisposable
+    {
+        public readonly string Dir = Path.Combine(Path.GetTempPath(), "rendario_shelltest_" + Guid.NewGuid().ToString("N").Substring(0, 8));
+        public string SettingsFile { get { return Path.Combine(Dir, "software", "settings.xml"); } }
+        readonly string display;
+        readonly Process xvfb;
+        readonly List<Process> runs = new List<Process>();
+
+        public AppCopy()
+        {
+            Directory.CreateDirectory(Dir);
+            // Folders real, files linked; the exe a real copy (Mono names a process after it).
+            Exec("cp", "-rs \"" + TestApp.Dir + "/.\" \"" + Dir + "/\"");
+            File.Copy(Path.Combine(TestApp.Dir, "rendario.exe"), Path.Combine(Dir, "rendario_shelltest.exe"));
+            Directory.Delete(Path.Combine(Dir, "software"), true);
+            Directory.CreateDirectory(Path.Combine(Dir, "software"));
+            int n = 150 + new Random().Next(100);
+            while (File.Exists("/tmp/.X11-unix/X" + n) || File.Exists("/tmp/.X" + n + "-lock"))
+            {
+                n++;
+            }
+            display = ":" + n;
+            xvfb = Process.Start(new ProcessStartInfo("Xvfb", display + " -screen 0 1280x800x24 -nolisten tcp") { UseShellExecute = false });
+            Until(() => File.Exists("/tmp/.X11-unix/X" + n), 10000);
+        }
+
+        public Process Run()
+        {
+            ProcessStartInfo info = new ProcessStartInfo("mono", "\"" + Path.Combine(Dir, "rendario_shelltest.exe") + "\"") { UseShellExecute = false };
+            info.EnvironmentVariables["DISPLAY"] = display;
+            info.EnvironmentVariables["MONO_IOMAP"] = "all";
+            Process p = Process.Start(info);
+            runs.Add(p);
+            return p;
+        }
+
+        public string Xdo(string args)
+        {
+            ProcessStartInfo info = new ProcessStartInfo("xdotool", args) { UseShellExecute = false, RedirectStandardOutput = true };
+            info.EnvironmentVariables["DISPLAY"] = display;
+            Process p = Process.Start(info);
+            string output = p.StandardOutput.ReadToEnd();
+            p.WaitForExit();
+            return output;
+        }
+
+        public string Window(int ms)
+        {
+            string window = null;
+            Until(() => (window = Xdo("search --name center_form").Trim().Split('\n')[0]) != "", ms);
+            return window == "" ? null : window;
+        }
+
+        static void Exec(string file, string args)
+        {
+            Process.Start(new ProcessStartInfo(file, args) { UseShellExecute = false }).WaitForExit();
+        }
+
+        public void Dispose()
+        {
+            foreach (Process p in runs)
+            {
+                if (!p.HasExited)
+                {
+                    p.Kill();
+                }
+            }
+            xvfb.Kill();
+            Directory.Delete(Dir, true);
+        }
+    }
+}

@@ -1,0 +1,105 @@
+using System;
+using System.IO;
+using Xunit;
+
+// center_form's Ctelemetry against the game stand-in (RENDARIO_GAME_STATE) and the stand-in base,
+// whose log shows what reached the wheel ("wheel rev ...", "wheel leds ...").
+public class TelemetryTests
+{
+    static int stamp;
+    readonly string state = Path.Combine(Path.GetTempPath(), "rendario-device-state.txt");
+    readonly string log = Path.Combine(Path.GetTempPath(), "rendario-device-log.txt");
+    readonly string game = Path.Combine(Path.GetTempPath(), "rendario-game-state.txt");
+
+    public TelemetryTests()
+    {
+        Environment.SetEnvironmentVariable("RENDARIO_DEVICE_STATE", state);
+        Environment.SetEnvironmentVariable("RENDARIO_DEVICE_LOG", log);
+        Environment.SetEnvironmentVariable("RENDARIO_GAME_STATE", game);
+        File.WriteAllText(log, "");
+        File.WriteAllText(state, "base = 1\nbase.wheel = 7\nbase.wheel.model = 2\n");
+        File.SetLastWriteTimeUtc(state, new DateTime(2022, 1, 1).AddSeconds(++stamp));
+        center_form f = TestApp.Form;
+        Assert.True(TestApp.Wait(() => CWheel_panel.AttachedModel() == 1, 10000));
+    }
+
+    void Game(string text)
+    {
+        File.WriteAllText(game, "PlayerCarSLFirstRPM = 5000\nPlayerCarSLBlinkRPM = 7500\n" + text);
+        File.SetLastWriteTimeUtc(game, new DateTime(2022, 1, 1).AddSeconds(++stamp));
+    }
+
+    bool Logged(string text, int ms = 8000)
+    {
+        return TestApp.Wait(() => File.ReadAllText(log).Contains(text), ms);
+    }
+
+    static Cwheel_setting Fx()
+    {
+        Cwheel_setting s = Cwheel_setting.Get("FX");
+        s.light_mode = 2;
+        s.rpm_percent = new[] { 95, 90, 85, 80, 75, 70, 65 };
+        s.rpm_color = new[] { 1, 1, 2, 2, 3, 3, 3 };
+        s.brightness = 50;
+        return s;
+    }
+
+    [Fact]
+    public void RpmLightsTheRevLightsByThresholdsAndFlashesAtTheTop()
+    {
+        Cwheel_setting s = Fx();
+        s.flashing = 0;
+        Game("running = 1\nRPM = 7000\n");
+        Assert.True(Logged("wheel rev 50,3,3,3,2,0,0,0"));
+        s.flashing = 9;
+        Game("running = 1\nRPM = 7500\n");
+        Assert.True(Logged("wheel rev 50,3,3,3,2,2,1,1"));
+        Assert.True(Logged("wheel rev 50,0,0,0,0,0,0,0"));
+    }
+
+    [Fact]
+    public void SignalsLightTheirLedsOnlyWhileTheToggleIsOn()
+    {
+        Cwheel_setting s = Fx();
+        Ccolor_FX c = Cbutton_matrix_FX.color_FX[0];
+        s.colors[0] = 4;
+        s.functions[0] = 0;
+        TestApp.Ui(() =>
+        {
+            TestApp.Press(c.color_panel_A.l[10]);
+            TestApp.Press(c.color_panel_A.l[11]);
+        });
+        Game("running = 1\nRPM = 5000\nBrakeABSactive = 1\n");
+        Assert.True(Logged("wheel leds 4,0,0"));
+        TestApp.Ui(() => TestApp.Press(c.color_panel_A.l[11]));
+        Game("running = 1\nRPM = 5000\nBrakeABSactive = 1\nDRS_Status = 1\n");
+        Assert.True(Logged("wheel leds 0,0,0"));
+    }
+
+    [Fact]
+    public void StoppedGameIsNotConnectedAndNothingMoreIsSent()
+    {
+        Fx();
+        Game("running = 1\nRPM = 6000\n");
+        Assert.True(TestApp.Wait(() => TestApp.Form.tele.connected, 8000));
+        Game("running = 0\n");
+        Assert.True(TestApp.Wait(() => !TestApp.Form.tele.connected, 8000));
+        int sent = TestApp.Form.tele.sent;
+        System.Threading.Thread.Sleep(1500);
+        Assert.Equal(sent, TestApp.Form.tele.sent);
+    }
+
+    [Fact]
+    public void GridRowsFollowTheRowPercentages()
+    {
+        Cwheel_setting s = Cwheel_setting.Load(0, "none");
+        s.flashing = 0;
+        for (int k = 0; k < 9; k++)
+        {
+            s.grid[k * 10 + 9] = k == 0 ? 1 : 0;
+            s.grid[k * 10 + 0] = 2;
+        }
+        Assert.Equal(new byte[] { 50, 1, 0, 0, 0, 0, 0, 0, 0, 0 }, Ctelemetry.Rev(s, 5, 0, 0));
+        Assert.Equal(new byte[] { 50, 2, 2, 2, 2, 2, 2, 2, 2, 2 }, Ctelemetry.Rev(s, 95, 0, 0));
+    }
+}

@@ -1,0 +1,242 @@
+using System;
+using System.IO;
+using System.Linq;
+using System.Reflection;
+using System.Windows.Forms;
+using Xunit;
+
+// The wheel pages as center_form builds them, against the stand-in base (state file) and the
+// wheel settings it logs ("wheel <section> values").
+public class WheelTests
+{
+    static int stamp;
+    readonly string state = Path.Combine(Path.GetTempPath(), "rendario-device-state.txt");
+    readonly string log = Path.Combine(Path.GetTempPath(), "rendario-device-log.txt");
+
+    public WheelTests()
+    {
+        Environment.SetEnvironmentVariable("RENDARIO_DEVICE_STATE", state);
+        Environment.SetEnvironmentVariable("RENDARIO_DEVICE_LOG", log);
+        File.WriteAllText(log, "");
+    }
+
+    // Base plugged with wheel model code (1 GT, 2 FX, 3 FX pro, 4 GTS, 6 Q1) and pressed buttons.
+    void Attach(int model, string extra = "")
+    {
+        File.WriteAllText(state, "base = 1\nbase.wheel = 7\nbase.wheel.model = " + model + "\n" + extra);
+        File.SetLastWriteTimeUtc(state, new DateTime(2021, 1, 1).AddSeconds(++stamp));
+        center_form f = TestApp.Form;
+        Assert.True(TestApp.Wait(() => CWheel_panel.AttachedModel() == model - 1, 10000));
+    }
+
+    bool Logged(string text)
+    {
+        return TestApp.Wait(() => File.ReadAllText(log).Contains(text));
+    }
+
+    [Fact]
+    public void AttachedWheelShowsItsPageAndLightsPressedButtons()
+    {
+        Attach(2, "base.buttons = 3\n");
+        Assert.True(TestApp.Wait(() => (string)Cbutton_matrix_FX.l[2].Tag == "on" && TestApp.Form.FX_panel.GetState() == Ct.str[60]));
+        Assert.Equal("off", TestApp.Ui(() => (string)Cbutton_matrix_FX.l[0].Tag));
+        Assert.Same(TestApp.Form.FX_panel.@base, TestApp.Ui(() => CWheel_panel.Current()));
+        Attach(1);
+        Assert.True(TestApp.Wait(() => TestApp.Form.GT_panel.GetState() == Ct.str[60] && TestApp.Form.FX_panel.GetState() == Ct.str[21]));
+    }
+
+    [Fact]
+    public void ButtonNumbersPickResetFinish()
+    {
+        Attach(1);
+        Cbutton_matrix_GT m = CGT_panel.button_matrix_GT;
+        TestApp.Ui(() =>
+        {
+            TestApp.Form.GT_panel.@base.Show();
+            TestApp.Press(m.set_indexb);
+            Cindex_GT slot = Cbutton_matrix_GT.index_GT[0];
+            Assert.True(slot.confgs.itemAF.@base.Visible && m.finish_indexb.Visible);
+            TestApp.Press(slot.confgs.itemG[5].@base);
+            Assert.Equal("6", slot.confgs.itemAF.textl.Text);
+        });
+        Assert.True(Logged("wheel buttons 6,2,3"));
+        TestApp.Ui(() => TestApp.Press(m.reset_indexb));
+        Assert.True(Logged("wheel buttons 1,2,3"));
+        TestApp.Ui(() =>
+        {
+            TestApp.Press(m.finish_indexb);
+            Assert.False(Cbutton_matrix_GT.index_GT[0].confgs.itemAF.@base.Visible);
+            Assert.True(m.set_indexb.Visible);
+        });
+    }
+
+    [Fact]
+    public void ClutchPaddlesBitePointSyncModesLiveAndCalibration()
+    {
+        Attach(1, "base.wheel.axes = 2048,0,0,0\n");
+        Caxis_input_GT a = CGT_panel.axis_input_GT;
+        TestApp.Ui(() =>
+        {
+            TestApp.Form.GT_panel.@base.Show();
+            int mode = a.clutch_mode;
+            TestApp.Press(Caxis_input_GT.l[12]);
+            Assert.NotEqual(mode, a.clutch_mode);
+            Assert.Equal(a.clutch_mode == 1, Caxis_input_GT.l[1].Visible);
+            TestApp.Press(Caxis_input_GT.l[14]);
+            Assert.True(a.base2.Visible && !a.base1.Visible);
+            TestApp.Press(Caxis_input_GT.l[17]);
+            Assert.True(a.base1.Visible);
+            // Drag the bite-point handle to 30 % of the track.
+            MyLabel handle = Caxis_input_GT.l[18];
+            Cursor.Position = handle.PointToScreen(new System.Drawing.Point(handle.Width / 2, 5));
+            TestApp.Press(handle);
+            Cursor.Position = Caxis_input_GT.l[7].PointToScreen(new System.Drawing.Point(Caxis_input_GT.l[7].Width * 30 / 100 + 1, 5));
+            a.OnMouseMove(handle, null);
+            TestApp.Release(handle);
+            Assert.Equal(30, a.percentage);
+        });
+        Assert.True(Logged(",30,0"));
+        Assert.True(TestApp.Wait(() => Caxis_input_GT.l[6].Width > 100));
+        TestApp.Form.BeginInvoke(new Action(() => TestApp.Press(a.calibrationb)));
+        Assert.True(TestApp.Wait(() => Application.OpenForms.OfType<Cwheel_clutch_form>().Any()));
+        TestApp.Ui(() =>
+        {
+            Cwheel_clutch_form w = Application.OpenForms.OfType<Cwheel_clutch_form>().First();
+            TestApp.Press(w.confirmb);
+            TestApp.Press(w.confirmb);
+        });
+        Assert.True(Logged("wheel calibrate 1"));
+    }
+
+    [Fact]
+    public void LedColourAndFunctionsAndLightConfigurations()
+    {
+        Attach(1);
+        Ccolor_GT c = Cbutton_matrix_GT.color_GT[0];
+        Cwheel_setting gt = Cwheel_setting.Get("GT");
+        int functions = gt.functions[0];
+        TestApp.Ui(() =>
+        {
+            TestApp.Press(c.color_panel_A.l[4]);
+            TestApp.Press(c.color_panel_A.l[9]);
+            Assert.Equal(5, gt.colors[0]);
+            TestApp.Press(c.color_panel_A.l[11]);
+            Assert.Equal(functions ^ Cwheel_setting.ABS, gt.functions[0]);
+        });
+        Assert.True(Logged("wheel colors 5,"));
+        Assert.True(Logged("wheel functions " + gt.functions[0] + ","));
+
+        // A: static colour, RPM colour.
+        Cwheel_setting fx = Cwheel_setting.Get("FX");
+        TestApp.Ui(() =>
+        {
+            Cwheel_setting.current_lights = fx;
+            Clight_confg_form_A f = new Clight_confg_form_A();
+            f.UpdateFeatures();
+            TestApp.Press(Clight_confgA.la[0]);
+            TestApp.Press(Calways_on.item[3].logol);
+            TestApp.Press(Clight_confgA.la[2]);
+            TestApp.Press(Cspeed_lightA.item[2].color_panel_B.l[6]);
+            f.Dispose();
+        });
+        Assert.Equal(2, fx.light_mode);
+        Assert.Equal(3, fx.static_color);
+        Assert.Equal(7, fx.rpm_color[2]);
+        Assert.Contains("\"static_color\": 3", File.ReadAllText(Cwheel_setting.FileOf(1, fx.profile)));
+
+        // B (GT, 9 lights): colour a rectangle, row percentages, clear.
+        TestApp.Ui(() =>
+        {
+            Cwheel_setting.current_lights = gt;
+            Clight_confg_form_B f = new Clight_confg_form_B();
+            f.UpdateFeatures();
+            Ccolor_panel_C p = f.light_confgB.color_panel_C;
+            p.p1 = new System.Drawing.Point(1, 2);
+            p.p2 = new System.Drawing.Point(2, 3);
+            TestApp.Press(p.l[2]);
+            Assert.Equal(3, gt.grid[2 * 10 + 3]);
+            Assert.NotNull(Clight_confgB.colorl[1 * 10 + 2].BackgroundImage);
+            Cpercentage.tex[9].Text = "95";
+            f.light_confgB.percentage.OnConfirm(null, null);
+            Assert.Equal(95, gt.grid_percent[9]);
+            Assert.Equal("95%", Cpercentage.lab[9].Text);
+            TestApp.Press(Clight_confgB.la[1]);
+            Assert.True(gt.grid.All(v => v == 0));
+            f.light_confgB.stop = true;
+            f.Dispose();
+        });
+    }
+
+    [Fact]
+    public void DashScreensAddMoveDelete()
+    {
+        Attach(3);
+        Cwheel_setting s = Cwheel_setting.Get("FX_pro");
+        TestApp.Ui(() =>
+        {
+            s.screens = new[] { 0 };
+            Cscreen_form f = new Cscreen_form();
+            CRdock r = (CRdock)typeof(Cscreen_form).GetField("Rdock", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(f);
+            TestApp.Press(r.item[5].add_pic);
+            Assert.Equal(new[] { 0, 5 }, s.screens);
+            Assert.Equal(2, CLdock.item.Length);
+            DragDropInfo moved = new DragDropInfo { index = 1, page = 5, isMoving = true };
+            CLdock.seperator[0].OnDragDrop(CLdock.seperator[0].seperator,
+                new DragEventArgs(new DataObject(moved), 0, 0, 0, DragDropEffects.Move, DragDropEffects.Move));
+            Assert.Equal(new[] { 5, 0 }, s.screens);
+            TestApp.Press(CLdock.item[0].delete_pic);
+            Assert.Equal(new[] { 0 }, s.screens);
+            f.Dispose();
+        });
+        Assert.True(Logged("wheel screens 0"));
+    }
+
+    [Fact]
+    public void Q1SwitchesToggleAndSend()
+    {
+        Attach(6);
+        CQ1_setting q = CQ1_panel.button_matrix_Q1.Q1_setting;
+        int before = Cwheel_setting.Get("Q1").switches[1];
+        TestApp.Ui(() => TestApp.Press(q.switchl[1]));
+        Assert.Equal(1 - before, Cwheel_setting.Get("Q1").switches[1]);
+        Assert.True(Logged("wheel q1 1," + (1 - before) + ",0"));
+        Assert.True(TestApp.Wait(() => CQ1_panel.GetState() == Ct.str[60]));
+    }
+
+    [Fact]
+    public void ProfilesPickSaveDeleteOnTheHomeCard()
+    {
+        Attach(1);
+        string file = Cwheel_setting.FileOf(0, "Race");
+        File.WriteAllText(file, "{\"bite_point\": 30}");
+        TestApp.Ui(() =>
+        {
+            Chome_wheel.confgs_gt.Update();
+            CitemH row = Chome_wheel.confgs_gt.itemH.First(r => r.@base.Text == "Race");
+            TestApp.Press(row.@base);
+            Assert.Equal("Race", Chome_wheel.confgs_gt.itemA.textl.Text);
+            Assert.Equal(30, CGT_panel.axis_input_GT.percentage);
+            TestApp.Press(Caxis_input_GT.l[12]);
+        });
+        Assert.True(Logged("wheel clutch "));
+        Assert.Contains("\"bite_point\": 30", File.ReadAllText(file));
+        TestApp.Form.BeginInvoke(new Action(() =>
+            TestApp.Press(Chome_wheel.confgs_gt.itemH.First(r => r.@base.Text == "Race").buttonl)));
+        Assert.True(TestApp.Wait(() => Application.OpenForms.OfType<Cdelete_form>().Any()));
+        TestApp.Ui(() => TestApp.Press(Application.OpenForms.OfType<Cdelete_form>().First().confirmb));
+        Assert.True(TestApp.Wait(() => !File.Exists(file) && Chome_wheel.confgs_gt.itemA.textl.Text == Ct.str[0]));
+    }
+
+    [Fact]
+    public void BrokenProfileFileGivesDefaults()
+    {
+        string file = Cwheel_setting.FileOf(3, "Broken");
+        Directory.CreateDirectory(Path.GetDirectoryName(file));
+        File.WriteAllText(file, "{ not json");
+        Cwheel_setting s = Cwheel_setting.Load(3, "Broken");
+        File.Delete(file);
+        Assert.Equal(50, s.bite_point);
+        Assert.Equal(Cwheel_setting.button_count[3], s.buttons.Length);
+        Assert.Equal(Cwheel_setting.led_count[3], s.colors.Length);
+    }
+}

@@ -1,0 +1,110 @@
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using System.Security.Cryptography;
+using System.Text;
+using System.Threading;
+using Newtonsoft.Json.Linq;
+using Xunit;
+using static WebFixture;
+
+/// <summary>WeChat, map and video-API helpers through the example site and the stand-in server.</summary>
+[Collection("web")]
+public class WeChatTests
+{
+    const string School = "SchoolID=a0000000-0000-0000-0000-000000000001&method=", App = "wx0000000000000001";
+    readonly WebFixture web;
+
+    public WeChatTests(WebFixture web)
+    {
+        this.web = web;
+    }
+
+    JToken Call(string methodAndQuery)
+    {
+        return web.Json("site.ajax", School + methodAndQuery)["data"];
+    }
+
+    int Calls(string path)
+    {
+        lock (web.Api.Calls) return web.Api.Calls.TryGetValue(path, out int n) ? n : 0;
+    }
+
+    static string Hex(HashAlgorithm alg, string s)
+    {
+        return string.Concat(alg.ComputeHash(Encoding.UTF8.GetBytes(s)).Select(b => b.ToString("x2")));
+    }
+
+    [Fact]
+    public void AccessToken_IsCachedUntilItExpires_SchoolWithoutAppIdGetsNone()
+    {
+        const string own = "AccessToken&SchoolID=a0000000-0000-0000-0000-000000000003";
+        int before = Calls("/cgi-bin/token");
+        web.Api.Lifetime = 2;
+        string first = (string)web.Data(own);
+        web.Api.Lifetime = 7200;
+        Assert.Equal(first, (string)web.Data(own));
+        Assert.Equal(before + 1, Calls("/cgi-bin/token"));
+        Thread.Sleep(2500);
+        Assert.NotEqual(first, (string)web.Data(own));
+        Assert.Equal(before + 2, Calls("/cgi-bin/token"));
+
+        Assert.Equal("", (string)web.Data("AccessToken&SchoolID=a0000000-0000-0000-0000-000000000002"));
+    }
+
+    [Fact]
+    public void JsSdkSignature_IsTheSha1OfTicketNonceTimeAndUrlWithoutFragment()
+    {
+        JToken d = Call("JsSign&url=" + Enc("http://m.example.com/p?a=1#top"));
+        Assert.Equal("http://m.example.com/p?a=1", (string)d["url"]);
+        Assert.Equal(40, ((string)d["jsapi_ticket"]).Length);
+        string expected = Hex(SHA1.Create(), "jsapi_ticket=" + d["jsapi_ticket"] + "&noncestr=" + d["nonceStr"] + "&timestamp=" + d["timestamp"] + "&url=" + d["url"]);
+        Assert.Equal(expected, (string)d["signature"]);
+        Assert.Equal((string)d["jsapi_ticket"], (string)Call("JsSign&url=x")["jsapi_ticket"]);
+    }
+
+    [Fact]
+    public void FollowerList_PagesWithNextOpenId()
+    {
+        List<string> all = web.Api.Followers(App);
+        JObject first = web.Json("site.ajax", School + "Followers");
+        Assert.Equal(25, (int)first["RecordCount"]);
+        Assert.Equal(all.Take(10), first["data"].Select(t => (string)t));
+        Assert.Equal(all.Skip(10).Take(10), Call("Followers&next=" + all[9]).Select(t => (string)t));
+        Assert.Equal(all.Skip(20), Call("Followers&next=" + all[19]).Select(t => (string)t));
+    }
+
+    [Fact]
+    public void TemplateMessage_FillsTheTemplatesKeywords_ReportsServerErrors()
+    {
+        string touser = web.Api.Followers(App)[0], title = "&title=" + Enc("订单提醒");
+        JToken ok = Call("SendTemplate" + title + "&touser=" + touser + "&first=hi&keyword1=A1&keyword2=B2&remark=R");
+        Assert.Equal("0", (string)ok["errcode"]);
+        JObject sent = web.Api.Sent.Last();
+        Assert.Equal(new[] { "first", "keyword1", "keyword2", "remark" }, ((JObject)sent["data"]).Properties().Select(p => p.Name));
+        Assert.Equal("A1", (string)sent["data"]["keyword1"]["value"]);
+
+        JToken bad = Call("SendTemplate" + title + "&touser=nobody");
+        Assert.Equal(new[] { "40003", "invalid openid" }, new[] { (string)bad["errcode"], (string)bad["errmsg"] });
+        Assert.Equal("-1", (string)Call("SendTemplate&title=" + Enc("无此模板") + "&touser=" + touser)["errcode"]);
+    }
+
+    [Fact]
+    public void Distance_BetweenTwoPoints_FailedCallGivesMinusOne()
+    {
+        int metres = (int)Call("Distance&from=39.984121,116.307844&to=39.902553,116.323971");
+        Assert.InRange(metres, 9000, 9300);
+        Assert.Equal(-1, (int)Call("Distance&from=abc&to=39.902553,116.323971"));
+    }
+
+    [Fact]
+    public void VideoApiUrl_HasTheSortedQueryAndItsHash()
+    {
+        JObject reply = JObject.Parse((string)web.Data("VideoApi&api=" + Enc("https://spark.bokecc.com/api/videos") + "&b=2&a=" + Enc("x y")));
+        Assert.Equal("OK", (string)reply["result"]);
+        string query = (string)reply["query"];
+        Assert.StartsWith("a=X+Y&b=2&userid=YOUR_BOKECC_USERID&time=", query);
+        int at = query.IndexOf("&hash=");
+        Assert.Equal(Hex(MD5.Create(), query.Substring(0, at) + "&salt=YOUR_BOKECC_API_SALT"), query.Substring(at + 6));
+    }
+}
