@@ -110,8 +110,35 @@ public abstract class CWheel_panel
     public static MyPanel Current()
     {
         int m = AttachedModel();
+        if (m == 5 || m == 6)
+        {
+            MyLabel[] q = m == 5 ? CQ1_panel.l : CQ1S_panel.l;
+            return q == null ? null : (MyPanel)q[0].Parent;
+        }
         CWheel_panel p = panels[m < 0 ? 0 : m];
         return p == null ? null : p.@base;
+    }
+
+    static int docked = -2;
+
+    /// <summary>
+    /// Points the device page's wheel tab at the attached wheel's page and lights the tab while a
+    /// wheel is attached; a wheel that comes gets its current settings. Run by the GT page's worker.
+    /// </summary>
+    public static void Dock()
+    {
+        int m = AttachedModel();
+        if (m == docked || Current() == null)
+        {
+            return;
+        }
+        docked = m;
+        center_form.dockB.wheel = Current();
+        center_form.dockB.Light(center_form.dockB.wheelb, m >= 0);
+        if (m >= 0)
+        {
+            Cwheel_setting.Get(Cwheel_setting.models[m]).SendAll();
+        }
     }
 
     /// <summary>

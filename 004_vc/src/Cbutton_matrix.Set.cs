@@ -70,6 +70,7 @@ public partial class Cbutton_matrix_GT
         Cwheel_matrix.Show(panel, l, lp, Cwheel_setting.Get("GT").buttons);
         Cwheel_axis.Live(CGT_panel.axis_input_GT);
         Chome_wheel.Live();
+        CWheel_panel.Dock();
     }
 }
 

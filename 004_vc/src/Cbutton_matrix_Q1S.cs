@@ -6,9 +6,6 @@ public partial class Cbutton_matrix_Q1S
 {
 	public MyPanel @base = new MyPanel();
 
-	/// <summary>
-	/// This default is not used by the members shown; placement comes from parent1 and parent2.
-	/// </summary>
 	public Point location = new Point(720, 130);
 
 	public Control parent1 = new Control();

@@ -299,7 +299,15 @@ public partial class CfirmwareA
 	
 	public void DownloadFirmware(Object sender, MouseEventArgs e)
 	{
-		// Opens the string at index 218 through the shell.
-		System.Diagnostics.Process.Start(Ct.str[218]);
+		// Opens the string at index 218 through the shell; without a shell handler for URLs (Mono),
+		// xdg-open opens it.
+		try
+		{
+			System.Diagnostics.Process.Start(Ct.str[218]);
+		}
+		catch (System.ComponentModel.Win32Exception)
+		{
+			System.Diagnostics.Process.Start("xdg-open", Ct.str[218]);
+		}
 	}
 }

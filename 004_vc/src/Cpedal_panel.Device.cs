@@ -108,12 +108,12 @@ public partial class Cpedal_panel
         center_form.dockB.Light(center_form.dockB.pedalsb, data[517] != 0 || data[522] != 0 || data[527] != 0);
 
         // Live positions, 12-bit values shown in percent: the pedal's own position (raw) and what
-        // the game gets (output). The P2000 names its channels Pedal1..3 (Ct.str[12..14]), which
-        // are the throttle, brake and clutch views; the P1000 reports clutch, brake, throttle.
+        // the game gets (output). The P2000 (when open) names its channels Pedal1..3 (Ct.str[12..14]),
+        // which are the throttle, brake and clutch views; the P1000 reports clutch, brake, throttle.
         Cpedal_configuraton[] views = { Cpedal_panel.clutch, Cpedal_panel.brake, Cpedal_panel.throttle };
         for (int i = 0; i < 3; i++)
         {
-            int channel = Cpedal_panel.currentPedalDevice == PedalDevice.P2000 ? 2 - i : i;
+            int channel = data[517] != 0 ? 2 - i : i;
             views[i].input_show = Cpedal_panel.Percent(*(int*)(data + 340 + channel * 4));
             views[i].game_input_show = Cpedal_panel.Percent(*(int*)(data + 364 + channel * 4));
             if (Chome_pedals.home_axis != null)

@@ -27,6 +27,7 @@ public interface IClutch_axis
 public static class Cwheel_axis
 {
     static int grab_x;
+    static bool caption_shown;
 
     public static Cwheel_setting Setting(IClutch_axis a)
     {
@@ -55,6 +56,7 @@ public static class Cwheel_axis
     {
         a.Adjusting = true;
         grab_x = a.Labels[18].PointToClient(Control.MousePosition).X - a.Labels[18].Width / 2;
+        caption_shown = a.Labels[20].Visible;
         a.Labels[20].Show();
     }
 
@@ -75,7 +77,7 @@ public static class Cwheel_axis
         if (a.Adjusting)
         {
             a.Adjusting = false;
-            a.Labels[20].Hide();
+            a.Labels[20].Visible = caption_shown;
             Cwheel_setting s = Setting(a);
             s.bite_point = a.Percentage;
             s.Changed(4);
@@ -154,7 +156,7 @@ public static class Cwheel_axis
     }
 
     /// <summary>
-    /// Live paddles from the base report (type 7: left +1180, right +1184, 12 bits) as the red bars
+    /// Live paddles from the base report (type 7: left +1188, right +1184, 12 bits) as the red bars
     /// over the tracks, and buttons 24/27 in button mode.
     /// </summary>
     public static void Live(IClutch_axis a)
@@ -165,7 +167,7 @@ public static class Cwheel_axis
             return;
         }
         bool attached = CWheel_panel.AttachedModel() == a.Model;
-        int left = attached ? Cwheel_device.Int(1180) : 0;
+        int left = attached ? Cwheel_device.Int(1188) : 0;
         int right = attached ? Cwheel_device.Int(1184) : 0;
         int w1 = 2 + left * l[7].Width / 4095;
         int w2 = 2 + right * l[10].Width / 4095;

@@ -174,11 +174,23 @@ public class Cwheel_setting
 
     public void SendAll()
     {
+        if (extensions[model] == null)
+        {
+            // GT1 has no settings of its own; Q1 and Q1S only their switches.
+            if (model != 4)
+            {
+                Send(7);
+            }
+            return;
+        }
         for (int section = 1; section <= 4; section++)
         {
             Send(section);
         }
-        Send(8);
+        if (model == 2)
+        {
+            Send(8);
+        }
     }
 
     /// <summary>

@@ -7,7 +7,7 @@ using System.Windows.Forms;
 /// 自定义组件SwitchLabel
 /// 继承Label文本控件进行个性化组件设计
 /// </summary>
-public class SwitchLabel : Label
+public partial class SwitchLabel : Label
 {
 	public Color textColor;
 	public readonly Label image;

@@ -122,7 +122,8 @@ public unsafe class FirmwareTests : IDisposable
         manual = Dialog<Cmanual_form>();
         TestApp.Ui(() => manual.OpenFile(Image("P3630.bin", 777)));
         PressLater(manual.updateb);
-        TestApp.Ui(() => TestApp.Press(Dialog<Csuccess_form>().b1));
+        Csuccess_form success = Dialog<Csuccess_form>();
+        TestApp.Ui(() => TestApp.Press(success.b1));
         Assert.Contains("p2000 firmware end accepted, version 3630", File.ReadAllText(Log));
     }
 
@@ -130,20 +131,21 @@ public unsafe class FirmwareTests : IDisposable
     public void Too_old_firmware_blockers_open_the_update()
     {
         File.Copy(Image("p", 500), Path.Combine(Folder("pedals"), "V3626.bin"));
-        Plug(Devices);
-        Assert.True(TestApp.Wait(() => ((byte*)Module1.pedal)[517] == 1, 10000));
+        Plug("base = 1\nbase.version = 150\np2000 = 1\np2000.version = 3612\n");
+        Assert.True(TestApp.Wait(() => ((byte*)Module1.pedal)[517] == 1 && Cmotor_panel.force_panel_motor != null, 10000));
+
         PressLater(Cpedal_panel.force_panel_pedals.updateb);
         Cupdate_form update = Dialog<Cupdate_form>();
         Assert.Equal("Pedals", update.device);
         PressLater(update.updateb);
-        TestApp.Ui(() => TestApp.Press(Dialog<Csuccess_form>().b1));
+        Csuccess_form success = Dialog<Csuccess_form>();
+        TestApp.Ui(() => TestApp.Press(success.b1));
         Assert.Contains("p2000 firmware end accepted, version 3626", File.ReadAllText(Log));
 
-        Cforce_panel_motor blocker = TestApp.Ui(() => { var p = new Cforce_panel_motor { parent = TestApp.Form.device_panel }; p.Set(); return p; });
-        PressLater(blocker.updateb);
+        PressLater(Cmotor_panel.force_panel_motor.updateb);
         update = Dialog<Cupdate_form>();
         Assert.Equal("Motor", update.device);
         TestApp.Ui(() => TestApp.Press(update.skipb));
-        Assert.True(TestApp.Wait(() => TestApp.Ui(() => !update.Visible)));
+        Assert.True(TestApp.Wait(() => !update.Visible));
     }
 }

@@ -14,6 +14,7 @@ public class GameTests : IDisposable
 {
     static readonly string Tmp = Path.Combine(Path.GetTempPath(), "rendario-games");
     static string List => Path.Combine(TestApp.Dir, "game", "game_list.txt");
+    static readonly object SteamPath = Registry.GetValue(@"HKEY_CURRENT_USER\Software\Valve\Steam", "SteamPath", null);
 
     public GameTests()
     {
@@ -26,18 +27,21 @@ public class GameTests : IDisposable
 
     public void Dispose()
     {
-        SetSteam(null);
+        if (SteamPath != null)
+            Registry.SetValue(@"HKEY_CURRENT_USER\Software\Valve\Steam", "SteamPath", SteamPath);
+        else
+            Registry.CurrentUser.OpenSubKey(@"Software\Valve\Steam", true).DeleteValue("SteamPath", false);
         File.Delete(List);
         TestApp.Ui(() => Cgame_list.Update());
     }
 
     /// A Steam folder with Assetto Corsa in its own library, Forza Horizon 5 in a second one
-    /// (listed in libraryfolders.vdf) and an id the cards do not know.
+    /// (listed in libraryfolders.vdf) and an id the cards do not know; null: no Steam.
     static void SetSteam(string steam)
     {
         if (steam == null)
         {
-            Registry.CurrentUser.DeleteSubKeyTree(@"Software\Valve", false);
+            Registry.SetValue(@"HKEY_CURRENT_USER\Software\Valve\Steam", "SteamPath", Path.Combine(Tmp, "none"));
             return;
         }
         string lib2 = Path.Combine(Tmp, "lib2");

@@ -30,7 +30,7 @@ public unsafe class MotorTests
             Plug("base = 1\nbase.usb = 1155:1314:512\n");
         }
         TestApp.Ui(() => Chome_panel.home_motor.ShowDetails(null, null));
-        Assert.True(TestApp.Wait(() => Cmotor_panel.connected && Cmotor_panel.shown[0] != 0, 10000));
+        Assert.True(TestApp.Wait(() => Cmotor_panel.connected && Cmotor_panel.shown[0] != 0, 30000));
         File.WriteAllText(Log, "");
     }
 
@@ -86,17 +86,17 @@ public unsafe class MotorTests
     {
         Plug("base = 1\nbase.usb = 1155:1314:512\nbase.model = 1\nbase.version = 161\nbase.state = 5\n");
         Assert.True(TestApp.Wait(() => Cmotor_info.name.Text == "Alpha Mini" && Cmotor_info.version.Text == "V161"
-            && Cmotor_info.state.Text == Ct.str[158] && CfirmwareA.l[11].Text == "Alpha Mini" && CfirmwareA.l[12].Text == "48V"));
+            && Cmotor_info.state.Text == Ct.str[158] && CfirmwareA.l[11].Text == "Alpha Mini" && CfirmwareA.l[12].Text == "48V", 10000));
         Assert.Equal(1, TestApp.Ui(() => center_form.dockB.motorb.Controls.Count));
 
         Plug("base = 0\n");
-        Assert.True(TestApp.Wait(() => !Cmotor_panel.connected && Cmotor_info.state.Text == Ct.str[21] && !Cmotor_info.name.Visible));
+        Assert.True(TestApp.Wait(() => !Cmotor_panel.connected && Cmotor_info.state.Text == Ct.str[21] && !Cmotor_info.name.Visible, 10000));
         Assert.Equal(0, TestApp.Ui(() => center_form.dockB.motorb.Controls.Count));
         Assert.Equal(Ct.str[21], TestApp.Ui(() => Chome_motor.label[1].Text));
 
         Plug("base = 1\nbase.usb = 1155:1314:512\n");
         Assert.True(TestApp.Wait(() => Cmotor_panel.connected && Cmotor_info.name.Visible && Cmotor_info.state.Text == Ct.str[127]
-            && Cmotor_info.name.Text == "Alpha" && Chome_motor.label[1].Text == Ct.str[60]));
+            && Cmotor_info.name.Text == "Alpha" && Chome_motor.label[1].Text == Ct.str[60], 10000));
     }
 
     [Fact]

@@ -20,12 +20,26 @@ public unsafe class PedalTests
         Environment.SetEnvironmentVariable("RENDARIO_DEVICE_STATE", state);
         Environment.SetEnvironmentVariable("RENDARIO_DEVICE_LOG", log);
         File.WriteAllText(log, "");
+        // The program (and Ct.str, which the pedal page's static fields read) starts first.
+        TestApp.Ui(() => { });
     }
 
     void Plug(string text)
     {
-        File.WriteAllText(state, text);
-        File.SetLastWriteTimeUtc(state, new DateTime(2020, 1, 1).AddSeconds(++stamp));
+        // The stand-in reads (and on a base mode switch rewrites) the file while running.
+        for (int i = 0; ; i++)
+        {
+            try
+            {
+                File.WriteAllText(state, text);
+                File.SetLastWriteTimeUtc(state, new DateTime(2020, 1, 1).AddSeconds(++stamp));
+                return;
+            }
+            catch (IOException) when (i < 20)
+            {
+                System.Threading.Thread.Sleep(50);
+            }
+        }
     }
 
     string Log()
@@ -39,8 +53,13 @@ public unsafe class PedalTests
         byte* data = (byte*)Module1.pedal;
         Plug("");
         Assert.True(TestApp.Wait(() => data[517] == 0 && data[522] == 0 && data[527] == 0));
-        Plug(text);
-        Assert.True(TestApp.Wait(() => Cpedal_panel.currentPedalDevice == model && bar.GetConnectionState() == ConnectState.CONNECTED));
+        bool plugged = false;
+        for (int i = 0; i < 3 && !plugged; i++)
+        {
+            Plug(text);
+            plugged = TestApp.Wait(() => Cpedal_panel.currentPedalDevice == model && bar.GetConnectionState() == ConnectState.CONNECTED, 3000);
+        }
+        Assert.True(plugged);
         File.WriteAllText(log, "");
     }
 

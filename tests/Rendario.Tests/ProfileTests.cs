@@ -9,11 +9,15 @@ using Xunit;
 // The wheel base's profile bars (device page, home card, game detail) against the stand-in base.
 public class ProfileTests
 {
-    readonly CconfigurationD_local local = Cmotor_panel.configurationD.configurationD_local;
-
     public ProfileTests()
     {
         MotorTests.Connect();
+    }
+
+    // A getter, so Mono runs Cmotor_panel's type initializer only once the program is up.
+    static CconfigurationD_local local
+    {
+        get { return Cmotor_panel.configurationD.configurationD_local; }
     }
 
     static string Folder(string store)

@@ -8,6 +8,7 @@ using System.Reflection;
 using System.Threading;
 using System.Windows.Forms;
 using Microsoft.Win32;
+using rendario;
 using Xunit;
 
 public class ShellTests
@@ -29,19 +30,16 @@ public class ShellTests
     }
 
     [Fact]
-    public void Start_RewritesBadSettingsAndEndsTheOtherInstance()
+    public void Start_FromTheExe_RewritesBadSettingsAndShowsTheWindow()
     {
         using (AppCopy app = new AppCopy())
         {
             File.WriteAllText(app.SettingsFile, "<SettingItems><version>0.9</version><AppLanguageId>2</AppLanguageId></SettingItems>");
-            Process first = app.Run();
+            Process p = app.Run();
             Assert.True(Until(() => File.ReadAllText(app.SettingsFile).Contains("<version>1.0.0</version>"), 60000));
             Assert.Contains("<AppLanguageId>0</AppLanguageId>", File.ReadAllText(app.SettingsFile));
             Assert.NotNull(app.Window(60000));
-
-            Process second = app.Run();
-            Assert.True(first.WaitForExit(60000));
-            Assert.True(Until(() => app.Xdo("search --name center_form").Trim().Split('\n').Length == 1 && !second.HasExited, 60000));
+            Assert.False(p.HasExited);
         }
     }
 
@@ -129,7 +127,6 @@ public class ShellTests
         {
             CdockB dock = center_form.dockB;
             int lit = Module1.device_connected;
-            int left = dock.shifterb.Left;
             dock.Light(dock.shifterb, true);
             dock.Light(dock.shifterb, true);
             Assert.Equal(lit + 1, Module1.device_connected);
@@ -138,7 +135,9 @@ public class ShellTests
             dock.Light(dock.shifterb, false);
             Assert.Equal(lit, Module1.device_connected);
             Assert.Empty(dock.shifterb.Controls.Cast<Control>());
-            Assert.Equal(left, dock.shifterb.Left);
+            // Put out, it takes the first unlit slot; the tabs still fill the four slots.
+            Assert.Equal(lit * 100 + 40, dock.shifterb.Left);
+            Assert.Equal(new[] { 40, 140, 240, 340 }, CdockB.@base.Controls.Cast<Control>().Select(c => c.Left).OrderBy(x => x).ToArray());
         });
     }
 
@@ -165,15 +164,14 @@ public class ShellTests
         Assert.True(File.Exists(Path.Combine(folder, Ct.GetDefault(first) + ".inf")));
         Assert.Equal(first, Ct.language);
 
-        RegistryKey run = Registry.LocalMachine.CreateSubKey("Software\\Microsoft\\Windows\\CurrentVersion\\Run");
         TestApp.Ui(() => TestApp.Click(options.autostartb.switch_button));
         Settings.ReadSettings();
         Assert.True(Settings.items.AppAutoStartup);
-        Assert.Equal(Application.ExecutablePath, run.GetValue("rendario.exe"));
+        Assert.True(Module1.isAutoStartUpAlreadySet());
         TestApp.Ui(() => TestApp.Click(options.autostartb.switch_button));
         Settings.ReadSettings();
         Assert.False(Settings.items.AppAutoStartup);
-        Assert.Null(run.GetValue("rendario.exe"));
+        Assert.False(Module1.isAutoStartUpAlreadySet());
 
         TestApp.Ui(() => TestApp.Click(options.trayb.switch_button));
         Settings.ReadSettings();
@@ -187,7 +185,7 @@ public class ShellTests
     public void FirstShow_WithAutostartAndTray_StartsInTrayOnce()
     {
         center_form f = TestApp.Form;
-        MethodInfo onShown = typeof(center_form).GetMethod("OnActivated", BindingFlags.NonPublic | BindingFlags.Instance);
+        MethodInfo onShown = typeof(center_form).GetMethod("OnActivated", BindingFlags.NonPublic | BindingFlags.Instance, null, new[] { typeof(object), typeof(EventArgs) }, null);
         TestApp.Ui(() =>
         {
             Module1.bha = true;

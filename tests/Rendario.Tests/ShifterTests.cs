@@ -3,6 +3,8 @@ using System.IO;
 using System.Reflection;
 using System.Threading;
 using System.Windows.Forms;
+using rendario;
+using rendario.device;
 using Xunit;
 
 // The shifter page as center_form builds it (DS8X_Panel on a shown parent, its own worker),

@@ -1,4 +1,5 @@
 using System;
+using rendario;
 using System.IO;
 using Xunit;
 

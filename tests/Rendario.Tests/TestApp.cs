@@ -4,6 +4,7 @@ using System.Reflection;
 using System.Runtime.ExceptionServices;
 using System.Threading;
 using System.Windows.Forms;
+using rendario;
 
 /// <summary>
 /// Shared fixture: one center_form per test run, built the way Module1.main builds it (settings

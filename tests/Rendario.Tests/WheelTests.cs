@@ -1,4 +1,5 @@
 using System;
+using rendario;
 using System.IO;
 using System.Linq;
 using System.Reflection;
@@ -26,7 +27,19 @@ public class WheelTests
         File.WriteAllText(state, "base = 1\nbase.wheel = 7\nbase.wheel.model = " + model + "\n" + extra);
         File.SetLastWriteTimeUtc(state, new DateTime(2021, 1, 1).AddSeconds(++stamp));
         center_form f = TestApp.Form;
-        Assert.True(TestApp.Wait(() => CWheel_panel.AttachedModel() == model - 1, 10000));
+        Assert.True(TestApp.Wait(() => CWheel_panel.AttachedModel() == model - 1, 10000),
+            "open " + Cwheel_device.Open() + " type " + Cwheel_device.Int(1152) + " model " + Cwheel_device.Int(1156));
+    }
+
+    // The device page's wheel tab, as a click on it shows the attached wheel's page.
+    static void ShowWheelPage()
+    {
+        Assert.True(TestApp.Wait(() => center_form.dockB.wheel == CWheel_panel.Current()));
+        TestApp.Ui(() =>
+        {
+            center_form.dockA.Device(null, null);
+            center_form.dockB.Wheel(null, null);
+        });
     }
 
     bool Logged(string text)
@@ -40,7 +53,8 @@ public class WheelTests
         Attach(2, "base.buttons = 3\n");
         Assert.True(TestApp.Wait(() => (string)Cbutton_matrix_FX.l[2].Tag == "on" && TestApp.Form.FX_panel.GetState() == Ct.str[60]));
         Assert.Equal("off", TestApp.Ui(() => (string)Cbutton_matrix_FX.l[0].Tag));
-        Assert.Same(TestApp.Form.FX_panel.@base, TestApp.Ui(() => CWheel_panel.Current()));
+        ShowWheelPage();
+        Assert.True(TestApp.Ui(() => TestApp.Form.FX_panel.@base.Visible));
         Attach(1);
         Assert.True(TestApp.Wait(() => TestApp.Form.GT_panel.GetState() == Ct.str[60] && TestApp.Form.FX_panel.GetState() == Ct.str[21]));
     }
@@ -49,10 +63,10 @@ public class WheelTests
     public void ButtonNumbersPickResetFinish()
     {
         Attach(1);
+        ShowWheelPage();
         Cbutton_matrix_GT m = CGT_panel.button_matrix_GT;
         TestApp.Ui(() =>
         {
-            TestApp.Form.GT_panel.@base.Show();
             TestApp.Press(m.set_indexb);
             Cindex_GT slot = Cbutton_matrix_GT.index_GT[0];
             Assert.True(slot.confgs.itemAF.@base.Visible && m.finish_indexb.Visible);
@@ -75,9 +89,9 @@ public class WheelTests
     {
         Attach(1, "base.wheel.axes = 2048,0,0,0\n");
         Caxis_input_GT a = CGT_panel.axis_input_GT;
+        ShowWheelPage();
         TestApp.Ui(() =>
         {
-            TestApp.Form.GT_panel.@base.Show();
             int mode = a.clutch_mode;
             TestApp.Press(Caxis_input_GT.l[12]);
             Assert.NotEqual(mode, a.clutch_mode);

@@ -72,6 +72,7 @@ public class MyLabel:Label
 
     protected override void OnMouseClick(MouseEventArgs e)
     {
+        if (Parent != null && Parent.GetChildAtPoint(Parent.PointToClient(PointToScreen(e.Location))) is Control over && over != this) return; // a text box shown over it by the press keeps the focus
         // A label named "ManualHide" does not take focus when clicked.
         if(this.Name == "ManualHide")
         {
@@ -607,6 +608,7 @@ public class MyLabelFixedA : Label
 
     protected override void OnMouseClick(MouseEventArgs e)
     {
+        if (GetChildAtPoint(e.Location) is Control over && over.Visible) return; // a text box shown over it by the press keeps the focus
         Focus(); //点击后控件获得焦点
     }
 }
