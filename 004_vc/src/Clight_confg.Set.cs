@@ -51,6 +51,8 @@ public static class Cwheel_lights
         {
             Cpercentage.lab[i].Text = Convert.ToString(s.grid_percent[i]) + "%";
             Cpercentage.lab[i].Left = percentage.@base.Width - Cpercentage.lab[i].Width;
+            // Confirming the form takes the boxes, so they hold the kept values too.
+            Cpercentage.tex[i].Text = Convert.ToString(s.grid_percent[i]);
         }
         flashingB.flashingB = s.flashing;
         CflashingB.l[3].Top = FlashingTop(s.flashing, 321);

@@ -168,9 +168,19 @@ public partial class Cmotor_panel
         if (profile)
         {
             configurationD.configurationD_local.UpDate(cfg[38], motor_type);
-            configurationD.configurationD_cloud.UpDate(cfg[38], motor_type);
             Chome_motor.configurationF_local.UpDate(cfg[38], motor_type);
-            Chome_motor.configurationF_cloud.UpDate(cfg[38], motor_type);
+            // The cloud bars' UpDate also shows them, which would cover the local tab: after a
+            // connect they are shown, afterwards only the selected name follows the base.
+            if (opened)
+            {
+                configurationD.configurationD_cloud.UpDate(cfg[38], motor_type);
+                Chome_motor.configurationF_cloud.UpDate(cfg[38], motor_type);
+            }
+            else
+            {
+                configurationD.configurationD_cloud.confgs.GetID(motor_type, cfg[38]);
+                Chome_motor.configurationF_cloud.confgs.GetID(motor_type, cfg[38]);
+            }
         }
         Chome_panel.home_motor.Update();
     }

@@ -63,7 +63,7 @@ public class Cupdate_form : System.Windows.Forms.Form
         skipb.Text = Ct.str[193];
         skipb.ForeColor = Color.FromArgb(56, 255, 255, 255);
         skipb.Size = new Size(112, 30);
-        skipb.Location = new Point(75, 210);
+        skipb.Location = new Point(15, 210);
         skipb.Set();
         skipb.MouseDown += OnCancel;
 
@@ -72,7 +72,7 @@ public class Cupdate_form : System.Windows.Forms.Form
         updateb.ForeColor = Color.Red;
         updateb.Image = new Bitmap(Application.StartupPath + "/images/forms/update_icon.png");
         updateb.Set();
-        updateb.Location = new Point(230, 208);
+        updateb.Location = new Point(this.Width - 15 - updateb.Width, 208);
         updateb.MouseDown += OnUpdate;
         updateb.l.MouseDown += OnUpdate;
 

@@ -65,11 +65,15 @@ public class Cwheel_setting
     public static Cwheel_setting Get(string name)
     {
         int m = ModelIndex(name);
-        if (loaded[m] == null)
+        // The UI and the telemetry thread both ask.
+        lock (loaded)
         {
-            loaded[m] = Load(m, Ct.str[0]);
+            if (loaded[m] == null)
+            {
+                loaded[m] = Load(m, Ct.str[0]);
+            }
+            return loaded[m];
         }
-        return loaded[m];
     }
 
     public static string Folder(int m)

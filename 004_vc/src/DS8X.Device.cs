@@ -130,9 +130,14 @@ public partial class DS8X_Panel
             }
             if (shifter->report[0] != 1) continue;
             byte[] report = new byte[9];
-            for (int i = 0; i < 9; i++) report[i] = shifter->report[i];
+            bool same = last != null;
+            for (int i = 0; i < 9; i++)
+            {
+                report[i] = shifter->report[i];
+                same = same && report[i] == last[i];
+            }
             count++;
-            if (last == null || count >= 50 || !((System.Collections.IStructuralEquatable)report).Equals(last, System.Collections.StructuralComparisons.StructuralEqualityComparer))
+            if (!same || count >= 50)
             {
                 update_worker.ReportProgress(1, report);
                 last = report;

@@ -1,5 +1,6 @@
 using System;
 using System.Drawing;
+using System.Threading;
 using System.Windows.Forms;
 
 public partial class center_form
@@ -93,6 +94,20 @@ public partial class center_form
         firmwareB.Set();
         Cpedal_panel.setting.MouseDown += ShowFirmwareB;
 
+        dockA.parent = form_panel;
+        dockA.home = home_panel;
+        dockA.game = game_panel;
+        dockA.device = device_panel;
+        dockA.software = software_panel;
+        dockA.Set();
+
+        dockB.parent = device_panel;
+        dockB.motor = motor_panel.@base;
+        dockB.pedals = Cpedal_panel.@base;
+        dockB.wheel = CWheel_panel.Current();
+        dockB.shifter = Ds8x_panel.@base;
+        dockB.Set();
+
         calibration = new CcalibrationPedal();
         calibration.parent = form_panel;
         calibration.Set();
@@ -108,20 +123,6 @@ public partial class center_form
         calibrationTB1.Set();
         CalibrationTB1.@base.Hide();
 
-        dockA.parent = form_panel;
-        dockA.home = home_panel;
-        dockA.game = game_panel;
-        dockA.device = device_panel;
-        dockA.software = software_panel;
-        dockA.Set();
-
-        dockB.parent = device_panel;
-        dockB.motor = motor_panel.@base;
-        dockB.pedals = Cpedal_panel.@base;
-        dockB.wheel = GT_panel.@base;
-        dockB.shifter = Ds8x_panel.@base;
-        dockB.Set();
-
         titlebar = new MainFormTitleBar();
         titlebar.Initalize(form_panel);
         // close and mini are the title bar's first two controls.
@@ -131,22 +132,42 @@ public partial class center_form
         dockB.Motor(null, null);
         dockA.Home(null, null);
 
+        download_info_thread = new Thread(download_info_ts = DownloadInfo);
+        download_info_thread.IsBackground = true;
+        download_info_thread.Start();
         onTimerTip();
+
+        tele = new Ctelemetry();
+        tele.Start();
     }
 
     /// <summary>
-    /// Every 5 seconds (onTimerTip, on a pool thread): a status someone set is shown once as a
-    /// balloon. 1 new base firmware, 2 new software, 3 the firmware must be updated.
+    /// Waits until the wheel base has reported its firmware version, then looks once for a newer
+    /// firmware file beside the program; a newer one is announced by the tip timer.
+    /// </summary>
+    private void DownloadInfo()
+    {
+        while (Cupdate_form.CurrentVersion("Motor") == 0)
+        {
+            Thread.Sleep(1000);
+        }
+        if (Cupdate_form.LatestVersion("Motor") > Cupdate_form.CurrentVersion("Motor"))
+        {
+            TipShowStatus = 1;
+        }
+    }
+
+    /// <summary>
+    /// Every 5 seconds (onTimerTip, on a pool thread): a set TipShowStatus is shown once as a
+    /// balloon; 1 is a newer base firmware.
     /// </summary>
     private void onShowTip(object sender, System.Timers.ElapsedEventArgs e)
     {
-        int status = TipShowStatus;
-        if (status == 0 || !IsHandleCreated)
+        if (TipShowStatus == 0 || !IsHandleCreated)
         {
             return;
         }
         TipShowStatus = 0;
-        string[] tip = { "", Ct.str[268], Ct.str[269], Ct.str[270] };
-        BeginInvoke(new Action(() => onMeumTip(tip[status], "")));
+        BeginInvoke(new Action(() => onMeumTip(Ct.str[268], "")));
     }
 }

@@ -171,7 +171,14 @@ internal static unsafe partial class Module1
         {
             try
             {
-                foreach (string line in File.ReadAllLines(path))
+                // Shared read, so a test or an editor can rewrite the file meanwhile.
+                List<string> lines = new List<string>();
+                using (StreamReader reader = new StreamReader(new FileStream(path, FileMode.Open, FileAccess.Read, FileShare.ReadWrite | FileShare.Delete)))
+                {
+                    string next;
+                    while ((next = reader.ReadLine()) != null) lines.Add(next);
+                }
+                foreach (string line in lines)
                 {
                     string text = line;
                     int hash = text.IndexOf('#');
@@ -201,7 +208,10 @@ internal static unsafe partial class Module1
         {
             try
             {
-                File.AppendAllText(path, DateTime.Now.ToString("HH:mm:ss.fff") + " " + line + Environment.NewLine);
+                using (StreamWriter writer = new StreamWriter(new FileStream(path, FileMode.Append, FileAccess.Write, FileShare.ReadWrite | FileShare.Delete)))
+                {
+                    writer.WriteLine(DateTime.Now.ToString("HH:mm:ss.fff") + " " + line);
+                }
             }
             catch (IOException)
             {

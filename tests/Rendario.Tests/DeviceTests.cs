@@ -1,5 +1,7 @@
 using System;
 using System.IO;
+using System.Runtime.InteropServices;
+using System.Threading;
 using Xunit;
 
 // Drives Module1's own device functions as the panel workers do, against the device stand-in
@@ -14,13 +16,30 @@ public unsafe class DeviceTests
     {
         Environment.SetEnvironmentVariable("RENDARIO_DEVICE_STATE", state);
         Environment.SetEnvironmentVariable("RENDARIO_DEVICE_LOG", log);
-        File.WriteAllText(log, "");
+        new FileStream(log, FileMode.Create, FileAccess.Write, FileShare.ReadWrite).Dispose();
     }
 
     void Plug(string text)
     {
-        File.WriteAllText(state, text);
+        for (int i = 0; ; i++)
+        {
+            try
+            {
+                File.WriteAllText(state, text);
+                break;
+            }
+            catch (IOException) when (i < 20)
+            {
+                Thread.Sleep(50);
+            }
+        }
         File.SetLastWriteTimeUtc(state, new DateTime(2020, 1, 1).AddSeconds(++stamp));
+    }
+
+    // Blocks of their own, so workers of other tests running on Module1.motor/pedal don't interfere.
+    static byte* Block(int size)
+    {
+        return Clear((void*)Marshal.AllocHGlobal(size), size);
     }
 
     static byte* Clear(void* block, int size)
@@ -37,11 +56,20 @@ public unsafe class DeviceTests
         return labels;
     }
 
+    // The stand-in appends to the log from other threads: read it shared.
+    string Log()
+    {
+        using (StreamReader reader = new StreamReader(new FileStream(log, FileMode.Open, FileAccess.Read, FileShare.ReadWrite)))
+        {
+            return reader.ReadToEnd();
+        }
+    }
+
     [Fact]
     public void BaseOpensReadsWritesStoresAndReconnects()
     {
-        CMotor* motor = Module1.motor;
-        byte* m = Clear(motor, sizeof(CMotor));
+        byte* m = Block(sizeof(CMotor));
+        CMotor* motor = (CMotor*)m;
         Plug("base = 1\nbase.angle = 40000\nbase.buttons = 2\nbase.wheel = 7\nbase.wheel.model = 5\n");
         Module1.StartRead(motor);
         Assert.Equal(1, m[4217]);
@@ -61,7 +89,7 @@ public unsafe class DeviceTests
         Assert.Equal(1080, *(int*)(m + 1204));
         Assert.Equal(-50, *(int*)(m + 1208));
         Module1.StoreEEPROM(motor);
-        Assert.Contains("base set 128 8 2", File.ReadAllText(log));
+        Assert.Contains("base set 128 8 2", Log());
 
         Plug("base = 0\n");
         Module1.StartRead(motor);
@@ -85,8 +113,8 @@ public unsafe class DeviceTests
     [Fact]
     public void BaseFilterPagesComeBack()
     {
-        CMotor* motor = Module1.motor;
-        byte* m = Clear(motor, sizeof(CMotor));
+        byte* m = Block(sizeof(CMotor));
+        CMotor* motor = (CMotor*)m;
         Plug("base = 1\n");
         Module1.StartRead(motor);
         Module1.EQ_Filter(motor);
@@ -99,14 +127,14 @@ public unsafe class DeviceTests
         Assert.Equal(77, *(int*)(m + 1516 + 39 * 4));
         Assert.Equal(1, *(int*)(m + 2396 + 10 * 4));
         Assert.Equal(9, *(int*)(m + 4188));
-        Assert.Contains("base set 128 13", File.ReadAllText(log));
+        Assert.Contains("base set 128 13", Log());
     }
 
     [Fact]
     public void P2000OpensOnlyWithSupportedFirmwareAndReads()
     {
-        CPedal* pedal = Module1.pedal;
-        byte* p = Clear(pedal, sizeof(CPedal));
+        byte* p = Block(sizeof(CPedal));
+        CPedal* pedal = (CPedal*)p;
         Plug("p2000 = 1\np2000.version = 3500\n");
         Module1.ReadPedal(pedal);
         Assert.Equal(0, p[517]);
@@ -123,8 +151,8 @@ public unsafe class DeviceTests
     [Fact]
     public void P1000BrakeChannelsSensorAndCalibration()
     {
-        CPedal* pedal = Module1.pedal;
-        byte* p = Clear(pedal, sizeof(CPedal));
+        byte* p = Block(sizeof(CPedal));
+        CPedal* pedal = (CPedal*)p;
         CalibrationP1000.l = Labels(20);
         Plug("p1000 = 1\np1000.raw = 100,200,300,400\n");
         Module1.ReadPedalP1000(pedal);
@@ -147,7 +175,7 @@ public unsafe class DeviceTests
         Assert.InRange(limit, 2990, 3000);
         Module1.EndCalibrationP1000(pedal);
         Assert.Equal(0, p[519]);
-        Assert.Contains("p1000 set 241 29", File.ReadAllText(log));
+        Assert.Contains("p1000 set 241 29", Log());
 
         // Unplug, replug: the stored limits come back on open.
         Plug("p1000 = 0\n");
@@ -165,8 +193,8 @@ public unsafe class DeviceTests
     [Fact]
     public void Tb1ReadsAndCalibrates()
     {
-        CPedal* pedal = Module1.pedal;
-        byte* p = Clear(pedal, sizeof(CPedal));
+        byte* p = Block(sizeof(CPedal));
+        CPedal* pedal = (CPedal*)p;
         CalibrationTB1.l = Labels(12);
         Plug("tb1 = 1\ntb1.out = 55\ntb1.raw = 500\n");
         Module1.ReadHandbrake(pedal);
@@ -183,7 +211,7 @@ public unsafe class DeviceTests
         Assert.InRange(limit, 2490, 2500);
         Module1.EndCalibrationHandbrake(pedal);
         Assert.Equal(0, p[524]);
-        Assert.Contains("tb1 set 241 5", File.ReadAllText(log));
+        Assert.Contains("tb1 set 241 5", Log());
 
         // Replugged, the handbrake gives its stored limit back.
         Plug("tb1 = 0\n");
@@ -197,10 +225,10 @@ public unsafe class DeviceTests
     [Fact]
     public void ShifterOpensWhenPlugged()
     {
-        Clear(Module1.shifter, sizeof(HShifter));
+        HShifter* shifter = (HShifter*)Block(sizeof(HShifter));
         Plug("ds8x = 0\n");
-        Assert.False(Module1.OpenDeviceByVid_Pid(Module1.shifter));
+        Assert.False(Module1.OpenDeviceByVid_Pid(shifter));
         Plug("ds8x = 1\n");
-        Assert.True(Module1.OpenDeviceByVid_Pid(Module1.shifter));
+        Assert.True(Module1.OpenDeviceByVid_Pid(shifter));
     }
 }

@@ -13,14 +13,14 @@ using rendario;
 public unsafe class FirmwareTests : IDisposable
 {
     static int stamp;
-    static readonly string Tmp = Path.Combine(Path.GetTempPath(), "rendario-firmware");
-    static readonly string State = Path.Combine(Tmp, "state.txt");
-    static readonly string Log = Path.Combine(Tmp, "log.txt");
+    // Each test its own folder: the device workers keep writing to the last one's log.
+    readonly string Tmp = Path.Combine(Path.GetTempPath(), "rendario-firmware", Guid.NewGuid().ToString("N"));
+    string State => Path.Combine(Tmp, "state.txt");
+    string Log => Path.Combine(Tmp, "log.txt");
     static string Folder(string kind) => Path.Combine(TestApp.Dir, "firmware", kind);
 
     public FirmwareTests()
     {
-        if (Directory.Exists(Tmp)) Directory.Delete(Tmp, true);
         Directory.CreateDirectory(Tmp);
         foreach (string kind in new[] { "motor", "pedals" })
         {
@@ -35,7 +35,7 @@ public unsafe class FirmwareTests : IDisposable
     }
 
     /// The devices (re)connect: the panels read their versions and look for newer files.
-    static void Plug(string state)
+    void Plug(string state)
     {
         File.WriteAllText(State, state);
         File.SetLastWriteTimeUtc(State, new DateTime(2021, 1, 1).AddSeconds(++stamp));
@@ -49,7 +49,7 @@ public unsafe class FirmwareTests : IDisposable
         Directory.Delete(Path.Combine(TestApp.Dir, "firmware"), true);
     }
 
-    static string Image(string name, int size)
+    string Image(string name, int size)
     {
         string file = Path.Combine(Tmp, name);
         File.WriteAllBytes(file, Enumerable.Range(0, size).Select(i => (byte)(i * 7)).ToArray());
@@ -77,6 +77,8 @@ public unsafe class FirmwareTests : IDisposable
         Assert.True(TestApp.Wait(() => TestApp.Ui(() => CfirmwareA.l[15].Text == "V159" && CfirmwareA.updateb.wordcolor == Color.White
             && CfirmwareB.l[4].Text == "V3620" && CfirmwareB.l[5].Text == "V3626" && CfirmwareB.updateb.wordcolor == Color.White), 10000));
 
+        // The panel's backdrop is a capture of the window, which must lie on the screen.
+        TestApp.Ui(() => TestApp.Form.Location = new Point(0, 0));
         TestApp.Ui(() => TestApp.Press(Cmotor_info.setting));
         Assert.True(TestApp.Ui(() => TestApp.Form.firmwareA.@base.Visible));
         TestApp.Ui(() => TestApp.Form.firmwareA.OnMouseDown(null, null));

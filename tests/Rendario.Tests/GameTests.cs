@@ -12,14 +12,16 @@ using rendario;
 // launching from a card, the detail and the home page, the detail page and its registry entries.
 public class GameTests : IDisposable
 {
-    static readonly string Tmp = Path.Combine(Path.GetTempPath(), "rendario-games");
+    static string Tmp;
     static string List => Path.Combine(TestApp.Dir, "game", "game_list.txt");
     static readonly object SteamPath = Registry.GetValue(@"HKEY_CURRENT_USER\Software\Valve\Steam", "SteamPath", null);
 
     public GameTests()
     {
-        TestApp.Ui(() => center_form.dockA.Game(null, null));
-        if (Directory.Exists(Tmp)) Directory.Delete(Tmp, true);
+        // The detail's backdrop is a capture of the window, which must lie on the screen.
+        TestApp.Ui(() => { TestApp.Form.Location = new System.Drawing.Point(0, 0); center_form.dockA.Game(null, null); });
+        // Each test its own folder: a launched game may still be writing to the last one.
+        Tmp = Path.Combine(Path.GetTempPath(), "rendario-games", Guid.NewGuid().ToString("N"));
         Directory.CreateDirectory(Tmp);
         File.Delete(List);
         SetSteam(null);

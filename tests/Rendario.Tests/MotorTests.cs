@@ -7,15 +7,20 @@ using Xunit;
 
 // The wheel base page as center_form builds it, against the device stand-in: what the panels show
 // and what reaches the base (the stand-in's 129/6 image, SimBaseSettings, holds what it kept).
-public unsafe class MotorTests
+public unsafe class MotorTests : IDisposable
 {
     static int stamp;
-    internal static readonly string State = Path.Combine(Path.GetTempPath(), "rendario-device-state.txt");
-    internal static readonly string Log = Path.Combine(Path.GetTempPath(), "rendario-device-log.txt");
+    internal static readonly string State = Path.Combine(Path.GetTempPath(), "rendario-motor-state.txt");
+    internal static readonly string Log = Path.Combine(Path.GetTempPath(), "rendario-motor-log.txt");
 
     public MotorTests()
     {
         Connect();
+    }
+
+    public void Dispose()
+    {
+        TestApp.Ui(() => center_form.dockA.Home(null, null));
     }
 
     /// <summary>
@@ -36,7 +41,19 @@ public unsafe class MotorTests
 
     internal static void Plug(string text)
     {
-        File.WriteAllText(State, text);
+        // The stand-in may be reading the file at that moment (a sharing violation under Mono).
+        for (int i = 0; ; i++)
+        {
+            try
+            {
+                File.WriteAllText(State, text);
+                break;
+            }
+            catch (IOException) when (i < 20)
+            {
+                System.Threading.Thread.Sleep(50);
+            }
+        }
         File.SetLastWriteTimeUtc(State, new DateTime(2021, 1, 1).AddSeconds(++stamp));
     }
 
@@ -94,9 +111,14 @@ public unsafe class MotorTests
         Assert.Equal(0, TestApp.Ui(() => center_form.dockB.motorb.Controls.Count));
         Assert.Equal(Ct.str[21], TestApp.Ui(() => Chome_motor.label[1].Text));
 
-        Plug("base = 1\nbase.usb = 1155:1314:512\n");
+        // Replugged with firmware older than 156: the update overlay covers the page until a newer one comes.
+        Plug("base = 1\nbase.usb = 1155:1314:512\nbase.version = 150\n");
         Assert.True(TestApp.Wait(() => Cmotor_panel.connected && Cmotor_info.name.Visible && Cmotor_info.state.Text == Ct.str[127]
-            && Cmotor_info.name.Text == "Alpha" && Chome_motor.label[1].Text == Ct.str[60], 10000));
+            && Cmotor_info.name.Text == "Alpha" && Chome_motor.label[1].Text == Ct.str[60] && Cmotor_panel.force_panel_motor.@base.Visible, 10000));
+        Plug("base = 0\n");
+        Assert.True(TestApp.Wait(() => !Cmotor_panel.connected, 10000));
+        Plug("base = 1\nbase.usb = 1155:1314:512\n");
+        Assert.True(TestApp.Wait(() => Cmotor_panel.connected && !Cmotor_panel.force_panel_motor.@base.Visible, 10000));
     }
 
     [Fact]

@@ -20,7 +20,9 @@ public unsafe class PedalTests
         Environment.SetEnvironmentVariable("RENDARIO_DEVICE_STATE", state);
         Environment.SetEnvironmentVariable("RENDARIO_DEVICE_LOG", log);
         File.WriteAllText(log, "");
-        // The program (and Ct.str, which the pedal page's static fields read) starts first.
+        // Nothing plugged when the program starts (and Ct.str, which the pedal page's static
+        // fields read, is set before a test touches them).
+        Plug("");
         TestApp.Ui(() => { });
     }
 
@@ -94,15 +96,15 @@ public unsafe class PedalTests
         return null;
     }
 
-    /// <summary>Runs action on the UI thread with a timer that acts on the modal dialog it opens.</summary>
-    static void WithDialog(Action action, Action<Form> answer)
+    /// <summary>Runs action on the UI thread with a timer that answers the dialog of type T it opens.</summary>
+    static void WithDialog<T>(Action action, Action<T> answer) where T : Form
     {
         TestApp.Ui(() =>
         {
             Timer timer = new Timer { Interval = 300 };
             timer.Tick += (s, e) =>
             {
-                Form dialog = Application.OpenForms.Cast<Form>().FirstOrDefault(f => f.Modal);
+                T dialog = Application.OpenForms.OfType<T>().FirstOrDefault(f => f.Visible);
                 if (dialog == null) return;
                 timer.Stop();
                 answer(dialog);
@@ -276,7 +278,7 @@ public unsafe class PedalTests
         string file = Path.Combine(TestApp.Dir, "pedals", "P2000", "T1.inf");
         File.Delete(file);
         CpconfigurationA profiles = Cpedal_panel.pconfigurationA;
-        WithDialog(() => TestApp.Press(profiles.save_as), dialog =>
+        WithDialog<Csave_form>(() => TestApp.Press(profiles.save_as), dialog =>
         {
             Csave_form.textboxB.Text = "T1";
             Csave_form.savef = true;
@@ -295,12 +297,12 @@ public unsafe class PedalTests
             Assert.Equal(200, Cpedal_panel.throttle.slider4.Top);
             Assert.Equal("默认设置", Cpedal_panel.p2000CurrentProfile);
         });
-        WithDialog(() => TestApp.Press(profiles.confgs.itemB.First(i => i.@base.Text == "T1").buttonl),
-            dialog => TestApp.Press(((Cdelete_form)dialog).confirmb));
+        WithDialog<Cdelete_form>(() => TestApp.Press(profiles.confgs.itemB.First(i => i.@base.Text == "T1").buttonl),
+            dialog => TestApp.Press(dialog.confirmb));
         Assert.False(File.Exists(file));
 
         PlugP1000();
-        WithDialog(() => TestApp.Press(profiles.PedalPostion), dialog =>
+        WithDialog<CPedalPostion>(() => TestApp.Press(profiles.PedalPostion), dialog =>
             Raise((Control)typeof(CPedalPostion).GetField("PedalUp", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(dialog), "OnMouseUp", Left()));
         Assert.Contains("p1000 set 241 51 0", Log());
     }
@@ -314,10 +316,9 @@ public unsafe class PedalTests
         {
             Assert.Equal(456, Calpha_pedal_panel.E[2].l[3].Width);
             Assert.Equal("2048", Calpha_pedal_panel.E[1].l[4].Text);
-            TestApp.Press(Calpha_pedal_panel.E[1].l[1]);
-            TestApp.Press(Calpha_pedal_panel.E[1].l[2]);
         });
-        Assert.Contains("base set 128 11 7", Log());
-        Assert.Contains("base set 128 11 8", Log());
+        // Pressed until the base has taken it (the base may be re-enumerating after a mode switch).
+        Assert.True(TestApp.Wait(() => { TestApp.Press(Calpha_pedal_panel.E[1].l[1]); return Log().Contains("base set 128 11 7"); }));
+        Assert.True(TestApp.Wait(() => { TestApp.Press(Calpha_pedal_panel.E[1].l[2]); return Log().Contains("base set 128 11 8"); }));
     }
 }

@@ -7,11 +7,22 @@ using System.Windows.Forms;
 using Xunit;
 
 // The wheel base's profile bars (device page, home card, game detail) against the stand-in base.
-public class ProfileTests
+public class ProfileTests : IDisposable
 {
+    MyPanel host;
+
     public ProfileTests()
     {
         MotorTests.Connect();
+    }
+
+    public void Dispose()
+    {
+        TestApp.Ui(() =>
+        {
+            TestApp.Form.Controls.Remove(host);
+            center_form.dockA.Home(null, null);
+        });
     }
 
     // A getter, so Mono runs Cmotor_panel's type initializer only once the program is up.
@@ -131,7 +142,7 @@ public class ProfileTests
         CconfigurationD_cloud cloud = new CconfigurationD_cloud();
         TestApp.Ui(() =>
         {
-            MyPanel host = new MyPanel();
+            host = new MyPanel();
             host.Size = new System.Drawing.Size(900, 700);
             TestApp.Form.Controls.Add(host);
             cloud.parent = new MyPanel();
@@ -161,7 +172,7 @@ public class ProfileTests
         Write(folder + "/Drift.sini", 40, 9090);
         TestApp.Ui(() =>
         {
-            MyPanel host = new MyPanel();
+            host = new MyPanel();
             host.Size = new System.Drawing.Size(900, 700);
             TestApp.Form.Controls.Add(host);
             bar.parent = new MyPanel();

@@ -7,7 +7,6 @@ using System.Linq;
 using System.Reflection;
 using System.Threading;
 using System.Windows.Forms;
-using Microsoft.Win32;
 using rendario;
 using Xunit;
 
@@ -23,9 +22,7 @@ public class ShellTests
         {
             Assert.True(f.Visible);
             Assert.NotNull(f.BackgroundImage);
-            Control bar = f.form_panel.Controls[0];
-            Assert.Equal("  SimPro Manager", bar.Text);
-            Assert.Equal(new[] { "close", "mini" }, bar.Controls.Cast<Control>().Select(c => c.Name).ToArray());
+            Assert.Equal("  SimPro Manager", Bar(f).Text);
         });
     }
 
@@ -64,7 +61,7 @@ public class ShellTests
         Settings.items.AppMinimizeToTray = true;
         try
         {
-            TestApp.Ui(() => TestApp.Press(f.form_panel.Controls[0].Controls[0]));
+            TestApp.Ui(() => TestApp.Press(Bar(f).Controls[0]));
             Assert.False(TestApp.Ui(() => f.Visible || f.ShowInTaskbar));
             TestApp.Ui(() => typeof(NotifyIcon).GetMethod("OnDoubleClick", BindingFlags.NonPublic | BindingFlags.Instance)
                 .Invoke(f.notifyicon, new object[] { EventArgs.Empty }));
@@ -80,7 +77,7 @@ public class ShellTests
     public void TitleBar_DragMovesWindow()
     {
         center_form f = TestApp.Form;
-        Control bar = TestApp.Ui(() => f.form_panel.Controls[0]);
+        Control bar = TestApp.Ui(() => Bar(f));
         Point start = TestApp.Ui(() => f.Location);
         TestApp.Ui(() =>
         {
@@ -105,7 +102,7 @@ public class ShellTests
 
             TestApp.Press(center_form.dockA.l[2]);
             TestApp.Press(center_form.dockB.pedalsb);
-            Assert.True(Cpedal_panel.@base.Visible && !f.motor_panel.@base.Visible && !f.GT_panel.@base.Visible);
+            Assert.True(Cpedal_panel.@base.Visible && !f.motor_panel.@base.Visible && !center_form.dockB.wheel.Visible);
             TestApp.Press(center_form.dockB.motorb);
             Assert.True(f.motor_panel.@base.Visible && !Cpedal_panel.@base.Visible);
 
@@ -113,10 +110,9 @@ public class ShellTests
             TestApp.Press(center_form.dockA.l[0]);
             Assert.True(f.home_panel.Visible && !f.device_panel.Visible);
             TestApp.Press(Chome_wheel.label[3]);
-            Assert.True(f.device_panel.Visible && f.GT_panel.@base.Visible && !f.motor_panel.@base.Visible);
+            Assert.True(f.device_panel.Visible && center_form.dockB.wheel.Visible && !f.motor_panel.@base.Visible);
 
             TestApp.Press(center_form.dockA.l[0]);
-            Assert.Equal("  SimPro Manager", f.form_panel.Controls[0].Text);
         });
     }
 
@@ -151,16 +147,23 @@ public class ShellTests
         int id = Array.IndexOf(Csoftware_panel.languages, first);
         int next = id == 2 ? 3 : 2;
         string[] table = { "简体中文", "繁體中文", "English", "Español" };
+        TestApp.Ui(() => Ct.Set());
 
         TestApp.Ui(() => TestApp.Press(options.language_name[next]));
-        Settings.ReadSettings();
-        Assert.Equal(next, Settings.items.AppLanguageId);
-        Assert.True(File.Exists(Path.Combine(folder, Ct.GetDefault(table[next]) + ".inf")));
-        Assert.False(File.Exists(Path.Combine(folder, Ct.GetDefault(first) + ".inf")));
-        // What the next start does: main reads the settings, then Ct.Set.
-        TestApp.Ui(() => Ct.Set());
-        Assert.Equal(Ct.GetDefault(table[next]), Ct.str[0]);
-        TestApp.Ui(() => TestApp.Press(options.language_name[id]));
+        try
+        {
+            Settings.ReadSettings();
+            Assert.Equal(next, Settings.items.AppLanguageId);
+            Assert.True(File.Exists(Path.Combine(folder, Ct.GetDefault(table[next]) + ".inf")));
+            Assert.False(File.Exists(Path.Combine(folder, Ct.GetDefault(first) + ".inf")));
+            // What the next start does: main reads the settings, then Ct.Set.
+            TestApp.Ui(() => Ct.Set());
+            Assert.Equal(Ct.GetDefault(table[next]), Ct.str[0]);
+        }
+        finally
+        {
+            TestApp.Ui(() => TestApp.Press(options.language_name[id]));
+        }
         Assert.True(File.Exists(Path.Combine(folder, Ct.GetDefault(first) + ".inf")));
         Assert.Equal(first, Ct.language);
 
@@ -219,6 +222,13 @@ public class ShellTests
         TestApp.Ui(() => TestApp.Press(Application.OpenForms.OfType<Csuggestion_form>().First().saveb));
         Assert.True(TestApp.Wait(() => !Application.OpenForms.OfType<Csuggestion_form>().Any()));
         Assert.True(Csuggestion_form.savef);
+    }
+
+    // The title bar: the control of form_panel holding the close and mini buttons (the ctor makes it
+    // form_panel.Controls[0]; a calibration screen shown later goes in front of it).
+    static Control Bar(center_form f)
+    {
+        return f.form_panel.Controls.Cast<Control>().First(c => c.Controls.Count == 2 && c.Controls[0].Name == "close" && c.Controls[1].Name == "mini");
     }
 
     static bool Until(Func<bool> condition, int ms)

@@ -35,7 +35,18 @@ public class ShifterTests
 
     static void Plug(string text)
     {
-        File.WriteAllText(state, text);
+        for (int i = 0; ; i++)
+        {
+            try
+            {
+                File.WriteAllText(state, text);
+                break;
+            }
+            catch (IOException) when (i < 20)
+            {
+                Thread.Sleep(50);
+            }
+        }
         File.SetLastWriteTimeUtc(state, new DateTime(2020, 1, 1).AddSeconds(++stamp));
     }
 
@@ -53,6 +64,15 @@ public class ShifterTests
     static string Version()
     {
         return panel.titleBar.Controls[2].Text;
+    }
+
+    // The stand-in appends to the log from other threads: read it shared.
+    static string Log()
+    {
+        using (StreamReader reader = new StreamReader(new FileStream(log, FileMode.Open, FileAccess.Read, FileShare.ReadWrite)))
+        {
+            return reader.ReadToEnd();
+        }
     }
 
     [Fact]
@@ -101,11 +121,11 @@ public class ShifterTests
     {
         Plug("ds8x = 1\nds8x.mode = seq\n");
         Wait(() => panel.GetConnectState() == ConnectState.Connected);
-        File.WriteAllText(log, "");
+        new FileStream(log, FileMode.Create, FileAccess.Write, FileShare.ReadWrite).Dispose();
         bool invert = panel.sqPanel.switch_state[1];
         panel.sqPanel.OnMouseDown(panel.sqPanel.switchs[1], null);
         Assert.Equal(!invert, panel.sqPanel.switch_state[1]);
-        Assert.Contains("ds8x set 128 1 " + (invert ? 0 : 2), File.ReadAllText(log));
+        Assert.Contains("ds8x set 128 1 " + (invert ? 0 : 2), Log());
         Plug("ds8x = 0\n");
         Wait(() => panel.GetConnectState() == ConnectState.Disconnected);
         panel.sqPanel.switch_state[1] = invert;

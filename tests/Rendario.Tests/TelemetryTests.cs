@@ -7,7 +7,6 @@ using Xunit;
 // whose log shows what reached the wheel ("wheel rev ...", "wheel leds ...").
 public class TelemetryTests
 {
-    static int stamp;
     readonly string state = Path.Combine(Path.GetTempPath(), "rendario-device-state.txt");
     readonly string log = Path.Combine(Path.GetTempPath(), "rendario-device-log.txt");
     readonly string game = Path.Combine(Path.GetTempPath(), "rendario-game-state.txt");
@@ -18,16 +17,14 @@ public class TelemetryTests
         Environment.SetEnvironmentVariable("RENDARIO_DEVICE_LOG", log);
         Environment.SetEnvironmentVariable("RENDARIO_GAME_STATE", game);
         File.WriteAllText(log, "");
-        File.WriteAllText(state, "base = 1\nbase.wheel = 7\nbase.wheel.model = 2\n");
-        File.SetLastWriteTimeUtc(state, new DateTime(2022, 1, 1).AddSeconds(++stamp));
+        WheelTests.Write(state, "base = 1\nbase.wheel = 7\nbase.wheel.model = 2\n", 2022);
         center_form f = TestApp.Form;
         Assert.True(TestApp.Wait(() => CWheel_panel.AttachedModel() == 1, 10000));
     }
 
     void Game(string text)
     {
-        File.WriteAllText(game, "PlayerCarSLFirstRPM = 5000\nPlayerCarSLBlinkRPM = 7500\n" + text);
-        File.SetLastWriteTimeUtc(game, new DateTime(2022, 1, 1).AddSeconds(++stamp));
+        WheelTests.Write(game, "PlayerCarSLFirstRPM = 5000\nPlayerCarSLBlinkRPM = 7500\n" + text, 2022);
     }
 
     bool Logged(string text, int ms = 8000)
