@@ -6,8 +6,8 @@ using System.Windows.Forms;
 public partial class Calpha_pedal_panel
 {
     /// <summary>
-    /// Also makes the dock's Pedals tab open this page while the base is connected and no pedal
-    /// is connected by USB.
+    /// Also shows the base's connection state and makes the dock's Pedals tab open this page while
+    /// the base is connected and no pedal is connected by USB.
     /// </summary>
     public static unsafe void UpdateAxes(bool usbPedals)
     {
@@ -15,6 +15,13 @@ public partial class Calpha_pedal_panel
             return;
         byte* data = (byte*)Module1.motor;
         center_form.dockB.pedals = (usbPedals || data[4217] == 0) ? Cpedal_panel.@base : E[0].parent;
+        string text = data[4217] != 0 ? Ct.str[60] : Ct.str[21];
+        if (state.Text != text)
+        {
+            state.Text = text;
+            state.Image = new System.Drawing.Bitmap(Application.StartupPath + (data[4217] != 0 ? "/images/state_icon_green.png" : "/images/state_icon_red.png"));
+            state.Set();
+        }
         for (int i = 0; i < E.Length; i++)
         {
             int value = *(int*)(data + 868 + (E[i].index - 1) * 4);

@@ -145,7 +145,7 @@ public static class Cgame_list
 
     /// Ids of the installed Steam games the cards know by name. Steam's folder comes from the
     /// registry; a game is installed when a library folder holds its appmanifest. Covers are
-    /// copied from Steam's library cache into game\images\steam.
+    /// copied from Steam's library cache (else the default ones) into game\images\steam.
     public static List<string> FindSteamGames()
     {
         List<string> ids = new List<string>();
@@ -186,6 +186,9 @@ public static class Cgame_list
                     string cache = Path.Combine(steam, "appcache/librarycache/" + id + "_" + kind);
                     if (!File.Exists(cache))
                         cache = Path.Combine(steam, "appcache/librarycache/" + id + "/" + kind);
+                    // No art in Steam's cache: the default covers, as added games get them.
+                    if (!File.Exists(cache))
+                        cache = Application.StartupPath + "/images/game_panel/default_" + kind.Replace(".jpg", ".png");
                     if (File.Exists(cache) && !File.Exists(images + id + "_" + kind))
                         File.Copy(cache, images + id + "_" + kind);
                 }

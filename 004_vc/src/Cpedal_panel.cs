@@ -117,6 +117,7 @@ public partial class Cpedal_panel
 			this.calibrationButton[i].Text = Ct.str[164];
 			this.calibrationButton[i].Set();
 			this.calibrationButton[i].MouseDown += new MouseEventHandler(this.OnCalibrationButtonMouseDown);
+			this.calibrationButton[i].l.MouseDown += new MouseEventHandler(this.OnCalibrationButtonMouseDown);
 			this.calibrationButton[i].BringToFront();
 		}
 		// The three title bars share the location (105, 38). ShowContent keeps exactly one of them

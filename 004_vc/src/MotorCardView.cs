@@ -138,6 +138,7 @@ public partial class MotorCardView : Panel
         TestButton.Set(5, 5);
         TestButton.BringToFront();
         TestButton.MouseDown += OnTestButtonDownChangedEvent;
+        TestButton.l.MouseDown += OnTestButtonDownChangedEvent;
         TestButton.MouseUp += OnTestButtonUpChangedEvent;
         Controls.Add(TestButton);
 

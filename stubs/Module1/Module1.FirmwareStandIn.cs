@@ -7,7 +7,8 @@
 //                                             hold exactly length bytes (then 0xFF padding) whose
 //                                             CRC-32 matches, else 0
 // An accepted image makes the device restart: its handles are dropped, so the program reopens it,
-// and from then on it reports the image's version (base: 129/6 bytes 58-59, pedals: 241/1).
+// and from then on it reports the image's version (base: 129/6 bytes 58-59, pedals: 241/1) while the
+// state file names the version it had then.
 using System.Collections.Generic;
 using System.IO;
 
@@ -24,6 +25,8 @@ internal static unsafe partial class Module1
 
     static readonly Dictionary<string, SimFlash> simFlash = new Dictionary<string, SimFlash>();
     static readonly Dictionary<string, int> simFlashedVersion = new Dictionary<string, int>();
+    // The state file's version when it was flashed: a state file naming another version is another device.
+    static readonly Dictionary<string, string> simFlashedOver = new Dictionary<string, string>();
 
     static partial void SimFirmwareFeature(string device, byte* report, uint length, bool get, ref bool handled)
     {
@@ -82,6 +85,7 @@ internal static unsafe partial class Module1
                 {
                     // Restart with the new image.
                     simFlashedVersion[device] = flash.version;
+                    simFlashedOver[device] = SimValue(device + ".version", "");
                     simFlash.Remove(device);
                     List<int> ids = new List<int>();
                     foreach (KeyValuePair<int, string> h in simHandles)
@@ -100,7 +104,7 @@ internal static unsafe partial class Module1
         lock (simLock)
         {
             int flashed;
-            if (simFlashedVersion.TryGetValue(device, out flashed)) version = flashed;
+            if (simFlashedVersion.TryGetValue(device, out flashed) && simFlashedOver[device] == SimValue(device + ".version", "")) version = flashed;
         }
     }
 }

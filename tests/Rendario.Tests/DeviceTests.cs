@@ -157,6 +157,7 @@ public unsafe class DeviceTests
         Plug("p1000 = 1\np1000.raw = 100,200,300,400\n");
         Module1.ReadPedalP1000(pedal);
         Assert.Equal(1, p[522]);
+        Module1.SendPedalCommandP1000(pedal, 0);
         Module1.ReadPedalP1000(pedal);
         Assert.Equal(300, *(int*)(p + 344));
         Assert.Equal(1, *(int*)(p + 584));

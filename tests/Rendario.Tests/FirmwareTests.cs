@@ -17,6 +17,8 @@ public unsafe class FirmwareTests : IDisposable
     readonly string Tmp = Path.Combine(Path.GetTempPath(), "rendario-firmware", Guid.NewGuid().ToString("N"));
     string State => Path.Combine(Tmp, "state.txt");
     string Log => Path.Combine(Tmp, "log.txt");
+    readonly string oldState = Environment.GetEnvironmentVariable("RENDARIO_DEVICE_STATE");
+    readonly string oldLog = Environment.GetEnvironmentVariable("RENDARIO_DEVICE_LOG");
     static string Folder(string kind) => Path.Combine(TestApp.Dir, "firmware", kind);
 
     public FirmwareTests()
@@ -45,8 +47,11 @@ public unsafe class FirmwareTests : IDisposable
 
     public void Dispose()
     {
+        Environment.SetEnvironmentVariable("RENDARIO_DEVICE_STATE", oldState);
+        Environment.SetEnvironmentVariable("RENDARIO_DEVICE_LOG", oldLog);
         ((IDictionary)typeof(Module1).GetField("simFlashedVersion", BindingFlags.NonPublic | BindingFlags.Static).GetValue(null)).Clear();
         Directory.Delete(Path.Combine(TestApp.Dir, "firmware"), true);
+        try { Directory.Delete(Tmp, true); } catch (IOException) { }
     }
 
     string Image(string name, int size)
@@ -78,10 +83,11 @@ public unsafe class FirmwareTests : IDisposable
             && CfirmwareB.l[4].Text == "V3620" && CfirmwareB.l[5].Text == "V3626" && CfirmwareB.updateb.wordcolor == Color.White), 10000));
 
         // The panel's backdrop is a capture of the window, which must lie on the screen.
+        Point location = TestApp.Ui(() => TestApp.Form.Location);
         TestApp.Ui(() => TestApp.Form.Location = new Point(0, 0));
         TestApp.Ui(() => TestApp.Press(Cmotor_info.setting));
         Assert.True(TestApp.Ui(() => TestApp.Form.firmwareA.@base.Visible));
-        TestApp.Ui(() => TestApp.Form.firmwareA.OnMouseDown(null, null));
+        TestApp.Ui(() => { TestApp.Form.firmwareA.OnMouseDown(null, null); TestApp.Form.Location = location; });
     }
 
     [Fact]

@@ -13,12 +13,17 @@ using rendario;
 public class GameTests : IDisposable
 {
     static string Tmp;
+    readonly Action<object, MouseEventArgs> shown;
+    readonly System.Drawing.Point location = TestApp.Ui(() => TestApp.Form.Location);
     static string List => Path.Combine(TestApp.Dir, "game", "game_list.txt");
     static readonly object SteamPath = Registry.GetValue(@"HKEY_CURRENT_USER\Software\Valve\Steam", "SteamPath", null);
 
     public GameTests()
     {
         // The detail's backdrop is a capture of the window, which must lie on the screen.
+        shown = TestApp.Ui(() => TestApp.Form.home_panel.Visible ? (Action<object, MouseEventArgs>)center_form.dockA.Home
+            : TestApp.Form.device_panel.Visible ? center_form.dockA.Device
+            : TestApp.Form.software_panel.Visible ? (Action<object, MouseEventArgs>)center_form.dockA.Software : center_form.dockA.Game);
         TestApp.Ui(() => { TestApp.Form.Location = new System.Drawing.Point(0, 0); center_form.dockA.Game(null, null); });
         // Each test its own folder: a launched game may still be writing to the last one.
         Tmp = Path.Combine(Path.GetTempPath(), "rendario-games", Guid.NewGuid().ToString("N"));
@@ -34,7 +39,8 @@ public class GameTests : IDisposable
         else
             Registry.CurrentUser.OpenSubKey(@"Software\Valve\Steam", true).DeleteValue("SteamPath", false);
         File.Delete(List);
-        TestApp.Ui(() => Cgame_list.Update());
+        TestApp.Ui(() => { Cgame_list.Update(); shown(null, null); TestApp.Form.Location = location; });
+        try { Directory.Delete(Tmp, true); } catch (IOException) { }
     }
 
     /// A Steam folder with Assetto Corsa in its own library, Forza Horizon 5 in a second one
@@ -109,6 +115,8 @@ public class GameTests : IDisposable
         TestApp.Ui(() => Cgame_list.Update());
         Assert.Equal(new[] { "Assetto Corsa", "Forza Horizon 5" }, Names());
         Assert.Equal("Assetto Corsa", TestApp.Ui(() => Chome_game.home_game_card[0].game_name));
+        // No art in Steam's cache: the default cover.
+        Assert.NotNull(TestApp.Ui(() => Cgame_list.game_card[1].base1.BackgroundImage));
     }
 
     [Fact]
@@ -217,6 +225,12 @@ public class GameTests : IDisposable
 
         TestApp.Ui(() => TestApp.Press(Cgame_detail.l[0]));
         Assert.False(TestApp.Ui(() => card.game_detail.@base.Visible || Cgame_detail.isOpened));
+
+        // The home page's picture opens the games page with the most recent game's detail.
+        TestApp.Ui(() => center_form.dockA.Home(null, null));
+        TestApp.Ui(() => TestApp.Press(Chome_game.game_1.page_pic));
+        Assert.True(TestApp.Ui(() => card.game_detail.@base.Visible && Cgame_detail.l[1].Text == "Assetto Corsa"));
+        TestApp.Ui(() => TestApp.Press(Cgame_detail.l[0]));
     }
 
     [Fact]

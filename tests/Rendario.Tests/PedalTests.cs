@@ -12,8 +12,10 @@ using rendario.device;
 public unsafe class PedalTests
 {
     static int stamp;
-    readonly string state = Path.Combine(Path.GetTempPath(), "rendario-device-state.txt");
-    readonly string log = Path.Combine(Path.GetTempPath(), "rendario-device-log.txt");
+    // Own files per test process: other test runs on the machine use the shared default names.
+    static readonly string id = System.Diagnostics.Process.GetCurrentProcess().Id.ToString();
+    readonly string state = Path.Combine(Path.GetTempPath(), "rendario-pedals-state-" + id + ".txt");
+    readonly string log = Path.Combine(Path.GetTempPath(), "rendario-pedals-log-" + id + ".txt");
 
     public PedalTests()
     {
@@ -85,6 +87,12 @@ public unsafe class PedalTests
         return new MouseEventArgs(MouseButtons.Left, 1, 5, 5, 0);
     }
 
+    /// <summary>The P1000 tab strip's text label of tab i (0 basic, 1 motor, 2 LED).</summary>
+    static Control Tab(int i)
+    {
+        return TestApp.Form.pedal_panel.p1000PedalFunctionTab.Controls[0].Controls[i];
+    }
+
     static Control Find(Control parent, string text)
     {
         foreach (Control c in parent.Controls)
@@ -128,7 +136,11 @@ public unsafe class PedalTests
             Assert.Equal("3626", Find(Cpedal_panel.p2000TitleBar, "3626").Text);
             Assert.Equal(220, Chome_pedals.home_axis[0].label[3].Width);
             Assert.Equal(Ct.str[60], Chome_pedals.label[1].Text);
+            Assert.False(Cpedal_panel.force_panel_pedals.@base.Visible);
         });
+        // Firmware older than 3613 (the open accepts 3612) puts the update notice over the page.
+        Replug("p2000 = 1\np2000.version = 3612\n", PedalDevice.P2000, Cpedal_panel.p2000TitleBar);
+        TestApp.Ui(() => Assert.True(Cpedal_panel.force_panel_pedals.@base.Visible));
 
         PlugP1000();
         Assert.True(TestApp.Wait(() => Cpedal_panel.clutch.percentagel.Text == "100%"));
@@ -137,10 +149,10 @@ public unsafe class PedalTests
             Assert.Equal(ConnectState.Disconnected, Cpedal_panel.p2000TitleBar.GetConnectionState());
             Assert.True(Cpedal_panel.sensor_switch.Visible);
             // The tab strip switches to the motor cards.
-            TestApp.Press(Find(Cpedal_panel.p1000TitleBar, Ct.str[287]));
+            TestApp.Press(Tab(1));
             Assert.True(Cpedal_panel.clutch_cardview.Visible);
             Assert.False(Cpedal_panel.clutch.base1.Visible);
-            TestApp.Press(Find(Cpedal_panel.p1000TitleBar, Ct.str[286]));
+            TestApp.Press(Tab(0));
         });
 
         Replug("tb1 = 1\ntb1.raw = 4095\ntb1.out = 2048\ntb1.version = 104\n", PedalDevice.TB1, Cpedal_panel.tb1TitleBar);
@@ -152,6 +164,7 @@ public unsafe class PedalTests
             Assert.Equal("104", Find(Cpedal_panel.tb1TitleBar, "104").Text);
             Assert.Equal(220, Chome_handbrake.home_axis[0].label[3].Width);
             Assert.Equal(110, Chome_handbrake.home_axis[0].label[4].Width);
+            center_form.dockA.Home(null, null);
         });
     }
 
@@ -241,12 +254,12 @@ public unsafe class PedalTests
         Assert.Equal(50, ((byte*)Module1.pedal)[567]);
 
         PlugP1000();
-        TestApp.Ui(() => TestApp.Press(Find(Cpedal_panel.sensor_switch, Ct.str[294])));
+        TestApp.Ui(() => TestApp.Press(Cpedal_panel.sensor_switch.Controls[1]));
         Assert.Contains("p1000 set 241 30", Log());
         Assert.True(TestApp.Wait(() => Cpedal_panel.sensor_switch.GetValue() == 1 && *(int*)((byte*)Module1.pedal + 580) == 1));
-        TestApp.Ui(() => TestApp.Press(Find(Cpedal_panel.sensor_switch, Ct.str[295])));
+        TestApp.Ui(() => TestApp.Press(Cpedal_panel.sensor_switch.Controls[2]));
         Assert.True(TestApp.Wait(() => *(int*)((byte*)Module1.pedal + 580) == 2));
-        TestApp.Ui(() => TestApp.Press(Find(Cpedal_panel.sensor_switch, Ct.str[293])));
+        TestApp.Ui(() => TestApp.Press(Cpedal_panel.sensor_switch.Controls[0]));
         Assert.True(TestApp.Wait(() => *(int*)((byte*)Module1.pedal + 584) == 1));
     }
 
@@ -261,7 +274,7 @@ public unsafe class PedalTests
             EditBox box = Cpedal_panel.brake_cardview.force_value;
             ((TextBox)typeof(EditBox).GetField("valueTextBox", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(box)).Text = "60";
             typeof(EditBox).GetMethod("OnTextBoxLostFocus", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(box, new object[] { null, EventArgs.Empty });
-            TestApp.Press(Find(Cpedal_panel.right_light_panel.three_state_switch, Ct.str[306]));
+            TestApp.Press(Cpedal_panel.right_light_panel.three_state_switch.Controls[1]);
         });
         string sent = Log();
         Assert.Contains("p1000 set 241 49 3 1", sent);
@@ -316,6 +329,7 @@ public unsafe class PedalTests
         {
             Assert.Equal(456, Calpha_pedal_panel.E[2].l[3].Width);
             Assert.Equal("2048", Calpha_pedal_panel.E[1].l[4].Text);
+            Assert.Equal(Ct.str[60], Calpha_pedal_panel.state.Text);
         });
         // Pressed until the base has taken it (the base may be re-enumerating after a mode switch).
         Assert.True(TestApp.Wait(() => { TestApp.Press(Calpha_pedal_panel.E[1].l[1]); return Log().Contains("base set 128 11 7"); }));

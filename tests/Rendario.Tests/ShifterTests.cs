@@ -119,6 +119,8 @@ public class ShifterTests
     [Fact]
     public void SwitchesReachTheShifterAndComeBackAfterReconnect()
     {
+        Plug("ds8x = 0\n");
+        Wait(() => panel.GetConnectState() == ConnectState.Disconnected);
         Plug("ds8x = 1\nds8x.mode = seq\n");
         Wait(() => panel.GetConnectState() == ConnectState.Connected);
         new FileStream(log, FileMode.Create, FileAccess.Write, FileShare.ReadWrite).Dispose();

@@ -75,6 +75,21 @@ internal static class TestApp
         {
             ExceptionDispatchInfo.Capture(error).Throw();
         }
+        // Ends the message loop before the runner unloads, so no paint is cut off halfway.
+        AppDomain.CurrentDomain.DomainUnload += (s, e) => Stop(ui);
+        AppDomain.CurrentDomain.ProcessExit += (s, e) => Stop(ui);
+    }
+
+    static void Stop(Thread ui)
+    {
+        try
+        {
+            form.Invoke(new Action(Application.ExitThread));
+            ui.Join(10000);
+        }
+        catch (Exception)
+        {
+        }
     }
 
     public static void Ui(Action action)
