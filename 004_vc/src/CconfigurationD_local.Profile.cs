@@ -46,6 +46,18 @@ public partial class CconfigurationD_local {
         return false;
     }
 
+    /// <summary>
+    /// The listed profile whose local_id is the given one; null when no file has it.
+    /// </summary>
+    internal static String NameOfLocalId(String ini_path, String[] name, int local_id) {
+        foreach (String profile in name) {
+            if (ReadSini(ini_path + "\\" + profile + ".sini")[38] == local_id) {
+                return profile;
+            }
+        }
+        return null;
+    }
+
     public static void WriteSini(String path, int[] values) {
         String[] lines = new String[39];
         for (int i = 0; i < 39; i++) {

@@ -1,6 +1,5 @@
 using System;
 using System.Drawing;
-using System.IO;
 using System.Windows.Forms;
 using Microsoft.Win32;
 
@@ -115,14 +114,7 @@ public class Csoftware_panel
         {
             return;
         }
-        try
-        {
-            Ct.Rename(Ct.GetDefault(next));
-        }
-        catch (IOException)
-        {
-            // A default profile that is missing stays missing; the language still changes.
-        }
+        Ct.Rename(Ct.GetDefault(next));
         Ct.language = next;
         Ct.SaveLanguage();
         Ct.Set();

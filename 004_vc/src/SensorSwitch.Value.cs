@@ -21,14 +21,13 @@ public partial class SensorSwitch
 	}
 
 	/// <summary>
-	/// Marks the selected sensor (alpha 100, the others 25) without sending anything; the pedal
-	/// worker calls it with what the P1000 reports.
+	/// Marks the selected sensor (alpha 100, the other 25; mixture has no label of its own) without
+	/// sending anything; the pedal worker calls it with what the P1000 reports.
 	/// </summary>
 	public void ShowValue(int value)
 	{
 		this.value = value;
 		this.lbl_force.ForeColor = Color.FromArgb(value == 0 ? 100 : 25, Color.White);
 		this.lbl_angle.ForeColor = Color.FromArgb(value == 1 ? 100 : 25, Color.White);
-		this.lbl_mixture.ForeColor = Color.FromArgb(value == 2 ? 100 : 25, Color.White);
 	}
 }

@@ -8,7 +8,7 @@ public partial class SensorSwitch : Label
 	{
 		// Fixed size and position inside the parent; the child labels below are placed against
 		// this 160x24 area.
-		this.Size = new Size(215, 24);
+		this.Size = new Size(160, 24);
 		base.Location = new Point(85, 16);
 		base.BackgroundImage = new Bitmap(Application.StartupPath + "/images/Cpedal/force_sensor.png");
 
@@ -26,15 +26,8 @@ public partial class SensorSwitch : Label
 		this.lbl_angle.ForeColor = Color.FromArgb(25, Color.White);
 		this.lbl_angle.Text = Ct.str[294];
 
-		this.lbl_mixture.Location = new Point(160, 3);
-		this.lbl_mixture.Size = new Size(55, 24);
-		this.lbl_mixture.Font = new Font("Source Han Sans SC Normal", 7.5F);
-		this.lbl_mixture.ForeColor = Color.FromArgb(25, Color.White);
-		this.lbl_mixture.Text = Ct.str[295];
-
 		this.Controls.Add(this.lbl_force);
 		this.Controls.Add(this.lbl_angle);
-		this.Controls.Add(this.lbl_mixture);
 
 		// 鼠标事件注册
 		this.MouseDown += new MouseEventHandler(this.OnMouseDownForce);
@@ -43,8 +36,6 @@ public partial class SensorSwitch : Label
 		this.lbl_force.MouseDown += new MouseEventHandler(this.OnMouseDownForce);
 
 		this.lbl_angle.MouseDown += new MouseEventHandler(this.OnMouseDownAngle);
-
-		this.lbl_mixture.MouseDown += new MouseEventHandler(this.OnMouseDownMixtrue);
 	}
 	private void OnMouseDownForce(object sender, MouseEventArgs e)
 	{
@@ -70,6 +61,4 @@ public partial class SensorSwitch : Label
 	private MyLabel lbl_force = new MyLabel();
 
 	private MyLabel lbl_angle = new MyLabel();
-
-	private MyLabel lbl_mixture = new MyLabel();
 }

@@ -61,15 +61,18 @@ public unsafe class FirmwareTests : IDisposable
         return file;
     }
 
+    /// Dialogs open before the press (say, left by another test) are not the ones it opens.
+    static Form[] before = new Form[0];
+
     static void PressLater(Control c)
     {
-        TestApp.Ui(() => { TestApp.Form.BeginInvoke((Action)(() => TestApp.Press(c))); });
+        TestApp.Ui(() => { before = Application.OpenForms.Cast<Form>().ToArray(); TestApp.Form.BeginInvoke((Action)(() => TestApp.Press(c))); });
     }
 
     static T Dialog<T>() where T : Form
     {
         T form = null;
-        Assert.True(TestApp.Wait(() => (form = TestApp.Ui(() => Application.OpenForms.OfType<T>().FirstOrDefault(f => f.Visible))) != null, 15000));
+        Assert.True(TestApp.Wait(() => (form = TestApp.Ui(() => Application.OpenForms.OfType<T>().LastOrDefault(f => f.Visible && !before.Contains(f)))) != null, 15000));
         return form;
     }
 

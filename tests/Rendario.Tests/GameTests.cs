@@ -65,15 +65,18 @@ public class GameTests : IDisposable
     }
 
     /// Presses a control whose handler opens a modal dialog: the press runs later on the UI thread.
+    /// Dialogs open before the press (say, left by another test) are not the ones it opens.
+    static Form[] before = new Form[0];
+
     static void PressLater(Control c)
     {
-        TestApp.Ui(() => { TestApp.Form.BeginInvoke((Action)(() => TestApp.Press(c))); });
+        TestApp.Ui(() => { before = Application.OpenForms.Cast<Form>().ToArray(); TestApp.Form.BeginInvoke((Action)(() => TestApp.Press(c))); });
     }
 
     static Form Dialog(Func<Form, bool> which)
     {
         Form form = null;
-        Assert.True(TestApp.Wait(() => (form = TestApp.Ui(() => Application.OpenForms.Cast<Form>().FirstOrDefault(f => f.Visible && which(f)))) != null));
+        Assert.True(TestApp.Wait(() => (form = TestApp.Ui(() => Application.OpenForms.Cast<Form>().LastOrDefault(f => f.Visible && !before.Contains(f) && which(f)))) != null));
         return form;
     }
 

@@ -9,7 +9,7 @@ using rendario.device;
 
 // The pedal page (issue 7) through the running program, with stand-in pedals plugged in through the
 // device state file (RENDARIO_DEVICE_STATE) and their commands read from the stand-in log.
-public unsafe class PedalTests
+public unsafe class PedalTests : IDisposable
 {
     static int stamp;
     // Own files per test process: other test runs on the machine use the shared default names.
@@ -28,22 +28,25 @@ public unsafe class PedalTests
         TestApp.Ui(() => { });
     }
 
+    // Leaves nothing plugged for the tests that follow.
+    public void Dispose()
+    {
+        Plug("");
+    }
+
+    /// <summary>
+    /// Replaces the state file in one step (a rename), so the stand-in, which reads it while
+    /// running, never sees it half written.
+    /// </summary>
     void Plug(string text)
     {
-        // The stand-in reads (and on a base mode switch rewrites) the file while running.
-        for (int i = 0; ; i++)
-        {
-            try
-            {
-                File.WriteAllText(state, text);
-                File.SetLastWriteTimeUtc(state, new DateTime(2020, 1, 1).AddSeconds(++stamp));
-                return;
-            }
-            catch (IOException) when (i < 20)
-            {
-                System.Threading.Thread.Sleep(50);
-            }
-        }
+        string next = state + ".next";
+        File.WriteAllText(next, text);
+        File.SetLastWriteTimeUtc(next, new DateTime(2020, 1, 1).AddSeconds(++stamp));
+        if (File.Exists(state))
+            File.Replace(next, state, null);
+        else
+            File.Move(next, state);
     }
 
     string Log()
@@ -57,13 +60,9 @@ public unsafe class PedalTests
         byte* data = (byte*)Module1.pedal;
         Plug("");
         Assert.True(TestApp.Wait(() => data[517] == 0 && data[522] == 0 && data[527] == 0));
-        bool plugged = false;
-        for (int i = 0; i < 3 && !plugged; i++)
-        {
-            Plug(text);
-            plugged = TestApp.Wait(() => Cpedal_panel.currentPedalDevice == model && bar.GetConnectionState() == ConnectState.CONNECTED, 3000);
-        }
-        Assert.True(plugged);
+        Plug(text);
+        // Generous: right after the program starts its UI thread is still busy with the pages.
+        Assert.True(TestApp.Wait(() => Cpedal_panel.currentPedalDevice == model && bar.GetConnectionState() == ConnectState.CONNECTED, 20000));
         File.WriteAllText(log, "");
     }
 
@@ -180,7 +179,7 @@ public unsafe class PedalTests
             TestApp.Press(CcalibrationPedal.startb);
         });
         Plug("p2000 = 1\np2000.raw = 3000,100,100\n");
-        Assert.True(TestApp.Wait(() => CcalibrationPedal.l[16].Width > 0));
+        Assert.True(TestApp.Wait(() => CcalibrationPedal.l[16].Width > 0 && *(int*)(data + 412) > 2900));
         TestApp.Ui(() => TestApp.Press(CcalibrationPedal.finishb));
         Assert.InRange(*(int*)(data + 412), 2990, 3000);
         Assert.Contains("p2000 set 241 4 100 0", Log());
@@ -200,6 +199,21 @@ public unsafe class PedalTests
         Assert.Equal(0, data[514]);
         Assert.DoesNotContain("241 4", Log());
 
+        // P1000: start and finish are device commands (28/29) around the limits.
+        Replug("p1000 = 1\np1000.raw = 200,0,0,0\n", PedalDevice.P1000, Cpedal_panel.p1000TitleBar);
+        Assert.True(TestApp.Wait(() => *(int*)(data + 340) == 200));
+        TestApp.Ui(() =>
+        {
+            TestApp.Press(Cpedal_panel.p1000TitleBar.Controls.OfType<MyLabelAP>().First());
+            TestApp.Press(CalibrationP1000.startb);
+        });
+        Plug("p1000 = 1\np1000.raw = 2200,0,0,0\n");
+        Assert.True(TestApp.Wait(() => CalibrationP1000.l[19].Width > 0 && *(int*)(data + 412) > 2100));
+        TestApp.Ui(() => TestApp.Press(CalibrationP1000.finishb));
+        Assert.Contains("p1000 set 241 28", Log());
+        Assert.Contains("p1000 set 241 29", Log());
+        Assert.Contains("p1000 set 241 4 200 0", Log());
+
         // TB1: its start resets the bar and marker itself; finish sends and reads back.
         Replug("tb1 = 1\ntb1.raw = 500\n", PedalDevice.TB1, Cpedal_panel.tb1TitleBar);
         Assert.True(TestApp.Wait(() => *(int*)(data + 352) == 500));
@@ -210,7 +224,7 @@ public unsafe class PedalTests
             Assert.Equal(0, CalibrationTB1.l[9].Left);
         });
         Plug("tb1 = 1\ntb1.raw = 2500\n");
-        Assert.True(TestApp.Wait(() => CalibrationTB1.l[10].Width > 0));
+        Assert.True(TestApp.Wait(() => CalibrationTB1.l[10].Width > 0 && *(int*)(data + 424) > 2400));
         TestApp.Ui(() => TestApp.Press(CalibrationTB1.finishb));
         Assert.Contains("tb1 set 241 4", Log());
         Assert.InRange(*(int*)(data + 424), 2490, 2500);
@@ -257,8 +271,6 @@ public unsafe class PedalTests
         TestApp.Ui(() => TestApp.Press(Cpedal_panel.sensor_switch.Controls[1]));
         Assert.Contains("p1000 set 241 30", Log());
         Assert.True(TestApp.Wait(() => Cpedal_panel.sensor_switch.GetValue() == 1 && *(int*)((byte*)Module1.pedal + 580) == 1));
-        TestApp.Ui(() => TestApp.Press(Cpedal_panel.sensor_switch.Controls[2]));
-        Assert.True(TestApp.Wait(() => *(int*)((byte*)Module1.pedal + 580) == 2));
         TestApp.Ui(() => TestApp.Press(Cpedal_panel.sensor_switch.Controls[0]));
         Assert.True(TestApp.Wait(() => *(int*)((byte*)Module1.pedal + 584) == 1));
     }
@@ -330,9 +342,10 @@ public unsafe class PedalTests
             Assert.Equal(456, Calpha_pedal_panel.E[2].l[3].Width);
             Assert.Equal("2048", Calpha_pedal_panel.E[1].l[4].Text);
             Assert.Equal(Ct.str[60], Calpha_pedal_panel.state.Text);
+            TestApp.Press(Calpha_pedal_panel.E[1].l[1]);
+            TestApp.Press(Calpha_pedal_panel.E[1].l[2]);
         });
-        // Pressed until the base has taken it (the base may be re-enumerating after a mode switch).
-        Assert.True(TestApp.Wait(() => { TestApp.Press(Calpha_pedal_panel.E[1].l[1]); return Log().Contains("base set 128 11 7"); }));
-        Assert.True(TestApp.Wait(() => { TestApp.Press(Calpha_pedal_panel.E[1].l[2]); return Log().Contains("base set 128 11 8"); }));
+        Assert.Contains("base set 128 11 7", Log());
+        Assert.Contains("base set 128 11 8", Log());
     }
 }

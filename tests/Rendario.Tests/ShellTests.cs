@@ -22,7 +22,7 @@ public class ShellTests
         {
             Assert.True(f.Visible);
             Assert.NotNull(f.BackgroundImage);
-            Assert.Equal("  SimPro Manager", Bar(f).Text);
+            Assert.Equal("  " + f.Name, Bar(f).Text);
         });
     }
 
@@ -52,6 +52,34 @@ public class ShellTests
             app.Xdo("mousemove --window " + window + " 1164 17 click 1");
             Assert.True(p.WaitForExit(30000));
         }
+    }
+
+    [Fact]
+    public void TrayMenuExit_EndsTheProgram()
+    {
+        if (Environment.GetEnvironmentVariable("SHELLTESTS_EXIT") == "1")
+        {
+            // In the runner started below: the menu item's press, as the tray menu gives it. It ends
+            // this process, so nothing after it runs.
+            center_form f = TestApp.Form;
+            TestApp.Ui(() => typeof(ToolStripItem).GetMethod("OnMouseDown", BindingFlags.NonPublic | BindingFlags.Instance)
+                .Invoke(f.退出ToolStripMenuItem, new object[] { new MouseEventArgs(MouseButtons.Left, 1, 5, 5, 0) }));
+            Thread.Sleep(60000);
+            return;
+        }
+        ProcessStartInfo info = new ProcessStartInfo("mono", "xunit.console.exe Rendario.Tests.dll -noappdomain -method ShellTests.TrayMenuExit_EndsTheProgram")
+        {
+            UseShellExecute = false,
+            WorkingDirectory = TestApp.Dir,
+            RedirectStandardOutput = true
+        };
+        info.EnvironmentVariables["SHELLTESTS_EXIT"] = "1";
+        Process p = Process.Start(info);
+        string output = p.StandardOutput.ReadToEnd();
+        Assert.True(p.WaitForExit(60000));
+        // Killed (SIGKILL) before the runner could report the test.
+        Assert.Equal(137, p.ExitCode);
+        Assert.DoesNotContain("Total:", output);
     }
 
     [Fact]
@@ -102,9 +130,9 @@ public class ShellTests
 
             TestApp.Press(center_form.dockA.l[2]);
             TestApp.Press(center_form.dockB.pedalsb);
-            Assert.True(Cpedal_panel.@base.Visible && !f.motor_panel.@base.Visible && !center_form.dockB.wheel.Visible);
+            Assert.True(center_form.dockB.pedals.Visible && !f.motor_panel.@base.Visible && !center_form.dockB.wheel.Visible);
             TestApp.Press(center_form.dockB.motorb);
-            Assert.True(f.motor_panel.@base.Visible && !Cpedal_panel.@base.Visible);
+            Assert.True(f.motor_panel.@base.Visible && !center_form.dockB.pedals.Visible);
 
             // The wheel card's picture opens the device page on the wheel tab.
             TestApp.Press(center_form.dockA.l[0]);

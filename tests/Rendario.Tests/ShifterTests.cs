@@ -2,35 +2,29 @@ using System;
 using System.IO;
 using System.Reflection;
 using System.Threading;
-using System.Windows.Forms;
 using rendario;
 using rendario.device;
 using Xunit;
 
-// The shifter page as center_form builds it (DS8X_Panel on a shown parent, its own worker),
-// driven by the device stand-in's state file.
+// The shifter page of the running program (center_form's Ds8x_panel and its worker), shown through
+// the device dock and driven by the device stand-in's state file.
 public class ShifterTests
 {
     static int stamp;
     static readonly string state = Path.Combine(Path.GetTempPath(), "rendario-shifter-state.txt");
     static readonly string log = Path.Combine(Path.GetTempPath(), "rendario-shifter-log.txt");
-    static Form form;
-    static DS8X_Panel panel;
+    readonly DS8X_Panel panel;
 
     public ShifterTests()
     {
         Environment.SetEnvironmentVariable("RENDARIO_DEVICE_STATE", state);
         Environment.SetEnvironmentVariable("RENDARIO_DEVICE_LOG", log);
-        if (panel != null) return;
-        Ct.str = Ct.English;
-        Plug("ds8x = 0\n");
-        SynchronizationContext.SetSynchronizationContext(new WindowsFormsSynchronizationContext());
-        form = new Form();
-        form.Size = new System.Drawing.Size(1200, 700);
-        form.Show();
-        panel = new DS8X_Panel();
-        panel.parent = form;
-        panel.Set();
+        panel = TestApp.Form.Ds8x_panel;
+        TestApp.Ui(() =>
+        {
+            center_form.dockA.Device(null, null);
+            center_form.dockB.Shifter(null, null);
+        });
     }
 
     static void Plug(string text)
@@ -50,20 +44,10 @@ public class ShifterTests
         File.SetLastWriteTimeUtc(state, new DateTime(2020, 1, 1).AddSeconds(++stamp));
     }
 
+    // The program's workers share the thread pool, so the shifter's worker may start late.
     static void Wait(Func<bool> done)
     {
-        DateTime end = DateTime.Now.AddSeconds(5);
-        while (!done() && DateTime.Now < end)
-        {
-            Application.DoEvents();
-            Thread.Sleep(10);
-        }
-        Assert.True(done());
-    }
-
-    static string Version()
-    {
-        return panel.titleBar.Controls[2].Text;
+        Assert.True(TestApp.Wait(done, 20000));
     }
 
     // The stand-in appends to the log from other threads: read it shared.
@@ -75,14 +59,22 @@ public class ShifterTests
         }
     }
 
+    void Reconnect(string text)
+    {
+        Plug("ds8x = 0\n");
+        Wait(() => panel.GetConnectState() == ConnectState.Disconnected);
+        Plug(text);
+        Wait(() => panel.GetConnectState() != ConnectState.Disconnected);
+    }
+
     [Fact]
     public void ConnectsShowsVersionAndFollowsUnplug()
     {
-        Plug("ds8x = 1\nds8x.version = 1.2.3\n");
-        Wait(() => panel.GetConnectState() == ConnectState.Connected);
-        Wait(() => Version() == "V1.2.3");
+        Reconnect("ds8x = 1\nds8x.version = 1.2.3\n");
+        Wait(() => panel.GetConnectState() == ConnectState.Connected && panel.titleBar.Controls[2].Text == "V1.2.3");
+        Wait(() => center_form.dockB.shifterb.Controls.Count == 1);
         Plug("ds8x = 0\n");
-        Wait(() => panel.GetConnectState() == ConnectState.Disconnected);
+        Wait(() => panel.GetConnectState() == ConnectState.Disconnected && center_form.dockB.shifterb.Controls.Count == 0);
         Plug("ds8x = 1\n");
         Wait(() => panel.GetConnectState() == ConnectState.Connected);
     }
@@ -90,7 +82,7 @@ public class ShifterTests
     [Fact]
     public void HPatternShowsTheEngagedGear()
     {
-        Plug("ds8x = 1\nds8x.gear = 3\n");
+        Reconnect("ds8x = 1\nds8x.gear = 3\n");
         Wait(() => panel.hPanel.gear_bar[3].Visible && !panel.hPanel.gear_bar[0].Visible);
         Plug("ds8x = 1\nds8x.gear = R\n");
         Wait(() => panel.hPanel.gear_bar[0].Visible && !panel.hPanel.gear_bar[3].Visible);
@@ -102,35 +94,31 @@ public class ShifterTests
     public void SequentialShowsLeverAndButtonNumbersFollowTheLink()
     {
         FieldInfo seq = typeof(DS8X_Panel).GetField("seqVal", BindingFlags.NonPublic | BindingFlags.Instance);
-        Plug("ds8x = 1\nds8x.mode = seq\nds8x.seq = left\n");
-        Wait(() => panel.sqPanel.@base.Visible && (Ds8xSeqVal_t)seq.GetValue(panel) == Ds8xSeqVal_t.QLeft);
-        Assert.False(panel.hPanel.@base.Visible);
-        Assert.Equal("1", panel.sqPanel.buttons[0].Text);
+        Reconnect("ds8x = 1\nds8x.mode = seq\nds8x.seq = left\n");
+        Wait(() => panel.sqPanel.@base.Visible && !panel.hPanel.@base.Visible && (Ds8xSeqVal_t)seq.GetValue(panel) == Ds8xSeqVal_t.QLeft);
+        Assert.Equal("1", TestApp.Ui(() => panel.sqPanel.buttons[0].Text));
         Plug("ds8x = 1\nds8x.mode = seq\nds8x.seq = right\nds8x.link = base\n");
         Wait(() => (Ds8xSeqVal_t)seq.GetValue(panel) == Ds8xSeqVal_t.QRight && panel.GetConnectState() == ConnectState.AppModeConnected);
-        Assert.Equal("10", panel.sqPanel.buttons[0].Text);
-        Assert.False(panel.sqPanel.switchs[0].Visible);
+        Assert.Equal("10", TestApp.Ui(() => panel.sqPanel.buttons[0].Text));
+        Assert.False(TestApp.Ui(() => panel.sqPanel.switchs[0].Visible));
         Plug("ds8x = 1\nds8x.mode = seq\n");
         Wait(() => panel.GetConnectState() == ConnectState.Connected);
-        Assert.Equal("2", panel.sqPanel.buttons[1].Text);
-        Assert.True(panel.sqPanel.switchs[0].Visible);
+        Assert.Equal("2", TestApp.Ui(() => panel.sqPanel.buttons[1].Text));
+        Assert.True(TestApp.Ui(() => panel.sqPanel.switchs[0].Visible));
     }
 
     [Fact]
     public void SwitchesReachTheShifterAndComeBackAfterReconnect()
     {
-        Plug("ds8x = 0\n");
-        Wait(() => panel.GetConnectState() == ConnectState.Disconnected);
-        Plug("ds8x = 1\nds8x.mode = seq\n");
-        Wait(() => panel.GetConnectState() == ConnectState.Connected);
+        Reconnect("ds8x = 1\nds8x.mode = seq\n");
         new FileStream(log, FileMode.Create, FileAccess.Write, FileShare.ReadWrite).Dispose();
-        bool invert = panel.sqPanel.switch_state[1];
-        panel.sqPanel.OnMouseDown(panel.sqPanel.switchs[1], null);
-        Assert.Equal(!invert, panel.sqPanel.switch_state[1]);
+        bool invert = TestApp.Ui(() => panel.sqPanel.switch_state[1]);
+        TestApp.Ui(() => TestApp.Press(panel.sqPanel.switchs[1]));
+        Assert.Equal(!invert, TestApp.Ui(() => panel.sqPanel.switch_state[1]));
         Assert.Contains("ds8x set 128 1 " + (invert ? 0 : 2), Log());
         Plug("ds8x = 0\n");
         Wait(() => panel.GetConnectState() == ConnectState.Disconnected);
-        panel.sqPanel.switch_state[1] = invert;
+        TestApp.Ui(() => panel.sqPanel.switch_state[1] = invert);
         Plug("ds8x = 1\nds8x.mode = seq\n");
         Wait(() => panel.sqPanel.switch_state[1] == !invert);
     }

@@ -1,5 +1,6 @@
 using System;
 using System.Diagnostics;
+using System.IO;
 using System.Reflection;
 using System.Runtime.ExceptionServices;
 using System.Threading;
@@ -165,5 +166,39 @@ internal static class TestApp
     {
         typeof(Control).GetMethod("OnClick", BindingFlags.NonPublic | BindingFlags.Instance)
             .Invoke(control, new object[] { EventArgs.Empty });
+    }
+
+    static int stamp;
+
+    /// <summary>
+    /// Writes a device stand-in state file (retrying while the stand-in reads it) and gives it a
+    /// new write time, so the stand-in re-reads it even within the same second.
+    /// </summary>
+    public static void Plug(string path, string text)
+    {
+        for (int i = 0; ; i++)
+        {
+            try
+            {
+                File.WriteAllText(path, text);
+                break;
+            }
+            catch (IOException) when (i < 20)
+            {
+                Thread.Sleep(50);
+            }
+        }
+        File.SetLastWriteTimeUtc(path, new DateTime(2020, 1, 1).AddSeconds(++stamp));
+    }
+
+    /// <summary>
+    /// Reads a file another thread keeps appending to (the stand-in's log).
+    /// </summary>
+    public static string ReadShared(string path)
+    {
+        using (StreamReader reader = new StreamReader(new FileStream(path, FileMode.Open, FileAccess.Read, FileShare.ReadWrite)))
+        {
+            return reader.ReadToEnd();
+        }
     }
 }
