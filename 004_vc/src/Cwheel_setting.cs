@@ -91,13 +91,7 @@ public class Cwheel_setting
         Cwheel_setting s = null;
         if (extensions[m] != null && File.Exists(FileOf(m, profile)))
         {
-            try
-            {
-                s = JsonConvert.DeserializeObject<Cwheel_setting>(File.ReadAllText(FileOf(m, profile)));
-            }
-            catch (JsonException)
-            {
-            }
+            s = JsonConvert.DeserializeObject<Cwheel_setting>(File.ReadAllText(FileOf(m, profile)));
         }
         if (s == null)
         {

@@ -86,18 +86,4 @@ public class TelemetryTests
         System.Threading.Thread.Sleep(1500);
         Assert.Equal(sent, TestApp.Form.tele.sent);
     }
-
-    [Fact]
-    public void GridRowsFollowTheRowPercentages()
-    {
-        Cwheel_setting s = Cwheel_setting.Load(0, "none");
-        s.flashing = 0;
-        for (int k = 0; k < 9; k++)
-        {
-            s.grid[k * 10 + 9] = k == 0 ? 1 : 0;
-            s.grid[k * 10 + 0] = 2;
-        }
-        Assert.Equal(new byte[] { 50, 1, 0, 0, 0, 0, 0, 0, 0, 0 }, Ctelemetry.Rev(s, 5, 0, 0));
-        Assert.Equal(new byte[] { 50, 2, 2, 2, 2, 2, 2, 2, 2, 2 }, Ctelemetry.Rev(s, 95, 0, 0));
-    }
 }

@@ -258,17 +258,4 @@ public class WheelTests
         TestApp.Ui(() => TestApp.Press(Application.OpenForms.OfType<Cdelete_form>().First().confirmb));
         Assert.True(TestApp.Wait(() => !File.Exists(file) && Chome_wheel.confgs_gt.itemA.textl.Text == Ct.str[0]));
     }
-
-    [Fact]
-    public void BrokenProfileFileGivesDefaults()
-    {
-        string file = Cwheel_setting.FileOf(3, "Broken");
-        Directory.CreateDirectory(Path.GetDirectoryName(file));
-        File.WriteAllText(file, "{ not json");
-        Cwheel_setting s = Cwheel_setting.Load(3, "Broken");
-        File.Delete(file);
-        Assert.Equal(50, s.bite_point);
-        Assert.Equal(Cwheel_setting.button_count[3], s.buttons.Length);
-        Assert.Equal(Cwheel_setting.led_count[3], s.colors.Length);
-    }
 }

@@ -1,7 +1,3 @@
-using System.IO;
-using System.Net;
-using System.Text;
-
 namespace BRAVOLIA.Common.Utils.HttpHelper
 {
     /// <summary>
@@ -14,13 +10,7 @@ namespace BRAVOLIA.Common.Utils.HttpHelper
         /// </summary>
         public string GetHtml(string url)
         {
-            HttpWebRequest request = (HttpWebRequest)WebRequest.Create(url);
-            request.Method = "GET";
-            using (HttpWebResponse response = (HttpWebResponse)request.GetResponse())
-            using (StreamReader reader = new StreamReader(response.GetResponseStream(), Encoding.UTF8))
-            {
-                return reader.ReadToEnd();
-            }
+            return BRAVOLIA.Common.HttpHelper.Get(url, null, 0);
         }
     }
 }
