@@ -156,45 +156,55 @@ internal static unsafe partial class Module1
         {
             path = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "device-state.txt");
         }
-        FileInfo file = new FileInfo(path);
-        DateTime time = file.Exists ? file.LastWriteTimeUtc : DateTime.MinValue;
-        long length = file.Exists ? file.Length : -1;
-        if (path == simStatePath && time == simStateTime && length == simStateLength)
+        if (path != simStatePath)
         {
-            return;
+            simStatePath = path;
+            simStateLength = -2;
         }
-        simStatePath = path;
-        simStateTime = time;
-        simStateLength = length;
-        Dictionary<string, string> state = new Dictionary<string, string>();
+        SimReadState(path, ref simStateTime, ref simStateLength, ref simState);
+    }
+
+    /// <summary>
+    /// Re-reads a `key = value` state file (`#` starts a comment) when its time or size changed since
+    /// `time`/`length`; a missing file gives no keys. False when unchanged, or when it is being
+    /// rewritten (then the next call reads it again).
+    /// </summary>
+    internal static bool SimReadState(string path, ref DateTime time, ref long length, ref Dictionary<string, string> state)
+    {
+        FileInfo file = new FileInfo(path);
+        DateTime newTime = file.Exists ? file.LastWriteTimeUtc : DateTime.MinValue;
+        long newLength = file.Exists ? file.Length : -1;
+        if (newTime == time && newLength == length)
+        {
+            return false;
+        }
+        Dictionary<string, string> read = new Dictionary<string, string>();
         if (file.Exists)
         {
             try
             {
                 // Shared read, so a test or an editor can rewrite the file meanwhile.
-                List<string> lines = new List<string>();
                 using (StreamReader reader = new StreamReader(new FileStream(path, FileMode.Open, FileAccess.Read, FileShare.ReadWrite | FileShare.Delete)))
                 {
-                    string next;
-                    while ((next = reader.ReadLine()) != null) lines.Add(next);
-                }
-                foreach (string line in lines)
-                {
-                    string text = line;
-                    int hash = text.IndexOf('#');
-                    if (hash >= 0) text = text.Substring(0, hash);
-                    int eq = text.IndexOf('=');
-                    if (eq > 0) state[text.Substring(0, eq).Trim()] = text.Substring(eq + 1).Trim();
+                    string line;
+                    while ((line = reader.ReadLine()) != null)
+                    {
+                        int hash = line.IndexOf('#');
+                        if (hash >= 0) line = line.Substring(0, hash);
+                        int eq = line.IndexOf('=');
+                        if (eq > 0) read[line.Substring(0, eq).Trim()] = line.Substring(eq + 1).Trim();
+                    }
                 }
             }
             catch (IOException)
             {
-                // Being rewritten: keep the last state and read it again on the next call.
-                simStateLength = -2;
-                return;
+                return false;
             }
         }
-        simState = state;
+        time = newTime;
+        length = newLength;
+        state = read;
+        return true;
     }
 
     internal static void SimLog(string line)

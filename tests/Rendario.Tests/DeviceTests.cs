@@ -1,14 +1,12 @@
 using System;
 using System.IO;
 using System.Runtime.InteropServices;
-using System.Threading;
 using Xunit;
 
 // Drives Module1's own device functions as the panel workers do, against the device stand-in
 // (state file and log set through RENDARIO_DEVICE_STATE / RENDARIO_DEVICE_LOG).
 public unsafe class DeviceTests
 {
-    static int stamp;
     readonly string state = Path.Combine(Path.GetTempPath(), "rendario-device-state.txt");
     readonly string log = Path.Combine(Path.GetTempPath(), "rendario-device-log.txt");
 
@@ -21,19 +19,7 @@ public unsafe class DeviceTests
 
     void Plug(string text)
     {
-        for (int i = 0; ; i++)
-        {
-            try
-            {
-                File.WriteAllText(state, text);
-                break;
-            }
-            catch (IOException) when (i < 20)
-            {
-                Thread.Sleep(50);
-            }
-        }
-        File.SetLastWriteTimeUtc(state, new DateTime(2020, 1, 1).AddSeconds(++stamp));
+        TestApp.Plug(state, text);
     }
 
     // Blocks of their own, so workers of other tests running on Module1.motor/pedal don't interfere.
@@ -49,20 +35,16 @@ public unsafe class DeviceTests
         return data;
     }
 
-    static MyLabel[] Labels(int count)
+    // The calibration steps move the calibration screens' labels: run them on the program's UI thread.
+    static void OnUi(Action<IntPtr> step, byte* block)
     {
-        MyLabel[] labels = new MyLabel[count];
-        for (int i = 0; i < count; i++) labels[i] = new MyLabel();
-        return labels;
+        IntPtr at = (IntPtr)block;
+        TestApp.Ui(() => step(at));
     }
 
-    // The stand-in appends to the log from other threads: read it shared.
     string Log()
     {
-        using (StreamReader reader = new StreamReader(new FileStream(log, FileMode.Open, FileAccess.Read, FileShare.ReadWrite)))
-        {
-            return reader.ReadToEnd();
-        }
+        return TestApp.ReadShared(log);
     }
 
     [Fact]
@@ -153,7 +135,6 @@ public unsafe class DeviceTests
     {
         byte* p = Block(sizeof(CPedal));
         CPedal* pedal = (CPedal*)p;
-        CalibrationP1000.l = Labels(20);
         Plug("p1000 = 1\np1000.raw = 100,200,300,400\n");
         Module1.ReadPedalP1000(pedal);
         Assert.Equal(1, p[522]);
@@ -167,14 +148,14 @@ public unsafe class DeviceTests
         Assert.Equal(0, *(int*)(p + 584));
         Assert.Equal(1, *(int*)(p + 580));
 
-        Module1.StartCalibrationP1000(pedal);
+        OnUi(at => Module1.StartCalibrationP1000((CPedal*)at), p);
         Assert.Equal(400, *(int*)(p + 396));
         Plug("p1000 = 1\np1000.raw = 100,200,300,3000\n");
         Module1.ReadPedalP1000(pedal);
-        Module1.UpdateCalibrationP1000(pedal);
+        OnUi(at => Module1.UpdateCalibrationP1000((CPedal*)at), p);
         int limit = *(int*)(p + 420);
         Assert.InRange(limit, 2990, 3000);
-        Module1.EndCalibrationP1000(pedal);
+        OnUi(at => Module1.EndCalibrationP1000((CPedal*)at), p);
         Assert.Equal(0, p[519]);
         Assert.Contains("p1000 set 241 29", Log());
 
@@ -196,7 +177,6 @@ public unsafe class DeviceTests
     {
         byte* p = Block(sizeof(CPedal));
         CPedal* pedal = (CPedal*)p;
-        CalibrationTB1.l = Labels(12);
         Plug("tb1 = 1\ntb1.out = 55\ntb1.raw = 500\n");
         Module1.ReadHandbrake(pedal);
         Assert.Equal(1, p[527]);
@@ -204,13 +184,13 @@ public unsafe class DeviceTests
         Assert.Equal(55, *(int*)(p + 376));
         Assert.Equal(500, *(int*)(p + 352));
 
-        Module1.StartCalibrationHandbrake(pedal);
+        OnUi(at => Module1.StartCalibrationHandbrake((CPedal*)at), p);
         Plug("tb1 = 1\ntb1.raw = 2500\n");
         Module1.ReadHandbrake(pedal);
-        Module1.UpdateCalibrationHandbrake(pedal);
+        OnUi(at => Module1.UpdateCalibrationHandbrake((CPedal*)at), p);
         int limit = *(int*)(p + 424);
         Assert.InRange(limit, 2490, 2500);
-        Module1.EndCalibrationHandbrake(pedal);
+        OnUi(at => Module1.EndCalibrationHandbrake((CPedal*)at), p);
         Assert.Equal(0, p[524]);
         Assert.Contains("tb1 set 241 5", Log());
 

@@ -150,17 +150,19 @@ public class ShellTests
         TestApp.Ui(() =>
         {
             CdockB dock = center_form.dockB;
+            // A tab whose device is not plugged in the stand-in state now (the workers light the others).
+            MyLabel tab = new[] { dock.motorb, dock.pedalsb, dock.wheelb, dock.shifterb }.First(t => t.Controls.Count == 0);
             int lit = Module1.device_connected;
-            dock.Light(dock.shifterb, true);
-            dock.Light(dock.shifterb, true);
+            dock.Light(tab, true);
+            dock.Light(tab, true);
             Assert.Equal(lit + 1, Module1.device_connected);
-            Assert.Equal(lit * 100 + 40, dock.shifterb.Left);
-            Assert.Single(dock.shifterb.Controls.Cast<Control>());
-            dock.Light(dock.shifterb, false);
+            Assert.Equal(lit * 100 + 40, tab.Left);
+            Assert.Single(tab.Controls.Cast<Control>());
+            dock.Light(tab, false);
             Assert.Equal(lit, Module1.device_connected);
-            Assert.Empty(dock.shifterb.Controls.Cast<Control>());
+            Assert.Empty(tab.Controls.Cast<Control>());
             // Put out, it takes the first unlit slot; the tabs still fill the four slots.
-            Assert.Equal(lit * 100 + 40, dock.shifterb.Left);
+            Assert.Equal(lit * 100 + 40, tab.Left);
             Assert.Equal(new[] { 40, 140, 240, 340 }, CdockB.@base.Controls.Cast<Control>().Select(c => c.Left).OrderBy(x => x).ToArray());
         });
     }

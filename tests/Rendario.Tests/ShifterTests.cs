@@ -1,7 +1,6 @@
 using System;
 using System.IO;
 using System.Reflection;
-using System.Threading;
 using rendario;
 using rendario.device;
 using Xunit;
@@ -10,7 +9,6 @@ using Xunit;
 // the device dock and driven by the device stand-in's state file.
 public class ShifterTests
 {
-    static int stamp;
     static readonly string state = Path.Combine(Path.GetTempPath(), "rendario-shifter-state.txt");
     static readonly string log = Path.Combine(Path.GetTempPath(), "rendario-shifter-log.txt");
     readonly DS8X_Panel panel;
@@ -29,34 +27,13 @@ public class ShifterTests
 
     static void Plug(string text)
     {
-        for (int i = 0; ; i++)
-        {
-            try
-            {
-                File.WriteAllText(state, text);
-                break;
-            }
-            catch (IOException) when (i < 20)
-            {
-                Thread.Sleep(50);
-            }
-        }
-        File.SetLastWriteTimeUtc(state, new DateTime(2020, 1, 1).AddSeconds(++stamp));
+        TestApp.Plug(state, text);
     }
 
     // The program's workers share the thread pool, so the shifter's worker may start late.
     static void Wait(Func<bool> done)
     {
         Assert.True(TestApp.Wait(done, 20000));
-    }
-
-    // The stand-in appends to the log from other threads: read it shared.
-    static string Log()
-    {
-        using (StreamReader reader = new StreamReader(new FileStream(log, FileMode.Open, FileAccess.Read, FileShare.ReadWrite)))
-        {
-            return reader.ReadToEnd();
-        }
     }
 
     void Reconnect(string text)
@@ -115,7 +92,7 @@ public class ShifterTests
         bool invert = TestApp.Ui(() => panel.sqPanel.switch_state[1]);
         TestApp.Ui(() => TestApp.Press(panel.sqPanel.switchs[1]));
         Assert.Equal(!invert, TestApp.Ui(() => panel.sqPanel.switch_state[1]));
-        Assert.Contains("ds8x set 128 1 " + (invert ? 0 : 2), Log());
+        Assert.Contains("ds8x set 128 1 " + (invert ? 0 : 2), TestApp.ReadShared(log));
         Plug("ds8x = 0\n");
         Wait(() => panel.GetConnectState() == ConnectState.Disconnected);
         TestApp.Ui(() => panel.sqPanel.switch_state[1] = invert);
