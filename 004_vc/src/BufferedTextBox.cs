@@ -33,7 +33,7 @@ class BufferedTextBox : TextBox
 
     }
 
-    protected virtual void OnKeyPressed(EventArgs e)
+    protected override void OnKeyUp(KeyEventArgs e)
     {
         try
         {

@@ -165,31 +165,40 @@ public class ProfileTests : IDisposable
     }
 
     [Fact]
-    public void GameBoundProfileShowsAgain()
+    public void GameBoundProfileShowsAgainAndGoesToTheBaseAtLaunch()
     {
-        CconfigurationF bar = Cgame_detail.configurationF;
         string folder = Folder("local");
         Write(folder + "/Drift.sini", 40, 9090);
-        TestApp.Ui(() =>
-        {
-            host = new MyPanel();
-            host.Size = new System.Drawing.Size(900, 700);
-            TestApp.Form.Controls.Add(host);
-            bar.parent = new MyPanel();
-            bar.parent.Size = new System.Drawing.Size(600, 600);
-            host.Controls.Add(bar.parent);
-            bar.location = new System.Drawing.Point(20, 495);
-            bar.Set();
-            Module1.GAMEID = 31337;
-            bar.Update();
-            TestApp.Press(bar.configurationF_local.confgs.itemA.@base);
-            TestApp.Press(Row(bar.configurationF_local.confgs.box, "Drift"));
-        });
-        Assert.Contains("31337=9090", File.ReadAllLines(TestApp.Dir + "/local/game.ini"));
+        string game = Path.Combine(Path.GetTempPath(), "rendario-drift.exe");
+        File.WriteAllText(game, "#!/bin/sh\n");
+        System.Diagnostics.Process.Start("chmod", "+x " + game).WaitForExit();
+        string list = Path.Combine(TestApp.Dir, "game", "game_list.txt");
+        string before = File.Exists(list) ? File.ReadAllText(list) : null;
+        File.WriteAllText(list, "Drift Game\t" + game + "\n");
+        System.Drawing.Point location = TestApp.Ui(() => TestApp.Form.Location);
+        // The detail's backdrop is a capture of the window, which must lie on the screen.
+        TestApp.Ui(() => { TestApp.Form.Location = new System.Drawing.Point(0, 0); center_form.dockA.Game(null, null); Cgame_list.Update(); });
+        Cgame_card card = TestApp.Ui(() => Cgame_list.game_card.First(c => c.game_name == "Drift Game"));
+        CconfigurationF bar = Cgame_detail.configurationF;
+
+        TestApp.Ui(() => TestApp.Press(card.base1));
+        TestApp.Ui(() => TestApp.Press(bar.configurationF_local.confgs.itemA.@base));
+        TestApp.Ui(() => TestApp.Press(Row(bar.configurationF_local.confgs.box, "Drift")));
+        Assert.Contains(card.gameid + "=9090", File.ReadAllLines(TestApp.Dir + "/local/game.ini"));
+        TestApp.Ui(() => TestApp.Press(Cgame_detail.l[0]));
         TestApp.Ui(() => { Module1.GAMEID = 31338; bar.Update(); });
         Assert.Equal(Ct.str[0], TestApp.Ui(() => bar.configurationF_local.confgs.itemA.textl.Text));
-        TestApp.Ui(() => { Module1.GAMEID = 31337; bar.Update(); });
+
+        TestApp.Ui(() => TestApp.Press(card.base1));
         Assert.Equal("Drift", TestApp.Ui(() => bar.configurationF_local.confgs.itemA.textl.Text));
+        // Launching the game sends its bound profile to the base.
+        TestApp.Ui(() => TestApp.Press(Cgame_detail.l[3]));
+        Assert.Equal(40, MotorTests.Kept(1));
+        Assert.Equal(9090, MotorTests.Kept(38));
+        TestApp.Ui(() => TestApp.Press(Cgame_detail.l[0]));
+
+        if (before == null) File.Delete(list); else File.WriteAllText(list, before);
+        TestApp.Ui(() => { Cgame_list.Update(); TestApp.Form.Location = location; });
         File.Delete(folder + "/Drift.sini");
     }
 }

@@ -87,7 +87,7 @@ public class MyLabel:Label
 
 public class MyTextBoxA:TextBox
 {
-    protected virtual void OnKeyPressed(EventArgs e)
+    protected override void OnKeyUp(KeyEventArgs e)
     {
         // A lone "-" is allowed through so that a negative number can be typed. Text that fails to
         // parse as an int keeps only digits and dots, which removes letters and any minus sign.
