@@ -44,35 +44,7 @@ internal static unsafe partial class Module1
         {
             path = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "game-state.txt");
         }
-        FileInfo file = new FileInfo(path);
-        DateTime time = file.Exists ? file.LastWriteTimeUtc : DateTime.MinValue;
-        long length = file.Exists ? file.Length : -1;
-        if (time == simGameTime && length == simGameLength)
-        {
-            return;
-        }
-        Dictionary<string, string> state = new Dictionary<string, string>();
-        try
-        {
-            if (file.Exists)
-            {
-                foreach (string line in File.ReadAllLines(path))
-                {
-                    string text = line;
-                    int hash = text.IndexOf('#');
-                    if (hash >= 0) text = text.Substring(0, hash);
-                    int eq = text.IndexOf('=');
-                    if (eq > 0) state[text.Substring(0, eq).Trim()] = text.Substring(eq + 1).Trim();
-                }
-            }
-        }
-        catch (IOException)
-        {
-            return;
-        }
-        simGameTime = time;
-        simGameLength = length;
-        simGameState = state;
+        SimReadState(path, ref simGameTime, ref simGameLength, ref simGameState);
     }
 
     // Header, variable headers, data buffer (4 bytes a variable) and the session info text.
