@@ -7,9 +7,6 @@ internal static partial class Module1
     internal static int device_connected = 0;
     internal static int tmp_heartbeat = 0;
 
-    // Last steering value drawn by Cangle.
-    internal static int temp = 0;
-
     // The first Test press of a MotorCardView sends 1.
     internal static bool bin = true;
 

@@ -1,14 +1,13 @@
-// STAND-IN for the Windows HID / SetupAPI / kernel32 / CRT functions Module1 calls (GetHandle,
-// ReadFile, HidD_GetFeature, HidD_SetFeature, CloseHandle, WaitForSingleObject, UnmapViewOfFile,
+// STAND-IN for the Windows HID / SetupAPI / kernel32 / CRT functions Module1 calls (ReadFile,
+// HidD_GetFeature, HidD_SetFeature, CloseHandle, WaitForSingleObject, UnmapViewOfFile,
 // OpenFileMappingW, MapViewOfFile, OpenEventW, GetKeyState, _time64, _difftime64, clock, strncmp)
 // and for the devices behind them: a wheel base (1155:1314 revision 512, compatibility revision
-// 768, or 4660:48813), P2000, P1000, TB1 and DS-8X, keyed by the (vid, pid, revision) triple.
+// 768, or 4660:48813), P2000, P1000, TB1 and DS-8X. GetHandle, Module1's own device lookup by
+// (vid, pid, revision), is answered here by these simulated devices.
 // Which devices are plugged in and their live inputs come from a small state file that is re-read
 // whenever it changes (RENDARIO_DEVICE_STATE, default device-state.txt beside the exe); every
 // command is appended to a log (RENDARIO_DEVICE_LOG, default device-log.txt beside the exe).
 // Handles are 32-bit ids: the program keeps them 4 bytes apart, so only the low 32 bits count.
-// Other areas add handling in their own files through the partial methods below
-// (see /work/coord/device-api.md and the README).
 using System;
 using System.Collections.Generic;
 using System.IO;
@@ -17,27 +16,18 @@ using System.Windows.Forms;
 
 internal static unsafe partial class Module1
 {
-    // ---- hooks: implement in your own stubs/Module1/*.cs file as
-    //   static partial void SimWheelFeature(string device, byte* report, uint length, bool get, ref bool handled) { ... }
-    // Set handled = true when the report was answered (get) or taken (set). Unhandled reports are
-    // kept per (device, report id, byte 1) and a get of the same pair returns the last one set.
+    // The partial methods below are answered by the other stand-in files: the wheel settings by
+    // Module1.WheelsStandIn.cs, the firmware transfer and version by Module1.FirmwareStandIn.cs, the
+    // game's shared memory by Module1.GameStandIn.cs. A report none of them takes is kept per
+    // (device, report id, byte 1) and a get of the same pair returns the last one set.
 
     /// <summary>Wheel settings sent through the base (device "base").</summary>
     static partial void SimWheelFeature(string device, byte* report, uint length, bool get, ref bool handled);
-    /// <summary>Firmware transfer (any device, including ones added by SimExtraDevice).</summary>
+    /// <summary>Firmware transfer (any device).</summary>
     static partial void SimFirmwareFeature(string device, byte* report, uint length, bool get, ref bool handled);
-    /// <summary>P1000 motor and LED commands (device "p1000") and other pedal commands.</summary>
-    static partial void SimPedalFeature(string device, byte* report, uint length, bool get, ref bool handled);
-    /// <summary>Wheel base commands beyond 128/1, 128/7, 128/8, 128/13, 128/17, 129/6, 144, 145.</summary>
-    static partial void SimMotorFeature(string device, byte* report, uint length, bool get, ref bool handled);
     /// <summary>Firmware: the version a device reports (base 129/6 bytes 58..59, pedals 241/1).</summary>
     static partial void SimVersion(string device, ref int version);
-    /// <summary>Adjust an input report after it was built from the state file.</summary>
-    static partial void SimInputReport(string device, byte* report, uint length);
-    /// <summary>Name a device kind for a (vid, pid, revision) this file does not know; its
-    /// plug state is the state key of that name, its reports go to the hooks.</summary>
-    static partial void SimExtraDevice(ushort vid, ushort pid, ushort ver, ref string device);
-    /// <summary>iRacing (wheels area): answer OpenFileMappingW / MapViewOfFile / OpenEventW /
+    /// <summary>The racing game: answer OpenFileMappingW / MapViewOfFile / OpenEventW /
     /// WaitForSingleObject / CloseHandle / UnmapViewOfFile for the game's shared memory.</summary>
     static partial void GameOpenFileMapping(string name, ref void* handle);
     static partial void GameMapViewOfFile(void* mapping, ref void* view);
@@ -158,8 +148,10 @@ internal static unsafe partial class Module1
         }
         if (path != simStatePath)
         {
+            // Another state file is another set of devices: none of them was flashed.
             simStatePath = path;
             simStateLength = -2;
+            simFlashedVersion.Clear();
         }
         SimReadState(path, ref simStateTime, ref simStateLength, ref simState);
     }
@@ -274,7 +266,6 @@ internal static unsafe partial class Module1
         else if (SimUsbMatches("p1000", "1155:1317:512", vid, pid, ver)) device = "p1000";
         else if (SimUsbMatches("tb1", "1155:1328:1024", vid, pid, ver)) device = "tb1";
         else if (SimUsbMatches("ds8x", "1155:1329:1024", vid, pid, ver)) device = "ds8x";
-        else SimExtraDevice(vid, pid, ver, ref device);
         if (device == null || !SimPlugged(device))
         {
             return 0;
@@ -307,7 +298,6 @@ internal static unsafe partial class Module1
         else if (device == "p1000") SimP1000Report(report);
         else if (device == "tb1") SimTb1Report(report);
         else if (device == "ds8x") SimShifterReport(report);
-        SimInputReport(device, report, length);
         if (read != null) *read = length;
         return 1;
     }
@@ -580,8 +570,6 @@ internal static unsafe partial class Module1
     {
         SimWheelFeature(device, report, length, get, ref handled);
         if (!handled) SimFirmwareFeature(device, report, length, get, ref handled);
-        if (!handled) SimPedalFeature(device, report, length, get, ref handled);
-        if (!handled) SimMotorFeature(device, report, length, get, ref handled);
     }
 
     // ---- kernel32 ----

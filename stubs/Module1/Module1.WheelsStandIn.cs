@@ -1,17 +1,12 @@
 // STAND-IN for the wheel attached to the base: it takes the wheel settings the program sends
-// through the base (feature report 128, sub-command 10, [2] = section, [3] = count, [4..] = values),
-// keeps the last one of each section and writes it to the device log as a readable line, e.g.
+// through the base (feature report 128, sub-command 10, [2] = section, [3] = count, [4..] = values)
+// and writes each to the device log as a readable line, e.g.
 // "wheel rev 50,1,1,2,0,0,0,0" (see the README). Which wheel is attached, its buttons and
 // paddles come from the device state file (base.wheel, base.wheel.model, base.buttons,
 // base.wheel.axes).
-using System.Collections.Generic;
-
 internal static unsafe partial class Module1
 {
     static readonly string[] simWheelSections = { "", "buttons", "colors", "functions", "clutch", "rev", "leds", "q1", "screens", "calibrate" };
-
-    /// <summary>The values of each section last sent to the wheel, by section number.</summary>
-    internal static readonly Dictionary<int, byte[]> SimWheelKept = new Dictionary<int, byte[]>();
 
     static partial void SimWheelFeature(string device, byte* report, uint length, bool get, ref bool handled)
     {
@@ -23,10 +18,6 @@ internal static unsafe partial class Module1
         int count = report[3];
         byte[] values = new byte[count];
         for (int i = 0; i < count; i++) values[i] = report[4 + i];
-        lock (simLock)
-        {
-            SimWheelKept[section] = values;
-        }
         string name = section < simWheelSections.Length ? simWheelSections[section] : section.ToString();
         SimLog("wheel " + name + " " + string.Join(",", values));
         handled = true;

@@ -1,9 +1,7 @@
 using System;
-using System.Collections;
 using System.Drawing;
 using System.IO;
 using System.Linq;
-using System.Reflection;
 using System.Windows.Forms;
 using Xunit;
 using rendario;
@@ -12,7 +10,6 @@ using rendario;
 // transfer), and the too-old blockers, against the device stand-in's flash loader.
 public unsafe class FirmwareTests : IDisposable
 {
-    static int stamp;
     // Each test its own folder: the device workers keep writing to the last one's log.
     readonly string Tmp = Path.Combine(Path.GetTempPath(), "rendario-firmware", Guid.NewGuid().ToString("N"));
     string State => Path.Combine(Tmp, "state.txt");
@@ -39,8 +36,7 @@ public unsafe class FirmwareTests : IDisposable
     /// The devices (re)connect: the panels read their versions and look for newer files.
     void Plug(string state)
     {
-        File.WriteAllText(State, state);
-        File.SetLastWriteTimeUtc(State, new DateTime(2021, 1, 1).AddSeconds(++stamp));
+        TestApp.Plug(State, state);
     }
 
     const string Devices = "base = 1\nbase.version = 158\np2000 = 1\np2000.version = 3620\n";
@@ -49,7 +45,6 @@ public unsafe class FirmwareTests : IDisposable
     {
         Environment.SetEnvironmentVariable("RENDARIO_DEVICE_STATE", oldState);
         Environment.SetEnvironmentVariable("RENDARIO_DEVICE_LOG", oldLog);
-        ((IDictionary)typeof(Module1).GetField("simFlashedVersion", BindingFlags.NonPublic | BindingFlags.Static).GetValue(null)).Clear();
         Directory.Delete(Path.Combine(TestApp.Dir, "firmware"), true);
         try { Directory.Delete(Tmp, true); } catch (IOException) { }
     }

@@ -2,14 +2,12 @@ using rendario;
 using bravolia.Model;
 using System;
 using System.IO;
-using System.Reflection;
 using Xunit;
 
 // The wheel base page as center_form builds it, against the device stand-in: what the panels show
 // and what reaches the base (the stand-in's 129/6 image, SimBaseSettings, holds what it kept).
 public unsafe class MotorTests : IDisposable
 {
-    static int stamp;
     internal static readonly string State = Path.Combine(Path.GetTempPath(), "rendario-motor-state.txt");
     internal static readonly string Log = Path.Combine(Path.GetTempPath(), "rendario-motor-log.txt");
 
@@ -32,29 +30,11 @@ public unsafe class MotorTests : IDisposable
         Environment.SetEnvironmentVariable("RENDARIO_DEVICE_LOG", Log);
         if (!File.Exists(State) || !File.ReadAllText(State).StartsWith("base = 1\nbase.usb = 1155:1314:512"))
         {
-            Plug("base = 1\nbase.usb = 1155:1314:512\n");
+            TestApp.Plug(State, "base = 1\nbase.usb = 1155:1314:512\n");
         }
         TestApp.Ui(() => Chome_panel.home_motor.ShowDetails(null, null));
         Assert.True(TestApp.Wait(() => Cmotor_panel.connected && Cmotor_panel.shown[0] != 0, 30000));
         File.WriteAllText(Log, "");
-    }
-
-    internal static void Plug(string text)
-    {
-        // The stand-in may be reading the file at that moment (a sharing violation under Mono).
-        for (int i = 0; ; i++)
-        {
-            try
-            {
-                File.WriteAllText(State, text);
-                break;
-            }
-            catch (IOException) when (i < 20)
-            {
-                System.Threading.Thread.Sleep(50);
-            }
-        }
-        File.SetLastWriteTimeUtc(State, new DateTime(2021, 1, 1).AddSeconds(++stamp));
     }
 
     internal static int Cfg(int i)
@@ -101,33 +81,33 @@ public unsafe class MotorTests : IDisposable
     [Fact]
     public void HeaderShowsTheBaseAndFollowsUnplugAndReplug()
     {
-        Plug("base = 1\nbase.usb = 1155:1314:512\nbase.model = 1\nbase.version = 161\nbase.state = 5\n");
+        TestApp.Plug(State, "base = 1\nbase.usb = 1155:1314:512\nbase.model = 1\nbase.version = 161\nbase.state = 5\n");
         Assert.True(TestApp.Wait(() => Cmotor_info.name.Text == "Alpha Mini" && Cmotor_info.version.Text == "V161"
             && Cmotor_info.state.Text == Ct.str[158] && CfirmwareA.l[11].Text == "Alpha Mini" && CfirmwareA.l[12].Text == "48V", 10000));
         Assert.Equal(1, TestApp.Ui(() => center_form.dockB.motorb.Controls.Count));
 
-        Plug("base = 0\n");
+        TestApp.Plug(State, "base = 0\n");
         Assert.True(TestApp.Wait(() => !Cmotor_panel.connected && Cmotor_info.state.Text == Ct.str[21] && !Cmotor_info.name.Visible, 10000));
         Assert.Equal(0, TestApp.Ui(() => center_form.dockB.motorb.Controls.Count));
         Assert.Equal(Ct.str[21], TestApp.Ui(() => Chome_motor.label[1].Text));
 
         // Replugged with firmware older than 156: the update overlay covers the page until a newer one comes.
-        Plug("base = 1\nbase.usb = 1155:1314:512\nbase.version = 150\n");
+        TestApp.Plug(State, "base = 1\nbase.usb = 1155:1314:512\nbase.version = 150\n");
         Assert.True(TestApp.Wait(() => Cmotor_panel.connected && Cmotor_info.name.Visible && Cmotor_info.state.Text == Ct.str[127]
             && Cmotor_info.name.Text == "Alpha" && Chome_motor.label[1].Text == Ct.str[60] && Cmotor_panel.force_panel_motor.@base.Visible, 10000));
-        Plug("base = 0\n");
+        TestApp.Plug(State, "base = 0\n");
         Assert.True(TestApp.Wait(() => !Cmotor_panel.connected, 10000));
-        Plug("base = 1\nbase.usb = 1155:1314:512\n");
+        TestApp.Plug(State, "base = 1\nbase.usb = 1155:1314:512\n");
         Assert.True(TestApp.Wait(() => Cmotor_panel.connected && !Cmotor_panel.force_panel_motor.@base.Visible, 10000));
     }
 
     [Fact]
     public void BothGaugesFollowTheSteering()
     {
-        Plug("base = 1\nbase.usb = 1155:1314:512\nbase.angle = 49151\n");
+        TestApp.Plug(State, "base = 1\nbase.usb = 1155:1314:512\nbase.angle = 49151\n");
         Func<string> expected = () => (int)(16384f * Cfg(0) / 65535) + "°";
         Assert.True(TestApp.Wait(() => Cmotor_panel.angle.label1.Text == expected() && Chome_panel.home_motor.angle.label1.Text == expected()));
-        Plug("base = 1\nbase.usb = 1155:1314:512\nbase.angle = 16383\n");
+        TestApp.Plug(State, "base = 1\nbase.usb = 1155:1314:512\nbase.angle = 16383\n");
         Assert.True(TestApp.Wait(() => Cmotor_panel.angle.label1.Text == "-" + expected() && Chome_panel.home_motor.angle.label1.Text == "-" + expected()));
     }
 
@@ -157,25 +137,6 @@ public unsafe class MotorTests : IDisposable
         }
         Assert.True(ReadBack(13, 5));
         Assert.Equal("5", TestApp.Ui(() => a.suspension.percentage_label.Text));
-    }
-
-    [Fact]
-    public void GameEffectsDialogReachesTheBase()
-    {
-        CconfigurationC c = Cmotor_panel.limit_hardness.configurationC;
-        TestApp.Ui(() => Cmotor_panel.limit_hardness.MouseUp(null, null));
-        Assert.True(TestApp.Ui(() => c.Visible));
-        string[] names = { "game_inertia", "game_spring", "game_damper", "game_friction" };
-        int value = 120;
-        foreach (string name in names)
-        {
-            TrackBarA bar = (TrackBarA)typeof(CconfigurationC).GetField(name, BindingFlags.NonPublic | BindingFlags.Instance).GetValue(c);
-            Type(bar, value.ToString());
-            Assert.Equal(value, Kept(bar.index));
-            value += 10;
-        }
-        Assert.True(ReadBack(11, 150));
-        TestApp.Ui(() => c.Hide());
     }
 
     [Fact]

@@ -7,11 +7,10 @@ using Xunit;
 using rendario;
 using rendario.device;
 
-// The pedal page (issue 7) through the running program, with stand-in pedals plugged in through the
+// The pedal page through the running program, with stand-in pedals plugged in through the
 // device state file (RENDARIO_DEVICE_STATE) and their commands read from the stand-in log.
 public unsafe class PedalTests : IDisposable
 {
-    static int stamp;
     // Own files per test process: other test runs on the machine use the shared default names.
     static readonly string id = System.Diagnostics.Process.GetCurrentProcess().Id.ToString();
     readonly string state = Path.Combine(Path.GetTempPath(), "rendario-pedals-state-" + id + ".txt");
@@ -24,29 +23,14 @@ public unsafe class PedalTests : IDisposable
         File.WriteAllText(log, "");
         // Nothing plugged when the program starts (and Ct.str, which the pedal page's static
         // fields read, is set before a test touches them).
-        Plug("");
+        TestApp.Plug(state, "");
         TestApp.Ui(() => { });
     }
 
     // Leaves nothing plugged for the tests that follow.
     public void Dispose()
     {
-        Plug("");
-    }
-
-    /// <summary>
-    /// Replaces the state file in one step (a rename), so the stand-in, which reads it while
-    /// running, never sees it half written.
-    /// </summary>
-    void Plug(string text)
-    {
-        string next = state + ".next";
-        File.WriteAllText(next, text);
-        File.SetLastWriteTimeUtc(next, new DateTime(2020, 1, 1).AddSeconds(++stamp));
-        if (File.Exists(state))
-            File.Replace(next, state, null);
-        else
-            File.Move(next, state);
+        TestApp.Plug(state, "");
     }
 
     string Log()
@@ -58,9 +42,9 @@ public unsafe class PedalTests : IDisposable
     void Replug(string text, PedalDevice model, DeviceTitleBar bar)
     {
         byte* data = (byte*)Module1.pedal;
-        Plug("");
+        TestApp.Plug(state, "");
         Assert.True(TestApp.Wait(() => data[517] == 0 && data[522] == 0 && data[527] == 0));
-        Plug(text);
+        TestApp.Plug(state, text);
         // Generous: right after the program starts its UI thread is still busy with the pages.
         Assert.True(TestApp.Wait(() => Cpedal_panel.currentPedalDevice == model && bar.GetConnectionState() == ConnectState.CONNECTED, 20000));
         File.WriteAllText(log, "");
@@ -178,7 +162,7 @@ public unsafe class PedalTests : IDisposable
             TestApp.Press(Cpedal_panel.p2000TitleBar.Controls.OfType<MyLabelAP>().First());
             TestApp.Press(CcalibrationPedal.startb);
         });
-        Plug("p2000 = 1\np2000.raw = 3000,100,100\n");
+        TestApp.Plug(state, "p2000 = 1\np2000.raw = 3000,100,100\n");
         Assert.True(TestApp.Wait(() => CcalibrationPedal.l[16].Width > 0 && *(int*)(data + 412) > 2900));
         TestApp.Ui(() => TestApp.Press(CcalibrationPedal.finishb));
         Assert.InRange(*(int*)(data + 412), 2990, 3000);
@@ -207,7 +191,7 @@ public unsafe class PedalTests : IDisposable
             TestApp.Press(Cpedal_panel.p1000TitleBar.Controls.OfType<MyLabelAP>().First());
             TestApp.Press(CalibrationP1000.startb);
         });
-        Plug("p1000 = 1\np1000.raw = 2200,0,0,0\n");
+        TestApp.Plug(state, "p1000 = 1\np1000.raw = 2200,0,0,0\n");
         Assert.True(TestApp.Wait(() => CalibrationP1000.l[19].Width > 0 && *(int*)(data + 412) > 2100));
         TestApp.Ui(() => TestApp.Press(CalibrationP1000.finishb));
         Assert.Contains("p1000 set 241 28", Log());
@@ -223,7 +207,7 @@ public unsafe class PedalTests : IDisposable
             TestApp.Press(CalibrationTB1.startb);
             Assert.Equal(0, CalibrationTB1.l[9].Left);
         });
-        Plug("tb1 = 1\ntb1.raw = 2500\n");
+        TestApp.Plug(state, "tb1 = 1\ntb1.raw = 2500\n");
         Assert.True(TestApp.Wait(() => CalibrationTB1.l[10].Width > 0 && *(int*)(data + 424) > 2400));
         TestApp.Ui(() => TestApp.Press(CalibrationTB1.finishb));
         Assert.Contains("tb1 set 241 4", Log());
@@ -335,7 +319,7 @@ public unsafe class PedalTests : IDisposable
     [Fact]
     public void PedalsThroughTheBaseShowAxesAndSendMinMax()
     {
-        Plug("base = 1\nbase.axes = 4095,2048,1024,0,0,0\n");
+        TestApp.Plug(state, "base = 1\nbase.axes = 4095,2048,1024,0,0,0\n");
         Assert.True(TestApp.Wait(() => Calpha_pedal_panel.E[2].l[4].Text == "4095" && center_form.dockB.pedals == Calpha_pedal_panel.E[0].parent));
         TestApp.Ui(() =>
         {

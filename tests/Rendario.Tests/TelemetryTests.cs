@@ -17,14 +17,14 @@ public class TelemetryTests
         Environment.SetEnvironmentVariable("RENDARIO_DEVICE_LOG", log);
         Environment.SetEnvironmentVariable("RENDARIO_GAME_STATE", game);
         File.WriteAllText(log, "");
-        WheelTests.Write(state, "base = 1\nbase.wheel = 7\nbase.wheel.model = 2\n", 2022);
+        TestApp.Plug(state, "base = 1\nbase.wheel = 7\nbase.wheel.model = 2\n");
         center_form f = TestApp.Form;
         Assert.True(TestApp.Wait(() => CWheel_panel.AttachedModel() == 1, 10000));
     }
 
     void Game(string text)
     {
-        WheelTests.Write(game, "PlayerCarSLFirstRPM = 5000\nPlayerCarSLBlinkRPM = 7500\n" + text, 2022);
+        TestApp.Plug(game, "PlayerCarSLFirstRPM = 5000\nPlayerCarSLBlinkRPM = 7500\n" + text);
     }
 
     bool Logged(string text, int ms = 8000)

@@ -171,7 +171,7 @@ internal static class TestApp
     static int stamp;
 
     /// <summary>
-    /// Writes a device stand-in state file (retrying while the stand-in reads it) and gives it a
+    /// Writes a stand-in state file (retrying while the stand-in reads it) and gives it a
     /// new write time, so the stand-in re-reads it even within the same second.
     /// </summary>
     public static void Plug(string path, string text)

@@ -10,7 +10,6 @@ using Xunit;
 // wheel settings it logs ("wheel <section> values").
 public class WheelTests
 {
-    static int stamp;
     readonly string state = Path.Combine(Path.GetTempPath(), "rendario-device-state.txt");
     readonly string log = Path.Combine(Path.GetTempPath(), "rendario-device-log.txt");
 
@@ -21,29 +20,10 @@ public class WheelTests
         File.WriteAllText(log, "");
     }
 
-    // A state file the stand-ins may be reading at that moment: retried while shared, stamped
-    // with a new time so it is read again.
-    internal static void Write(string path, string text, int year)
-    {
-        for (int i = 0; ; i++)
-        {
-            try
-            {
-                File.WriteAllText(path, text);
-                File.SetLastWriteTimeUtc(path, new DateTime(year, 1, 1).AddSeconds(++stamp));
-                return;
-            }
-            catch (IOException) when (i < 50)
-            {
-                System.Threading.Thread.Sleep(20);
-            }
-        }
-    }
-
     // Base plugged with wheel model code (1 GT, 2 FX, 3 FX pro, 4 GTS, 6 Q1) and pressed buttons.
     void Attach(int model, string extra = "")
     {
-        Write(state, "base = 1\nbase.wheel = 7\nbase.wheel.model = " + model + "\n" + extra, 2021);
+        TestApp.Plug(state, "base = 1\nbase.wheel = 7\nbase.wheel.model = " + model + "\n" + extra);
         center_form f = TestApp.Form;
         Assert.True(TestApp.Wait(() => CWheel_panel.AttachedModel() == model - 1, 10000),
             "open " + Cwheel_device.Open() + " type " + Cwheel_device.Int(1152) + " model " + Cwheel_device.Int(1156));
