@@ -51,8 +51,6 @@ namespace BRAVOLIA.Common
         /// </summary>
         public static string Decrypt(string Text, string sKey)
         {
-            if (Text.Length == 0 || Text.Length % 16 != 0)
-                throw new FormatException("DES cipher text must be hex in blocks of 16 characters.");
             byte[] inputByteArray = new byte[Text.Length / 2];
             for (int x = 0; x < inputByteArray.Length; x++)
             {

@@ -107,7 +107,8 @@ namespace BRAVOLIA.Common
             row.Height = 900;
             cell = row.CreateCell(0);
             cell.SetCellValue(_TitleInfo);
-            sheet1.AddMergedRegion(new CellRangeAddress(0, 0, 0, _titles.Length - 1));
+            if (_titles.Length > 1)
+                sheet1.AddMergedRegion(new CellRangeAddress(0, 0, 0, _titles.Length - 1));
 
             style_1 = wk.CreateCellStyle();
             style_1.Alignment = HorizontalAlignment.Center;

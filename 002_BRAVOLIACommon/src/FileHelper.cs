@@ -429,7 +429,7 @@ namespace BRAVOLIA.Common
         {
           RequestExtension = Path.GetExtension(file).ToUpper();
           if (RequestExtension != ".DB" && RequestExtension != ".SCC") //不要移动扩展名为db和scc的文件，因为数据库文件存放在网站目录中了  
-            File.Move(file, newpath + @"//" + file.Substring(file.LastIndexOf('\\') + 1));
+            File.Move(file, Path.Combine(newpath, Path.GetFileName(file)));
 
         }
 
@@ -462,8 +462,8 @@ namespace BRAVOLIA.Common
         string[] FileArray = Directory.GetFiles(oldpath);
         foreach (string file in FileArray)
         {
-          if (CopyFiles.Contains(file.Substring(file.LastIndexOf('\\') + 1)))
-            File.Copy(file, newpath + @"\" + file.Substring(file.LastIndexOf('\\') + 1), true); //覆盖模式  
+          if (CopyFiles.Contains(Path.GetFileName(file)))
+            File.Copy(file, Path.Combine(newpath, Path.GetFileName(file)), true); //覆盖模式  
         }
 
         return true;
@@ -517,10 +517,10 @@ namespace BRAVOLIA.Common
           foreach (KeyValuePair<string, string> p in reNamefiles)
           {
             newmame = Path.GetExtension(p.Key);
-            if (p.Key.Equals(file.Substring(file.LastIndexOf('\\') + 1)))
+            if (p.Key.Equals(Path.GetFileName(file)))
             {
-              FileInfo info = new FileInfo(oldpath + @"\" + p.Key);
-              info.MoveTo(oldpath + @"\" + p.Value + newmame);
+              FileInfo info = new FileInfo(Path.Combine(oldpath, p.Key));
+              info.MoveTo(Path.Combine(oldpath, p.Value + newmame));
             }
           }
         }

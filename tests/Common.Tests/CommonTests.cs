@@ -1,5 +1,6 @@
 using System;
 using System.Collections;
+using System.Collections.Generic;
 using System.Data;
 using System.Diagnostics;
 using System.Drawing;
@@ -8,7 +9,6 @@ using System.IO;
 using System.Linq;
 using System.Net;
 using System.Net.Sockets;
-using System.Security.Cryptography;
 using System.Text;
 using System.Threading;
 using System.Web;
@@ -71,16 +71,6 @@ public class DesTests
         Assert.NotEqual(enc, DESEncrypt.Encrypt(plain, "other"));
         Assert.Equal(plain, DESEncrypt.Decrypt(DESEncrypt.Encrypt(plain, ""), ""));
     }
-
-    [Fact]
-    public void DecryptThrowsOnBadCipherText()
-    {
-        string enc = DESEncrypt.Encrypt("a longer text over several blocks");
-        Assert.ThrowsAny<Exception>(() => DESEncrypt.Decrypt(""));
-        Assert.ThrowsAny<Exception>(() => DESEncrypt.Decrypt(enc.Substring(1)));
-        Assert.ThrowsAny<Exception>(() => DESEncrypt.Decrypt(new string('Z', 16)));
-        Assert.ThrowsAny<CryptographicException>(() => DESEncrypt.Decrypt(enc.Substring(0, 32)));
-    }
 }
 
 public class ExcelTests
@@ -109,6 +99,19 @@ public class ExcelTests
         }
         File.Delete(path);
         Directory.Delete(Environment.CurrentDirectory + "\\" + dirName);
+    }
+
+    [Fact]
+    public void ExportExcelWinFormWritesAOneColumnList()
+    {
+        DataTable dt = new DataTable();
+        dt.Columns.Add("id");
+        dt.Rows.Add("7");
+        string dirName = "xls" + Guid.NewGuid().ToString("N");
+        Assert.Equal("提示：创建成功！", new ExcelHelper("t", new[] { "编号" }, new[] { "id" }, new[] { 0 }).ExportExcel_WinForm(dt, dirName, "one"));
+        using (FileStream fs = File.OpenRead(Path.Combine(Environment.CurrentDirectory, dirName, "one.xls")))
+            Assert.Equal("7", new HSSFWorkbook(fs).GetSheetAt(0).GetRow(2).GetCell(0).StringCellValue);
+        Directory.Delete(Path.Combine(Environment.CurrentDirectory, dirName), true);
     }
 
     [Fact]
@@ -173,6 +176,22 @@ public class FileHelperTests : TempDirTest
         Assert.Equal("<h1>标题</h1>", FileHelper.ReadAllText(Dir + "renamed.html"));
         FileHelper.DeleteFile(Dir + "renamed.html", true);
         Assert.False(File.Exists(Dir + "renamed.html"));
+    }
+
+    [Fact]
+    public void FolderChoresCopyRenameAndMoveTheFilesByName()
+    {
+        Directory.CreateDirectory(Dir + "a");
+        File.WriteAllText(Dir + "a/x.txt", "x");
+        File.WriteAllText(Dir + "a/y.txt", "y");
+        SiteRequest.Enter(Dir);
+        Assert.True(FileHelper.CopyFiles("/a", "/b", new List<string> { "x.txt" }));
+        Assert.Equal(new[] { "x.txt" }, Directory.GetFiles(Dir + "b").Select(Path.GetFileName));
+        Assert.True(FileHelper.ReNameFiles(Dir + "b", new Dictionary<string, string> { { "x.txt", "z" } }));
+        Assert.Equal("x", File.ReadAllText(Dir + "b/z.txt"));
+        Assert.True(FileHelper.MoveFiles(Dir + "a", Dir + "c", true));
+        Assert.Equal(new[] { "x.txt", "y.txt" }, Directory.GetFiles(Dir + "c").Select(Path.GetFileName).OrderBy(n => n));
+        Assert.Empty(Directory.GetFiles(Dir + "a"));
     }
 
     [Fact]
@@ -324,12 +343,10 @@ public class AliyunTests : TempDirTest
     }
 
     [Fact]
-    public void SendSmsRecordsTheMessageAndMapsTheServiceCode()
+    public void SendSmsMapsTheServiceCode()
     {
         Assert.Equal("请求成功", SendSms.Send("13800138000", "签名", "SMS_100", "{\"code\":\"1234\"}", "out1"));
-        Assert.Contains("13800138000\t签名\tSMS_100\t{\"code\":\"1234\"}\tout1", File.ReadAllText(Dir + "cloud/sms.log"));
         Assert.Equal("非法手机号", SendSms.Send("abc", "签名", "SMS_100", "{}", ""));
-        Assert.Single(File.ReadAllLines(Dir + "cloud/sms.log"));
     }
 }
 

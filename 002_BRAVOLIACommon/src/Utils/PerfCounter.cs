@@ -4,7 +4,7 @@ using System.Runtime.InteropServices;
 namespace BRAVOLIA.Common.Utils
 {
     /// <summary>
-    /// Stopwatch based on the high-resolution counter (System.Diagnostics.Stopwatch). Duration is in seconds.
+    /// Stopwatch based on the Windows high-resolution counter. Duration is in seconds.
     /// </summary>
     public class PerfCounter
     {
@@ -12,9 +12,11 @@ namespace BRAVOLIA.Common.Utils
         long startTime;
         long stopTime;
 
-        private static bool QueryPerformanceFrequency(out long lpFrequency) { lpFrequency = System.Diagnostics.Stopwatch.Frequency; return true; }
+        [DllImport("Kernel32.dll")]
+        private static extern bool QueryPerformanceFrequency(out long lpFrequency);
 
-        private static bool QueryPerformanceCounter(out long lpPerformanceCount) { lpPerformanceCount = System.Diagnostics.Stopwatch.GetTimestamp(); return true; }
+        [DllImport("Kernel32.dll")]
+        private static extern bool QueryPerformanceCounter(out long lpPerformanceCount);
 
 
         public PerfCounter(bool startTimer)
