@@ -39,7 +39,7 @@ namespace PageCommon
         public void AuthorityValidation()
         {
             //用登录账户正确性判断
-            bravolia.Model.SystemUser suser = new bravolia.DAL.SystemUser().GetModel(Guid.Parse(LoginUser.UserId));
+            bravolia.Model.SystemUser suser = LoginUser.UserId.Length == 0 ? null : new bravolia.DAL.SystemUser().GetModel(Guid.Parse(LoginUser.UserId));
 
             if (suser==null)
             {

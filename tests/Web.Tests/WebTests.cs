@@ -11,7 +11,7 @@ using WebHost;
 using Xunit;
 using static WebFixture;
 
-/// <summary>PageCommon and its data layer through the example site (issue: web part 003).</summary>
+/// <summary>PageCommon and its data layer through the example site.</summary>
 [Collection("web")]
 public class WebTests
 {
@@ -131,7 +131,7 @@ public class WebTests
     }
 
     [Fact]
-    public void BackOfficePage_ShowsTheButtonsTheRoleGrants_SendsUnknownUserToLogout()
+    public void BackOfficePage_ShowsTheListAndButtonsTheRoleGrants_SendsUnknownUserToLogout()
     {
         Func<string, string, string> page = (name, pwd) => web.Get("admin/list.aspx", "menuid=12", web.Login(name, pwd).Cookies).Text;
         string editor = page("editor", "editor888");
@@ -141,7 +141,7 @@ public class WebTests
         Assert.DoesNotContain("btnOther14", editor);
         Assert.DoesNotContain("btnConfigHead", editor);
         Assert.Contains("<th lay-data=\"{ type: 'checkbox',fixed:'left' }\"></th><th lay-data=\"{field:", editor);
-        Assert.DoesNotContain("layui-btn", page("guest", "guest888"));
+        Assert.DoesNotContain("lay-data", page("guest", "guest888"));
         string admin = page("admin", "admin888");
         Assert.Contains("btnConfigHead", admin);
         Assert.Contains("btnDelete", admin);
@@ -150,6 +150,7 @@ public class WebTests
         Reply stranger = web.Get("admin/list.aspx", "menuid=12", "systemUserId=" + DESEncrypt.Encrypt(Guid.NewGuid().ToString()));
         Assert.Equal(302, stranger.Status);
         Assert.Contains(stranger.Headers, h => h.StartsWith("Location:") && h.Contains("LoginOut.aspx"));
+        Assert.Equal(302, web.Get("admin/list.aspx", "menuid=12").Status);
     }
 
     [Fact]
