@@ -25,6 +25,8 @@ namespace PageCommon
 
         private static int GetAccessTokenCount = 0;
 
+        private static int GetJsApiTicketCount = 0;
+
         #endregion
 
 
@@ -211,10 +213,16 @@ namespace PageCommon
                     }
                     else
                     {
-                        // Unlike the token path, this retry has no count limit: it recurses for as
-                        // long as the ticket call keeps returning a non-zero errcode.
                         IsAgainGet = true;
-                        ticket = WeixinHelper.GetJsApiTicket(SchoolID);
+                        // Like the token path, the static counter allows up to five calls in a row
+                        // before it is reset and an empty ticket is returned.
+                        if (GetJsApiTicketCount <= 3)
+                        {
+                            GetJsApiTicketCount++;
+                            ticket = WeixinHelper.GetJsApiTicket(SchoolID);
+                        }
+                        else
+                            GetJsApiTicketCount = 0;
                     }
                 }
 

@@ -64,6 +64,16 @@ public class WeChatTests
     }
 
     [Fact]
+    public void JsSdkTicket_SchoolWithoutSettingsGetsNoneAfterFiveTries()
+    {
+        int before = Calls("/cgi-bin/ticket/getticket");
+        var sign = System.Threading.Tasks.Task.Run(() => web.Data("JsSign&SchoolID=a0000000-0000-0000-0000-000000000002&url=x"));
+        Assert.True(sign.Wait(20000));
+        Assert.Equal("", (string)sign.Result["jsapi_ticket"]);
+        Assert.Equal(before + 5, Calls("/cgi-bin/ticket/getticket"));
+    }
+
+    [Fact]
     public void FollowerList_PagesWithNextOpenId()
     {
         List<string> all = web.Api.Followers(App);
@@ -90,11 +100,13 @@ public class WeChatTests
     }
 
     [Fact]
-    public void Distance_BetweenTwoPoints_FailedCallGivesMinusOne()
+    public void Distance_IsTheAnswersFirstElement_FailedCallGivesMinusOneAndIsLoggedInTheSite()
     {
-        int metres = (int)Call("Distance&from=39.984121,116.307844&to=39.902553,116.323971");
-        Assert.InRange(metres, 9000, 9300);
+        const string points = "from=39.984121,116.307844;39.9,116.4&to=39.902553,116.323971;40.0,116.3";
+        JObject answer = JObject.Parse(new System.Net.WebClient().DownloadString("http://127.0.0.1:" + web.Api.Port + "/ws/distance/v1/matrix/?key=k&" + points));
+        Assert.Equal((int)answer["result"]["rows"][0]["elements"][0]["distance"], (int)Call("Distance&" + points));
         Assert.Equal(-1, (int)Call("Distance&from=abc&to=39.902553,116.323971"));
+        Assert.Contains(System.IO.Directory.GetFiles(web.Site, "*AppErrorLog.txt"), f => System.IO.File.ReadAllText(f).Contains("from=abc"));
     }
 
     [Fact]

@@ -15,7 +15,7 @@ using Xunit;
 /// </summary>
 public class WebFixture : IDisposable
 {
-    public readonly string Site = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "site");
+    public readonly string Site = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "site") + Path.DirectorySeparatorChar;
     public readonly WebApiServer Api;
     public readonly Host Host;
     const string Browser = "User-Agent: Mozilla/5.0 (X11; Linux x86_64; rv:115.0) Gecko/20100101 Firefox/115.0";

@@ -27,7 +27,7 @@ namespace WebHost
         public static void Main(string[] args)
         {
             string prefix = args.Length > 0 ? args[0] : "http://127.0.0.1:8090/";
-            string site = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "site");
+            string site = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "site") + Path.DirectorySeparatorChar;
             Host host = Start(site, null);
             HttpListener listener = new HttpListener();
             listener.Prefixes.Add(prefix);
