@@ -47,9 +47,10 @@ public partial class CconfigurationD_cloud {
         if (name == null) {
             return;
         }
+        String path = confgs.ini_path + "\\" + name + ".sini";
         int[] values = CconfigurationD_local.Current();
-        values[38] = CconfigurationD_local.NewID(confgs.ini_path, name);
-        CconfigurationD_local.WriteSini(confgs.ini_path + "\\" + name + ".sini", values);
+        values[38] = File.Exists(path) ? CconfigurationD_local.ReadSini(path)[38] : CconfigurationD_local.NewID(confgs.ini_path, name);
+        CconfigurationD_local.WriteSini(path, values);
         Select(name);
     }
 

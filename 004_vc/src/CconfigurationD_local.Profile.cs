@@ -233,9 +233,11 @@ public partial class CconfigurationD_local {
         if (name == null || IsBuiltIn(name)) {
             return;
         }
+        String path = confgs.ini_path + "\\" + name + ".sini";
         int[] values = Current();
-        values[38] = NewID(confgs.ini_path, name);
-        WriteSini(confgs.ini_path + "\\" + name + ".sini", values);
+        // Over an existing profile its id stays, so the games bound to it still find it.
+        values[38] = File.Exists(path) ? ReadSini(path)[38] : NewID(confgs.ini_path, name);
+        WriteSini(path, values);
         Select(name);
     }
 

@@ -157,6 +157,8 @@ public class ProfileTests : IDisposable
         TestApp.Ui(() => { cloud.Refresh(null, null); cloud.Select("Track"); });
         Assert.Equal(30, MotorTests.Kept(1));
         Assert.Equal(555, MotorTests.Kept(38));
+        Dialog<Csave_form>(() => cloud.SaveAs(null, null), f => { Csave_form.textboxB.Text = "Track"; TestApp.Press(f.saveb); });
+        Assert.Equal(555, CconfigurationD_local.ReadSini(folder + "/Track.sini")[38]);
         TestApp.Ui(() => { Cmotor_panel.configurationA.total_force.value = 0.25; Cmotor_panel.configurationA.total_force.MouseUp(null, null); cloud.Save(null, null); });
         Assert.Equal(-50, CconfigurationD_local.ReadSini(folder + "/Track.sini")[1]);
         Dialog<Cdelete_form>(() => cloud.Delete("Track"), f => TestApp.Press(f.confirmb));
@@ -188,6 +190,10 @@ public class ProfileTests : IDisposable
         TestApp.Ui(() => TestApp.Press(Cgame_detail.l[0]));
         TestApp.Ui(() => { Module1.GAMEID = 31338; bar.Update(); });
         Assert.Equal(Ct.str[0], TestApp.Ui(() => bar.configurationF_local.confgs.itemA.textl.Text));
+        // Saved as over its own name, the bound profile keeps its id.
+        TestApp.Ui(() => local.Select("Drift"));
+        Dialog<Csave_form>(() => local.SaveAs(null, null), f => { Csave_form.textboxB.Text = "Drift"; TestApp.Press(f.saveb); });
+        TestApp.Ui(() => local.Select(Ct.str[0]));
 
         TestApp.Ui(() => TestApp.Press(card.base1));
         Assert.Equal("Drift", TestApp.Ui(() => bar.configurationF_local.confgs.itemA.textl.Text));
