@@ -7,6 +7,10 @@ public partial class Cangle
     /// Last input drawn by this gauge; each gauge keeps its own, so both repaint.
     /// </summary>
     public int temp = 0;
+    /// <summary>
+    /// Steering range (degrees) of the last drawing; a new range redraws the same input.
+    /// </summary>
+    public int range = 0;
 
     //绘图线程
     public void PaintDoWork(object sender, DoWorkEventArgs e)
@@ -23,11 +27,12 @@ public partial class Cangle
     {
         byte* data = (byte*)Module1.motor;
         int x = *(int*)(data + 864);
-        if (x == this.temp)
+        int max = *(int*)(data + 1204);
+        if (x == this.temp && max == this.range)
         {
             return;
         }
-        this.OnPaint(x, *(int*)(data + 1204));
+        this.OnPaint(x, max);
         label1.Text = (int)wheelAngle + "°";
         GC.KeepAlive(this);
     }

@@ -82,7 +82,7 @@ public partial class Cangle
     public void OnPaint(int X_input, int max)
     {
         
-        if (X_input != this.temp)
+        if (X_input != this.temp || max != this.range)
         {
             try
             {
@@ -158,6 +158,7 @@ public partial class Cangle
             // Records the drawn input even if ArgumentException was swallowed, so the same value
             // is not retried.
             this.temp = X_input;
+            this.range = max;
             GC.KeepAlive(this);
         }
     }

@@ -104,9 +104,13 @@ public unsafe class MotorTests : IDisposable
     [Fact]
     public void BothGaugesFollowTheSteering()
     {
+        TestApp.Ui(() => TestApp.Press(Cmotor_panel.wheel_angle.commonB.l3_off));
         TestApp.Plug(State, "base = 1\nbase.usb = 1155:1314:512\nbase.angle = 49151\n");
         Func<string> expected = () => (int)(16384f * Cfg(0) / 65535) + "°";
         Assert.True(TestApp.Wait(() => Cmotor_panel.angle.label1.Text == expected() && Chome_panel.home_motor.angle.label1.Text == expected()));
+        // A new steering range redraws the same input.
+        TestApp.Ui(() => TestApp.Press(Cmotor_panel.wheel_angle.commonB.l2_off));
+        Assert.True(TestApp.Wait(() => Cmotor_panel.angle.label1.Text == "135°" && Chome_panel.home_motor.angle.label1.Text == "135°"));
         TestApp.Plug(State, "base = 1\nbase.usb = 1155:1314:512\nbase.angle = 16383\n");
         Assert.True(TestApp.Wait(() => Cmotor_panel.angle.label1.Text == "-" + expected() && Chome_panel.home_motor.angle.label1.Text == "-" + expected()));
     }
