@@ -156,11 +156,7 @@ public partial class Cmotor_panel
         CfirmwareA.l[12].Text = cfg[35] + "V";
         CfirmwareA.l[13].Text = Module1.GetSystemState();
         CfirmwareA.l[14].Text = "V" + cfg[37];
-        CfirmwareA.l[15].Text = "V" + Cupdate_form.LatestVersion("Motor");
-        // The update button acts only when white: when a newer firmware is at hand.
-        CfirmwareA.updateb.wordcolor = Cupdate_form.LatestVersion("Motor") > cfg[37] ? Color.White : Color.FromArgb(122, 122, 122);
-        CfirmwareA.updateb.Set();
-        CfirmwareA.updateb.Refresh();
+        ShowLatest();
         CfirmwareA.setchannel.channel = cfg[34];
         Csetchannel.l[1].Text = cfg[34].ToString();
         Csetchannel.l[1].Set();
@@ -183,6 +179,21 @@ public partial class Cmotor_panel
             }
         }
         Chome_panel.home_motor.Update();
+    }
+
+    /// <summary>
+    /// The newest firmware file against the base's version: the update button acts only when
+    /// white, and the new-firmware note shows, only when a newer firmware is at hand.
+    /// </summary>
+    public static unsafe void ShowLatest()
+    {
+        int* cfg = (int*)((byte*)Module1.motor + 1204);
+        int latest = Cupdate_form.LatestVersion("Motor");
+        CfirmwareA.l[15].Text = "V" + latest;
+        CfirmwareA.l[16].Visible = latest > cfg[37];
+        CfirmwareA.updateb.wordcolor = latest > cfg[37] ? Color.White : Color.FromArgb(122, 122, 122);
+        CfirmwareA.updateb.Set();
+        CfirmwareA.updateb.Refresh();
     }
 
     /// <summary>

@@ -223,6 +223,7 @@ public partial class center_form : Form
     {
         Point point = this.Location;
         firmwareA.form_location = point;
+        Cmotor_panel.ShowLatest();
         firmwareA.ShowStatus(0.5d, 5d);
 
     }

@@ -74,17 +74,22 @@ public unsafe class FirmwareTests : IDisposable
     [Fact]
     public void Options_panels_show_device_and_latest_versions()
     {
-        File.Copy(Image("a", 100), Path.Combine(Folder("motor"), "V159.fw"));
+        File.Copy(Image("a", 100), Path.Combine(Folder("motor"), "V158.fw"));
         File.Copy(Image("b", 100), Path.Combine(Folder("pedals"), "V3626.bin"));
         Plug(Devices);
-        Assert.True(TestApp.Wait(() => TestApp.Ui(() => CfirmwareA.l[15].Text == "V159" && CfirmwareA.updateb.wordcolor == Color.White
+        Assert.True(TestApp.Wait(() => TestApp.Ui(() => CfirmwareA.l[14].Text == "V158" && CfirmwareA.l[15].Text == "V158"
             && CfirmwareB.l[4].Text == "V3620" && CfirmwareB.l[5].Text == "V3626" && CfirmwareB.updateb.wordcolor == Color.White), 10000));
 
         // The panel's backdrop is a capture of the window, which must lie on the screen.
         Point location = TestApp.Ui(() => TestApp.Form.Location);
         TestApp.Ui(() => TestApp.Form.Location = new Point(0, 0));
         TestApp.Ui(() => TestApp.Press(Cmotor_info.setting));
-        Assert.True(TestApp.Ui(() => TestApp.Form.firmwareA.@base.Visible));
+        Assert.True(TestApp.Ui(() => TestApp.Form.firmwareA.@base.Visible && !CfirmwareA.l[16].Visible && CfirmwareA.updateb.wordcolor != Color.White));
+        TestApp.Ui(() => TestApp.Form.firmwareA.OnMouseDown(null, null));
+        // A newer file put in while running is seen when the panel opens.
+        File.Copy(Image("a", 100), Path.Combine(Folder("motor"), "V159.fw"));
+        TestApp.Ui(() => TestApp.Press(Cmotor_info.setting));
+        Assert.True(TestApp.Ui(() => CfirmwareA.l[15].Text == "V159" && CfirmwareA.l[16].Visible && CfirmwareA.updateb.wordcolor == Color.White));
         TestApp.Ui(() => { TestApp.Form.firmwareA.OnMouseDown(null, null); TestApp.Form.Location = location; });
     }
 
