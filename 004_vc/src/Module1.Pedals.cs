@@ -21,7 +21,9 @@ internal static unsafe partial class Module1
         {
             *(int*)(data + 388 + i * 4) = *(int*)(data + 340 + i * 4);
         }
-        for (int i = 12; i < 16; i++)
+        // The rows of the three pedals UpdateCalibrationPedal moves; the fourth row's marker stays at
+        // the start of its track.
+        for (int i = 12; i < 15; i++)
         {
             CcalibrationPedal.l[i + 4].Width = 0;
             CcalibrationPedal.l[i].Left = 0;

@@ -70,6 +70,15 @@ public unsafe class PedalTests : IDisposable
         return new MouseEventArgs(MouseButtons.Left, 1, 5, 5, 0);
     }
 
+    /// <summary>After Start the calibration page shows its text, a marker and the finish button.</summary>
+    static void AssertPageShown(MyLabel text, MyLabel marker, MyLabelFixedA finish)
+    {
+        Assert.True(text.Visible && marker.Visible && finish.Visible);
+        Assert.Equal(255, text.ForeColor.A);
+        Assert.Equal(255, marker.BackColor.A);
+        Assert.Equal(255, finish.wordcolor.A);
+    }
+
     /// <summary>The P1000 tab strip's text label of tab i (0 basic, 1 motor, 2 LED).</summary>
     static Control Tab(int i)
     {
@@ -161,6 +170,7 @@ public unsafe class PedalTests : IDisposable
         {
             TestApp.Press(Cpedal_panel.p2000TitleBar.Controls.OfType<MyLabelAP>().First());
             TestApp.Press(CcalibrationPedal.startb);
+            AssertPageShown(CcalibrationPedal.l[7], CcalibrationPedal.l[12], CcalibrationPedal.finishb);
         });
         TestApp.Plug(state, "p2000 = 1\np2000.raw = 3000,100,100\n");
         Assert.True(TestApp.Wait(() => CcalibrationPedal.l[16].Width > 0 && *(int*)(data + 412) > 2900));
@@ -206,6 +216,7 @@ public unsafe class PedalTests : IDisposable
             TestApp.Press(Cpedal_panel.tb1TitleBar.Controls.OfType<MyLabelAP>().First());
             TestApp.Press(CalibrationTB1.startb);
             Assert.Equal(0, CalibrationTB1.l[9].Left);
+            AssertPageShown(CalibrationTB1.l[8], CalibrationTB1.l[9], CalibrationTB1.finishb);
         });
         TestApp.Plug(state, "tb1 = 1\ntb1.raw = 2500\n");
         Assert.True(TestApp.Wait(() => CalibrationTB1.l[10].Width > 0 && *(int*)(data + 424) > 2400));
