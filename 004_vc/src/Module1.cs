@@ -1228,6 +1228,10 @@ internal static unsafe partial class Module1
             limits[i] = *(int*)(data + 388 + i * 4);
             limits[i + 4] = *(int*)(data + 412 + i * 4);
         }
+        // The brake is calibrated on the sensor in use (584: 0 angle at 404/428, 1 pressure at
+        // 408/432), as UpdateCalibrationP1000 tracks it.
+        limits[1] = *(int*)(data + 404 + *(int*)(data + 584) * 4);
+        limits[5] = *(int*)(data + 428 + *(int*)(data + 584) * 4);
         Module1.SaveLimits(limits, (int*)(data + 200));
         Module1.bwa(pedal);
         Module1.bwb(pedal);

@@ -200,13 +200,16 @@ public unsafe class PedalTests : IDisposable
         {
             TestApp.Press(Cpedal_panel.p1000TitleBar.Controls.OfType<MyLabelAP>().First());
             TestApp.Press(CalibrationP1000.startb);
+            AssertPageShown(CalibrationP1000.l[8], CalibrationP1000.l[15], CalibrationP1000.finishb);
         });
-        TestApp.Plug(state, "p1000 = 1\np1000.raw = 2200,0,0,0\n");
-        Assert.True(TestApp.Wait(() => CalibrationP1000.l[19].Width > 0 && *(int*)(data + 412) > 2100));
+        TestApp.Plug(state, "p1000 = 1\np1000.raw = 2200,2000,2000,0\n");
+        Assert.True(TestApp.Wait(() => CalibrationP1000.l[19].Width > 0 && *(int*)(data + 412) > 2100 && *(int*)(data + 428) > 1900 && *(int*)(data + 432) > 1900));
         TestApp.Ui(() => TestApp.Press(CalibrationP1000.finishb));
         Assert.Contains("p1000 set 241 28", Log());
         Assert.Contains("p1000 set 241 29", Log());
-        Assert.Contains("p1000 set 241 4 200 0", Log());
+        // Clutch 200..; the brake maximum (report bytes 8, 9) is the one its sensor was calibrated to.
+        string[] sent = Log().Split('\n').First(line => line.Contains("p1000 set 241 4 200 0")).Split(' ');
+        Assert.InRange(int.Parse(sent[11]) + int.Parse(sent[12]) * 256, 1990, 2000);
 
         // TB1: its start resets the bar and marker itself; finish sends and reads back.
         Replug("tb1 = 1\ntb1.raw = 500\n", PedalDevice.TB1, Cpedal_panel.tb1TitleBar);
