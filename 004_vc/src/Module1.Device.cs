@@ -264,10 +264,12 @@ internal static unsafe partial class Module1
         *(int*)(data + 580) = data[20];
     }
 
-    /// <summary>TB1 after open: firmware version to +536 and its stored handbrake limits.</summary>
+    /// <summary>TB1 after open: firmware version to +536, settings image and its stored handbrake
+    /// limits.</summary>
     internal static void brq(CPedal* pedal)
     {
         *(int*)((byte*)pedal + 536) = Module1.PedalVersion(pedal, 8);
+        Module1.ReadPedalImage(pedal, 8);
         Module1.ReadPedalLimits(pedal, 8, 3, 3);
     }
 

@@ -252,6 +252,13 @@ public unsafe class PedalTests : IDisposable
         PlugP2000();
         TestApp.Ui(() => Assert.Equal(30, Cpedal_panel.brake.slider1.Left));
         TestApp.Ui(() => TestApp.Press(Cpedal_panel.brake.sample1));
+
+        // The TB1 gives its own handbrake curve back at connect, not the one of the model before it.
+        Replug("tb1 = 1\n", PedalDevice.TB1, Cpedal_panel.tb1TitleBar);
+        TestApp.Ui(() => TestApp.Press(Cpedal_panel.handbrake.sample2));
+        PlugP2000();
+        Replug("tb1 = 1\n", PedalDevice.TB1, Cpedal_panel.tb1TitleBar);
+        TestApp.Ui(() => Assert.Equal(270, Cpedal_panel.handbrake.slider2.Top));
     }
 
     [Fact]
