@@ -82,6 +82,7 @@ public partial class Cpedal_panel
 		Cpedal_panel.left_light_panel.lightbar.SetBackgroundImage(System.Windows.Forms.Application.StartupPath + "/images/Cpedal/light/bottom_bar.png");
 		Cpedal_panel.left_light_panel.Location = new Point(133, 106);
 		Cpedal_panel.left_light_panel.Setup();
+		Cpedal_panel.left_light_panel.SetLightMode(this.light_mode[0]);
 		Cpedal_panel.left_light_panel.brightnessChangedEvent += new LightBarPanel.BrightnessChangedDelegate(this.OnLeftBrightnessChangedEvent);
 		Cpedal_panel.left_light_panel.colorChangedEvent += new LightBarPanel.ColorChangedDelegate(this.OnLeftColorChangedEvent);
 		Cpedal_panel.left_light_panel.triggerChangedEvent += new LightBarPanel.TriggerChangedDelegate(this.OnLeftTriggerChangedEvent);
@@ -95,6 +96,7 @@ public partial class Cpedal_panel
 		Cpedal_panel.right_light_panel.lightbar.SetBackgroundImage(System.Windows.Forms.Application.StartupPath + "/images/Cpedal/light/top_bar.png");
 		Cpedal_panel.right_light_panel.Location = new Point(676, 106);
 		Cpedal_panel.right_light_panel.Setup();
+		Cpedal_panel.right_light_panel.SetLightMode(this.light_mode[1]);
 		Cpedal_panel.right_light_panel.brightnessChangedEvent += new LightBarPanel.BrightnessChangedDelegate(this.OnRightBrightnessChangedEvent);
 		Cpedal_panel.right_light_panel.colorChangedEvent += new LightBarPanel.ColorChangedDelegate(this.OnRightColorChangedEvent);
 		Cpedal_panel.right_light_panel.triggerChangedEvent += new LightBarPanel.TriggerChangedDelegate(this.OnRightTiggerChangedEvent);

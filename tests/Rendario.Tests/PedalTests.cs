@@ -299,6 +299,13 @@ public unsafe class PedalTests : IDisposable
         // Only the card that changed is sent.
         Assert.DoesNotContain("p1000 set 241 48 1 ", sent.Substring(sent.IndexOf("241 48 2 60")));
         Assert.Contains("p1000 set 241 50 1 1 255 0 0 100", sent);
+
+        // Plugged in again, the left bar is sent the mode its switch shows.
+        TestApp.Plug(state, "");
+        Assert.True(TestApp.Wait(() => ((byte*)Module1.pedal)[522] == 0));
+        TestApp.Plug(state, "p1000 = 1\n");
+        Assert.True(TestApp.Wait(() => Log().Contains("p1000 set 241 50 0 ")));
+        TestApp.Ui(() => Assert.Contains("p1000 set 241 50 0 " + Cpedal_panel.left_light_panel.three_state_switch.GetValue() + " ", Log()));
     }
 
     [Fact]
