@@ -70,6 +70,15 @@ public unsafe class PedalTests : IDisposable
         return new MouseEventArgs(MouseButtons.Left, 1, 5, 5, 0);
     }
 
+    /// <summary>After Start the calibration page shows its text, a marker and the finish button.</summary>
+    static void AssertPageShown(MyLabel text, MyLabel marker, MyLabelFixedA finish)
+    {
+        Assert.True(text.Visible && marker.Visible && finish.Visible);
+        Assert.Equal(255, text.ForeColor.A);
+        Assert.Equal(255, marker.BackColor.A);
+        Assert.Equal(255, finish.wordcolor.A);
+    }
+
     /// <summary>The P1000 tab strip's text label of tab i (0 basic, 1 motor, 2 LED).</summary>
     static Control Tab(int i)
     {
@@ -161,6 +170,7 @@ public unsafe class PedalTests : IDisposable
         {
             TestApp.Press(Cpedal_panel.p2000TitleBar.Controls.OfType<MyLabelAP>().First());
             TestApp.Press(CcalibrationPedal.startb);
+            AssertPageShown(CcalibrationPedal.l[7], CcalibrationPedal.l[12], CcalibrationPedal.finishb);
         });
         TestApp.Plug(state, "p2000 = 1\np2000.raw = 3000,100,100\n");
         Assert.True(TestApp.Wait(() => CcalibrationPedal.l[16].Width > 0 && *(int*)(data + 412) > 2900));
@@ -190,13 +200,16 @@ public unsafe class PedalTests : IDisposable
         {
             TestApp.Press(Cpedal_panel.p1000TitleBar.Controls.OfType<MyLabelAP>().First());
             TestApp.Press(CalibrationP1000.startb);
+            AssertPageShown(CalibrationP1000.l[8], CalibrationP1000.l[15], CalibrationP1000.finishb);
         });
-        TestApp.Plug(state, "p1000 = 1\np1000.raw = 2200,0,0,0\n");
-        Assert.True(TestApp.Wait(() => CalibrationP1000.l[19].Width > 0 && *(int*)(data + 412) > 2100));
+        TestApp.Plug(state, "p1000 = 1\np1000.raw = 2200,2000,2000,0\n");
+        Assert.True(TestApp.Wait(() => CalibrationP1000.l[19].Width > 0 && *(int*)(data + 412) > 2100 && *(int*)(data + 428) > 1900 && *(int*)(data + 432) > 1900));
         TestApp.Ui(() => TestApp.Press(CalibrationP1000.finishb));
         Assert.Contains("p1000 set 241 28", Log());
         Assert.Contains("p1000 set 241 29", Log());
-        Assert.Contains("p1000 set 241 4 200 0", Log());
+        // Clutch 200..; the brake maximum (report bytes 8, 9) is the one its sensor was calibrated to.
+        string[] sent = Log().Split('\n').First(line => line.Contains("p1000 set 241 4 200 0")).Split(' ');
+        Assert.InRange(int.Parse(sent[11]) + int.Parse(sent[12]) * 256, 1990, 2000);
 
         // TB1: its start resets the bar and marker itself; finish sends and reads back.
         Replug("tb1 = 1\ntb1.raw = 500\n", PedalDevice.TB1, Cpedal_panel.tb1TitleBar);
@@ -206,6 +219,7 @@ public unsafe class PedalTests : IDisposable
             TestApp.Press(Cpedal_panel.tb1TitleBar.Controls.OfType<MyLabelAP>().First());
             TestApp.Press(CalibrationTB1.startb);
             Assert.Equal(0, CalibrationTB1.l[9].Left);
+            AssertPageShown(CalibrationTB1.l[8], CalibrationTB1.l[9], CalibrationTB1.finishb);
         });
         TestApp.Plug(state, "tb1 = 1\ntb1.raw = 2500\n");
         Assert.True(TestApp.Wait(() => CalibrationTB1.l[10].Width > 0 && *(int*)(data + 424) > 2400));
@@ -238,6 +252,13 @@ public unsafe class PedalTests : IDisposable
         PlugP2000();
         TestApp.Ui(() => Assert.Equal(30, Cpedal_panel.brake.slider1.Left));
         TestApp.Ui(() => TestApp.Press(Cpedal_panel.brake.sample1));
+
+        // The TB1 gives its own handbrake curve back at connect, not the one of the model before it.
+        Replug("tb1 = 1\n", PedalDevice.TB1, Cpedal_panel.tb1TitleBar);
+        TestApp.Ui(() => TestApp.Press(Cpedal_panel.handbrake.sample2));
+        PlugP2000();
+        Replug("tb1 = 1\n", PedalDevice.TB1, Cpedal_panel.tb1TitleBar);
+        TestApp.Ui(() => Assert.Equal(270, Cpedal_panel.handbrake.slider2.Top));
     }
 
     [Fact]
@@ -278,6 +299,13 @@ public unsafe class PedalTests : IDisposable
         // Only the card that changed is sent.
         Assert.DoesNotContain("p1000 set 241 48 1 ", sent.Substring(sent.IndexOf("241 48 2 60")));
         Assert.Contains("p1000 set 241 50 1 1 255 0 0 100", sent);
+
+        // Plugged in again, the left bar is sent the mode its switch shows.
+        TestApp.Plug(state, "");
+        Assert.True(TestApp.Wait(() => ((byte*)Module1.pedal)[522] == 0));
+        TestApp.Plug(state, "p1000 = 1\n");
+        Assert.True(TestApp.Wait(() => Log().Contains("p1000 set 241 50 0 ")));
+        TestApp.Ui(() => Assert.Contains("p1000 set 241 50 0 " + Cpedal_panel.left_light_panel.three_state_switch.GetValue() + " ", Log()));
     }
 
     [Fact]
