@@ -57,63 +57,247 @@ public static class Cwheel_color
 
 public partial class Ccolor_GT
 {
-    string Prefix => index == 8 ? "9" : index == 9 ? "10" : "";
-    public void SetColor(object sender, MouseEventArgs e) => Cwheel_color.SetColor(color_panel_A, "GT", index, Prefix, l, sender);
-    public void ToggleData(object sender, MouseEventArgs e) => Cwheel_color.Toggle(color_panel_A, "GT", index, Prefix, l, Cwheel_setting.DATA);
-    public void ABSOn(object sender, MouseEventArgs e) => Cwheel_color.Toggle(color_panel_A, "GT", index, Prefix, l, Cwheel_setting.ABS);
-    public void TCOn(object sender, MouseEventArgs e) => Cwheel_color.Toggle(color_panel_A, "GT", index, Prefix, l, Cwheel_setting.TC);
-    public void PITOn(object sender, MouseEventArgs e) => Cwheel_color.Toggle(color_panel_A, "GT", index, Prefix, l, Cwheel_setting.PIT);
-    public void DRSOn(object sender, MouseEventArgs e) => Cwheel_color.Toggle(color_panel_A, "GT", index, Prefix, l, Cwheel_setting.DRS);
-    public void FLAGOn(object sender, MouseEventArgs e) => Cwheel_color.Toggle(color_panel_A, "GT", index, Prefix, l, Cwheel_setting.FLAG);
-    public void DRSZOn(object sender, MouseEventArgs e) => Cwheel_color.Toggle(color_panel_A, "GT", index, Prefix, l, Cwheel_setting.DRSZ);
-    public void Update() => Cwheel_color.Update(color_panel_A, "GT", index, Prefix, l);
+    string Prefix
+    {
+        get { return index == 8 ? "9" : index == 9 ? "10" : ""; }
+    }
+
+    public void SetColor(object sender, MouseEventArgs e)
+    {
+        Cwheel_color.SetColor(color_panel_A, "GT", index, Prefix, l, sender);
+    }
+
+    public void ToggleData(object sender, MouseEventArgs e)
+    {
+        Cwheel_color.Toggle(color_panel_A, "GT", index, Prefix, l, Cwheel_setting.DATA);
+    }
+
+    public void ABSOn(object sender, MouseEventArgs e)
+    {
+        Cwheel_color.Toggle(color_panel_A, "GT", index, Prefix, l, Cwheel_setting.ABS);
+    }
+
+    public void TCOn(object sender, MouseEventArgs e)
+    {
+        Cwheel_color.Toggle(color_panel_A, "GT", index, Prefix, l, Cwheel_setting.TC);
+    }
+
+    public void PITOn(object sender, MouseEventArgs e)
+    {
+        Cwheel_color.Toggle(color_panel_A, "GT", index, Prefix, l, Cwheel_setting.PIT);
+    }
+
+    public void DRSOn(object sender, MouseEventArgs e)
+    {
+        Cwheel_color.Toggle(color_panel_A, "GT", index, Prefix, l, Cwheel_setting.DRS);
+    }
+
+    public void FLAGOn(object sender, MouseEventArgs e)
+    {
+        Cwheel_color.Toggle(color_panel_A, "GT", index, Prefix, l, Cwheel_setting.FLAG);
+    }
+
+    public void DRSZOn(object sender, MouseEventArgs e)
+    {
+        Cwheel_color.Toggle(color_panel_A, "GT", index, Prefix, l, Cwheel_setting.DRSZ);
+    }
+
+    public void Update()
+    {
+        Cwheel_color.Update(color_panel_A, "GT", index, Prefix, l);
+    }
 }
 
 public partial class Ccolor_FX
 {
-    string Prefix => index == 12 ? "13" : index == 13 ? "14" : index == 14 ? "15" : "";
-    public void SetColor1(object sender, MouseEventArgs e) => Cwheel_color.SetColor(color_panel_A, "FX", index, Prefix, l, sender);
-    public void SetColor2(object sender, MouseEventArgs e) => Cwheel_color.SetColor(color_panel_A, "FX", index, Prefix, l, sender);
-    public void SetColor3(object sender, MouseEventArgs e) => Cwheel_color.SetColor(color_panel_A, "FX", index, Prefix, l, sender);
-    public void SetColor4(object sender, MouseEventArgs e) => Cwheel_color.SetColor(color_panel_A, "FX", index, Prefix, l, sender);
-    public void SetColor5(object sender, MouseEventArgs e) => Cwheel_color.SetColor(color_panel_A, "FX", index, Prefix, l, sender);
-    public void SetColor6(object sender, MouseEventArgs e) => Cwheel_color.SetColor(color_panel_A, "FX", index, Prefix, l, sender);
-    public void SetColor7(object sender, MouseEventArgs e) => Cwheel_color.SetColor(color_panel_A, "FX", index, Prefix, l, sender);
-    public void SetColor8(object sender, MouseEventArgs e) => Cwheel_color.SetColor(color_panel_A, "FX", index, Prefix, l, sender);
-    public void SetColor9(object sender, MouseEventArgs e) => Cwheel_color.SetColor(color_panel_A, "FX", index, Prefix, l, sender);
-    public void ToggleData(object sender, MouseEventArgs e) => Cwheel_color.Toggle(color_panel_A, "FX", index, Prefix, l, Cwheel_setting.DATA);
-    public void ABSOn(object sender, MouseEventArgs e) => Cwheel_color.Toggle(color_panel_A, "FX", index, Prefix, l, Cwheel_setting.ABS);
-    public void TCOn(object sender, MouseEventArgs e) => Cwheel_color.Toggle(color_panel_A, "FX", index, Prefix, l, Cwheel_setting.TC);
-    public void PITOn(object sender, MouseEventArgs e) => Cwheel_color.Toggle(color_panel_A, "FX", index, Prefix, l, Cwheel_setting.PIT);
-    public void DRSOn(object sender, MouseEventArgs e) => Cwheel_color.Toggle(color_panel_A, "FX", index, Prefix, l, Cwheel_setting.DRS);
-    public void FLAGOn(object sender, MouseEventArgs e) => Cwheel_color.Toggle(color_panel_A, "FX", index, Prefix, l, Cwheel_setting.FLAG);
-    public void DRSZOn(object sender, MouseEventArgs e) => Cwheel_color.Toggle(color_panel_A, "FX", index, Prefix, l, Cwheel_setting.DRSZ);
-    public void Update() => Cwheel_color.Update(color_panel_A, "FX", index, Prefix, l);
+    string Prefix
+    {
+        get { return index == 12 ? "13" : index == 13 ? "14" : index == 14 ? "15" : ""; }
+    }
+
+    public void SetColor1(object sender, MouseEventArgs e)
+    {
+        Cwheel_color.SetColor(color_panel_A, "FX", index, Prefix, l, sender);
+    }
+
+    public void SetColor2(object sender, MouseEventArgs e)
+    {
+        Cwheel_color.SetColor(color_panel_A, "FX", index, Prefix, l, sender);
+    }
+
+    public void SetColor3(object sender, MouseEventArgs e)
+    {
+        Cwheel_color.SetColor(color_panel_A, "FX", index, Prefix, l, sender);
+    }
+
+    public void SetColor4(object sender, MouseEventArgs e)
+    {
+        Cwheel_color.SetColor(color_panel_A, "FX", index, Prefix, l, sender);
+    }
+
+    public void SetColor5(object sender, MouseEventArgs e)
+    {
+        Cwheel_color.SetColor(color_panel_A, "FX", index, Prefix, l, sender);
+    }
+
+    public void SetColor6(object sender, MouseEventArgs e)
+    {
+        Cwheel_color.SetColor(color_panel_A, "FX", index, Prefix, l, sender);
+    }
+
+    public void SetColor7(object sender, MouseEventArgs e)
+    {
+        Cwheel_color.SetColor(color_panel_A, "FX", index, Prefix, l, sender);
+    }
+
+    public void SetColor8(object sender, MouseEventArgs e)
+    {
+        Cwheel_color.SetColor(color_panel_A, "FX", index, Prefix, l, sender);
+    }
+
+    public void SetColor9(object sender, MouseEventArgs e)
+    {
+        Cwheel_color.SetColor(color_panel_A, "FX", index, Prefix, l, sender);
+    }
+
+    public void ToggleData(object sender, MouseEventArgs e)
+    {
+        Cwheel_color.Toggle(color_panel_A, "FX", index, Prefix, l, Cwheel_setting.DATA);
+    }
+
+    public void ABSOn(object sender, MouseEventArgs e)
+    {
+        Cwheel_color.Toggle(color_panel_A, "FX", index, Prefix, l, Cwheel_setting.ABS);
+    }
+
+    public void TCOn(object sender, MouseEventArgs e)
+    {
+        Cwheel_color.Toggle(color_panel_A, "FX", index, Prefix, l, Cwheel_setting.TC);
+    }
+
+    public void PITOn(object sender, MouseEventArgs e)
+    {
+        Cwheel_color.Toggle(color_panel_A, "FX", index, Prefix, l, Cwheel_setting.PIT);
+    }
+
+    public void DRSOn(object sender, MouseEventArgs e)
+    {
+        Cwheel_color.Toggle(color_panel_A, "FX", index, Prefix, l, Cwheel_setting.DRS);
+    }
+
+    public void FLAGOn(object sender, MouseEventArgs e)
+    {
+        Cwheel_color.Toggle(color_panel_A, "FX", index, Prefix, l, Cwheel_setting.FLAG);
+    }
+
+    public void DRSZOn(object sender, MouseEventArgs e)
+    {
+        Cwheel_color.Toggle(color_panel_A, "FX", index, Prefix, l, Cwheel_setting.DRSZ);
+    }
+
+    public void Update()
+    {
+        Cwheel_color.Update(color_panel_A, "FX", index, Prefix, l);
+    }
 }
 
 public partial class Ccolor_FX_pro
 {
-    string Prefix => index >= 12 && index <= 16 ? "FX_pro_" + Convert.ToString(index + 1) : index >= 17 && index <= 22 ? "speed" : "";
-    public void SetColor(object sender, MouseEventArgs e) => Cwheel_color.SetColor(color_panel_A, "FX_pro", index, Prefix, l, sender);
-    public void ToggleData(object sender, MouseEventArgs e) => Cwheel_color.Toggle(color_panel_A, "FX_pro", index, Prefix, l, Cwheel_setting.DATA);
-    public void ABSOn(object sender, MouseEventArgs e) => Cwheel_color.Toggle(color_panel_A, "FX_pro", index, Prefix, l, Cwheel_setting.ABS);
-    public void TCOn(object sender, MouseEventArgs e) => Cwheel_color.Toggle(color_panel_A, "FX_pro", index, Prefix, l, Cwheel_setting.TC);
-    public void PITOn(object sender, MouseEventArgs e) => Cwheel_color.Toggle(color_panel_A, "FX_pro", index, Prefix, l, Cwheel_setting.PIT);
-    public void DRSOn(object sender, MouseEventArgs e) => Cwheel_color.Toggle(color_panel_A, "FX_pro", index, Prefix, l, Cwheel_setting.DRS);
-    public void FLAGOn(object sender, MouseEventArgs e) => Cwheel_color.Toggle(color_panel_A, "FX_pro", index, Prefix, l, Cwheel_setting.FLAG);
-    public void DRSZOn(object sender, MouseEventArgs e) => Cwheel_color.Toggle(color_panel_A, "FX_pro", index, Prefix, l, Cwheel_setting.DRSZ);
-    public void Update() => Cwheel_color.Update(color_panel_A, "FX_pro", index, Prefix, l);
+    string Prefix
+    {
+        get { return index >= 12 && index <= 16 ? "FX_pro_" + Convert.ToString(index + 1) : index >= 17 && index <= 22 ? "speed" : ""; }
+    }
+
+    public void SetColor(object sender, MouseEventArgs e)
+    {
+        Cwheel_color.SetColor(color_panel_A, "FX_pro", index, Prefix, l, sender);
+    }
+
+    public void ToggleData(object sender, MouseEventArgs e)
+    {
+        Cwheel_color.Toggle(color_panel_A, "FX_pro", index, Prefix, l, Cwheel_setting.DATA);
+    }
+
+    public void ABSOn(object sender, MouseEventArgs e)
+    {
+        Cwheel_color.Toggle(color_panel_A, "FX_pro", index, Prefix, l, Cwheel_setting.ABS);
+    }
+
+    public void TCOn(object sender, MouseEventArgs e)
+    {
+        Cwheel_color.Toggle(color_panel_A, "FX_pro", index, Prefix, l, Cwheel_setting.TC);
+    }
+
+    public void PITOn(object sender, MouseEventArgs e)
+    {
+        Cwheel_color.Toggle(color_panel_A, "FX_pro", index, Prefix, l, Cwheel_setting.PIT);
+    }
+
+    public void DRSOn(object sender, MouseEventArgs e)
+    {
+        Cwheel_color.Toggle(color_panel_A, "FX_pro", index, Prefix, l, Cwheel_setting.DRS);
+    }
+
+    public void FLAGOn(object sender, MouseEventArgs e)
+    {
+        Cwheel_color.Toggle(color_panel_A, "FX_pro", index, Prefix, l, Cwheel_setting.FLAG);
+    }
+
+    public void DRSZOn(object sender, MouseEventArgs e)
+    {
+        Cwheel_color.Toggle(color_panel_A, "FX_pro", index, Prefix, l, Cwheel_setting.DRSZ);
+    }
+
+    public void Update()
+    {
+        Cwheel_color.Update(color_panel_A, "FX_pro", index, Prefix, l);
+    }
 }
 
 public partial class Ccolor_GTS
 {
-    public void SetColor(object sender, MouseEventArgs e) => Cwheel_color.SetColor(color_panel_A, "GTS", index, "", l, sender);
-    public void ToggleData(object sender, MouseEventArgs e) => Cwheel_color.Toggle(color_panel_A, "GTS", index, "", l, Cwheel_setting.DATA);
-    public void ABSOn(object sender, MouseEventArgs e) => Cwheel_color.Toggle(color_panel_A, "GTS", index, "", l, Cwheel_setting.ABS);
-    public void TCOn(object sender, MouseEventArgs e) => Cwheel_color.Toggle(color_panel_A, "GTS", index, "", l, Cwheel_setting.TC);
-    public void PITOn(object sender, MouseEventArgs e) => Cwheel_color.Toggle(color_panel_A, "GTS", index, "", l, Cwheel_setting.PIT);
-    public void DRSOn(object sender, MouseEventArgs e) => Cwheel_color.Toggle(color_panel_A, "GTS", index, "", l, Cwheel_setting.DRS);
-    public void FLAGOn(object sender, MouseEventArgs e) => Cwheel_color.Toggle(color_panel_A, "GTS", index, "", l, Cwheel_setting.FLAG);
-    public void DRSZOn(object sender, MouseEventArgs e) => Cwheel_color.Toggle(color_panel_A, "GTS", index, "", l, Cwheel_setting.DRSZ);
-    public void Update() => Cwheel_color.Update(color_panel_A, "GTS", index, "", l);
+    public void SetColor(object sender, MouseEventArgs e)
+    {
+        Cwheel_color.SetColor(color_panel_A, "GTS", index, "", l, sender);
+    }
+
+    public void ToggleData(object sender, MouseEventArgs e)
+    {
+        Cwheel_color.Toggle(color_panel_A, "GTS", index, "", l, Cwheel_setting.DATA);
+    }
+
+    public void ABSOn(object sender, MouseEventArgs e)
+    {
+        Cwheel_color.Toggle(color_panel_A, "GTS", index, "", l, Cwheel_setting.ABS);
+    }
+
+    public void TCOn(object sender, MouseEventArgs e)
+    {
+        Cwheel_color.Toggle(color_panel_A, "GTS", index, "", l, Cwheel_setting.TC);
+    }
+
+    public void PITOn(object sender, MouseEventArgs e)
+    {
+        Cwheel_color.Toggle(color_panel_A, "GTS", index, "", l, Cwheel_setting.PIT);
+    }
+
+    public void DRSOn(object sender, MouseEventArgs e)
+    {
+        Cwheel_color.Toggle(color_panel_A, "GTS", index, "", l, Cwheel_setting.DRS);
+    }
+
+    public void FLAGOn(object sender, MouseEventArgs e)
+    {
+        Cwheel_color.Toggle(color_panel_A, "GTS", index, "", l, Cwheel_setting.FLAG);
+    }
+
+    public void DRSZOn(object sender, MouseEventArgs e)
+    {
+        Cwheel_color.Toggle(color_panel_A, "GTS", index, "", l, Cwheel_setting.DRSZ);
+    }
+
+    public void Update()
+    {
+        Cwheel_color.Update(color_panel_A, "GTS", index, "", l);
+    }
 }

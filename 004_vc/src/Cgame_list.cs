@@ -67,7 +67,7 @@ public static class Cgame_list
         foreach (string id in FindSteamGames())
         {
             string url = "steam://rungameid/" + id;
-            if (!removed.Contains(id) && games.FindIndex(g => g[1] == url) < 0)
+            if (!removed.Contains(id) && IndexOf(games, url) < 0)
             {
                 games.Add(new string[] { "", url });
                 found = true;
@@ -89,13 +89,21 @@ public static class Cgame_list
         File.WriteAllLines(list_path, lines.ToArray(), new UTF8Encoding(false));
     }
 
-    /// Reads the list, lets change edit it, writes it back, then refreshes the cards (later, when a
-    /// detail is open: HideDetail does it).
-    static void Edit(Action<List<string[]>, List<string>> change)
+    /// The position of the game with this path in the list, or -1.
+    static int IndexOf(List<string[]> games, string path)
     {
-        List<string> removed;
-        List<string[]> games = Load(out removed);
-        change(games, removed);
+        for (int i = 0; i < games.Count; i++)
+        {
+            if (games[i][1] == path)
+                return i;
+        }
+        return -1;
+    }
+
+    /// Writes the edited list back, then refreshes the cards (later, when a detail is open:
+    /// HideDetail does it).
+    static void Edit(List<string[]> games, List<string> removed)
+    {
         Save(games, removed);
 
         if (Cgame_detail.isOpened)
@@ -106,41 +114,48 @@ public static class Cgame_list
 
     public static void Add(string name, string path)
     {
-        Edit((games, removed) => games.Insert(0, new string[] { name, path }));
+        List<string> removed;
+        List<string[]> games = Load(out removed);
+        games.Insert(0, new string[] { name, path });
+        Edit(games, removed);
     }
 
     public static void Remove(string path)
     {
-        Edit((games, removed) =>
+        List<string> removed;
+        List<string[]> games = Load(out removed);
+        for (int i = games.Count - 1; i >= 0; i--)
         {
-            games.RemoveAll(g => g[1] == path);
-            if (path.StartsWith("steam://rungameid/"))
-                removed.Add(path.Replace("steam://rungameid/", ""));
-        });
+            if (games[i][1] == path)
+                games.RemoveAt(i);
+        }
+        if (path.StartsWith("steam://rungameid/"))
+            removed.Add(path.Replace("steam://rungameid/", ""));
+        Edit(games, removed);
     }
 
     public static void Replace(string old_path, string name, string path)
     {
-        Edit((games, removed) =>
-        {
-            int i = games.FindIndex(g => g[1] == old_path);
-            if (i >= 0)
-                games[i] = new string[] { name, path };
-        });
+        List<string> removed;
+        List<string[]> games = Load(out removed);
+        int i = IndexOf(games, old_path);
+        if (i >= 0)
+            games[i] = new string[] { name, path };
+        Edit(games, removed);
     }
 
     public static void MoveToFront(string path)
     {
-        Edit((games, removed) =>
+        List<string> removed;
+        List<string[]> games = Load(out removed);
+        int i = IndexOf(games, path);
+        if (i > 0)
         {
-            int i = games.FindIndex(g => g[1] == path);
-            if (i > 0)
-            {
-                string[] g = games[i];
-                games.RemoveAt(i);
-                games.Insert(0, g);
-            }
-        });
+            string[] g = games[i];
+            games.RemoveAt(i);
+            games.Insert(0, g);
+        }
+        Edit(games, removed);
     }
 
     /// Ids of the installed Steam games the cards know by name. Steam's folder comes from the

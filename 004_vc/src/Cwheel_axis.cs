@@ -186,107 +186,458 @@ public static class Cwheel_axis
 
 public partial class Caxis_input_GT : IClutch_axis
 {
-    public MyLabel[] Labels => l;
-    public MyLabel Base1 => base1;
-    public MyLabel Base2 => base2;
-    public Label Button24 => button24;
-    public Label Button27 => button27;
-    public int Percentage { get => percentage; set => percentage = value; }
-    public int Mode { get => clutch_mode; set => clutch_mode = value; }
-    public bool Adjusting { get => isAdjusting; set => isAdjusting = value; }
-    public int Model => 0;
-    public string SyncImage(bool on) => on ? "/images/Cwheels/syn_on_icon.png" : "/images/Cwheels/syn_off_icon.png";
-    public void StartCalibration(object sender, MouseEventArgs e) => Cwheel_axis.StartCalibration(this, @base.TopLevelControl);
-    public void OnSwitchMode(object sender, MouseEventArgs e) => Cwheel_axis.OnSwitchMode(this, e);
-    public void SwitchToButton(object sender, MouseEventArgs e) => Cwheel_axis.SwitchToButton(this, e);
-    public void SwitchToAxis(object sender, MouseEventArgs e) => Cwheel_axis.SwitchToAxis(this, e);
-    public void OnMouseDown(object sender, MouseEventArgs e) => Cwheel_axis.OnMouseDown(this, e);
-    public void OnMouseMove(object sender, MouseEventArgs e) => Cwheel_axis.OnMouseMove(this, e);
-    public void OnMouseUp(object sender, MouseEventArgs e) => Cwheel_axis.OnMouseUp(this, e);
+    public MyLabel[] Labels
+    {
+        get { return l; }
+    }
+
+    public MyLabel Base1
+    {
+        get { return base1; }
+    }
+
+    public MyLabel Base2
+    {
+        get { return base2; }
+    }
+
+    public Label Button24
+    {
+        get { return button24; }
+    }
+
+    public Label Button27
+    {
+        get { return button27; }
+    }
+
+    public int Percentage
+    {
+        get { return percentage; }
+        set { percentage = value; }
+    }
+
+    public int Mode
+    {
+        get { return clutch_mode; }
+        set { clutch_mode = value; }
+    }
+
+    public bool Adjusting
+    {
+        get { return isAdjusting; }
+        set { isAdjusting = value; }
+    }
+
+    public int Model
+    {
+        get { return 0; }
+    }
+
+    public string SyncImage(bool on)
+    {
+        return on ? "/images/Cwheels/syn_on_icon.png" : "/images/Cwheels/syn_off_icon.png";
+    }
+
+    public void StartCalibration(object sender, MouseEventArgs e)
+    {
+        Cwheel_axis.StartCalibration(this, @base.TopLevelControl);
+    }
+
+    public void OnSwitchMode(object sender, MouseEventArgs e)
+    {
+        Cwheel_axis.OnSwitchMode(this, e);
+    }
+
+    public void SwitchToButton(object sender, MouseEventArgs e)
+    {
+        Cwheel_axis.SwitchToButton(this, e);
+    }
+
+    public void SwitchToAxis(object sender, MouseEventArgs e)
+    {
+        Cwheel_axis.SwitchToAxis(this, e);
+    }
+
+    public void OnMouseDown(object sender, MouseEventArgs e)
+    {
+        Cwheel_axis.OnMouseDown(this, e);
+    }
+
+    public void OnMouseMove(object sender, MouseEventArgs e)
+    {
+        Cwheel_axis.OnMouseMove(this, e);
+    }
+
+    public void OnMouseUp(object sender, MouseEventArgs e)
+    {
+        Cwheel_axis.OnMouseUp(this, e);
+    }
 }
 
 public partial class Caxis_input_FX : IClutch_axis
 {
-    public MyLabel[] Labels => l;
-    public MyLabel Base1 => base1;
-    public MyLabel Base2 => base2;
-    public Label Button24 => button24;
-    public Label Button27 => button27;
-    public int Percentage { get => percentage; set => percentage = value; }
-    public int Mode { get => clutch_mode; set => clutch_mode = value; }
-    public bool Adjusting { get => isAdjusting; set => isAdjusting = value; }
-    public int Model => 1;
-    public string SyncImage(bool on) => on ? "/images/Cwheels/syn_on_icon.png" : "/images/Cwheels/syn_off_icon.png";
-    public void StartCalibration(object sender, MouseEventArgs e) => Cwheel_axis.StartCalibration(this, @base.TopLevelControl);
-    public void OnSwitchMode(object sender, MouseEventArgs e) => Cwheel_axis.OnSwitchMode(this, e);
-    public void SwitchToButton(object sender, MouseEventArgs e) => Cwheel_axis.SwitchToButton(this, e);
-    public void SwitchToAxis(object sender, MouseEventArgs e) => Cwheel_axis.SwitchToAxis(this, e);
-    public void OnMouseDown(object sender, MouseEventArgs e) => Cwheel_axis.OnMouseDown(this, e);
-    public void OnMouseMove(object sender, MouseEventArgs e) => Cwheel_axis.OnMouseMove(this, e);
-    public void OnMouseUp(object sender, MouseEventArgs e) => Cwheel_axis.OnMouseUp(this, e);
+    public MyLabel[] Labels
+    {
+        get { return l; }
+    }
+
+    public MyLabel Base1
+    {
+        get { return base1; }
+    }
+
+    public MyLabel Base2
+    {
+        get { return base2; }
+    }
+
+    public Label Button24
+    {
+        get { return button24; }
+    }
+
+    public Label Button27
+    {
+        get { return button27; }
+    }
+
+    public int Percentage
+    {
+        get { return percentage; }
+        set { percentage = value; }
+    }
+
+    public int Mode
+    {
+        get { return clutch_mode; }
+        set { clutch_mode = value; }
+    }
+
+    public bool Adjusting
+    {
+        get { return isAdjusting; }
+        set { isAdjusting = value; }
+    }
+
+    public int Model
+    {
+        get { return 1; }
+    }
+
+    public string SyncImage(bool on)
+    {
+        return on ? "/images/Cwheels/syn_on_icon.png" : "/images/Cwheels/syn_off_icon.png";
+    }
+
+    public void StartCalibration(object sender, MouseEventArgs e)
+    {
+        Cwheel_axis.StartCalibration(this, @base.TopLevelControl);
+    }
+
+    public void OnSwitchMode(object sender, MouseEventArgs e)
+    {
+        Cwheel_axis.OnSwitchMode(this, e);
+    }
+
+    public void SwitchToButton(object sender, MouseEventArgs e)
+    {
+        Cwheel_axis.SwitchToButton(this, e);
+    }
+
+    public void SwitchToAxis(object sender, MouseEventArgs e)
+    {
+        Cwheel_axis.SwitchToAxis(this, e);
+    }
+
+    public void OnMouseDown(object sender, MouseEventArgs e)
+    {
+        Cwheel_axis.OnMouseDown(this, e);
+    }
+
+    public void OnMouseMove(object sender, MouseEventArgs e)
+    {
+        Cwheel_axis.OnMouseMove(this, e);
+    }
+
+    public void OnMouseUp(object sender, MouseEventArgs e)
+    {
+        Cwheel_axis.OnMouseUp(this, e);
+    }
 }
 
 public partial class Caxis_input_FX_pro : IClutch_axis
 {
-    public MyLabel[] Labels => l;
-    public MyLabel Base1 => base1;
-    public MyLabel Base2 => base2;
-    public Label Button24 => button24;
-    public Label Button27 => button27;
-    public int Percentage { get => percentage; set => percentage = value; }
-    public int Mode { get => clutch_mode; set => clutch_mode = value; }
-    public bool Adjusting { get => isAdjusting; set => isAdjusting = value; }
-    public int Model => 2;
-    public string SyncImage(bool on) => on ? "/images/Cwheels/syn_on_icon.png" : "/images/Cwheels/syn_off_icon.png";
-    public void StartCalibration(object sender, MouseEventArgs e) => Cwheel_axis.StartCalibration(this, @base.TopLevelControl);
-    public void OnSwitchMode(object sender, MouseEventArgs e) => Cwheel_axis.OnSwitchMode(this, e);
-    public void SwitchToButton(object sender, MouseEventArgs e) => Cwheel_axis.SwitchToButton(this, e);
-    public void SwitchToAxis(object sender, MouseEventArgs e) => Cwheel_axis.SwitchToAxis(this, e);
-    public void OnMouseDown(object sender, MouseEventArgs e) => Cwheel_axis.OnMouseDown(this, e);
-    public void OnMouseMove(object sender, MouseEventArgs e) => Cwheel_axis.OnMouseMove(this, e);
-    public void OnMouseUp(object sender, MouseEventArgs e) => Cwheel_axis.OnMouseUp(this, e);
+    public MyLabel[] Labels
+    {
+        get { return l; }
+    }
+
+    public MyLabel Base1
+    {
+        get { return base1; }
+    }
+
+    public MyLabel Base2
+    {
+        get { return base2; }
+    }
+
+    public Label Button24
+    {
+        get { return button24; }
+    }
+
+    public Label Button27
+    {
+        get { return button27; }
+    }
+
+    public int Percentage
+    {
+        get { return percentage; }
+        set { percentage = value; }
+    }
+
+    public int Mode
+    {
+        get { return clutch_mode; }
+        set { clutch_mode = value; }
+    }
+
+    public bool Adjusting
+    {
+        get { return isAdjusting; }
+        set { isAdjusting = value; }
+    }
+
+    public int Model
+    {
+        get { return 2; }
+    }
+
+    public string SyncImage(bool on)
+    {
+        return on ? "/images/Cwheels/syn_on_icon.png" : "/images/Cwheels/syn_off_icon.png";
+    }
+
+    public void StartCalibration(object sender, MouseEventArgs e)
+    {
+        Cwheel_axis.StartCalibration(this, @base.TopLevelControl);
+    }
+
+    public void OnSwitchMode(object sender, MouseEventArgs e)
+    {
+        Cwheel_axis.OnSwitchMode(this, e);
+    }
+
+    public void SwitchToButton(object sender, MouseEventArgs e)
+    {
+        Cwheel_axis.SwitchToButton(this, e);
+    }
+
+    public void SwitchToAxis(object sender, MouseEventArgs e)
+    {
+        Cwheel_axis.SwitchToAxis(this, e);
+    }
+
+    public void OnMouseDown(object sender, MouseEventArgs e)
+    {
+        Cwheel_axis.OnMouseDown(this, e);
+    }
+
+    public void OnMouseMove(object sender, MouseEventArgs e)
+    {
+        Cwheel_axis.OnMouseMove(this, e);
+    }
+
+    public void OnMouseUp(object sender, MouseEventArgs e)
+    {
+        Cwheel_axis.OnMouseUp(this, e);
+    }
 }
 
 public partial class Caxis_input_GTS : IClutch_axis
 {
-    public MyLabel[] Labels => l;
-    public MyLabel Base1 => base1;
-    public MyLabel Base2 => base2;
-    public Label Button24 => button24;
-    public Label Button27 => button27;
-    public int Percentage { get => percentage; set => percentage = value; }
-    public int Mode { get => clutch_mode; set => clutch_mode = value; }
-    public bool Adjusting { get => isAdjusting; set => isAdjusting = value; }
-    public int Model => 3;
-    public string SyncImage(bool on) => on ? "/images/Cwheels/syn_on_icon.png" : "/images/Cwheels/syn_off_icon.png";
-    public void StartCalibration(object sender, MouseEventArgs e) => Cwheel_axis.StartCalibration(this, @base.TopLevelControl);
-    public void OnSwitchMode(object sender, MouseEventArgs e) => Cwheel_axis.OnSwitchMode(this, e);
-    public void SwitchToButton(object sender, MouseEventArgs e) => Cwheel_axis.SwitchToButton(this, e);
-    public void SwitchToAxis(object sender, MouseEventArgs e) => Cwheel_axis.SwitchToAxis(this, e);
-    public void OnMouseDown(object sender, MouseEventArgs e) => Cwheel_axis.OnMouseDown(this, e);
-    public void OnMouseMove(object sender, MouseEventArgs e) => Cwheel_axis.OnMouseMove(this, e);
-    public void OnMouseUp(object sender, MouseEventArgs e) => Cwheel_axis.OnMouseUp(this, e);
+    public MyLabel[] Labels
+    {
+        get { return l; }
+    }
+
+    public MyLabel Base1
+    {
+        get { return base1; }
+    }
+
+    public MyLabel Base2
+    {
+        get { return base2; }
+    }
+
+    public Label Button24
+    {
+        get { return button24; }
+    }
+
+    public Label Button27
+    {
+        get { return button27; }
+    }
+
+    public int Percentage
+    {
+        get { return percentage; }
+        set { percentage = value; }
+    }
+
+    public int Mode
+    {
+        get { return clutch_mode; }
+        set { clutch_mode = value; }
+    }
+
+    public bool Adjusting
+    {
+        get { return isAdjusting; }
+        set { isAdjusting = value; }
+    }
+
+    public int Model
+    {
+        get { return 3; }
+    }
+
+    public string SyncImage(bool on)
+    {
+        return on ? "/images/Cwheels/syn_on_icon.png" : "/images/Cwheels/syn_off_icon.png";
+    }
+
+    public void StartCalibration(object sender, MouseEventArgs e)
+    {
+        Cwheel_axis.StartCalibration(this, @base.TopLevelControl);
+    }
+
+    public void OnSwitchMode(object sender, MouseEventArgs e)
+    {
+        Cwheel_axis.OnSwitchMode(this, e);
+    }
+
+    public void SwitchToButton(object sender, MouseEventArgs e)
+    {
+        Cwheel_axis.SwitchToButton(this, e);
+    }
+
+    public void SwitchToAxis(object sender, MouseEventArgs e)
+    {
+        Cwheel_axis.SwitchToAxis(this, e);
+    }
+
+    public void OnMouseDown(object sender, MouseEventArgs e)
+    {
+        Cwheel_axis.OnMouseDown(this, e);
+    }
+
+    public void OnMouseMove(object sender, MouseEventArgs e)
+    {
+        Cwheel_axis.OnMouseMove(this, e);
+    }
+
+    public void OnMouseUp(object sender, MouseEventArgs e)
+    {
+        Cwheel_axis.OnMouseUp(this, e);
+    }
 }
 
 /// <summary>The home card's paddles follow the attached wheel (GT when none is attached).</summary>
 public partial class Chome_wheel_axis : IClutch_axis
 {
     public bool isAdjusting = false;
-    public MyLabel[] Labels => l;
-    public MyLabel Base1 => base1;
-    public MyLabel Base2 => base2;
-    public Label Button24 => button24;
-    public Label Button27 => button27;
-    public int Percentage { get => percentage; set => percentage = value; }
-    public int Mode { get => clutch_mode; set => clutch_mode = value; }
-    public bool Adjusting { get => isAdjusting; set => isAdjusting = value; }
-    public int Model => Math.Max(0, CWheel_panel.AttachedModel());
-    public string SyncImage(bool on) => on ? "/images/home/syn_on.png" : "/images/home/syn_off.png";
-    public void StartCalibration(object sender, MouseEventArgs e) => Cwheel_axis.StartCalibration(this, @base.TopLevelControl);
-    public void OnSwitchMode(object sender, MouseEventArgs e) => Cwheel_axis.OnSwitchMode(this, e);
-    public void SwitchToButton(object sender, MouseEventArgs e) => Cwheel_axis.SwitchToButton(this, e);
-    public void SwitchToAxis(object sender, MouseEventArgs e) => Cwheel_axis.SwitchToAxis(this, e);
-    public void OnMouseDown(object sender, MouseEventArgs e) => Cwheel_axis.OnMouseDown(this, e);
-    public void OnMouseMove(object sender, MouseEventArgs e) => Cwheel_axis.OnMouseMove(this, e);
-    public void OnMouseUp(object sender, MouseEventArgs e) => Cwheel_axis.OnMouseUp(this, e);
+
+    public MyLabel[] Labels
+    {
+        get { return l; }
+    }
+
+    public MyLabel Base1
+    {
+        get { return base1; }
+    }
+
+    public MyLabel Base2
+    {
+        get { return base2; }
+    }
+
+    public Label Button24
+    {
+        get { return button24; }
+    }
+
+    public Label Button27
+    {
+        get { return button27; }
+    }
+
+    public int Percentage
+    {
+        get { return percentage; }
+        set { percentage = value; }
+    }
+
+    public int Mode
+    {
+        get { return clutch_mode; }
+        set { clutch_mode = value; }
+    }
+
+    public bool Adjusting
+    {
+        get { return isAdjusting; }
+        set { isAdjusting = value; }
+    }
+
+    public int Model
+    {
+        get { return Math.Max(0, CWheel_panel.AttachedModel()); }
+    }
+
+    public string SyncImage(bool on)
+    {
+        return on ? "/images/home/syn_on.png" : "/images/home/syn_off.png";
+    }
+
+    public void StartCalibration(object sender, MouseEventArgs e)
+    {
+        Cwheel_axis.StartCalibration(this, @base.TopLevelControl);
+    }
+
+    public void OnSwitchMode(object sender, MouseEventArgs e)
+    {
+        Cwheel_axis.OnSwitchMode(this, e);
+    }
+
+    public void SwitchToButton(object sender, MouseEventArgs e)
+    {
+        Cwheel_axis.SwitchToButton(this, e);
+    }
+
+    public void SwitchToAxis(object sender, MouseEventArgs e)
+    {
+        Cwheel_axis.SwitchToAxis(this, e);
+    }
+
+    public void OnMouseDown(object sender, MouseEventArgs e)
+    {
+        Cwheel_axis.OnMouseDown(this, e);
+    }
+
+    public void OnMouseMove(object sender, MouseEventArgs e)
+    {
+        Cwheel_axis.OnMouseMove(this, e);
+    }
+
+    public void OnMouseUp(object sender, MouseEventArgs e)
+    {
+        Cwheel_axis.OnMouseUp(this, e);
+    }
 }
