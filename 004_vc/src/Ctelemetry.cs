@@ -7,7 +7,8 @@ using System.Threading;
 /// Module1; while a game runs it reads engine RPM and its shift range, gear and the ABS / TC / pit
 /// limiter / DRS / flag states, turns them into the lit rev lights and LEDs that the attached
 /// wheel's light settings ask for, and sends them through the base (sections 5 and 6 of the wheel
-/// report, only when they change). Without a game the wait fails and the thread sleeps.
+/// report, only when they change). Without a game the wait fails and the thread sleeps; the rev
+/// lights then show the static setting and the LEDs are dark.
 /// </summary>
 public unsafe class Ctelemetry
 {
@@ -23,10 +24,8 @@ public unsafe class Ctelemetry
     // The last rev-light and LED frames sent (colour 0..9 per light).
     public byte[] rev_frame = new byte[0];
     public byte[] led_frame = new byte[0];
-    public int sent = 0;
 
     Thread thread;
-    volatile bool stop = false;
     sbyte* data;
     int data_length = 0;
     int[] offsets;
@@ -39,14 +38,9 @@ public unsafe class Ctelemetry
         thread.Start();
     }
 
-    public void Stop()
-    {
-        stop = true;
-    }
-
     void Run()
     {
-        while (!stop)
+        while (true)
         {
             Poll(1000);
         }
@@ -76,12 +70,17 @@ public unsafe class Ctelemetry
                 connected = true;
             }
             Read();
-            Lights();
+            Lights(RpmPercent(), Signals());
         }
         else if (connected && !Module1.irsdk_isConnected())
         {
             connected = false;
             Module1.irsdk_shutdown();
+        }
+        if (!connected)
+        {
+            // No RPM (-1) and no signals: the frames of the static setting.
+            Lights(-1, 0);
         }
     }
 
@@ -156,34 +155,36 @@ public unsafe class Ctelemetry
         return s;
     }
 
-    void Lights()
+    void Lights(int pct, int signals)
     {
         int m = CWheel_panel.AttachedModel();
         if (m < 0 || Cwheel_setting.rev_count[m] == 0)
         {
+            // No wheel to light: the frames sent are forgotten, so a wheel that comes gets them.
+            rev_frame = new byte[0];
+            led_frame = new byte[0];
             return;
         }
         Cwheel_setting s = Cwheel_setting.Get(Cwheel_setting.models[m]);
-        byte[] rev = Rev(s, RpmPercent(), Signals(), Environment.TickCount);
-        byte[] led = Leds(s, Signals());
+        byte[] rev = Rev(s, pct, signals, Environment.TickCount);
+        byte[] led = Leds(s, signals);
         if (!Same(rev, rev_frame))
         {
             rev_frame = rev;
             CWheel_panel.Send(5, Ints(rev));
-            sent++;
         }
         if (!Same(led, led_frame))
         {
             led_frame = led;
             CWheel_panel.Send(6, Ints(led));
-            sent++;
         }
     }
 
     /// <summary>
     /// The rev lights: form A by its page (static colour, the colour of the first active signal, or
     /// the RPM thresholds), forms B/C by the colour grid; at the top threshold they blink at the
-    /// flashing rate (0: no blinking). The first byte is the brightness.
+    /// flashing rate (0: no blinking). With pct -1 (no game) only the static colour is lit. The first
+    /// byte is the brightness.
     /// </summary>
     public static byte[] Rev(Cwheel_setting s, int pct, int signals, int now)
     {

@@ -725,11 +725,12 @@ internal static unsafe partial class Module1
         *(int*)(data + 1144) = (data[24] >> 2) & 1;
         *(int*)(data + 1148) = (data[24] >> 3) & 1;
         byte deviceType = data[25];
+        // +1152 follows the type of every report, so a wheel that is taken off no longer reads 7.
+        *(int*)(data + 1152) = deviceType;
         // The bytes from 26 on mean different things by device type. Types 7, 8 and 9 are decoded;
         // any other type leaves these fields untouched.
         if (deviceType == 7)
         {
-            *(int*)(data + 1152) = 7;
             value = data[26];
             *(int*)(data + 1156) = value & 63;
             *(int*)(data + 1160) = value >> 6;

@@ -1,6 +1,7 @@
 using System;
 using rendario;
 using System.IO;
+using System.Threading;
 using Xunit;
 
 // center_form's Ctelemetry against the game stand-in (RENDARIO_GAME_STATE) and the stand-in base,
@@ -30,6 +31,12 @@ public class TelemetryTests
     bool Logged(string text, int ms = 8000)
     {
         return TestApp.Wait(() => File.ReadAllText(log).Contains(text), ms);
+    }
+
+    // Lines that reached the wheel.
+    int Sent()
+    {
+        return TestApp.ReadShared(log).Split(new[] { "wheel " }, StringSplitOptions.None).Length - 1;
     }
 
     static Cwheel_setting Fx()
@@ -75,15 +82,54 @@ public class TelemetryTests
     }
 
     [Fact]
-    public void StoppedGameIsNotConnectedAndNothingMoreIsSent()
+    public void StoppedGameDarkensTheLightsOnceThenNothingMoreIsSent()
     {
-        Fx();
-        Game("running = 1\nRPM = 6000\n");
-        Assert.True(TestApp.Wait(() => TestApp.Form.tele.connected, 8000));
+        Cwheel_setting s = Fx();
+        s.flashing = 0;
+        s.colors[0] = 4;
+        s.functions[0] = Cwheel_setting.DATA | Cwheel_setting.ABS;
+        Game("running = 1\nRPM = 7000\nBrakeABSactive = 1\n");
+        Assert.True(Logged("wheel rev 50,3,3,3,2,0,0,0") && Logged("wheel leds 4,0,0"));
+        File.WriteAllText(log, "");
         Game("running = 0\n");
-        Assert.True(TestApp.Wait(() => !TestApp.Form.tele.connected, 8000));
-        int sent = TestApp.Form.tele.sent;
-        System.Threading.Thread.Sleep(1500);
-        Assert.Equal(sent, TestApp.Form.tele.sent);
+        Assert.True(Logged("wheel rev 50,0,0,0,0,0,0,0") && Logged("wheel leds 0,0,0"));
+        int sent = Sent();
+        Thread.Sleep(1500);
+        Assert.Equal(sent, Sent());
+    }
+
+    [Fact]
+    public void StaticLightSettingReachesTheWheelWithoutAGame()
+    {
+        Cwheel_setting s = Fx();
+        Game("running = 0\n");
+        TestApp.Ui(() =>
+        {
+            Cwheel_setting.current_lights = s;
+            Clight_confg_form_A f = new Clight_confg_form_A();
+            f.UpdateFeatures();
+            TestApp.Press(Clight_confgA.la[0]);
+            TestApp.Press(Calways_on.item[3].logol);
+            f.Dispose();
+        });
+        Assert.True(Logged("wheel rev 50,4,4,4,4,4,4,4"));
+    }
+
+    [Fact]
+    public void UnpluggedWheelIsShownDisconnectedAndGetsNothingUntilReplugged()
+    {
+        Cwheel_setting s = Fx();
+        s.flashing = 0;
+        Game("running = 1\nRPM = 7000\n");
+        Assert.True(Logged("wheel rev 50,3,3,3,2,0,0,0"));
+        TestApp.Plug(state, "base = 1\nbase.wheel = 0\n");
+        Assert.True(TestApp.Wait(() => TestApp.Form.FX_panel.GetState() == Ct.str[21] && center_form.dockB.wheelb.Controls.Count == 0, 8000));
+        File.WriteAllText(log, "");
+        Game("running = 1\nRPM = 7250\n");
+        Thread.Sleep(1500);
+        Assert.DoesNotContain("wheel", TestApp.ReadShared(log));
+        TestApp.Plug(state, "base = 1\nbase.wheel = 7\nbase.wheel.model = 2\n");
+        Assert.True(Logged("wheel rev 50,3,3,3,2,2,1,0") && Logged("wheel leds 0,0,0"));
+        Assert.True(TestApp.Wait(() => TestApp.Form.FX_panel.GetState() == Ct.str[60] && center_form.dockB.wheelb.Controls.Count == 1));
     }
 }
