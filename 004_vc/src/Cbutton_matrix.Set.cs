@@ -308,5 +308,6 @@ public partial class Cbutton_matrix_GT1
     public void UpdateProgressChanged(object sender, ProgressChangedEventArgs e)
     {
         Cwheel_matrix.Show(panel, l, null, null);
+        Cwheel_axis.Bars(Caxis_input_GT1.l, 4);
     }
 }

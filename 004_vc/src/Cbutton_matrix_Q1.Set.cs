@@ -90,13 +90,13 @@ public static class Cwheel_q1
         }
     }
 
-    /// <summary>Flips one switch, shows it and sends the switches.</summary>
+    /// <summary>Flips one switch, shows it, keeps it in the profile and sends the switches.</summary>
     public static void Toggle(Label[] switchl, int model, int i)
     {
         Cwheel_setting s = Cwheel_setting.Get(Cwheel_setting.models[model]);
         s.switches[i] = s.switches[i] == 1 ? 0 : 1;
         ShowSwitches(switchl, model);
-        s.Send(7);
+        s.Changed(7);
     }
 
     /// <summary>Lights the pressed buttons; returns the connection text for the panel.</summary>

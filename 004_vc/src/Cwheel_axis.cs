@@ -136,15 +136,14 @@ public static class Cwheel_axis
     }
 
     /// <summary>
-    /// Runs the two-page paddle calibration wizard; when it ends on its last page the wheel is told
-    /// to take the paddle travel just shown as its range.
+    /// Runs the two-page paddle calibration wizard; when Confirm ends it on its last page the wheel
+    /// is told to take the paddle travel just shown as its range.
     /// </summary>
     public static void StartCalibration(IClutch_axis a, Control owner)
     {
         Cwheel_clutch_form form = new Cwheel_clutch_form();
         form.Show_Cwheel_clutch_form(owner);
-        form.ShowDialog();
-        if (form.page == 2)
+        if (form.ShowDialog() == DialogResult.OK)
         {
             Cwheel_setting s = Setting(a);
             if (CWheel_panel.AttachedModel() == s.model)
@@ -156,8 +155,7 @@ public static class Cwheel_axis
     }
 
     /// <summary>
-    /// Live paddles from the base report (type 7: left +1188, right +1184, 12 bits) as the red bars
-    /// over the tracks, and buttons 24/27 in button mode.
+    /// Live paddles as the red bars over the tracks, and buttons 24/27 in button mode.
     /// </summary>
     public static void Live(IClutch_axis a)
     {
@@ -166,7 +164,19 @@ public static class Cwheel_axis
         {
             return;
         }
-        bool attached = CWheel_panel.AttachedModel() == a.Model;
+        bool attached = Bars(l, a.Model);
+        Cwheel_matrix.Light(a.Button24, attached && Cwheel_device.Int(912 + 23 * 4) == 1);
+        Cwheel_matrix.Light(a.Button27, attached && Cwheel_device.Int(912 + 26 * 4) == 1);
+    }
+
+    /// <summary>
+    /// Live paddles from the base report (type 7: left +1188, right +1184, 12 bits) as the bars
+    /// l[6]/l[9] over the tracks l[7]/l[10] (Caxis_input_GT1's too); true while the model is
+    /// attached.
+    /// </summary>
+    public static bool Bars(MyLabel[] l, int model)
+    {
+        bool attached = CWheel_panel.AttachedModel() == model;
         int left = attached ? Cwheel_device.Int(1188) : 0;
         int right = attached ? Cwheel_device.Int(1184) : 0;
         int w1 = 2 + left * l[7].Width / 4095;
@@ -179,8 +189,7 @@ public static class Cwheel_axis
         {
             l[9].Width = w2;
         }
-        Cwheel_matrix.Light(a.Button24, attached && Cwheel_device.Int(912 + 23 * 4) == 1);
-        Cwheel_matrix.Light(a.Button27, attached && Cwheel_device.Int(912 + 26 * 4) == 1);
+        return attached;
     }
 }
 

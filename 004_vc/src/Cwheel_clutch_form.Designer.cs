@@ -182,7 +182,7 @@ public class Cwheel_clutch_form : Form
 	{
 		if (page == 2)
 		{
-			Close();
+			DialogResult = DialogResult.OK;
 		}
 
 		if (page == 1)

@@ -5,16 +5,16 @@ using Newtonsoft.Json;
 
 /// <summary>
 /// Settings of one wheel model: button numbers, LED colours and functions, clutch paddles and the
-/// light configuration. A wheel profile file (GT\*.gt, FX\*.fx, FX_pro\*.fxpro, GTS\*.gts) holds one
-/// of these as JSON; a field missing from the file keeps its default. Every change is written to the
-/// current profile and sent to the wheel through the base.
+/// light configuration. A wheel profile file (GT\*.gt, FX\*.fx, FX_pro\*.fxpro, GTS\*.gts, Q1\*.q1,
+/// Q1S\*.q1s) holds one of these as JSON; a field missing from the file keeps its default. Every
+/// change is written to the current profile and sent to the wheel through the base.
 /// </summary>
 public class Cwheel_setting
 {
     // Wheel models in the order of their code in the base report (CMotor +1156): 1 GT, 2 FX,
     // 3 FX pro, 4 GTS, 5 GT1, 6 Q1, 7 Q1S.
     public static readonly string[] models = { "GT", "FX", "FX_pro", "GTS", "GT1", "Q1", "Q1S" };
-    public static readonly string[] extensions = { ".gt", ".fx", ".fxpro", ".gts", null, null, null };
+    public static readonly string[] extensions = { ".gt", ".fx", ".fxpro", ".gts", null, ".q1", ".q1s" };
     // LED slots and button slots per model, and the rev lights its light configuration drives
     // (7: form A, 9: form B, 15: form C).
     public static readonly int[] led_count = { 10, 15, 23, 12, 0, 0, 0 };
@@ -172,7 +172,7 @@ public class Cwheel_setting
 
     public void SendAll()
     {
-        if (extensions[model] == null)
+        if (button_count[model] == 0)
         {
             // GT1 has no settings of its own; Q1 and Q1S only their switches.
             if (model != 4)

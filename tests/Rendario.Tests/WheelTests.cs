@@ -20,7 +20,7 @@ public class WheelTests
         File.WriteAllText(log, "");
     }
 
-    // Base plugged with wheel model code (1 GT, 2 FX, 3 FX pro, 4 GTS, 6 Q1) and pressed buttons.
+    // Base plugged with wheel model code (1 GT, 2 FX, 3 FX pro, 4 GTS, 5 GT1, 6 Q1) and pressed buttons.
     void Attach(int model, string extra = "")
     {
         TestApp.Plug(state, "base = 1\nbase.wheel = 7\nbase.wheel.model = " + model + "\n" + extra);
@@ -109,15 +109,28 @@ public class WheelTests
         });
         Assert.True(Logged(",30,0"));
         Assert.True(TestApp.Wait(() => Caxis_input_GT.l[6].Width > 100));
-        TestApp.Form.BeginInvoke(new Action(() => TestApp.Press(a.calibrationb)));
-        Assert.True(TestApp.Wait(() => Application.OpenForms.OfType<Cwheel_clutch_form>().Any()));
-        TestApp.Ui(() =>
+        // The wizard closed by its title bar on page 2 calibrates nothing; Confirm there does.
+        foreach (bool close in new[] { true, false })
         {
-            Cwheel_clutch_form w = Application.OpenForms.OfType<Cwheel_clutch_form>().First();
-            TestApp.Press(w.confirmb);
-            TestApp.Press(w.confirmb);
-        });
-        Assert.True(Logged("wheel calibrate 1"));
+            TestApp.Form.BeginInvoke(new Action(() => TestApp.Press(a.calibrationb)));
+            Assert.True(TestApp.Wait(() => Application.OpenForms.OfType<Cwheel_clutch_form>().Any()));
+            Cwheel_clutch_form w = TestApp.Ui(() => Application.OpenForms.OfType<Cwheel_clutch_form>().First());
+            TestApp.Ui(() =>
+            {
+                TestApp.Press(w.confirmb);
+                TestApp.Press(close ? w.Controls.Find("close", true)[0] : w.confirmb);
+            });
+            // The wizard is disposed once StartCalibration has sent what it sends.
+            Assert.True(TestApp.Wait(() => w.IsDisposed));
+            Assert.Equal(!close, TestApp.ReadShared(log).Contains("wheel calibrate 1"));
+        }
+    }
+
+    [Fact]
+    public void Gt1PaddleBarsFollowThePaddles()
+    {
+        Attach(5, "base.wheel.axes = 2048,4095,0,0\n");
+        Assert.True(TestApp.Wait(() => Caxis_input_GT1.l[6].Width > 100 && Caxis_input_GT1.l[9].Width > 300));
     }
 
     [Fact]
@@ -212,6 +225,8 @@ public class WheelTests
         TestApp.Ui(() => TestApp.Press(q.switchl[1]));
         Assert.Equal(1 - before, Cwheel_setting.Get("Q1").switches[1]);
         Assert.True(Logged("wheel q1 1," + (1 - before) + ",0"));
+        // A new start reads the switches back from the profile.
+        Assert.Equal(1 - before, Cwheel_setting.Load(5, Ct.str[0]).switches[1]);
         Assert.True(TestApp.Wait(() => CQ1_panel.GetState() == Ct.str[60]));
     }
 

@@ -391,7 +391,9 @@ namespace rendario
                 { "\\GTS\\", ".gts" },
                 { "\\pedals\\P2000\\", ".inf" },
                 { "\\pedals\\P1000\\", ".inf" },
-                { "\\pedals\\TB1\\", ".inf" }
+                { "\\pedals\\TB1\\", ".inf" },
+                { "\\Q1\\", ".q1" },
+                { "\\Q1S\\", ".q1s" }
             };
             // Rows are processed in order with no rollback. If a row throws, for example because
             // its source file is missing or locked, the loop stops. Folders already processed keep
