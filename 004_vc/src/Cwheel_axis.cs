@@ -136,15 +136,14 @@ public static class Cwheel_axis
     }
 
     /// <summary>
-    /// Runs the two-page paddle calibration wizard; when it ends on its last page the wheel is told
-    /// to take the paddle travel just shown as its range.
+    /// Runs the two-page paddle calibration wizard; when Confirm ends it on its last page the wheel
+    /// is told to take the paddle travel just shown as its range.
     /// </summary>
     public static void StartCalibration(IClutch_axis a, Control owner)
     {
         Cwheel_clutch_form form = new Cwheel_clutch_form();
         form.Show_Cwheel_clutch_form(owner);
-        form.ShowDialog();
-        if (form.page == 2)
+        if (form.ShowDialog() == DialogResult.OK)
         {
             Cwheel_setting s = Setting(a);
             if (CWheel_panel.AttachedModel() == s.model)
@@ -156,8 +155,7 @@ public static class Cwheel_axis
     }
 
     /// <summary>
-    /// Live paddles from the base report (type 7: left +1188, right +1184, 12 bits) as the red bars
-    /// over the tracks, and buttons 24/27 in button mode.
+    /// Live paddles as the red bars over the tracks, and buttons 24/27 in button mode.
     /// </summary>
     public static void Live(IClutch_axis a)
     {
@@ -166,7 +164,19 @@ public static class Cwheel_axis
         {
             return;
         }
-        bool attached = CWheel_panel.AttachedModel() == a.Model;
+        bool attached = Bars(l, a.Model);
+        Cwheel_matrix.Light(a.Button24, attached && Cwheel_device.Int(912 + 23 * 4) == 1);
+        Cwheel_matrix.Light(a.Button27, attached && Cwheel_device.Int(912 + 26 * 4) == 1);
+    }
+
+    /// <summary>
+    /// Live paddles from the base report (type 7: left +1188, right +1184, 12 bits) as the bars
+    /// l[6]/l[9] over the tracks l[7]/l[10] (Caxis_input_GT1's too); true while the model is
+    /// attached.
+    /// </summary>
+    public static bool Bars(MyLabel[] l, int model)
+    {
+        bool attached = CWheel_panel.AttachedModel() == model;
         int left = attached ? Cwheel_device.Int(1188) : 0;
         int right = attached ? Cwheel_device.Int(1184) : 0;
         int w1 = 2 + left * l[7].Width / 4095;
@@ -179,114 +189,464 @@ public static class Cwheel_axis
         {
             l[9].Width = w2;
         }
-        Cwheel_matrix.Light(a.Button24, attached && Cwheel_device.Int(912 + 23 * 4) == 1);
-        Cwheel_matrix.Light(a.Button27, attached && Cwheel_device.Int(912 + 26 * 4) == 1);
+        return attached;
     }
 }
 
 public partial class Caxis_input_GT : IClutch_axis
 {
-    public MyLabel[] Labels => l;
-    public MyLabel Base1 => base1;
-    public MyLabel Base2 => base2;
-    public Label Button24 => button24;
-    public Label Button27 => button27;
-    public int Percentage { get => percentage; set => percentage = value; }
-    public int Mode { get => clutch_mode; set => clutch_mode = value; }
-    public bool Adjusting { get => isAdjusting; set => isAdjusting = value; }
-    public int Model => 0;
-    public string SyncImage(bool on) => on ? "/images/Cwheels/syn_on_icon.png" : "/images/Cwheels/syn_off_icon.png";
-    public void StartCalibration(object sender, MouseEventArgs e) => Cwheel_axis.StartCalibration(this, @base.TopLevelControl);
-    public void OnSwitchMode(object sender, MouseEventArgs e) => Cwheel_axis.OnSwitchMode(this, e);
-    public void SwitchToButton(object sender, MouseEventArgs e) => Cwheel_axis.SwitchToButton(this, e);
-    public void SwitchToAxis(object sender, MouseEventArgs e) => Cwheel_axis.SwitchToAxis(this, e);
-    public void OnMouseDown(object sender, MouseEventArgs e) => Cwheel_axis.OnMouseDown(this, e);
-    public void OnMouseMove(object sender, MouseEventArgs e) => Cwheel_axis.OnMouseMove(this, e);
-    public void OnMouseUp(object sender, MouseEventArgs e) => Cwheel_axis.OnMouseUp(this, e);
+    public MyLabel[] Labels
+    {
+        get { return l; }
+    }
+
+    public MyLabel Base1
+    {
+        get { return base1; }
+    }
+
+    public MyLabel Base2
+    {
+        get { return base2; }
+    }
+
+    public Label Button24
+    {
+        get { return button24; }
+    }
+
+    public Label Button27
+    {
+        get { return button27; }
+    }
+
+    public int Percentage
+    {
+        get { return percentage; }
+        set { percentage = value; }
+    }
+
+    public int Mode
+    {
+        get { return clutch_mode; }
+        set { clutch_mode = value; }
+    }
+
+    public bool Adjusting
+    {
+        get { return isAdjusting; }
+        set { isAdjusting = value; }
+    }
+
+    public int Model
+    {
+        get { return 0; }
+    }
+
+    public string SyncImage(bool on)
+    {
+        return on ? "/images/Cwheels/syn_on_icon.png" : "/images/Cwheels/syn_off_icon.png";
+    }
+
+    public void StartCalibration(object sender, MouseEventArgs e)
+    {
+        Cwheel_axis.StartCalibration(this, @base.TopLevelControl);
+    }
+
+    public void OnSwitchMode(object sender, MouseEventArgs e)
+    {
+        Cwheel_axis.OnSwitchMode(this, e);
+    }
+
+    public void SwitchToButton(object sender, MouseEventArgs e)
+    {
+        Cwheel_axis.SwitchToButton(this, e);
+    }
+
+    public void SwitchToAxis(object sender, MouseEventArgs e)
+    {
+        Cwheel_axis.SwitchToAxis(this, e);
+    }
+
+    public void OnMouseDown(object sender, MouseEventArgs e)
+    {
+        Cwheel_axis.OnMouseDown(this, e);
+    }
+
+    public void OnMouseMove(object sender, MouseEventArgs e)
+    {
+        Cwheel_axis.OnMouseMove(this, e);
+    }
+
+    public void OnMouseUp(object sender, MouseEventArgs e)
+    {
+        Cwheel_axis.OnMouseUp(this, e);
+    }
 }
 
 public partial class Caxis_input_FX : IClutch_axis
 {
-    public MyLabel[] Labels => l;
-    public MyLabel Base1 => base1;
-    public MyLabel Base2 => base2;
-    public Label Button24 => button24;
-    public Label Button27 => button27;
-    public int Percentage { get => percentage; set => percentage = value; }
-    public int Mode { get => clutch_mode; set => clutch_mode = value; }
-    public bool Adjusting { get => isAdjusting; set => isAdjusting = value; }
-    public int Model => 1;
-    public string SyncImage(bool on) => on ? "/images/Cwheels/syn_on_icon.png" : "/images/Cwheels/syn_off_icon.png";
-    public void StartCalibration(object sender, MouseEventArgs e) => Cwheel_axis.StartCalibration(this, @base.TopLevelControl);
-    public void OnSwitchMode(object sender, MouseEventArgs e) => Cwheel_axis.OnSwitchMode(this, e);
-    public void SwitchToButton(object sender, MouseEventArgs e) => Cwheel_axis.SwitchToButton(this, e);
-    public void SwitchToAxis(object sender, MouseEventArgs e) => Cwheel_axis.SwitchToAxis(this, e);
-    public void OnMouseDown(object sender, MouseEventArgs e) => Cwheel_axis.OnMouseDown(this, e);
-    public void OnMouseMove(object sender, MouseEventArgs e) => Cwheel_axis.OnMouseMove(this, e);
-    public void OnMouseUp(object sender, MouseEventArgs e) => Cwheel_axis.OnMouseUp(this, e);
+    public MyLabel[] Labels
+    {
+        get { return l; }
+    }
+
+    public MyLabel Base1
+    {
+        get { return base1; }
+    }
+
+    public MyLabel Base2
+    {
+        get { return base2; }
+    }
+
+    public Label Button24
+    {
+        get { return button24; }
+    }
+
+    public Label Button27
+    {
+        get { return button27; }
+    }
+
+    public int Percentage
+    {
+        get { return percentage; }
+        set { percentage = value; }
+    }
+
+    public int Mode
+    {
+        get { return clutch_mode; }
+        set { clutch_mode = value; }
+    }
+
+    public bool Adjusting
+    {
+        get { return isAdjusting; }
+        set { isAdjusting = value; }
+    }
+
+    public int Model
+    {
+        get { return 1; }
+    }
+
+    public string SyncImage(bool on)
+    {
+        return on ? "/images/Cwheels/syn_on_icon.png" : "/images/Cwheels/syn_off_icon.png";
+    }
+
+    public void StartCalibration(object sender, MouseEventArgs e)
+    {
+        Cwheel_axis.StartCalibration(this, @base.TopLevelControl);
+    }
+
+    public void OnSwitchMode(object sender, MouseEventArgs e)
+    {
+        Cwheel_axis.OnSwitchMode(this, e);
+    }
+
+    public void SwitchToButton(object sender, MouseEventArgs e)
+    {
+        Cwheel_axis.SwitchToButton(this, e);
+    }
+
+    public void SwitchToAxis(object sender, MouseEventArgs e)
+    {
+        Cwheel_axis.SwitchToAxis(this, e);
+    }
+
+    public void OnMouseDown(object sender, MouseEventArgs e)
+    {
+        Cwheel_axis.OnMouseDown(this, e);
+    }
+
+    public void OnMouseMove(object sender, MouseEventArgs e)
+    {
+        Cwheel_axis.OnMouseMove(this, e);
+    }
+
+    public void OnMouseUp(object sender, MouseEventArgs e)
+    {
+        Cwheel_axis.OnMouseUp(this, e);
+    }
 }
 
 public partial class Caxis_input_FX_pro : IClutch_axis
 {
-    public MyLabel[] Labels => l;
-    public MyLabel Base1 => base1;
-    public MyLabel Base2 => base2;
-    public Label Button24 => button24;
-    public Label Button27 => button27;
-    public int Percentage { get => percentage; set => percentage = value; }
-    public int Mode { get => clutch_mode; set => clutch_mode = value; }
-    public bool Adjusting { get => isAdjusting; set => isAdjusting = value; }
-    public int Model => 2;
-    public string SyncImage(bool on) => on ? "/images/Cwheels/syn_on_icon.png" : "/images/Cwheels/syn_off_icon.png";
-    public void StartCalibration(object sender, MouseEventArgs e) => Cwheel_axis.StartCalibration(this, @base.TopLevelControl);
-    public void OnSwitchMode(object sender, MouseEventArgs e) => Cwheel_axis.OnSwitchMode(this, e);
-    public void SwitchToButton(object sender, MouseEventArgs e) => Cwheel_axis.SwitchToButton(this, e);
-    public void SwitchToAxis(object sender, MouseEventArgs e) => Cwheel_axis.SwitchToAxis(this, e);
-    public void OnMouseDown(object sender, MouseEventArgs e) => Cwheel_axis.OnMouseDown(this, e);
-    public void OnMouseMove(object sender, MouseEventArgs e) => Cwheel_axis.OnMouseMove(this, e);
-    public void OnMouseUp(object sender, MouseEventArgs e) => Cwheel_axis.OnMouseUp(this, e);
+    public MyLabel[] Labels
+    {
+        get { return l; }
+    }
+
+    public MyLabel Base1
+    {
+        get { return base1; }
+    }
+
+    public MyLabel Base2
+    {
+        get { return base2; }
+    }
+
+    public Label Button24
+    {
+        get { return button24; }
+    }
+
+    public Label Button27
+    {
+        get { return button27; }
+    }
+
+    public int Percentage
+    {
+        get { return percentage; }
+        set { percentage = value; }
+    }
+
+    public int Mode
+    {
+        get { return clutch_mode; }
+        set { clutch_mode = value; }
+    }
+
+    public bool Adjusting
+    {
+        get { return isAdjusting; }
+        set { isAdjusting = value; }
+    }
+
+    public int Model
+    {
+        get { return 2; }
+    }
+
+    public string SyncImage(bool on)
+    {
+        return on ? "/images/Cwheels/syn_on_icon.png" : "/images/Cwheels/syn_off_icon.png";
+    }
+
+    public void StartCalibration(object sender, MouseEventArgs e)
+    {
+        Cwheel_axis.StartCalibration(this, @base.TopLevelControl);
+    }
+
+    public void OnSwitchMode(object sender, MouseEventArgs e)
+    {
+        Cwheel_axis.OnSwitchMode(this, e);
+    }
+
+    public void SwitchToButton(object sender, MouseEventArgs e)
+    {
+        Cwheel_axis.SwitchToButton(this, e);
+    }
+
+    public void SwitchToAxis(object sender, MouseEventArgs e)
+    {
+        Cwheel_axis.SwitchToAxis(this, e);
+    }
+
+    public void OnMouseDown(object sender, MouseEventArgs e)
+    {
+        Cwheel_axis.OnMouseDown(this, e);
+    }
+
+    public void OnMouseMove(object sender, MouseEventArgs e)
+    {
+        Cwheel_axis.OnMouseMove(this, e);
+    }
+
+    public void OnMouseUp(object sender, MouseEventArgs e)
+    {
+        Cwheel_axis.OnMouseUp(this, e);
+    }
 }
 
 public partial class Caxis_input_GTS : IClutch_axis
 {
-    public MyLabel[] Labels => l;
-    public MyLabel Base1 => base1;
-    public MyLabel Base2 => base2;
-    public Label Button24 => button24;
-    public Label Button27 => button27;
-    public int Percentage { get => percentage; set => percentage = value; }
-    public int Mode { get => clutch_mode; set => clutch_mode = value; }
-    public bool Adjusting { get => isAdjusting; set => isAdjusting = value; }
-    public int Model => 3;
-    public string SyncImage(bool on) => on ? "/images/Cwheels/syn_on_icon.png" : "/images/Cwheels/syn_off_icon.png";
-    public void StartCalibration(object sender, MouseEventArgs e) => Cwheel_axis.StartCalibration(this, @base.TopLevelControl);
-    public void OnSwitchMode(object sender, MouseEventArgs e) => Cwheel_axis.OnSwitchMode(this, e);
-    public void SwitchToButton(object sender, MouseEventArgs e) => Cwheel_axis.SwitchToButton(this, e);
-    public void SwitchToAxis(object sender, MouseEventArgs e) => Cwheel_axis.SwitchToAxis(this, e);
-    public void OnMouseDown(object sender, MouseEventArgs e) => Cwheel_axis.OnMouseDown(this, e);
-    public void OnMouseMove(object sender, MouseEventArgs e) => Cwheel_axis.OnMouseMove(this, e);
-    public void OnMouseUp(object sender, MouseEventArgs e) => Cwheel_axis.OnMouseUp(this, e);
+    public MyLabel[] Labels
+    {
+        get { return l; }
+    }
+
+    public MyLabel Base1
+    {
+        get { return base1; }
+    }
+
+    public MyLabel Base2
+    {
+        get { return base2; }
+    }
+
+    public Label Button24
+    {
+        get { return button24; }
+    }
+
+    public Label Button27
+    {
+        get { return button27; }
+    }
+
+    public int Percentage
+    {
+        get { return percentage; }
+        set { percentage = value; }
+    }
+
+    public int Mode
+    {
+        get { return clutch_mode; }
+        set { clutch_mode = value; }
+    }
+
+    public bool Adjusting
+    {
+        get { return isAdjusting; }
+        set { isAdjusting = value; }
+    }
+
+    public int Model
+    {
+        get { return 3; }
+    }
+
+    public string SyncImage(bool on)
+    {
+        return on ? "/images/Cwheels/syn_on_icon.png" : "/images/Cwheels/syn_off_icon.png";
+    }
+
+    public void StartCalibration(object sender, MouseEventArgs e)
+    {
+        Cwheel_axis.StartCalibration(this, @base.TopLevelControl);
+    }
+
+    public void OnSwitchMode(object sender, MouseEventArgs e)
+    {
+        Cwheel_axis.OnSwitchMode(this, e);
+    }
+
+    public void SwitchToButton(object sender, MouseEventArgs e)
+    {
+        Cwheel_axis.SwitchToButton(this, e);
+    }
+
+    public void SwitchToAxis(object sender, MouseEventArgs e)
+    {
+        Cwheel_axis.SwitchToAxis(this, e);
+    }
+
+    public void OnMouseDown(object sender, MouseEventArgs e)
+    {
+        Cwheel_axis.OnMouseDown(this, e);
+    }
+
+    public void OnMouseMove(object sender, MouseEventArgs e)
+    {
+        Cwheel_axis.OnMouseMove(this, e);
+    }
+
+    public void OnMouseUp(object sender, MouseEventArgs e)
+    {
+        Cwheel_axis.OnMouseUp(this, e);
+    }
 }
 
 /// <summary>The home card's paddles follow the attached wheel (GT when none is attached).</summary>
 public partial class Chome_wheel_axis : IClutch_axis
 {
     public bool isAdjusting = false;
-    public MyLabel[] Labels => l;
-    public MyLabel Base1 => base1;
-    public MyLabel Base2 => base2;
-    public Label Button24 => button24;
-    public Label Button27 => button27;
-    public int Percentage { get => percentage; set => percentage = value; }
-    public int Mode { get => clutch_mode; set => clutch_mode = value; }
-    public bool Adjusting { get => isAdjusting; set => isAdjusting = value; }
-    public int Model => Math.Max(0, CWheel_panel.AttachedModel());
-    public string SyncImage(bool on) => on ? "/images/home/syn_on.png" : "/images/home/syn_off.png";
-    public void StartCalibration(object sender, MouseEventArgs e) => Cwheel_axis.StartCalibration(this, @base.TopLevelControl);
-    public void OnSwitchMode(object sender, MouseEventArgs e) => Cwheel_axis.OnSwitchMode(this, e);
-    public void SwitchToButton(object sender, MouseEventArgs e) => Cwheel_axis.SwitchToButton(this, e);
-    public void SwitchToAxis(object sender, MouseEventArgs e) => Cwheel_axis.SwitchToAxis(this, e);
-    public void OnMouseDown(object sender, MouseEventArgs e) => Cwheel_axis.OnMouseDown(this, e);
-    public void OnMouseMove(object sender, MouseEventArgs e) => Cwheel_axis.OnMouseMove(this, e);
-    public void OnMouseUp(object sender, MouseEventArgs e) => Cwheel_axis.OnMouseUp(this, e);
+
+    public MyLabel[] Labels
+    {
+        get { return l; }
+    }
+
+    public MyLabel Base1
+    {
+        get { return base1; }
+    }
+
+    public MyLabel Base2
+    {
+        get { return base2; }
+    }
+
+    public Label Button24
+    {
+        get { return button24; }
+    }
+
+    public Label Button27
+    {
+        get { return button27; }
+    }
+
+    public int Percentage
+    {
+        get { return percentage; }
+        set { percentage = value; }
+    }
+
+    public int Mode
+    {
+        get { return clutch_mode; }
+        set { clutch_mode = value; }
+    }
+
+    public bool Adjusting
+    {
+        get { return isAdjusting; }
+        set { isAdjusting = value; }
+    }
+
+    public int Model
+    {
+        get { return Math.Max(0, CWheel_panel.AttachedModel()); }
+    }
+
+    public string SyncImage(bool on)
+    {
+        return on ? "/images/home/syn_on.png" : "/images/home/syn_off.png";
+    }
+
+    public void StartCalibration(object sender, MouseEventArgs e)
+    {
+        Cwheel_axis.StartCalibration(this, @base.TopLevelControl);
+    }
+
+    public void OnSwitchMode(object sender, MouseEventArgs e)
+    {
+        Cwheel_axis.OnSwitchMode(this, e);
+    }
+
+    public void SwitchToButton(object sender, MouseEventArgs e)
+    {
+        Cwheel_axis.SwitchToButton(this, e);
+    }
+
+    public void SwitchToAxis(object sender, MouseEventArgs e)
+    {
+        Cwheel_axis.SwitchToAxis(this, e);
+    }
+
+    public void OnMouseDown(object sender, MouseEventArgs e)
+    {
+        Cwheel_axis.OnMouseDown(this, e);
+    }
+
+    public void OnMouseMove(object sender, MouseEventArgs e)
+    {
+        Cwheel_axis.OnMouseMove(this, e);
+    }
+
+    public void OnMouseUp(object sender, MouseEventArgs e)
+    {
+        Cwheel_axis.OnMouseUp(this, e);
+    }
 }
