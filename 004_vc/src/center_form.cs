@@ -265,8 +265,9 @@ public partial class center_form : Form
         }
         else
         {
+            // The hidden window has no taskbar entry. ShowInTaskbar is left alone: setting it
+            // makes Mono rebuild the window, which then shows again without its controls.
             this.Hide();
-            ShowInTaskbar = false;
             WindowState = FormWindowState.Minimized;
             // Puts the first nested control's image back to the close "rest" picture, since the
             // hide happens while the pointer is still over it.
@@ -288,7 +289,6 @@ public partial class center_form : Form
         {
             WindowState = FormWindowState.Normal;
         }
-        ShowInTaskbar = true;
         Show();
 
     }
@@ -317,7 +317,6 @@ public partial class center_form : Form
             {
                 WindowState = FormWindowState.Normal;
             }
-            ShowInTaskbar = true;
         }
     }
 
@@ -329,7 +328,9 @@ public partial class center_form : Form
         {
             Module1.bha = false;
             WindowState = FormWindowState.Minimized;
-            ShowInTaskbar = false;
+            // Hidden, as close-to-tray hides it: with no window manager a minimised window stays
+            // on screen, and ShowInTaskbar would make Mono rebuild it.
+            Hide();
         }
 
     }
