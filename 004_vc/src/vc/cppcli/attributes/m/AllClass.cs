@@ -70,11 +70,36 @@ public class MyLabel:Label
         System.GC.KeepAlive(this);
     }
 
+    // Set by each press on a label: true when the press moved the focus (its handler opened a
+    // text box or a list and focused it). The click that follows, on the pressed label or on one
+    // the press showed under the pointer, then leaves the focus where the press put it.
+    public static bool press_moved_focus;
+
+    // The control that has the focus, if it can be seen. Mono leaves the focus on a control that
+    // was hidden, so a press that shows it again and focuses it moves the focus too.
+    public static Control SeenFocus(Form form)
+    {
+        Control focus = form.ActiveControl;
+        if (focus != null && focus.Visible)
+        {
+            return focus;
+        }
+        return null;
+    }
+
+    protected override void OnMouseDown(MouseEventArgs e)
+    {
+        Form form = FindForm();
+        Control focus = MyLabel.SeenFocus(form);
+        base.OnMouseDown(e);
+        MyLabel.press_moved_focus = MyLabel.SeenFocus(form) != focus;
+    }
+
     protected override void OnMouseClick(MouseEventArgs e)
     {
-        if (Parent != null && Parent.GetChildAtPoint(Parent.PointToClient(PointToScreen(e.Location))) is Control over && over != this) return; // a text box shown over it by the press keeps the focus
-        // A label named "ManualHide" does not take focus when clicked.
-        if(this.Name == "ManualHide")
+        // A label named "ManualHide" does not take focus when clicked, nor does a label after a
+        // press that moved the focus.
+        if(this.Name == "ManualHide" || MyLabel.press_moved_focus)
         {
             System.GC.KeepAlive(this);
         }
@@ -465,9 +490,21 @@ public class MyLabelAP:Label
         System.GC.KeepAlive(this);
     }
 
+    protected override void OnMouseDown(MouseEventArgs e)
+    {
+        Form form = FindForm();
+        Control focus = MyLabel.SeenFocus(form);
+        base.OnMouseDown(e);
+        MyLabel.press_moved_focus = MyLabel.SeenFocus(form) != focus;
+    }
+
     protected override void OnMouseClick(MouseEventArgs e)
     {
-        Focus(); //点击后控件获得焦点
+        // A press that moved the focus keeps it (see MyLabel).
+        if (!MyLabel.press_moved_focus)
+        {
+            Focus(); //点击后控件获得焦点
+        }
     }
 }
 
@@ -606,10 +643,21 @@ public class MyLabelFixedA : Label
         System.GC.KeepAlive(this);
     }
 
+    protected override void OnMouseDown(MouseEventArgs e)
+    {
+        Form form = FindForm();
+        Control focus = MyLabel.SeenFocus(form);
+        base.OnMouseDown(e);
+        MyLabel.press_moved_focus = MyLabel.SeenFocus(form) != focus;
+    }
+
     protected override void OnMouseClick(MouseEventArgs e)
     {
-        if (GetChildAtPoint(e.Location) is Control over && over.Visible) return; // a text box shown over it by the press keeps the focus
-        Focus(); //点击后控件获得焦点
+        // A press that moved the focus keeps it (see MyLabel).
+        if (!MyLabel.press_moved_focus)
+        {
+            Focus(); //点击后控件获得焦点
+        }
     }
 }
 
@@ -650,8 +698,20 @@ public class MyLabelFixedB : Label
         System.GC.KeepAlive(this);
     }
 
+    protected override void OnMouseDown(MouseEventArgs e)
+    {
+        Form form = FindForm();
+        Control focus = MyLabel.SeenFocus(form);
+        base.OnMouseDown(e);
+        MyLabel.press_moved_focus = MyLabel.SeenFocus(form) != focus;
+    }
+
     protected override void OnMouseClick(MouseEventArgs e)
     {
-        Focus(); //点击后控件获得焦点
+        // A press that moved the focus keeps it (see MyLabel).
+        if (!MyLabel.press_moved_focus)
+        {
+            Focus(); //点击后控件获得焦点
+        }
     }
 }
