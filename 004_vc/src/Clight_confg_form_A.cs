@@ -53,7 +53,8 @@ public class Clight_confg_form_A : Form
         this.Controls.Add(this.form_panel);
         SizeF sizef = new SizeF(6f, 12f);
         this.AutoScaleDimensions = sizef;
-        this.AutoScaleMode = AutoScaleMode.Font;
+        // No scaling: under Mono the font scale grew the fixed-size panel past the window.
+        this.AutoScaleMode = AutoScaleMode.None;
         this.BackgroundImageLayout = ImageLayout.Stretch;
         size = new Size(680, 412);
         base.ClientSize = size;

@@ -63,7 +63,8 @@ public class Cscreen_form : Form
 		this.Controls.Add(form_panel);
 
 		this.AutoScaleDimensions = new System.Drawing.SizeF(6F, 12F);
-		this.AutoScaleMode = System.Windows.Forms.AutoScaleMode.Font;
+		// No scaling: under Mono the font scale grew the fixed-size panel past the window.
+		this.AutoScaleMode = System.Windows.Forms.AutoScaleMode.None;
 		this.BackgroundImageLayout = System.Windows.Forms.ImageLayout.Stretch;
 		ClientSize = new System.Drawing.Size(900, 532);
 		FormBorderStyle = System.Windows.Forms.FormBorderStyle.None;

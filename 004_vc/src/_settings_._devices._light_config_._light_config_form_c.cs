@@ -60,7 +60,8 @@ public class Clight_confg_form_C : Form
     form_panel.BackColor = Color.FromArgb(23, 23, 23);
     Controls.Add(form_panel);
     AutoScaleDimensions = new SizeF(6f, 12f);
-    AutoScaleMode = AutoScaleMode.Font;
+    // No scaling: under Mono the font scale grew the fixed-size panel past the window.
+    AutoScaleMode = AutoScaleMode.None;
     BackgroundImageLayout = ImageLayout.Stretch;
     ClientSize = new Size(750, 460);
     FormBorderStyle = FormBorderStyle.None;

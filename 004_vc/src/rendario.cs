@@ -342,7 +342,8 @@ public class Clight_confg_form_B : Form {
         form_panel.BackColor = Color.FromArgb(23,23,23);
         Controls.Add(form_panel);
         AutoScaleDimensions = new SizeF(6F, 12F);
-        AutoScaleMode = AutoScaleMode.Font;
+        // No scaling: under Mono the font scale grew the fixed-size panel past the window.
+        AutoScaleMode = AutoScaleMode.None;
         BackgroundImageLayout = ImageLayout.Stretch;
         ClientSize = new Size(490,490);
         FormBorderStyle = FormBorderStyle.None;
