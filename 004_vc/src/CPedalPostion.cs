@@ -110,18 +110,18 @@ public class CPedalPostion : Form
     }
     private void onGetPositionDown(object sender, MouseEventArgs e)
     {
-        // Both choices hide rather than close, so the form and position stay readable by the
-        // caller.
+        // Both choices close the dialog. ShowDialog does not dispose it, so position stays
+        // readable by the caller; under Mono only Close gives the main window back its clicks.
         position = 1;
         form_panel.Hide();
-        Hide();
+        Close();
     }
 
     private void onGetPositionUp(object sender, MouseEventArgs e)
     {
         position = 0;
         form_panel.Hide();
-        Hide();
+        Close();
     }
     /// <summary>
     /// Dispose frees components in a try so base disposal always runs even if that throws.
