@@ -70,6 +70,8 @@ public class Cgame_panel
         }
         empty = new MyLabel[] { l[1], l[2] };
         @base.Controls.Add(steamb);
+        // Added after the card area, which would cover it.
+        steamb.BringToFront();
         steamb.Text = Ct.str[59];
         steamb.ForeColor = Color.Red;
         steamb.Size = new Size(240, 36);
