@@ -270,4 +270,23 @@ public class GameTests : IDisposable
         TestApp.Ui(() => TestApp.Press(Cgame_detail.l[0]));
         Registry.CurrentUser.DeleteSubKeyTree(@"System\CurrentControlSet\Control\MediaProperties\PrivateProperties\Joystick\OEM\VID_0483&PID_0522", false);
     }
+
+    [Fact]
+    public void Empty_page_steam_button_takes_a_plain_click()
+    {
+        TestApp.Ui(() => Cgame_list.Update());
+        string path = Environment.GetEnvironmentVariable("PATH");
+        Environment.SetEnvironmentVariable("PATH", Path.GetFullPath(Path.Combine(TestApp.Dir, "../../../../../stubs")) + ":" + path);
+        Environment.SetEnvironmentVariable("XDG_OPEN_LOG", Path.Combine(Tmp, "xdg-open.log"));
+        try
+        {
+            ShellTests.RealClick(Cgame_panel.steamb);
+            Assert.True(TestApp.Wait(() => File.Exists(Path.Combine(Tmp, "xdg-open.log"))));
+            Assert.Contains("steam://open/games", File.ReadAllText(Path.Combine(Tmp, "xdg-open.log")));
+        }
+        finally
+        {
+            Environment.SetEnvironmentVariable("PATH", path);
+        }
+    }
 }

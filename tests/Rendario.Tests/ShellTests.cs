@@ -8,6 +8,7 @@ using System.Reflection;
 using System.Threading;
 using System.Windows.Forms;
 using rendario;
+using rendario.device;
 using Xunit;
 
 public class ShellTests
@@ -87,13 +88,21 @@ public class ShellTests
     {
         center_form f = TestApp.Form;
         Settings.items.AppMinimizeToTray = true;
+        TestApp.Ui(() => f.Location = new Point(0, 0));
         try
         {
-            TestApp.Ui(() => TestApp.Press(Bar(f).Controls[0]));
-            Assert.False(TestApp.Ui(() => f.Visible || f.ShowInTaskbar));
+            RealClick(Bar(f).Controls[0]);
+            Assert.True(TestApp.Wait(() => !f.Visible));
+            Thread.Sleep(1000);
+            // Nothing of the window is left on screen.
+            Assert.Equal("", Xdotool(null, "search --onlyvisible --name center_form"));
             TestApp.Ui(() => typeof(NotifyIcon).GetMethod("OnDoubleClick", BindingFlags.NonPublic | BindingFlags.Instance)
                 .Invoke(f.notifyicon, new object[] { EventArgs.Empty }));
-            Assert.True(TestApp.Wait(() => f.Visible && f.ShowInTaskbar && f.WindowState == FormWindowState.Normal));
+            Assert.True(TestApp.Wait(() => f.Visible && f.WindowState == FormWindowState.Normal));
+            // Back whole: the dock takes a plain click.
+            RealClick(TestApp.Ui(() => center_form.dockA.l[1]));
+            Assert.True(TestApp.Wait(() => f.game_panel.Visible));
+            TestApp.Ui(() => TestApp.Press(center_form.dockA.l[0]));
         }
         finally
         {
@@ -215,32 +224,85 @@ public class ShellTests
     }
 
     [Fact]
-    public void FirstShow_WithAutostartAndTray_StartsInTrayOnce()
+    public void Start_WithAutostartAndTray_ShowsNoWindow()
+    {
+        using (AppCopy app = new AppCopy())
+        {
+            File.WriteAllText(app.SettingsFile, "<SettingItems><version>1.0.0</version><AppAutoStartup>true</AppAutoStartup><AppMinimizeToTray>true</AppMinimizeToTray></SettingItems>");
+            File.WriteAllText(Path.Combine(app.Dir, "state.txt"), "base = 1\n");
+            Process p = app.Run();
+            // The base's worker starts when the window is first shown.
+            Assert.True(Until(() => File.ReadAllText(Path.Combine(app.Dir, "log.txt")).Contains("129"), 60000));
+            Thread.Sleep(2000);
+            Assert.Equal("", app.Xdo("search --onlyvisible --name center_form"));
+            Assert.False(p.HasExited);
+        }
+    }
+
+    [Fact]
+    public void SliderValue_PlainClickOpensItForTyping()
+    {
+        MotorTests.Connect();
+        TrackBarA bar = TestApp.Ui(() => Cmotor_panel.configurationA.total_force);
+        TestApp.Ui(() => TestApp.Form.Location = new Point(0, 0));
+        try
+        {
+            RealClick(bar.percentage_label);
+            Assert.True(TestApp.Wait(() => bar.textbox.Focused));
+            Xdotool(null, "type 37");
+            Xdotool(null, "key Return");
+            Assert.True(TestApp.Wait(() => MotorTests.Kept(1) == 37));
+        }
+        finally
+        {
+            TestApp.Ui(() => center_form.dockA.Home(null, null));
+        }
+    }
+
+    [Fact]
+    public void PedalDirection_ChoiceGivesTheMainWindowBack()
     {
         center_form f = TestApp.Form;
-        MethodInfo onShown = typeof(center_form).GetMethod("OnActivated", BindingFlags.NonPublic | BindingFlags.Instance, null, new[] { typeof(object), typeof(EventArgs) }, null);
-        TestApp.Ui(() =>
-        {
-            Module1.bha = true;
-            Settings.items.AppAutoStartup = true;
-            Settings.items.AppMinimizeToTray = true;
-            try
-            {
-                onShown.Invoke(f, new object[] { f, EventArgs.Empty });
-                Assert.False(f.ShowInTaskbar);
-                Assert.False(Module1.bha);
-                f.ShowInTaskbar = true;
-                onShown.Invoke(f, new object[] { f, EventArgs.Empty });
-                Assert.True(f.ShowInTaskbar);
-            }
-            finally
-            {
-                Settings.items.AppAutoStartup = false;
-                Settings.items.AppMinimizeToTray = false;
-                f.WindowState = FormWindowState.Normal;
-                f.ShowInTaskbar = true;
-            }
-        });
+        Plug("p1000 = 1\np1000.raw = 4095,0,2048,0\np1000.out = 4095,2048,0\np1000.version = 101\n");
+        Assert.True(TestApp.Wait(() => Cpedal_panel.currentPedalDevice == PedalDevice.P1000 && center_form.dockB.pedals == Cpedal_panel.@base, 20000));
+        TestApp.Ui(() => { f.Location = new Point(0, 0); center_form.dockA.Device(null, null); center_form.dockB.Pedals(null, null); });
+        RealClick(TestApp.Ui(() => Cpedal_panel.pconfigurationA.PedalPostion));
+        CPedalPostion dialog = null;
+        Assert.True(TestApp.Wait(() => (dialog = Application.OpenForms.OfType<CPedalPostion>().FirstOrDefault(d => d.Opacity == 1)) != null));
+        RealClick((Control)typeof(CPedalPostion).GetField("PedalDown", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(dialog), 77, 77);
+        Assert.True(TestApp.Wait(() => TestApp.ReadShared(Log).Contains("p1000 set 241 51 1")));
+        RealClick(TestApp.Ui(() => center_form.dockA.l[1]));
+        Assert.True(TestApp.Wait(() => f.game_panel.Visible));
+        TestApp.Ui(() => TestApp.Press(center_form.dockA.l[0]));
+        Plug("");
+    }
+
+    [Fact]
+    public void DashPagesDialog_CloseButtonTakesAPlainClick()
+    {
+        Plug("base = 1\nbase.wheel = 7\nbase.wheel.model = 3\n");
+        Assert.True(TestApp.Wait(() => center_form.dockB.wheel == CWheel_panel.Current() && CWheel_panel.AttachedModel() == 2, 20000));
+        TestApp.Ui(() => { TestApp.Form.Location = new Point(0, 0); center_form.dockA.Device(null, null); center_form.dockB.Wheel(null, null); });
+        RealClick(TestApp.Ui(() => CFX_pro_panel.button_matrix_FX_pro.screenb));
+        Cscreen_form dialog = null;
+        Assert.True(TestApp.Wait(() => (dialog = Application.OpenForms.OfType<Cscreen_form>().FirstOrDefault(d => d.Visible)) != null));
+        RealClick((Control)typeof(Cscreen_form).GetField("closeb", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(dialog));
+        Assert.True(TestApp.Wait(() => !dialog.Visible));
+        TestApp.Ui(() => TestApp.Press(center_form.dockA.l[0]));
+        Plug("");
+    }
+
+    // Own files per test process: other test runs on the machine may be using the same folder.
+    static readonly string State = Path.Combine(Path.GetTempPath(), "rendario-shell-state-" + Process.GetCurrentProcess().Id + ".txt");
+    static readonly string Log = Path.Combine(Path.GetTempPath(), "rendario-shell-log-" + Process.GetCurrentProcess().Id + ".txt");
+
+    // Plugs the stand-in devices through this class's own state file.
+    static void Plug(string text)
+    {
+        File.WriteAllText(Log, "");
+        Environment.SetEnvironmentVariable("RENDARIO_DEVICE_STATE", State);
+        Environment.SetEnvironmentVariable("RENDARIO_DEVICE_LOG", Log);
+        TestApp.Plug(State, text);
     }
 
     [Fact]
@@ -259,6 +321,32 @@ public class ShellTests
     static Control Bar(center_form f)
     {
         return f.form_panel.Controls.Cast<Control>().First(c => c.Controls.Count == 2 && c.Controls[0].Name == "close" && c.Controls[1].Name == "mini");
+    }
+
+    /// <summary>
+    /// A plain click (xdotool, on this run's display) at x, y in the control, as a user's. The
+    /// window must lie on the screen.
+    /// </summary>
+    internal static void RealClick(Control c, int x = 5, int y = 5)
+    {
+        Point p = TestApp.Ui(() => c.PointToScreen(new Point(x, y)));
+        Xdotool(null, "mousemove " + p.X + " " + p.Y + " click 1");
+    }
+
+    /// <summary>
+    /// Runs xdotool on the display (null: this run's) and returns what it printed, trimmed.
+    /// </summary>
+    static string Xdotool(string display, string args)
+    {
+        ProcessStartInfo info = new ProcessStartInfo("xdotool", args) { UseShellExecute = false, RedirectStandardOutput = true };
+        if (display != null)
+        {
+            info.EnvironmentVariables["DISPLAY"] = display;
+        }
+        Process p = Process.Start(info);
+        string output = p.StandardOutput.ReadToEnd();
+        p.WaitForExit();
+        return output.Trim();
     }
 
     static bool Until(Func<bool> condition, int ms)
@@ -316,6 +404,8 @@ public class ShellTests
             ProcessStartInfo info = new ProcessStartInfo("mono", "\"" + Path.Combine(Dir, "rendario_shelltest.exe") + "\"") { UseShellExecute = false };
             info.EnvironmentVariables["DISPLAY"] = display;
             info.EnvironmentVariables["MONO_IOMAP"] = "all";
+            info.EnvironmentVariables["RENDARIO_DEVICE_STATE"] = Path.Combine(Dir, "state.txt");
+            info.EnvironmentVariables["RENDARIO_DEVICE_LOG"] = Path.Combine(Dir, "log.txt");
             Process p = Process.Start(info);
             runs.Add(p);
             return p;
@@ -323,18 +413,13 @@ public class ShellTests
 
         public string Xdo(string args)
         {
-            ProcessStartInfo info = new ProcessStartInfo("xdotool", args) { UseShellExecute = false, RedirectStandardOutput = true };
-            info.EnvironmentVariables["DISPLAY"] = display;
-            Process p = Process.Start(info);
-            string output = p.StandardOutput.ReadToEnd();
-            p.WaitForExit();
-            return output;
+            return Xdotool(display, args);
         }
 
         public string Window(int ms)
         {
             string window = null;
-            Until(() => (window = Xdo("search --name center_form").Trim().Split('\n')[0]) != "", ms);
+            Until(() => (window = Xdo("search --name center_form").Split('\n')[0]) != "", ms);
             return window == "" ? null : window;
         }
 
