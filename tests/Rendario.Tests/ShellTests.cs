@@ -285,7 +285,7 @@ public class ShellTests
         TestApp.Ui(() => { TestApp.Form.Location = new Point(0, 0); center_form.dockA.Device(null, null); center_form.dockB.Wheel(null, null); });
         RealClick(TestApp.Ui(() => CFX_pro_panel.button_matrix_FX_pro.screenb));
         Cscreen_form dialog = null;
-        Assert.True(TestApp.Wait(() => (dialog = Application.OpenForms.OfType<Cscreen_form>().FirstOrDefault(d => d.Visible)) != null));
+        Assert.True(TestApp.Wait(() => (dialog = Application.OpenForms.OfType<Cscreen_form>().FirstOrDefault(d => d.Opacity == 1)) != null));
         RealClick((Control)typeof(Cscreen_form).GetField("closeb", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(dialog));
         Assert.True(TestApp.Wait(() => !dialog.Visible));
         TestApp.Ui(() => TestApp.Press(center_form.dockA.l[0]));
