@@ -211,7 +211,6 @@ public class WheelTests
             Assert.Equal(new[] { 5, 0 }, s.screens);
             TestApp.Press(CLdock.item[0].delete_pic);
             Assert.Equal(new[] { 0 }, s.screens);
-            f.Dispose();
         });
         Assert.True(Logged("wheel screens 0"));
     }
