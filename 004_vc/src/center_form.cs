@@ -268,6 +268,9 @@ public partial class center_form : Form
         {
             // The hidden window has no taskbar entry. ShowInTaskbar is left alone: setting it
             // makes Mono rebuild the window, which then shows again without its controls.
+            // The press captured the mouse for the close button; hidden, it never gets the release,
+            // and Mono would give it the next click anywhere in the window. So it lets go first.
+            ((Control)sender).Capture = false;
             this.Hide();
             WindowState = FormWindowState.Minimized;
             // Puts the first nested control's image back to the close "rest" picture, since the

@@ -35,7 +35,7 @@ public unsafe class PedalTests : IDisposable
 
     string Log()
     {
-        return File.ReadAllText(log);
+        return TestApp.ReadShared(log);
     }
 
     /// <summary>Unplugs every pedal, then plugs the given state and waits until model is the page's.</summary>
@@ -43,7 +43,8 @@ public unsafe class PedalTests : IDisposable
     {
         byte* data = (byte*)Module1.pedal;
         TestApp.Plug(state, "");
-        Assert.True(TestApp.Wait(() => data[517] == 0 && data[522] == 0 && data[527] == 0));
+        // Gone for the page too, so a connected state seen below is the new one.
+        Assert.True(TestApp.Wait(() => data[517] == 0 && data[522] == 0 && data[527] == 0 && bar.GetConnectionState() != ConnectState.CONNECTED));
         TestApp.Plug(state, text);
         // Generous: right after the program starts its UI thread is still busy with the pages.
         Assert.True(TestApp.Wait(() => Cpedal_panel.currentPedalDevice == model && bar.GetConnectionState() == ConnectState.CONNECTED, 20000));

@@ -91,7 +91,8 @@ public class ShellTests
         TestApp.Ui(() => f.Location = new Point(0, 0));
         try
         {
-            RealClick(Bar(f).Controls[0]);
+            // Held as a user holds it: the window is hidden before the button is let go.
+            RealClick(Bar(f).Controls[0], 5, 5, "mousedown 1 sleep 0.3 mouseup 1");
             Assert.True(TestApp.Wait(() => !f.Visible));
             Thread.Sleep(1000);
             // Nothing of the window is left on screen.
@@ -324,13 +325,13 @@ public class ShellTests
     }
 
     /// <summary>
-    /// A plain click (xdotool, on this run's display) at x, y in the control, as a user's. The
-    /// window must lie on the screen.
+    /// A plain click (xdotool, on this run's display; or the given button steps) at x, y in the
+    /// control, as a user's. The window must lie on the screen.
     /// </summary>
-    internal static void RealClick(Control c, int x = 5, int y = 5)
+    internal static void RealClick(Control c, int x = 5, int y = 5, string click = "click 1")
     {
         Point p = TestApp.Ui(() => c.PointToScreen(new Point(x, y)));
-        Xdotool(null, "mousemove " + p.X + " " + p.Y + " click 1");
+        Xdotool(null, "mousemove " + p.X + " " + p.Y + " " + click);
     }
 
     /// <summary>

@@ -30,7 +30,7 @@ public class TelemetryTests
 
     bool Logged(string text, int ms = 8000)
     {
-        return TestApp.Wait(() => File.ReadAllText(log).Contains(text), ms);
+        return TestApp.Wait(() => TestApp.ReadShared(log).Contains(text), ms);
     }
 
     // Lines that reached the wheel.

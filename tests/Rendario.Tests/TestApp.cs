@@ -171,16 +171,27 @@ internal static class TestApp
     static int stamp;
 
     /// <summary>
-    /// Writes a stand-in state file (retrying while the stand-in reads it) and gives it a
-    /// new write time, so the stand-in re-reads it even within the same second.
+    /// Writes a stand-in state file with a new write time, so the stand-in re-reads it even
+    /// within the same second. Written beside it and moved over it (retrying while the stand-in
+    /// reads it), so the stand-in never reads it half written: an empty file unplugs everything.
     /// </summary>
     public static void Plug(string path, string text)
     {
+        string next = path + ".next";
+        File.WriteAllText(next, text);
+        File.SetLastWriteTimeUtc(next, new DateTime(2020, 1, 1).AddSeconds(++stamp));
         for (int i = 0; ; i++)
         {
             try
             {
-                File.WriteAllText(path, text);
+                if (File.Exists(path))
+                {
+                    File.Replace(next, path, null);
+                }
+                else
+                {
+                    File.Move(next, path);
+                }
                 break;
             }
             catch (IOException) when (i < 20)
@@ -188,7 +199,6 @@ internal static class TestApp
                 Thread.Sleep(50);
             }
         }
-        File.SetLastWriteTimeUtc(path, new DateTime(2020, 1, 1).AddSeconds(++stamp));
     }
 
     /// <summary>

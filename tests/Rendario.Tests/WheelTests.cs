@@ -42,7 +42,7 @@ public class WheelTests
 
     bool Logged(string text)
     {
-        return TestApp.Wait(() => File.ReadAllText(log).Contains(text));
+        return TestApp.Wait(() => TestApp.ReadShared(log).Contains(text));
     }
 
     [Fact]
