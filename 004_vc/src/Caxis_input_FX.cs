@@ -227,7 +227,7 @@ public partial class Caxis_input_FX
 		Update();
 	}
 
-	public void Update()
+	public override void Update()
 	{
 		// Values below 1 snap to 0 and values above 99 snap to 100, so the slider always stays
 		// within the track.

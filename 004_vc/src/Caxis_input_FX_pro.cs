@@ -243,7 +243,7 @@ public partial class Caxis_input_FX_pro
 		Update();
 	}
 
-	public void Update()
+	public override void Update()
 	{
 		// Values below 1 snap to 0 and values above 99 snap to 100, so the slider never goes past
 		// either end of the track. Negative or oversized input is pulled back into 0..100 here.

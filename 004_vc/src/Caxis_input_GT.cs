@@ -229,7 +229,7 @@ public partial class Caxis_input_GT
     /// Clamps percentage to 0..100 and moves the marker to match. Values from 1 to 99 pass through
     /// unchanged; 0.5 cannot occur since it is an int.
     /// </summary>
-    public void Update()
+    public override void Update()
     {
         if (percentage < 1)
         {

@@ -235,7 +235,7 @@ public partial class Caxis_input_GTS
 		Update();
 	}
 
-	public void Update()
+	public override void Update()
 	{
 		// Values below 1 snap to 0 and values above 99 snap to 100, so the slider never leaves
 		// 0..100.

@@ -5,23 +5,63 @@ using System.Windows.Forms;
 /// <summary>
 /// What the clutch-paddle panels (Caxis_input_GT/GTS/FX/FX_pro and the home card's
 /// Chome_wheel_axis) share: l[7]/l[10] tracks with l[6]/l[9] as the live paddle bars, l[18]/l[19]
-/// bite-point handle and marker, l[12]/l[13] sync switch, l[14]/l[17] button/axis switches.
+/// bite-point handle and marker, l[12]/l[13] sync switch, l[14]/l[17] button/axis switches. The
+/// handlers each panel's Set wires hand on to Cwheel_axis.
 /// </summary>
-public interface IClutch_axis
+public abstract class Cclutch_panel
 {
-    MyLabel[] Labels { get; }
-    MyLabel Base1 { get; }
-    MyLabel Base2 { get; }
-    Label Button24 { get; }
-    Label Button27 { get; }
-    int Percentage { get; set; }
-    int Mode { get; set; }
-    bool Adjusting { get; set; }
+    public abstract MyLabel[] Labels { get; }
+    public abstract MyLabel Base1 { get; }
+    public abstract MyLabel Base2 { get; }
+    public abstract Label Button24 { get; }
+    public abstract Label Button27 { get; }
+    public abstract int Percentage { get; set; }
+    public abstract int Mode { get; set; }
+    public abstract bool Adjusting { get; set; }
     // Index into Cwheel_setting.models of the wheel whose paddles this panel shows.
-    int Model { get; }
-    // Images of the sync switch: on and off.
-    string SyncImage(bool on);
-    void Update();
+    public abstract int Model { get; }
+    public abstract void Update();
+
+    // Images of the sync switch: on and off (the wheel pages'; the home card has its own).
+    public virtual string SyncImage(bool on)
+    {
+        return on ? "/images/Cwheels/syn_on_icon.png" : "/images/Cwheels/syn_off_icon.png";
+    }
+
+    public void StartCalibration(object sender, MouseEventArgs e)
+    {
+        Cwheel_axis.StartCalibration(this, Base1.TopLevelControl);
+    }
+
+    public void OnSwitchMode(object sender, MouseEventArgs e)
+    {
+        Cwheel_axis.OnSwitchMode(this, e);
+    }
+
+    public void SwitchToButton(object sender, MouseEventArgs e)
+    {
+        Cwheel_axis.SwitchToButton(this, e);
+    }
+
+    public void SwitchToAxis(object sender, MouseEventArgs e)
+    {
+        Cwheel_axis.SwitchToAxis(this, e);
+    }
+
+    public void OnMouseDown(object sender, MouseEventArgs e)
+    {
+        Cwheel_axis.OnMouseDown(this, e);
+    }
+
+    public void OnMouseMove(object sender, MouseEventArgs e)
+    {
+        Cwheel_axis.OnMouseMove(this, e);
+    }
+
+    public void OnMouseUp(object sender, MouseEventArgs e)
+    {
+        Cwheel_axis.OnMouseUp(this, e);
+    }
 }
 
 public static class Cwheel_axis
@@ -29,13 +69,13 @@ public static class Cwheel_axis
     static int grab_x;
     static bool caption_shown;
 
-    public static Cwheel_setting Setting(IClutch_axis a)
+    public static Cwheel_setting Setting(Cclutch_panel a)
     {
         return Cwheel_setting.Get(Cwheel_setting.models[a.Model]);
     }
 
     /// <summary>Shows the bite point, sync mode and button mode of the model's settings.</summary>
-    public static void Load(IClutch_axis a)
+    public static void Load(Cclutch_panel a)
     {
         Cwheel_setting s = Setting(a);
         a.Percentage = s.bite_point;
@@ -52,7 +92,7 @@ public static class Cwheel_axis
         a.Update();
     }
 
-    public static void OnMouseDown(IClutch_axis a, MouseEventArgs e)
+    public static void OnMouseDown(Cclutch_panel a, MouseEventArgs e)
     {
         a.Adjusting = true;
         grab_x = a.Labels[18].PointToClient(Control.MousePosition).X - a.Labels[18].Width / 2;
@@ -60,7 +100,7 @@ public static class Cwheel_axis
         a.Labels[20].Show();
     }
 
-    public static void OnMouseMove(IClutch_axis a, MouseEventArgs e)
+    public static void OnMouseMove(Cclutch_panel a, MouseEventArgs e)
     {
         if (a.Adjusting)
         {
@@ -72,7 +112,7 @@ public static class Cwheel_axis
         }
     }
 
-    public static void OnMouseUp(IClutch_axis a, MouseEventArgs e)
+    public static void OnMouseUp(Cclutch_panel a, MouseEventArgs e)
     {
         if (a.Adjusting)
         {
@@ -84,7 +124,7 @@ public static class Cwheel_axis
         }
     }
 
-    public static void OnSwitchMode(IClutch_axis a, MouseEventArgs e)
+    public static void OnSwitchMode(Cclutch_panel a, MouseEventArgs e)
     {
         a.Mode = a.Mode == 0 ? 1 : 0;
         ShowMode(a);
@@ -94,7 +134,7 @@ public static class Cwheel_axis
     }
 
     // Mode 0: both paddles synced (one caption per track); mode 1: clutch 1 and clutch 2 apart.
-    static void ShowMode(IClutch_axis a)
+    static void ShowMode(Cclutch_panel a)
     {
         MyLabel[] l = a.Labels;
         bool apart = a.Mode == 1;
@@ -105,7 +145,7 @@ public static class Cwheel_axis
         l[12].BackgroundImage = new Bitmap(Application.StartupPath + a.SyncImage(!apart));
     }
 
-    public static void SwitchToButton(IClutch_axis a, MouseEventArgs e)
+    public static void SwitchToButton(Cclutch_panel a, MouseEventArgs e)
     {
         ShowButtons(a);
         Cwheel_setting s = Setting(a);
@@ -113,7 +153,7 @@ public static class Cwheel_axis
         s.Changed(4);
     }
 
-    public static void SwitchToAxis(IClutch_axis a, MouseEventArgs e)
+    public static void SwitchToAxis(Cclutch_panel a, MouseEventArgs e)
     {
         ShowAxis(a);
         Cwheel_setting s = Setting(a);
@@ -121,14 +161,14 @@ public static class Cwheel_axis
         s.Changed(4);
     }
 
-    static void ShowButtons(IClutch_axis a)
+    static void ShowButtons(Cclutch_panel a)
     {
         a.Base1.Hide();
         a.Base2.Show();
         a.Base2.BringToFront();
     }
 
-    static void ShowAxis(IClutch_axis a)
+    static void ShowAxis(Cclutch_panel a)
     {
         a.Base2.Hide();
         a.Base1.Show();
@@ -139,7 +179,7 @@ public static class Cwheel_axis
     /// Runs the two-page paddle calibration wizard; when Confirm ends it on its last page the wheel
     /// is told to take the paddle travel just shown as its range.
     /// </summary>
-    public static void StartCalibration(IClutch_axis a, Control owner)
+    public static void StartCalibration(Cclutch_panel a, Control owner)
     {
         Cwheel_clutch_form form = new Cwheel_clutch_form();
         form.Show_Cwheel_clutch_form(owner);
@@ -157,7 +197,7 @@ public static class Cwheel_axis
     /// <summary>
     /// Live paddles as the red bars over the tracks, and buttons 24/27 in button mode.
     /// </summary>
-    public static void Live(IClutch_axis a)
+    public static void Live(Cclutch_panel a)
     {
         MyLabel[] l = a.Labels;
         if (l == null)
@@ -193,460 +233,265 @@ public static class Cwheel_axis
     }
 }
 
-public partial class Caxis_input_GT : IClutch_axis
+public partial class Caxis_input_GT : Cclutch_panel
 {
-    public MyLabel[] Labels
+    public override MyLabel[] Labels
     {
         get { return l; }
     }
 
-    public MyLabel Base1
+    public override MyLabel Base1
     {
         get { return base1; }
     }
 
-    public MyLabel Base2
+    public override MyLabel Base2
     {
         get { return base2; }
     }
 
-    public Label Button24
+    public override Label Button24
     {
         get { return button24; }
     }
 
-    public Label Button27
+    public override Label Button27
     {
         get { return button27; }
     }
 
-    public int Percentage
+    public override int Percentage
     {
         get { return percentage; }
         set { percentage = value; }
     }
 
-    public int Mode
+    public override int Mode
     {
         get { return clutch_mode; }
         set { clutch_mode = value; }
     }
 
-    public bool Adjusting
+    public override bool Adjusting
     {
         get { return isAdjusting; }
         set { isAdjusting = value; }
     }
 
-    public int Model
+    public override int Model
     {
         get { return 0; }
     }
-
-    public string SyncImage(bool on)
-    {
-        return on ? "/images/Cwheels/syn_on_icon.png" : "/images/Cwheels/syn_off_icon.png";
-    }
-
-    public void StartCalibration(object sender, MouseEventArgs e)
-    {
-        Cwheel_axis.StartCalibration(this, @base.TopLevelControl);
-    }
-
-    public void OnSwitchMode(object sender, MouseEventArgs e)
-    {
-        Cwheel_axis.OnSwitchMode(this, e);
-    }
-
-    public void SwitchToButton(object sender, MouseEventArgs e)
-    {
-        Cwheel_axis.SwitchToButton(this, e);
-    }
-
-    public void SwitchToAxis(object sender, MouseEventArgs e)
-    {
-        Cwheel_axis.SwitchToAxis(this, e);
-    }
-
-    public void OnMouseDown(object sender, MouseEventArgs e)
-    {
-        Cwheel_axis.OnMouseDown(this, e);
-    }
-
-    public void OnMouseMove(object sender, MouseEventArgs e)
-    {
-        Cwheel_axis.OnMouseMove(this, e);
-    }
-
-    public void OnMouseUp(object sender, MouseEventArgs e)
-    {
-        Cwheel_axis.OnMouseUp(this, e);
-    }
 }
 
-public partial class Caxis_input_FX : IClutch_axis
+public partial class Caxis_input_FX : Cclutch_panel
 {
-    public MyLabel[] Labels
+    public override MyLabel[] Labels
     {
         get { return l; }
     }
 
-    public MyLabel Base1
+    public override MyLabel Base1
     {
         get { return base1; }
     }
 
-    public MyLabel Base2
+    public override MyLabel Base2
     {
         get { return base2; }
     }
 
-    public Label Button24
+    public override Label Button24
     {
         get { return button24; }
     }
 
-    public Label Button27
+    public override Label Button27
     {
         get { return button27; }
     }
 
-    public int Percentage
+    public override int Percentage
     {
         get { return percentage; }
         set { percentage = value; }
     }
 
-    public int Mode
+    public override int Mode
     {
         get { return clutch_mode; }
         set { clutch_mode = value; }
     }
 
-    public bool Adjusting
+    public override bool Adjusting
     {
         get { return isAdjusting; }
         set { isAdjusting = value; }
     }
 
-    public int Model
+    public override int Model
     {
         get { return 1; }
     }
-
-    public string SyncImage(bool on)
-    {
-        return on ? "/images/Cwheels/syn_on_icon.png" : "/images/Cwheels/syn_off_icon.png";
-    }
-
-    public void StartCalibration(object sender, MouseEventArgs e)
-    {
-        Cwheel_axis.StartCalibration(this, @base.TopLevelControl);
-    }
-
-    public void OnSwitchMode(object sender, MouseEventArgs e)
-    {
-        Cwheel_axis.OnSwitchMode(this, e);
-    }
-
-    public void SwitchToButton(object sender, MouseEventArgs e)
-    {
-        Cwheel_axis.SwitchToButton(this, e);
-    }
-
-    public void SwitchToAxis(object sender, MouseEventArgs e)
-    {
-        Cwheel_axis.SwitchToAxis(this, e);
-    }
-
-    public void OnMouseDown(object sender, MouseEventArgs e)
-    {
-        Cwheel_axis.OnMouseDown(this, e);
-    }
-
-    public void OnMouseMove(object sender, MouseEventArgs e)
-    {
-        Cwheel_axis.OnMouseMove(this, e);
-    }
-
-    public void OnMouseUp(object sender, MouseEventArgs e)
-    {
-        Cwheel_axis.OnMouseUp(this, e);
-    }
 }
 
-public partial class Caxis_input_FX_pro : IClutch_axis
+public partial class Caxis_input_FX_pro : Cclutch_panel
 {
-    public MyLabel[] Labels
+    public override MyLabel[] Labels
     {
         get { return l; }
     }
 
-    public MyLabel Base1
+    public override MyLabel Base1
     {
         get { return base1; }
     }
 
-    public MyLabel Base2
+    public override MyLabel Base2
     {
         get { return base2; }
     }
 
-    public Label Button24
+    public override Label Button24
     {
         get { return button24; }
     }
 
-    public Label Button27
+    public override Label Button27
     {
         get { return button27; }
     }
 
-    public int Percentage
+    public override int Percentage
     {
         get { return percentage; }
         set { percentage = value; }
     }
 
-    public int Mode
+    public override int Mode
     {
         get { return clutch_mode; }
         set { clutch_mode = value; }
     }
 
-    public bool Adjusting
+    public override bool Adjusting
     {
         get { return isAdjusting; }
         set { isAdjusting = value; }
     }
 
-    public int Model
+    public override int Model
     {
         get { return 2; }
     }
-
-    public string SyncImage(bool on)
-    {
-        return on ? "/images/Cwheels/syn_on_icon.png" : "/images/Cwheels/syn_off_icon.png";
-    }
-
-    public void StartCalibration(object sender, MouseEventArgs e)
-    {
-        Cwheel_axis.StartCalibration(this, @base.TopLevelControl);
-    }
-
-    public void OnSwitchMode(object sender, MouseEventArgs e)
-    {
-        Cwheel_axis.OnSwitchMode(this, e);
-    }
-
-    public void SwitchToButton(object sender, MouseEventArgs e)
-    {
-        Cwheel_axis.SwitchToButton(this, e);
-    }
-
-    public void SwitchToAxis(object sender, MouseEventArgs e)
-    {
-        Cwheel_axis.SwitchToAxis(this, e);
-    }
-
-    public void OnMouseDown(object sender, MouseEventArgs e)
-    {
-        Cwheel_axis.OnMouseDown(this, e);
-    }
-
-    public void OnMouseMove(object sender, MouseEventArgs e)
-    {
-        Cwheel_axis.OnMouseMove(this, e);
-    }
-
-    public void OnMouseUp(object sender, MouseEventArgs e)
-    {
-        Cwheel_axis.OnMouseUp(this, e);
-    }
 }
 
-public partial class Caxis_input_GTS : IClutch_axis
+public partial class Caxis_input_GTS : Cclutch_panel
 {
-    public MyLabel[] Labels
+    public override MyLabel[] Labels
     {
         get { return l; }
     }
 
-    public MyLabel Base1
+    public override MyLabel Base1
     {
         get { return base1; }
     }
 
-    public MyLabel Base2
+    public override MyLabel Base2
     {
         get { return base2; }
     }
 
-    public Label Button24
+    public override Label Button24
     {
         get { return button24; }
     }
 
-    public Label Button27
+    public override Label Button27
     {
         get { return button27; }
     }
 
-    public int Percentage
+    public override int Percentage
     {
         get { return percentage; }
         set { percentage = value; }
     }
 
-    public int Mode
+    public override int Mode
     {
         get { return clutch_mode; }
         set { clutch_mode = value; }
     }
 
-    public bool Adjusting
+    public override bool Adjusting
     {
         get { return isAdjusting; }
         set { isAdjusting = value; }
     }
 
-    public int Model
+    public override int Model
     {
         get { return 3; }
-    }
-
-    public string SyncImage(bool on)
-    {
-        return on ? "/images/Cwheels/syn_on_icon.png" : "/images/Cwheels/syn_off_icon.png";
-    }
-
-    public void StartCalibration(object sender, MouseEventArgs e)
-    {
-        Cwheel_axis.StartCalibration(this, @base.TopLevelControl);
-    }
-
-    public void OnSwitchMode(object sender, MouseEventArgs e)
-    {
-        Cwheel_axis.OnSwitchMode(this, e);
-    }
-
-    public void SwitchToButton(object sender, MouseEventArgs e)
-    {
-        Cwheel_axis.SwitchToButton(this, e);
-    }
-
-    public void SwitchToAxis(object sender, MouseEventArgs e)
-    {
-        Cwheel_axis.SwitchToAxis(this, e);
-    }
-
-    public void OnMouseDown(object sender, MouseEventArgs e)
-    {
-        Cwheel_axis.OnMouseDown(this, e);
-    }
-
-    public void OnMouseMove(object sender, MouseEventArgs e)
-    {
-        Cwheel_axis.OnMouseMove(this, e);
-    }
-
-    public void OnMouseUp(object sender, MouseEventArgs e)
-    {
-        Cwheel_axis.OnMouseUp(this, e);
     }
 }
 
 /// <summary>The home card's paddles follow the attached wheel (GT when none is attached).</summary>
-public partial class Chome_wheel_axis : IClutch_axis
+public partial class Chome_wheel_axis : Cclutch_panel
 {
     public bool isAdjusting = false;
 
-    public MyLabel[] Labels
+    public override MyLabel[] Labels
     {
         get { return l; }
     }
 
-    public MyLabel Base1
+    public override MyLabel Base1
     {
         get { return base1; }
     }
 
-    public MyLabel Base2
+    public override MyLabel Base2
     {
         get { return base2; }
     }
 
-    public Label Button24
+    public override Label Button24
     {
         get { return button24; }
     }
 
-    public Label Button27
+    public override Label Button27
     {
         get { return button27; }
     }
 
-    public int Percentage
+    public override int Percentage
     {
         get { return percentage; }
         set { percentage = value; }
     }
 
-    public int Mode
+    public override int Mode
     {
         get { return clutch_mode; }
         set { clutch_mode = value; }
     }
 
-    public bool Adjusting
+    public override bool Adjusting
     {
         get { return isAdjusting; }
         set { isAdjusting = value; }
     }
 
-    public int Model
+    public override int Model
     {
         get { return Math.Max(0, CWheel_panel.AttachedModel()); }
     }
 
-    public string SyncImage(bool on)
+    public override string SyncImage(bool on)
     {
         return on ? "/images/home/syn_on.png" : "/images/home/syn_off.png";
-    }
-
-    public void StartCalibration(object sender, MouseEventArgs e)
-    {
-        Cwheel_axis.StartCalibration(this, @base.TopLevelControl);
-    }
-
-    public void OnSwitchMode(object sender, MouseEventArgs e)
-    {
-        Cwheel_axis.OnSwitchMode(this, e);
-    }
-
-    public void SwitchToButton(object sender, MouseEventArgs e)
-    {
-        Cwheel_axis.SwitchToButton(this, e);
-    }
-
-    public void SwitchToAxis(object sender, MouseEventArgs e)
-    {
-        Cwheel_axis.SwitchToAxis(this, e);
-    }
-
-    public void OnMouseDown(object sender, MouseEventArgs e)
-    {
-        Cwheel_axis.OnMouseDown(this, e);
-    }
-
-    public void OnMouseMove(object sender, MouseEventArgs e)
-    {
-        Cwheel_axis.OnMouseMove(this, e);
-    }
-
-    public void OnMouseUp(object sender, MouseEventArgs e)
-    {
-        Cwheel_axis.OnMouseUp(this, e);
     }
 }

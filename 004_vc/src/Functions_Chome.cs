@@ -249,7 +249,7 @@ public partial class Chome_wheel_axis
         Update();
     }
 
-    public void Update()
+    public override void Update()
     {
         // Clamps percentage to 0–100, and any value below 1 also becomes 0. Values above 99 become
         // 100, so 99.x cannot occur, and an input of 99 jumps straight to 100 because of the > 99
