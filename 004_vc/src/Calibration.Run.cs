@@ -63,10 +63,7 @@ public partial class CalibrationP1000
 
     public unsafe void OnClose(object sender, MouseEventArgs e)
     {
-        if (sender == finishb)
-            Module1.EndCalibrationP1000(Module1.pedal);
-        else
-            ((byte*)Module1.pedal)[519] = 0;
+        Module1.EndCalibrationP1000(Module1.pedal, sender == finishb);
         @base.Hide();
         ShowNotice();
         HideCalibration();

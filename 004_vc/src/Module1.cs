@@ -1206,7 +1206,10 @@ internal static unsafe partial class Module1
         }
     }
 
-    internal static void EndCalibrationP1000(CPedal* pedal)
+    /// <summary>
+    /// Ends the pedals' calibration (29); only a finish (save) keeps and sends the new limits.
+    /// </summary>
+    internal static void EndCalibrationP1000(CPedal* pedal, bool save)
     {
         byte* data = (byte*)pedal;
         byte* report = data + 52;
@@ -1220,6 +1223,11 @@ internal static unsafe partial class Module1
             {
                 break;
             }
+        }
+        if (!save)
+        {
+            data[519] = 0;
+            return;
         }
         // Eight ints are collected: four baselines from 388 and four limits from 412. SaveLimits
         // receives them with the block at 200.

@@ -211,6 +211,17 @@ public unsafe class PedalTests : IDisposable
         // Clutch 200..; the brake maximum (report bytes 8, 9) is the one its sensor was calibrated to.
         string[] sent = Log().Split('\n').First(line => line.Contains("p1000 set 241 4 200 0")).Split(' ');
         Assert.InRange(int.Parse(sent[11]) + int.Parse(sent[12]) * 256, 1990, 2000);
+        // Its cancel ends the device's calibration too, and sends no limits.
+        File.WriteAllText(log, "");
+        TestApp.Ui(() =>
+        {
+            TestApp.Press(Cpedal_panel.p1000TitleBar.Controls.OfType<MyLabelAP>().First());
+            TestApp.Press(CalibrationP1000.startb);
+            TestApp.Press(CalibrationP1000.l[2]);
+        });
+        Assert.Equal(0, data[519]);
+        Assert.Matches("(?s)p1000 set 241 28 .*p1000 set 241 29 ", Log());
+        Assert.DoesNotContain("241 4", Log());
 
         // TB1: its start resets the bar and marker itself; finish sends and reads back.
         Replug("tb1 = 1\ntb1.raw = 500\n", PedalDevice.TB1, Cpedal_panel.tb1TitleBar);
