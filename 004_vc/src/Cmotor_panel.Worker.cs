@@ -165,9 +165,9 @@ public partial class Cmotor_panel
         {
             configurationD.configurationD_local.UpDate(cfg[38], motor_type);
             Chome_motor.configurationF_local.UpDate(cfg[38], motor_type);
-            // The cloud bars' UpDate also shows them, which would cover the local tab: after a
-            // connect they are shown, afterwards only the selected name follows the base.
-            if (opened)
+            // The cloud bars' UpDate also shows them, which would cover the local tab: at the first
+            // connect (the update panel is made after it) they are shown, then only the name follows.
+            if (opened && force_panel_motor == null)
             {
                 configurationD.configurationD_cloud.UpDate(cfg[38], motor_type);
                 Chome_motor.configurationF_cloud.UpDate(cfg[38], motor_type);

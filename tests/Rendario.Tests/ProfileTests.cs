@@ -132,6 +132,21 @@ public class ProfileTests : IDisposable
     }
 
     [Fact]
+    public void LocalTabKeepsItsProfileWhenTheBaseIsReplugged()
+    {
+        CconfigurationD_cloud cloud = Cmotor_panel.configurationD.configurationD_cloud;
+        TestApp.Ui(() => { local.Select(Ct.str[0]); TestApp.Press(Cmotor_panel.configurationD.localb); });
+        TestApp.Plug(MotorTests.State, "base = 0\n");
+        Assert.True(TestApp.Wait(() => !Cmotor_panel.connected, 10000));
+        TestApp.Plug(MotorTests.State, "base = 1\nbase.usb = 1155:1314:512\n");
+        Assert.True(TestApp.Wait(() => Cmotor_panel.connected, 10000));
+        Assert.True(TestApp.Ui(() => !cloud.@base.Visible && !cloud.confgs.itemA.@base.Visible && local.@base.Visible && local.confgs.itemA.@base.Visible));
+        Assert.Equal(Ct.str[0], TestApp.Ui(() => local.confgs.itemA.textl.Text));
+        TestApp.Ui(() => TestApp.Press(Cmotor_panel.configurationD.cloudb));
+        Assert.True(TestApp.Ui(() => cloud.@base.Visible));
+    }
+
+    [Fact]
     public void CloudBarLoggedOutAndLoggedIn()
     {
         CconfigurationD_cloud page = Cmotor_panel.configurationD.configurationD_cloud;
