@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Generic;
 using System.Drawing;
 using System.Windows.Forms;
 
@@ -68,6 +69,8 @@ public static class Cwheel_axis
 {
     static int grab_x;
     static bool caption_shown;
+    // Every panel Load has shown: a wheel's page and the home card.
+    static List<Cclutch_panel> panels = new List<Cclutch_panel>();
 
     public static Cwheel_setting Setting(Cclutch_panel a)
     {
@@ -77,6 +80,10 @@ public static class Cwheel_axis
     /// <summary>Shows the bite point, sync mode and button mode of the model's settings.</summary>
     public static void Load(Cclutch_panel a)
     {
+        if (!panels.Contains(a))
+        {
+            panels.Add(a);
+        }
         Cwheel_setting s = Setting(a);
         a.Percentage = s.bite_point;
         a.Mode = s.clutch_mode;
@@ -120,17 +127,28 @@ public static class Cwheel_axis
             a.Labels[20].Visible = caption_shown;
             Cwheel_setting s = Setting(a);
             s.bite_point = a.Percentage;
-            s.Changed(4);
+            Changed(a, s);
         }
     }
 
     public static void OnSwitchMode(Cclutch_panel a, MouseEventArgs e)
     {
-        a.Mode = a.Mode == 0 ? 1 : 0;
-        ShowMode(a);
         Cwheel_setting s = Setting(a);
-        s.clutch_mode = a.Mode;
+        s.clutch_mode = s.clutch_mode == 0 ? 1 : 0;
+        Changed(a, s);
+    }
+
+    // Sends the clutch settings and shows them on every panel of that wheel.
+    static void Changed(Cclutch_panel a, Cwheel_setting s)
+    {
         s.Changed(4);
+        foreach (Cclutch_panel p in panels)
+        {
+            if (p.Model == a.Model)
+            {
+                Load(p);
+            }
+        }
     }
 
     // Mode 0: both paddles synced (one caption per track); mode 1: clutch 1 and clutch 2 apart.
@@ -147,18 +165,16 @@ public static class Cwheel_axis
 
     public static void SwitchToButton(Cclutch_panel a, MouseEventArgs e)
     {
-        ShowButtons(a);
         Cwheel_setting s = Setting(a);
         s.button_mode = 1;
-        s.Changed(4);
+        Changed(a, s);
     }
 
     public static void SwitchToAxis(Cclutch_panel a, MouseEventArgs e)
     {
-        ShowAxis(a);
         Cwheel_setting s = Setting(a);
         s.button_mode = 0;
-        s.Changed(4);
+        Changed(a, s);
     }
 
     static void ShowButtons(Cclutch_panel a)

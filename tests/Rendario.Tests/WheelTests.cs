@@ -126,6 +126,24 @@ public class WheelTests
         }
     }
 
+    // Sync changed on the wheel's page shows on the home card, and a toggle there starts from it.
+    [Fact]
+    public void ClutchSyncChangedOnThePageTogglesBackFromTheHomeCard()
+    {
+        Attach(2);
+        ShowWheelPage();
+        int mode = TestApp.Ui(() => Cwheel_setting.Get("FX").clutch_mode);
+        TestApp.Ui(() =>
+        {
+            TestApp.Press(Caxis_input_FX.l[12]);
+            center_form.dockA.Home(null, null);
+            Assert.Equal(mode == 0, Chome_wheel_axis.l[1].Visible);
+            TestApp.Press(Chome_wheel_axis.l[12]);
+            Assert.Equal(mode, CFX_panel.axis_input_FX.clutch_mode);
+        });
+        Assert.Contains("wheel clutch " + mode + ",", TestApp.ReadShared(log).Split('\n').Last(x => x.Contains("wheel clutch ")));
+    }
+
     [Fact]
     public void Gt1PaddleBarsFollowThePaddles()
     {
