@@ -50,6 +50,9 @@ public class LightBar : Label
 
             //當間隔過去時，就會發生 Elapsed 事件。
             timer.Elapsed += this.OnTimedEvent;
+            // Raises Elapsed on the UI thread: a repaint queued from another thread races the paint
+            // in progress.
+            timer.SynchronizingObject = this;
 
             //AutoReset 應該始終保持為 true，以使 Timer 引發 Elapsed 事件，而不是只引發一次。此屬性預設值為 true。
             timer.AutoReset = true;
@@ -100,8 +103,8 @@ public class LightBar : Label
     }
 
     /// <summary>
-    /// Runs on a worker thread; Invalidate only queues a repaint, and the drawing happens later in
-    /// OnPaint on the UI thread.
+    /// Runs on the UI thread (SynchronizingObject); Invalidate queues a repaint, and the drawing
+    /// happens in OnPaint.
     /// </summary>
     private void OnTimedEvent(System.Object source, System.Timers.ElapsedEventArgs e)
     {

@@ -117,9 +117,10 @@ public partial class CLdock
         Update();
 
 
-        // A System.Timers.Timer raises Elapsed on a thread-pool thread, not the UI thread, so
-        // OnTimedEvent moves controls off the UI thread.
+        // Elapsed is raised on the UI thread (SynchronizingObject), where OnTimedEvent moves and
+        // repaints the list.
         timer = new System.Timers.Timer();
+        timer.SynchronizingObject = @base;
         this.timer.Interval = 50;
             // Hook up the Elapsed event for the timer. 
         timer.Elapsed += OnTimedEvent;

@@ -1,4 +1,5 @@
 using System;
+using System.Diagnostics;
 using System.IO;
 using System.Linq;
 using System.Reflection;
@@ -318,6 +319,59 @@ public unsafe class PedalTests : IDisposable
         TestApp.Plug(state, "p1000 = 1\n");
         Assert.True(TestApp.Wait(() => Log().Contains("p1000 set 241 50 0 ")));
         TestApp.Ui(() => Assert.Contains("p1000 set 241 50 0 " + Cpedal_panel.left_light_panel.three_state_switch.GetValue() + " ", Log()));
+    }
+
+    [Fact]
+    public void LedPreviewsKeepAnimatingWhileThePageRepaints()
+    {
+        if (Environment.GetEnvironmentVariable("PEDALTESTS_LED") != "1")
+        {
+            // In a runner of its own, so a paint that brings the program down ends only that run.
+            ProcessStartInfo info = new ProcessStartInfo("mono", "xunit.console.exe Rendario.Tests.dll -noappdomain -method PedalTests.LedPreviewsKeepAnimatingWhileThePageRepaints")
+            {
+                UseShellExecute = false,
+                WorkingDirectory = TestApp.Dir,
+                RedirectStandardOutput = true
+            };
+            info.EnvironmentVariables["PEDALTESTS_LED"] = "1";
+            Process p = Process.Start(info);
+            string output = p.StandardOutput.ReadToEnd();
+            Assert.True(p.WaitForExit(120000));
+            Assert.Contains("Total: 1, Errors: 0, Failed: 0", output);
+            return;
+        }
+        PlugP1000();
+        TestApp.Ui(() =>
+        {
+            TestApp.Press(center_form.dockA.l[2]);
+            TestApp.Press(center_form.dockB.pedalsb);
+            TestApp.Press(Tab(2));
+        });
+        LightBarPanel[] panels = { Cpedal_panel.left_light_panel, Cpedal_panel.right_light_panel };
+        // Feedback, Cycle, then Pulse: each animated mode while the page is repainted without a
+        // pause, as a window passing over it makes it, and the previews' own timers run.
+        for (int mode = 3; mode > 0; mode--)
+        {
+            TestApp.Ui(() =>
+            {
+                Stopwatch watch = Stopwatch.StartNew();
+                foreach (LightBarPanel panel in panels)
+                {
+                    TestApp.Press(panel.three_state_switch.Controls[mode]);
+                }
+                while (watch.ElapsedMilliseconds < 5000)
+                {
+                    foreach (LightBarPanel panel in panels)
+                    {
+                        panel.lightbar.Refresh();
+                    }
+                }
+            });
+        }
+        // Still running, and the Pulse previews still breathe on their own.
+        int level = Module1.bil;
+        Assert.True(TestApp.Wait(() => Module1.bil != level));
+        TestApp.Ui(() => Assert.True(panels[0].lightbar.Visible && panels[1].lightbar.Visible));
     }
 
     [Fact]
