@@ -327,15 +327,8 @@ public unsafe class PedalTests : IDisposable
         if (Environment.GetEnvironmentVariable("PEDALTESTS_LED") != "1")
         {
             // In a runner of its own, so a paint that brings the program down ends only that run.
-            ProcessStartInfo info = new ProcessStartInfo("mono", "xunit.console.exe Rendario.Tests.dll -noappdomain -method PedalTests.LedPreviewsKeepAnimatingWhileThePageRepaints")
-            {
-                UseShellExecute = false,
-                WorkingDirectory = TestApp.Dir,
-                RedirectStandardOutput = true
-            };
-            info.EnvironmentVariables["PEDALTESTS_LED"] = "1";
-            Process p = Process.Start(info);
-            string output = p.StandardOutput.ReadToEnd();
+            string output;
+            Process p = TestApp.RunAlone("PedalTests.LedPreviewsKeepAnimatingWhileThePageRepaints", "PEDALTESTS_LED", out output);
             Assert.True(p.WaitForExit(120000));
             Assert.Contains("Total: 1, Errors: 0, Failed: 0", output);
             return;

@@ -68,15 +68,8 @@ public class ShellTests
             Thread.Sleep(60000);
             return;
         }
-        ProcessStartInfo info = new ProcessStartInfo("mono", "xunit.console.exe Rendario.Tests.dll -noappdomain -method ShellTests.TrayMenuExit_EndsTheProgram")
-        {
-            UseShellExecute = false,
-            WorkingDirectory = TestApp.Dir,
-            RedirectStandardOutput = true
-        };
-        info.EnvironmentVariables["SHELLTESTS_EXIT"] = "1";
-        Process p = Process.Start(info);
-        string output = p.StandardOutput.ReadToEnd();
+        string output;
+        Process p = TestApp.RunAlone("ShellTests.TrayMenuExit_EndsTheProgram", "SHELLTESTS_EXIT", out output);
         Assert.True(p.WaitForExit(60000));
         // Killed (SIGKILL) before the runner could report the test.
         Assert.Equal(137, p.ExitCode);

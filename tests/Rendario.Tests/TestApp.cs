@@ -202,6 +202,24 @@ internal static class TestApp
     }
 
     /// <summary>
+    /// Starts one test method in an xunit runner of its own (beside the tests, with the variable
+    /// set to 1, which the method reads as "run the inner part"); output is all it printed.
+    /// </summary>
+    public static Process RunAlone(string method, string variable, out string output)
+    {
+        ProcessStartInfo info = new ProcessStartInfo("mono", "xunit.console.exe Rendario.Tests.dll -noappdomain -method " + method)
+        {
+            UseShellExecute = false,
+            WorkingDirectory = Dir,
+            RedirectStandardOutput = true
+        };
+        info.EnvironmentVariables[variable] = "1";
+        Process p = Process.Start(info);
+        output = p.StandardOutput.ReadToEnd();
+        return p;
+    }
+
+    /// <summary>
     /// Reads a file another thread keeps appending to (the stand-in's log).
     /// </summary>
     public static string ReadShared(string path)
