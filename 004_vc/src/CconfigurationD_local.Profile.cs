@@ -79,12 +79,14 @@ public partial class CconfigurationD_local {
     /// Sends the profile's settings and id to the base and stores them there.
     /// </summary>
     public static unsafe void Apply(int[] values) {
-        int* cfg = (int*)((byte*)Module1.motor + 1204);
-        for (int i = 0; i <= 16; i++) {
-            cfg[i] = values[i];
+        lock (Cmotor_panel.settings_lock) {
+            int* cfg = (int*)((byte*)Module1.motor + 1204);
+            for (int i = 0; i <= 16; i++) {
+                cfg[i] = values[i];
+            }
+            cfg[38] = values[38];
+            Cmotor_panel.SendFeatures();
         }
-        cfg[38] = values[38];
-        Cmotor_panel.SendFeatures();
         Module1.StoreEEPROM(Module1.motor);
     }
 

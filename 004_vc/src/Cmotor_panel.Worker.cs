@@ -16,6 +16,11 @@ public partial class Cmotor_panel
     public static int[] shown = new int[39];
     internal static Cforce_panel_motor force_panel_motor;
     public static bool connected = false;
+    /// <summary>
+    /// Held while the worker reads the settings into the device copy and while the page writes and
+    /// sends them, so a read the base answered before a send cannot put its old values back after it.
+    /// </summary>
+    internal static readonly object settings_lock = new object();
 
     //读取基座
     public unsafe void UpdateDoWork(object sender, DoWorkEventArgs e)
@@ -30,7 +35,7 @@ public partial class Cmotor_panel
             loop++;
             if (data[4215] != 0 || loop >= 50)
             {
-                Module1.EndRead(Module1.motor);
+                lock (settings_lock) Module1.EndRead(Module1.motor);
                 loop = 0;
             }
             worker.ReportProgress(0);
@@ -202,13 +207,16 @@ public partial class Cmotor_panel
     /// </summary>
     public static unsafe void SendFeature(int index, int feature)
     {
-        int* cfg = (int*)((byte*)Module1.motor + 1204);
-        cfg[index] = feature;
-        if (cfg[16] != 0)
+        lock (settings_lock)
         {
-            cfg[12] = cfg[0];
+            int* cfg = (int*)((byte*)Module1.motor + 1204);
+            cfg[index] = feature;
+            if (cfg[16] != 0)
+            {
+                cfg[12] = cfg[0];
+            }
+            SendFeatures();
         }
-        SendFeatures();
     }
 
     /// <summary>
