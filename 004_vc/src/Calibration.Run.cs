@@ -63,7 +63,9 @@ public partial class CalibrationP1000
 
     public unsafe void OnClose(object sender, MouseEventArgs e)
     {
-        Module1.EndCalibrationP1000(Module1.pedal, sender == finishb);
+        // Only a calibration that Start began (519) is ended on the pedals.
+        if (((byte*)Module1.pedal)[519] != 0)
+            Module1.EndCalibrationP1000(Module1.pedal, sender == finishb);
         @base.Hide();
         ShowNotice();
         HideCalibration();

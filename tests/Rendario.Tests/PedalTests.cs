@@ -223,6 +223,14 @@ public unsafe class PedalTests : IDisposable
         Assert.Equal(0, data[519]);
         Assert.Matches("(?s)p1000 set 241 28 .*p1000 set 241 29 ", Log());
         Assert.DoesNotContain("241 4", Log());
+        // A close of the notice before Start ends nothing.
+        File.WriteAllText(log, "");
+        TestApp.Ui(() =>
+        {
+            TestApp.Press(Cpedal_panel.p1000TitleBar.Controls.OfType<MyLabelAP>().First());
+            TestApp.Press(CalibrationP1000.l[2]);
+        });
+        Assert.DoesNotContain("p1000 set", Log());
 
         // TB1: its start resets the bar and marker itself; finish sends and reads back.
         Replug("tb1 = 1\ntb1.raw = 500\n", PedalDevice.TB1, Cpedal_panel.tb1TitleBar);
