@@ -26,6 +26,9 @@ public class CconfigurationD {
 
     public CconfigurationD_local configurationD_local = new CconfigurationD_local();
 
+    // The Local tab is selected: a connect that shows the cloud bar hides it again.
+    public bool local_selected;
+
     public void Set(bool login,String[] args) {
 
         parent.Controls.Add(@base);
@@ -80,6 +83,7 @@ public class CconfigurationD {
     /// </summary>
     public void OnCloud(object sender, MouseEventArgs e) {
         @base.BackgroundImage = new Bitmap(Application.StartupPath + @"/images/CconfigurationD/base1.png");
+        local_selected = false;
         configurationD_cloud.@base.Show();
 
         // l1 is the login hint. Its visibility is used as the logged-out flag to decide whether
@@ -100,6 +104,7 @@ public class CconfigurationD {
     /// </summary>
     public void OnLocal(object sender, MouseEventArgs e) {
         @base.BackgroundImage = new Bitmap(Application.StartupPath + @"/images/CconfigurationD/base2.png");
+        local_selected = true;
         
         // The cloud selector lives on the grandparent, not inside the cloud bar, so it must be
         // hidden separately.

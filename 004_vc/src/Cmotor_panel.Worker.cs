@@ -170,12 +170,16 @@ public partial class Cmotor_panel
         {
             configurationD.configurationD_local.UpDate(cfg[38], motor_type);
             Chome_motor.configurationF_local.UpDate(cfg[38], motor_type);
-            // The cloud bars' UpDate also shows them, which would cover the local tab: at the first
-            // connect (the update panel is made after it) they are shown, then only the name follows.
-            if (opened && force_panel_motor == null)
+            // At each connect the cloud bars load the connected model's folder. Their UpDate also
+            // shows them, so with the Local tab selected the page's cloud bar is hidden again.
+            if (opened)
             {
                 configurationD.configurationD_cloud.UpDate(cfg[38], motor_type);
                 Chome_motor.configurationF_cloud.UpDate(cfg[38], motor_type);
+                if (configurationD.local_selected)
+                {
+                    configurationD.OnLocal(null, null);
+                }
             }
             else
             {

@@ -136,12 +136,16 @@ public class ProfileTests : IDisposable
     {
         CconfigurationD_cloud cloud = Cmotor_panel.configurationD.configurationD_cloud;
         TestApp.Ui(() => { local.Select(Ct.str[0]); TestApp.Press(Cmotor_panel.configurationD.localb); });
-        TestApp.Plug(MotorTests.State, "base = 0\n");
-        Assert.True(TestApp.Wait(() => !Cmotor_panel.connected, 10000));
-        TestApp.Plug(MotorTests.State, "base = 1\nbase.usb = 1155:1314:512\n");
-        Assert.True(TestApp.Wait(() => Cmotor_panel.connected, 10000));
-        Assert.True(TestApp.Ui(() => !cloud.@base.Visible && !cloud.confgs.itemA.@base.Visible && local.@base.Visible && local.confgs.itemA.@base.Visible));
-        Assert.Equal(Ct.str[0], TestApp.Ui(() => local.confgs.itemA.textl.Text));
+        // Replugged as another model, then as the first again: the cloud list follows the model too.
+        foreach (var (model, folder) in new[] { (1, @"\alpha_mini"), (0, @"\alpha") })
+        {
+            TestApp.Plug(MotorTests.State, "base = 0\n");
+            Assert.True(TestApp.Wait(() => !Cmotor_panel.connected, 10000));
+            TestApp.Plug(MotorTests.State, "base = 1\nbase.usb = 1155:1314:512\nbase.model = " + model + "\n");
+            Assert.True(TestApp.Wait(() => Cmotor_panel.connected && cloud.confgs.ini_path.EndsWith(folder), 10000));
+            Assert.True(TestApp.Ui(() => !cloud.@base.Visible && !cloud.confgs.itemA.@base.Visible && local.@base.Visible && local.confgs.itemA.@base.Visible));
+            Assert.Equal(Ct.str[0], TestApp.Ui(() => local.confgs.itemA.textl.Text));
+        }
         TestApp.Ui(() => TestApp.Press(Cmotor_panel.configurationD.cloudb));
         Assert.True(TestApp.Ui(() => cloud.@base.Visible));
     }
