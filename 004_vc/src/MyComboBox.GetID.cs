@@ -1,12 +1,14 @@
 using System;
 
 // Each list shows the profile of its folder whose local_id the base reports (the id of the profile
-// applied last); the header stays as it was when no file has it.
+// applied last). When no file has it, the header stays if its folder lists that name, and shows
+// Ct.str[0] otherwise, so Save and Revert act on a file of this folder.
 public partial class MyComboBoxB
 {
     public void GetID(int motor_type, int local_id)
     {
-        String found = CconfigurationD_local.NameOfLocalId(ini_path, name, local_id);
+        String found = CconfigurationD_local.NameOfLocalId(ini_path, name, local_id)
+            ?? (Array.IndexOf(name, itemA.textl.Text) < 0 ? Ct.str[0] : null);
         if (found != null)
         {
             itemA.textl.Text = found;
@@ -19,7 +21,8 @@ public partial class MyComboBoxC
 {
     public void GetID(int motor_type, int local_id)
     {
-        String found = CconfigurationD_local.NameOfLocalId(ini_path, name, local_id);
+        String found = CconfigurationD_local.NameOfLocalId(ini_path, name, local_id)
+            ?? (Array.IndexOf(name, itemA.textl.Text) < 0 ? Ct.str[0] : null);
         if (found != null)
         {
             itemA.textl.Text = found;
@@ -32,7 +35,8 @@ public partial class MyComboBoxJ
 {
     public void GetID(int motor_type, int local_id)
     {
-        String found = CconfigurationD_local.NameOfLocalId(ini_path, name, local_id);
+        String found = CconfigurationD_local.NameOfLocalId(ini_path, name, local_id)
+            ?? (Array.IndexOf(name, itemA.textl.Text) < 0 ? Ct.str[0] : null);
         if (found != null)
         {
             itemA.textl.Text = found;
@@ -45,7 +49,8 @@ public partial class MyComboBoxK
 {
     public void GetID(int motor_type, int local_id)
     {
-        String found = CconfigurationD_local.NameOfLocalId(ini_path, name, local_id);
+        String found = CconfigurationD_local.NameOfLocalId(ini_path, name, local_id)
+            ?? (Array.IndexOf(name, itemA.textl.Text) < 0 ? Ct.str[0] : null);
         if (found != null)
         {
             itemA.textl.Text = found;

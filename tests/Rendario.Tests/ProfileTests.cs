@@ -135,17 +135,21 @@ public class ProfileTests : IDisposable
     public void LocalTabKeepsItsProfileWhenTheBaseIsReplugged()
     {
         CconfigurationD_cloud cloud = Cmotor_panel.configurationD.configurationD_cloud;
-        TestApp.Ui(() => { local.Select(Ct.str[0]); TestApp.Press(Cmotor_panel.configurationD.localb); });
-        // Replugged as another model, then as the first again: the cloud list follows the model too.
-        foreach (var (model, folder) in new[] { (1, @"\alpha_mini"), (0, @"\alpha") })
+        Write(Folder("local") + "/Replug.sini", 30, 6161);
+        TestApp.Ui(() => { local.confgs.Update(); local.Select("Replug"); TestApp.Press(Cmotor_panel.configurationD.localb); });
+        // Replugged as another model, then as the first again: the cloud list follows the model too,
+        // and the Local bar shows the default where the folder lacks the user profile.
+        foreach (var (model, folder, shown) in new[] { (1, @"\alpha_mini", Ct.str[0]), (0, @"\alpha", "Replug") })
         {
             TestApp.Plug(MotorTests.State, "base = 0\n");
             Assert.True(TestApp.Wait(() => !Cmotor_panel.connected, 10000));
             TestApp.Plug(MotorTests.State, "base = 1\nbase.usb = 1155:1314:512\nbase.model = " + model + "\n");
             Assert.True(TestApp.Wait(() => Cmotor_panel.connected && cloud.confgs.ini_path.EndsWith(folder), 10000));
             Assert.True(TestApp.Ui(() => !cloud.@base.Visible && !cloud.confgs.itemA.@base.Visible && local.@base.Visible && local.confgs.itemA.@base.Visible));
-            Assert.Equal(Ct.str[0], TestApp.Ui(() => local.confgs.itemA.textl.Text));
+            Assert.Equal(shown, TestApp.Ui(() => local.confgs.itemA.textl.Text));
         }
+        TestApp.Ui(() => local.Select(Ct.str[0]));
+        File.Delete(Folder("local") + "/Replug.sini");
         TestApp.Ui(() => TestApp.Press(Cmotor_panel.configurationD.cloudb));
         Assert.True(TestApp.Ui(() => cloud.@base.Visible));
     }
