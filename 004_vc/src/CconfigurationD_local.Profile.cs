@@ -47,15 +47,16 @@ public partial class CconfigurationD_local {
     }
 
     /// <summary>
-    /// The listed profile whose local_id is the given one; null when no file has it.
+    /// The listed profile whose local_id is the given one. When no file has it: null if the name
+    /// shown is listed (it stays), else Ct.str[0], so the bar names a file of this folder.
     /// </summary>
-    internal static String NameOfLocalId(String ini_path, String[] name, int local_id) {
+    internal static String NameOfLocalId(String ini_path, String[] name, int local_id, String shown) {
         foreach (String profile in name) {
             if (ReadSini(ini_path + "\\" + profile + ".sini")[38] == local_id) {
                 return profile;
             }
         }
-        return null;
+        return Array.IndexOf(name, shown) < 0 ? Ct.str[0] : null;
     }
 
     public static void WriteSini(String path, int[] values) {

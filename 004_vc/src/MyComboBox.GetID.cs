@@ -7,8 +7,7 @@ public partial class MyComboBoxB
 {
     public void GetID(int motor_type, int local_id)
     {
-        String found = CconfigurationD_local.NameOfLocalId(ini_path, name, local_id)
-            ?? (Array.IndexOf(name, itemA.textl.Text) < 0 ? Ct.str[0] : null);
+        String found = CconfigurationD_local.NameOfLocalId(ini_path, name, local_id, itemA.textl.Text);
         if (found != null)
         {
             itemA.textl.Text = found;
@@ -21,8 +20,7 @@ public partial class MyComboBoxC
 {
     public void GetID(int motor_type, int local_id)
     {
-        String found = CconfigurationD_local.NameOfLocalId(ini_path, name, local_id)
-            ?? (Array.IndexOf(name, itemA.textl.Text) < 0 ? Ct.str[0] : null);
+        String found = CconfigurationD_local.NameOfLocalId(ini_path, name, local_id, itemA.textl.Text);
         if (found != null)
         {
             itemA.textl.Text = found;
@@ -35,8 +33,7 @@ public partial class MyComboBoxJ
 {
     public void GetID(int motor_type, int local_id)
     {
-        String found = CconfigurationD_local.NameOfLocalId(ini_path, name, local_id)
-            ?? (Array.IndexOf(name, itemA.textl.Text) < 0 ? Ct.str[0] : null);
+        String found = CconfigurationD_local.NameOfLocalId(ini_path, name, local_id, itemA.textl.Text);
         if (found != null)
         {
             itemA.textl.Text = found;
@@ -49,8 +46,7 @@ public partial class MyComboBoxK
 {
     public void GetID(int motor_type, int local_id)
     {
-        String found = CconfigurationD_local.NameOfLocalId(ini_path, name, local_id)
-            ?? (Array.IndexOf(name, itemA.textl.Text) < 0 ? Ct.str[0] : null);
+        String found = CconfigurationD_local.NameOfLocalId(ini_path, name, local_id, itemA.textl.Text);
         if (found != null)
         {
             itemA.textl.Text = found;
