@@ -85,7 +85,12 @@ internal static class TestApp
     {
         try
         {
-            form.Invoke(new Action(Application.ExitThread));
+            form.Invoke(new Action(() =>
+            {
+                // Hidden as the program's own exits hide it, so no finalizer removes it after the X connection is gone.
+                form.notifyicon.Visible = false;
+                Application.ExitThread();
+            }));
             ui.Join(10000);
         }
         catch (Exception)
