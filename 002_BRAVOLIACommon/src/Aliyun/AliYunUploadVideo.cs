@@ -120,11 +120,14 @@ namespace BRAVOLIA.Common.Aliyun
                         //通过uploadAuth和uploadAddress信息获取具有签名的OssClient客户端，接着您可以使用OssClient工具类进行一系列的操作。
                         //这里演示使用PutObject方法进行单文件上传。
                         address = UploadLocalFile(ossClient, uploadAddress, fileName);
+                        if (string.IsNullOrEmpty(address))
+                        {
+                            return null;
+                        }
                         Console.WriteLine("Put local file succeed, VideoId : " + videoId);
                         ReturnvedioId = videoId;
                         // A leading "/" is prepended to the object name. When UploadLocalFile
-                        // catches an error it returns "", and the result then has Address "/"
-                        // together with the new VideoId.
+                        // catches an error it returns "", and null is returned above.
                         return new AliYunPlayVideoInfo() { VideoId = ReturnvedioId, Address = "/" + address };
                     }
                     catch (Exception e)
