@@ -72,8 +72,8 @@ namespace BRAVOLIA.Common
            sb.Append("var swf_height=" + height + "\n\r");
            // Entries are terminated with "|", the list format the player reads from vcastr_file
            // and vcastr_title.
-           texts = texts + VName + "|";
-           files = files + VFilePath + "|";
+           texts = texts + HttpUtility.JavaScriptStringEncode(HttpUtility.HtmlAttributeEncode(VName)) + "|";
+           files = files + HttpUtility.JavaScriptStringEncode(HttpUtility.HtmlAttributeEncode(VFilePath)) + "|";
            i++;
            sb.Append(texts + "'\n\r");
            sb.Append(files + "'\n\r");
