@@ -171,8 +171,8 @@ namespace BRAVOLIA.Common
                 Dictionary<string, string> userinfo = HttpContext.Current.Session[strCookName] as Dictionary<string, string>;
                 if (userinfo == null)
                     userinfo = new Dictionary<string, string>();
-                // Dictionary.Add throws if the key is already stored in this session entry.
-                userinfo.Add(key, strCookVlaue);
+                // Setting by key replaces a value already stored in this session entry.
+                userinfo[key] = strCookVlaue;
                 HttpContext.Current.Session[strCookName] = userinfo;
             }
         }
@@ -302,8 +302,8 @@ namespace BRAVOLIA.Common
                 {
                     if (HttpContext.Current.Session[strCookName] != null)
                     {
-                        // The session branch returns ToString of the stored object, not a DataSet.
-                        return HttpContext.Current.Session[strCookName].ToString();
+                        // The session branch returns the stored object itself.
+                        return HttpContext.Current.Session[strCookName];
                     }
                     else
                     {
