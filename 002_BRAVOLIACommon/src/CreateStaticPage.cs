@@ -29,12 +29,16 @@ namespace BRAVOLIA.Common
                 // Errors are logged through SaveLog and turned into "". An empty result therefore
                 // means either a failure or an empty page.
                 request = WebRequest.Create(strUrl);
-                response = request.GetResponse();
-                responseStream = response.GetResponseStream();
-                // The response is decoded as UTF-8 whatever charset the server declares.
-                streamReader = new StreamReader(responseStream, Encoding.GetEncoding("UTF-8"));
-                html = streamReader.ReadToEnd();
-                return html;
+                using (response = request.GetResponse())
+                {
+                    responseStream = response.GetResponseStream();
+                    // The response is decoded as UTF-8 whatever charset the server declares.
+                    using (streamReader = new StreamReader(responseStream, Encoding.GetEncoding("UTF-8")))
+                    {
+                        html = streamReader.ReadToEnd();
+                        return html;
+                    }
+                }
             }
             catch (Exception e)
             {
