@@ -233,7 +233,7 @@ namespace BRAVOLIA.Common
       FileHelperUploadResult fhResult = new FileHelperUploadResult();
 
       //获取web获取的上传文件  
-      HttpPostedFile FileUpload = HttpContext.Current.Request.Files[0];
+      HttpPostedFile FileUpload = HttpContext.Current.Request.Files.Count > 0 ? HttpContext.Current.Request.Files[0] : null;
       string virtual_upload_folder = virtual_FolderPath;//文件夹已经固定  
       string upload_path = HttpContext.Current.Server.MapPath(virtual_upload_folder);
       if (FileUpload != null)
@@ -248,8 +248,14 @@ namespace BRAVOLIA.Common
           }
 
           //1.创建文件名  
-          string FirstName = System.DateTime.Now.ToString("yyMMddHHmmss");//创建新文件名  
+          string FirstName = System.DateTime.Now.ToString("yyMMddHHmmss") + System.Guid.NewGuid().ToString("N");//创建新文件名  
           string LastName = System.IO.Path.GetExtension(FileUpload.FileName);//获取扩展名  
+          if (IsScriptExtension(LastName))
+          {
+            fhResult.success = false;
+            fhResult.ErrMsg = "不允许上传此类型的文件！";
+            return fhResult;
+          }
           upload_file_name = FirstName + LastName;
           //2.执行上传  
           FileUpload.SaveAs(upload_path + upload_file_name);
@@ -274,6 +280,17 @@ namespace BRAVOLIA.Common
         fhResult.ErrMsg = "未找到上传的文件！";
       }
       return fhResult;
+    }
+
+    internal static bool IsScriptExtension(string extension)
+    {
+      if (string.IsNullOrEmpty(extension))
+        return false;
+      if (extension.IndexOf(':') >= 0)
+        return true;
+      string ext = extension.Trim().TrimEnd('.', ' ').ToLowerInvariant();
+      string[] blocked = { ".aspx", ".asp", ".ashx", ".asmx", ".ascx", ".asax", ".axd", ".svc", ".cshtml", ".vbhtml", ".config", ".master", ".asa", ".cer", ".cdx", ".shtml", ".shtm", ".stm", ".php", ".jsp", ".rem", ".soap", ".xamlx" };
+      return Array.IndexOf(blocked, ext) >= 0;
     }
 
     /// <summary>
@@ -346,7 +363,7 @@ namespace BRAVOLIA.Common
           {
             if (Directory.Exists(file))
             {
-              DeleteDir(PhysicsPath + Path.GetFileName(file));
+              Directory.Delete(file, true);
             }
             else
             {
@@ -690,8 +707,10 @@ namespace BRAVOLIA.Common
         sr = new StreamReader(TemplateFullPath, code);
         content = sr.ReadToEnd();
       }
-      catch
+      catch (Exception ex)
       {
+        SaveErrorLog.SaveLog("读取模板[" + TemplateFullPath + "]操作错误：" + ex.Message);
+        return false;
       }
       finally { if (sr != null) sr.Close(); }
 
@@ -724,7 +743,11 @@ namespace BRAVOLIA.Common
         sw.Flush();
 
       }
-      catch { }
+      catch (Exception ex)
+      {
+        SaveErrorLog.SaveLog(ex.Message);
+        return false;
+      }
       finally
       {
         if (sw != null)
@@ -813,7 +836,8 @@ namespace BRAVOLIA.Common
         //直接读取图片地址文件  
         HttpWebRequest Myrq = (HttpWebRequest)HttpWebRequest.Create(FileSrc);
         Myrq.Accept = "text/html,application/xhtml+xml,application/xml;q=0.9,image/avif,image/webp,image/apng,*/*;q=0.8,application/signed-exchange;v=b3;q=0.9";
-        Myrq.Headers.Add("Accept-Encoding", "gzip, deflate, br");
+        Myrq.Headers.Add("Accept-Encoding", "gzip, deflate");
+        Myrq.AutomaticDecompression = DecompressionMethods.GZip | DecompressionMethods.Deflate;
         Myrq.Headers.Add("Accept-Language", "zh-CN,zh;q=0.9");
         Myrq.UserAgent = "Mozilla/5.0 (Linux; Android 6.0; Nexus 5 Build/MRA58N) AppleWebKit/537.36 (KHTML, like Gecko) Chrome/85.0.4183.121 Mobile Safari/537.36";
         Myrq.Headers.Add("authority", "bdn.135editor.com");
@@ -823,7 +847,8 @@ namespace BRAVOLIA.Common
         Myrq.KeepAlive = true; //连接（Connection）  
 
 
-        HttpWebResponse Theq = (HttpWebResponse)Myrq.GetResponse();
+        using (HttpWebResponse Theq = (HttpWebResponse)Myrq.GetResponse())
+        {
 
         string dotSuffix = string.Empty;
         if (!string.IsNullOrEmpty(newSuffix))//如果要求改变扩展名  
@@ -843,11 +868,11 @@ namespace BRAVOLIA.Common
         {
           if (!string.IsNullOrEmpty(NewFileName))
           {
-            newFileName = NewFileName + Path.GetExtension(FileSrc);
+            newFileName = NewFileName + Path.GetExtension(FileSrc.Split('?', '#')[0]);
           }
           else
           {
-            newFileName = DateTime.Now.ToString("yyMMddHHmmss") + Path.GetExtension(FileSrc);
+            newFileName = DateTime.Now.ToString("yyMMddHHmmss") + Path.GetExtension(FileSrc.Split('?', '#')[0]);
           }
           dotSuffix = FileSrc;
 
@@ -869,7 +894,8 @@ namespace BRAVOLIA.Common
         }
         else
         {
-          Stream streamWrite = new FileStream(SaveRealPath, FileMode.Create); //文件会保存在此处  
+          using (Stream streamWrite = new FileStream(SaveRealPath, FileMode.Create)) //文件会保存在此处  
+          {
 
           byte[] bt = new byte[1024];
 
@@ -883,9 +909,11 @@ namespace BRAVOLIA.Common
 
           streamWrite.Close();
           streamRes.Close();
+          }
         }
 
         return newFileName;
+        }
       }
       catch (Exception ex)
       {

@@ -190,6 +190,8 @@ public class WebTests
         string txt = upload("Upload", "a.txt", Encoding.UTF8.GetBytes("hello"));
         Assert.StartsWith("/uploaded/File/" + DateTime.Now.ToString("yyyyMM") + "/", txt);
         Assert.Equal("hello", File.ReadAllText(web.Site + txt));
+        Assert.NotEqual(txt, upload("Upload", "c.txt", Encoding.UTF8.GetBytes("again")));
+        Assert.Equal("hello", File.ReadAllText(web.Site + txt));
         string png = upload("UploadImage", "b.png", Png(300, 200));
         Assert.True(File.Exists(web.Site + png));
         Assert.True(File.Exists(web.Site + png.Substring(0, png.LastIndexOf('/') + 1) + "s" + Path.GetFileName(png)));
