@@ -34,6 +34,7 @@ namespace BRAVOLIA.Common
                 {
                     //获取文件的扩展名
                     string extendname = Path.GetExtension(fup.PostedFile.FileName).ToUpper();
+                    if (FileHelper.IsScriptExtension(extendname)) return "";
                     //创建文件新的文件名
                     filename = System.DateTime.Now.ToString("yyyyMMddhhmmssfff") + extendname;
                     string tempdir = HttpContext.Current.Server.MapPath(objpath);
@@ -43,6 +44,7 @@ namespace BRAVOLIA.Common
                     fup.PostedFile.SaveAs(tempdir + filename);
                 }
                 catch {
+                    filename = "";
                 }
             }
             return filename;
@@ -64,6 +66,7 @@ namespace BRAVOLIA.Common
                 try {
                     //获取文件的扩展名
                     string extendname = Path.GetExtension(strFileName).ToUpper();
+                    if (FileHelper.IsScriptExtension(extendname)) return "";
                     //创建文件新的文件名
                     filename = System.DateTime.Now.ToString("yyyyMMddhhmmssfff") + extendname;
                     string tempdir = HttpContext.Current.Server.MapPath(objpath);
@@ -73,6 +76,7 @@ namespace BRAVOLIA.Common
                     upFile.PostedFile.SaveAs(tempdir + filename);
                 }
                 catch {
+                    filename = "";
                 }
             }
             return filename;
@@ -111,6 +115,7 @@ namespace BRAVOLIA.Common
                 }
                 catch (Exception ex)
                 {
+                    if (tmpdir != "" && filename != "" && System.IO.File.Exists(tmpdir + filename)) System.IO.File.Delete(tmpdir + filename);
                     throw ex;
                 }
             }
@@ -148,6 +153,7 @@ namespace BRAVOLIA.Common
                 }
                 catch (Exception ex)
                 {
+                    if (tmpdir != "" && filename != "" && System.IO.File.Exists(tmpdir + filename)) System.IO.File.Delete(tmpdir + filename);
                     throw ex;
                 }
             }
@@ -185,6 +191,7 @@ namespace BRAVOLIA.Common
                 }
                 catch (Exception ex)
                 {
+                    if (upfilename != "" && System.IO.File.Exists(upfilename)) System.IO.File.Delete(upfilename);
                     throw ex;
                 }
             }
@@ -206,6 +213,7 @@ namespace BRAVOLIA.Common
                 {
                     //获取文件的扩展名
                     extendname = Path.GetExtension(fup.PostedFile.FileName).ToUpper();
+                    if (FileHelper.IsScriptExtension(extendname)) return tmpstr;
                     //创建文件新的文件名
                     filename = System.DateTime.Now.ToString("yyyyMMddhhmmssfff") + extendname;
 
@@ -262,6 +270,7 @@ namespace BRAVOLIA.Common
                 }
                 catch (Exception)
                 {
+                    if (tmpdir != "" && filename != "" && System.IO.File.Exists(tmpdir + filename)) System.IO.File.Delete(tmpdir + filename);
                     newimg = oldimage;
                 }
 
@@ -345,18 +354,26 @@ namespace BRAVOLIA.Common
                 if (img.Width >= DestWidth && img.Height <= DestHeight)
                 {
                     width = DestWidth;
-                    height = img.Height;
+                    height = (int)((long)img.Height * DestWidth / img.Width);
                 }
                 if (img.Width <= DestWidth && img.Height >= DestHeight)
                 {
-                    width = img.Width;
+                    width = (int)((long)img.Width * DestHeight / img.Height);
                     height = DestHeight;
                 }
 
                 if (img.Width >= DestWidth && img.Height >= DestHeight)
                 {
-                    width = DestWidth;
-                    height = DestHeight;
+                    if ((long)img.Width * DestHeight >= (long)img.Height * DestWidth)
+                    {
+                        width = DestWidth;
+                        height = (int)((long)img.Height * DestWidth / img.Width);
+                    }
+                    else
+                    {
+                        width = (int)((long)img.Width * DestHeight / img.Height);
+                        height = DestHeight;
+                    }
                 }
                 if (img.Width <= DestWidth && img.Height <= DestHeight)
                 {

@@ -140,6 +140,7 @@ public class ImageTests : TempDirTest
             Color band = ((Bitmap)img).GetPixel(50, 10), middle = ((Bitmap)img).GetPixel(50, 150);
             Assert.True(band.R > 240 && band.G > 240 && band.B > 240);
             Assert.True(middle.R > 200 && middle.G < 60);
+            Assert.True(((Bitmap)img).GetPixel(50, 110).G > 240);
         }
         UpLoadImage.Thumbnail(500, 500, src, Dir + "none.jpg");
         Assert.False(File.Exists(Dir + "none.jpg"));
