@@ -17,7 +17,12 @@ namespace BRAVOLIA.Common
         /// </summary>
         public static bool IsAllowedExtension(System.Web.UI.WebControls.FileUpload hifile)
         {
-            FileStream fs = new FileStream(hifile.PostedFile.FileName, System.IO.FileMode.Open, System.IO.FileAccess.Read);
+            Stream input = hifile.PostedFile.InputStream;
+            if (input.CanSeek) input.Position = 0;
+            byte[] head = new byte[2];
+            int headLength = input.Read(head, 0, 2);
+            if (input.CanSeek) input.Position = 0;
+            Stream fs = new MemoryStream(head, 0, headLength);
             System.IO.BinaryReader r = new System.IO.BinaryReader(fs);
             string fileclass = "";
             try
@@ -154,6 +159,12 @@ namespace BRAVOLIA.Common
             else
             {
                 string[] fileExt = fileName.Substring(fileName.LastIndexOf("\\") + 1).Split('.');
+                string extCheck = fileExt[fileExt.Length - 1].ToLowerInvariant();
+                if (fileExt.Length < 2 || (extCheck != "jpg" && extCheck != "jpeg" && extCheck != "png" && extCheck != "gif" && extCheck != "bmp"))
+                {
+                    intresult = 3;
+                    return intresult.ToString();
+                }
                 string upfilename = PicParameters.filename  + "." + fileExt[fileExt.Length - 1];
                 string upfile = System.Web.HttpContext.Current.Server.MapPath(PicParameters.SavePath) + upfilename;
                 string wtfile = System.Web.HttpContext.Current.Server.MapPath(PicParameters.WaterImgPath);
