@@ -324,6 +324,16 @@ namespace PageCommon
 		}
 
 		/// <summary>
+		/// 以方括号包裹SQL对象名
+		/// </summary>
+		/// <param name="name"></param>
+		/// <returns></returns>
+		private static string SqlName(string name)
+		{
+			return name == null ? null : "[" + name.Replace("]", "]]") + "]";
+		}
+
+		/// <summary>
 		/// 公共通过过滤器
 		/// </summary>
 		/// <param name="listName">根据listName</param>
@@ -502,11 +512,11 @@ namespace PageCommon
 					else if (pair.Value.ToString() == "on")
 					{
 						// 新闻类型 查询时 checkbox 类型
-						SearchSql += " and " + pair.Key + " =1";
+						SearchSql += " and " + SqlName(pair.Key) + " =1";
 					}
 					else
 					{
-						SearchSql += " and " + pair.Key + " like '%" + SqlEscape(pair.Value.ToString()) + "%'";
+						SearchSql += " and " + SqlName(pair.Key) + " like '%" + SqlEscape(pair.Value.ToString()) + "%'";
 					}
 				}
 			}
@@ -733,7 +743,7 @@ namespace PageCommon
 						lstValue.Add(HttpUtility.UrlDecode(Query<string>(dt.Rows[i]["字段名"].ToString())));
 					}
 				}
-				else if (dt.Rows[i]["字段名"].ToString().ToLower().Equals("loginpwd"))
+				else if (dt.Rows[i]["字段名"].ToString().ToLower().Equals("loginpwd") && !string.IsNullOrEmpty(Query<string>(dt.Rows[i]["字段名"].ToString())))
 				{
 					//密码的单独留下
 					try
@@ -753,9 +763,9 @@ namespace PageCommon
 			}
 			if (field_key.Length == 0)
 			{
-				field_key = "," + Query<string>("field") + "='" + SqlEscape(HttpUtility.UrlDecode(Query<string>("field_value"))) + "'";
+				field_key = "," + SqlName(Query<string>("field")) + "='" + SqlEscape(HttpUtility.UrlDecode(Query<string>("field_value"))) + "'";
 			}
-			string strSql = string.Format(" update {0} set {1}  where ID='{2}' ", tableName, field_key.Remove(0, 1), SqlEscape(Id));
+			string strSql = string.Format(" update {0} set {1}  where ID='{2}' ", SqlName(tableName), field_key.Remove(0, 1), SqlEscape(Id));
 
 			List<SqlParameter> parameterList = new List<SqlParameter>();//多参数的用法
 			for (int i = 0; i < lstKey.Count; i++)
@@ -787,7 +797,7 @@ namespace PageCommon
 			string Id = Query<string>("ID");
 			string field_key = Query<string>("field");
 			string field_value = Query<string>("field_value");
-			string strSql = string.Format(" update {0} set {1}  where ID='{2}' ", tableName, field_key + "='" + SqlEscape(field_value) + "'", SqlEscape(Id));
+			string strSql = string.Format(" update {0} set {1}  where ID='{2}' ", SqlName(tableName), SqlName(field_key) + "='" + SqlEscape(field_value) + "'", SqlEscape(Id));
 			try
 			{
 				bool ret = ExecuteSql.ExecuteOnlySql(strSql) > 0;
@@ -805,7 +815,7 @@ namespace PageCommon
 		{
 			string tableName = Query<string>("TableName");
 			string Id = Query<string>("ID");
-			string strSql = string.Format("delete from {0} where ID='{1}' ", tableName, SqlEscape(Id));
+			string strSql = string.Format("delete from {0} where ID='{1}' ", SqlName(tableName), SqlEscape(Id));
 			try
 			{
 				int ret = ExecuteSql.ExecuteOnlySql(strSql);
@@ -823,7 +833,7 @@ namespace PageCommon
 		{
 			string tableName = Query<string>("TableName");
 			string Id = Query<string>("ids");
-			string strSql = string.Format("delete from {0} where ID in ({1}) ", tableName, Id);
+			string strSql = string.Format("delete from {0} where ID in ({1}) ", SqlName(tableName), string.Join(",", (Id ?? string.Empty).Split(',').Select(s => "'" + SqlEscape(s.Trim().Trim('\'')) + "'")));
 			try
 			{
 				int ret = ExecuteSql.ExecuteOnlySql(strSql);
@@ -846,7 +856,7 @@ namespace PageCommon
                 string parentId = Query<string>("parentId");
                 if (code.IndexOf("@parentid") > -1 && parentId!=null && parentId!="0")
                 {
-                    code = code.Replace("@parentid", parentId);
+                    code = code.Replace("@parentid", SqlEscape(parentId));
                 }
                 else//默认上级
                 {
@@ -890,7 +900,7 @@ namespace PageCommon
                 {
                     if (def.IndexOf('@') > -1 && def.IndexOf('=') > -1)
                     {
-                        code = code.Replace(def.Substring(def.IndexOf('@'), def.IndexOf('=')), def.Substring(def.IndexOf('=') + 1));
+                        code = code.Replace(def.Substring(def.IndexOf('@'), def.IndexOf('=')), SqlEscape(def.Substring(def.IndexOf('=') + 1)));
                     }
                     else
                     { }
@@ -900,7 +910,7 @@ namespace PageCommon
 				string parentId = Query<string>("parent");
 				if (code.IndexOf("@parentId") > -1 && parentId != null)
 				{
-					code = code.Replace("@parentId", parentId);
+					code = code.Replace("@parentId", SqlEscape(parentId));
 				}
 				code = code.Replace("@SchoolID", LoginUser.CommpanyID.ToString());
 				DataTable dt;
@@ -957,7 +967,7 @@ namespace PageCommon
 			string code = SQLCode.GetCode(field);
 			//如果传递参数就替换这个父级
 			string parentId = Query<string>("p_value");
-			code = code.Replace("@parentId", parentId);
+			code = code.Replace("@parentId", SqlEscape(parentId));
 			DataTable dt;
 			try
 			{

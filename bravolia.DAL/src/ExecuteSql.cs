@@ -19,13 +19,13 @@ namespace bravolia.DAL
         }
 
         /// <summary>
-        /// 打开连接；sql_mode 置空，与 SQL Server 一样宽松地转换 '' 与日期文本
+        /// 打开连接；sql_mode 取 MSSQL，与 SQL Server 一样宽松地转换 '' 与日期文本，并认 [对象名]
         /// </summary>
         internal static MySqlConnection Open()
         {
             MySqlConnection conn = new MySqlConnection(ConnectionString);
             conn.Open();
-            using (MySqlCommand cmd = new MySqlCommand("SET SESSION sql_mode=''", conn))
+            using (MySqlCommand cmd = new MySqlCommand("SET SESSION sql_mode='MSSQL'", conn))
             {
                 cmd.ExecuteNonQuery();
             }

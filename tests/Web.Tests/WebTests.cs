@@ -88,6 +88,8 @@ public class WebTests
         Assert.True(Ok("method=UpdateOnly&TableName=SystemUser&ID=" + a + "&field=address&field_value=" + Enc("北京")));
         JToken row = Model("SystemUser", a)[0];
         Assert.Equal(new[] { "n2", DESEncrypt.Encrypt("pw2"), "北京" }, new[] { (string)row["nickname"], (string)row["LoginPwd"], (string)row["address"] });
+        Assert.True(Ok("method=Update&TableName=SystemUser&ID=" + a + "&nickname=n3"));
+        Assert.Equal(DESEncrypt.Encrypt("pw2"), (string)Model("SystemUser", a)[0]["LoginPwd"]);
 
         Assert.True(Ok("method=Delete&TableName=SystemUser&ID=" + a));
         Assert.Empty(Model("SystemUser", a));
