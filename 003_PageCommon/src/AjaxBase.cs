@@ -172,7 +172,7 @@ namespace PageCommon
 		/// <param name="dt"></param>
         public void JsonOutResult_GetDataTableToString(DataTable dt)
 		{
-            jsonResult = JsonHelper.OutResult(JsonHelper.QuotationStringToJson(GetDataTableToString(this.PageMethod, dt)));
+            jsonResult = JsonHelper.OutResult(GetDataTableToString(this.PageMethod, dt));
 		}
 
 		

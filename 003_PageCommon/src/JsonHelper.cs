@@ -74,7 +74,7 @@ namespace PageCommon
             }
             else
             {
-                json = "{\"success\":" + istrues + ",\"msg\":\"" + msg + "\",\"count\":\""+ RecordCount + "\",\"paging\":\"" + paging + "\"}";
+                json = "{\"success\":" + istrues + ",\"msg\":\"" + QuotationStringToJson(msg + string.Empty) + "\",\"count\":\""+ RecordCount + "\",\"paging\":\"" + QuotationStringToJson(paging + string.Empty) + "\"}";
                 return json;
             }
         }
