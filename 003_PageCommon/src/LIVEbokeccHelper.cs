@@ -2,6 +2,7 @@ using BRAVOLIA.Common;
 using System;
 using System.Collections.Generic;
 using System.Linq;
+using System.Text.RegularExpressions;
 using System.Web;
 
 namespace PageCommon
@@ -27,7 +28,7 @@ namespace PageCommon
             string json = string.Empty;
             foreach (KeyValuePair<string, string> item in objDicArrar)
             {
-                json += "&" + item.Key + "=" + HttpUtility.UrlEncode(item.Value).ToUpper();
+                json += "&" + item.Key + "=" + Regex.Replace(HttpUtility.UrlEncode(item.Value), "%[0-9a-f]{2}", m => m.Value.ToUpper());
             }
 
             if (json.Length > 0)

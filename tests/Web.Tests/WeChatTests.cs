@@ -115,7 +115,7 @@ public class WeChatTests
         JObject reply = JObject.Parse((string)web.Data("VideoApi&api=" + Enc("https://spark.bokecc.com/api/videos") + "&b=2&a=" + Enc("x y")));
         Assert.Equal("OK", (string)reply["result"]);
         string query = (string)reply["query"];
-        Assert.StartsWith("a=X+Y&b=2&userid=YOUR_BOKECC_USERID&time=", query);
+        Assert.StartsWith("a=x+y&b=2&userid=YOUR_BOKECC_USERID&time=", query);
         int at = query.IndexOf("&hash=");
         Assert.Equal(Hex(MD5.Create(), query.Substring(0, at) + "&salt=YOUR_BOKECC_API_SALT"), query.Substring(at + 6));
     }
