@@ -548,7 +548,7 @@ namespace PageCommon
 				}
 				StringBuilder sb = new StringBuilder();
 				List<string> lstSql = new List<string>();
-				for (int i = 0; i < dt.Rows.Count; i++)//将表头插入到数据表中哇
+				for (int i = 0; i < (listName.IndexOf("V_") > -1 ? 1 : dt.Rows.Count); i++)//将表头插入到数据表中哇
 				{
 					sb = new StringBuilder();
 					if (listName.IndexOf("V_") > -1)

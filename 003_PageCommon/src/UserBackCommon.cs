@@ -187,7 +187,7 @@ namespace PageCommon
 
                 StringBuilder sb1 = new StringBuilder();
                 List<string> str_list = new List<string>();
-                for (int i= 0; i < dt.Rows.Count; i++)
+                for (int i= 0; i < (listName.IndexOf("V_") > -1 ? 1 : dt.Rows.Count); i++)
                 {
                     sb1 = new StringBuilder();
                     if (listName.IndexOf("V_") > -1)
