@@ -149,7 +149,9 @@ public partial class Cangle
                     p.Color = Color.White;
                     pg.DrawArc(p, 24, 26, 330, 325, -91, 2);
                 }
+                Image oldImage = @base.Image;
                 @base.Image = painBase;
+                if (oldImage != null) oldImage.Dispose();
             }
             catch (ArgumentException)
             {
