@@ -98,6 +98,7 @@ public partial class Cgame_card {
                 this.base1.BackgroundImage = new Bitmap(Application.StartupPath + "/game/images/added/" + game_name + "_library_600x900.jpg");
             }
         } catch (ArgumentException) {
+        } catch (OverflowException) {
         }
 
         this.l[1].Text = game_name;
@@ -170,8 +171,8 @@ public partial class Cgame_card {
         this.gameid_str = game_id_str;
         string game_id_str2 = game_id_str.Replace("\n", "");
         this.gameid_str = game_id_str2;
-        // Convert.ToInt32 throws FormatException on a non-numeric id; only ArgumentException is
-        // caught in Set, so that would escape.
+        // Convert.ToInt32 throws FormatException on a non-numeric id; only ArgumentException and
+        // OverflowException are caught in Set, so that would escape.
         int gameid = System.Convert.ToInt32(game_id_str2);
         this.gameid = gameid;
 

@@ -519,8 +519,8 @@ public partial class Chome_game_card
                 // does not handle.
                 string b = s.Replace("\n", "");
                 this.gameid_str = b;
-                // The id must fit in an int and contain only digits, or the conversion throws out
-                // of Set.
+                // The id must contain only digits, or the conversion throws out of Set; an id too
+                // large for an int is caught below.
                 this.gameid = Convert.ToInt32(b);
                 // game_name is overwritten here for Steam cards, so the caller's name is replaced
                 // by the lookup table. An unknown id yields "Failed".
@@ -543,6 +543,9 @@ public partial class Chome_game_card
             // A missing cover image makes new Bitmap throw ArgumentException. The card then keeps
             // no background instead of failing the whole Set.
             ;
+        }
+        catch(OverflowException)
+        {
         }
         
         GC.KeepAlive(this);
