@@ -173,6 +173,7 @@ public class Cchange_path_form : Form
             l[6].MouseDown += ShowTextBox;
             textboxB.KeyPress += OnKeyPress;
             textboxB.LostFocus += GetFilename;
+            FormClosed += (sender, e) => { textboxB.KeyPress -= OnKeyPress; textboxB.LostFocus -= GetFilename; };
             textboxB.Hide();
             
             Module1.Transparent(this);

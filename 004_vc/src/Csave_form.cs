@@ -29,10 +29,11 @@ public class Csave_form : Form
         inputl.Text = Ct.str[172];
         inputl.ForeColor = Color.White;
         inputl.Location = new Point(14, 48);
-        // The text box is shared between instances, so each new dialog adds the handler again and
-        // repeat Enter presses fire it more than once.
+        // The text box is shared between instances, so the handler added here is removed again
+        // when the dialog closes.
         form_panel.Controls.Add(textboxB);
         textboxB.KeyPress += new KeyPressEventHandler(OnKeyPress);
+        FormClosed += (sender, e) => textboxB.KeyPress -= new KeyPressEventHandler(OnKeyPress);
         saveb.Text = Ct.str[173];
         saveb.ForeColor = Color.Red;
         saveb.Location = new Point(144, 143);

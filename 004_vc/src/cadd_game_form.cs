@@ -128,6 +128,7 @@ public class Cadd_game_form : System.Windows.Forms.Form
             l[6].MouseDown += new System.Windows.Forms.MouseEventHandler(ShowTextBox);
             textboxB.KeyPress += new System.Windows.Forms.KeyPressEventHandler(OnKeyPress);
             textboxB.LostFocus += new System.EventHandler(GetFilename);
+            FormClosed += (sender, e) => { textboxB.KeyPress -= OnKeyPress; textboxB.LostFocus -= GetFilename; };
             textboxB.Hide();
 
             // The form stays invisible until OnShown. This keeps it from appearing before its
