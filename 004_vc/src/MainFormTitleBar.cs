@@ -71,7 +71,8 @@ public class MainFormTitleBar
         this.timer.Interval = 10;
         this.timer.Elapsed += new System.Timers.ElapsedEventHandler(this.OnTimedEvent);
         this.timer.AutoReset = true;
-        // Elapsed fires on a thread-pool thread, not on the UI thread. OnTimedEvent does nothing
+        this.timer.SynchronizingObject = this.panel;
+        // Elapsed is marshalled onto the panel's UI thread. OnTimedEvent does nothing
         // unless isMouseDown is set.
         this.timer.Enabled = true;
     }
