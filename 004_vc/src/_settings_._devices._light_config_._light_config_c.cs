@@ -154,46 +154,9 @@ public partial class Clight_confgC
     Module1.Sleep(30);
     while (!stop)
     {
-      if (!color_panel_C.@base.Visible && !percentage.base1.Visible)
-      {
-        Point a;
-        a = Control.MousePosition;
-        a = parent.PointToClient(a);
-        // Grid origin is (130, 80) with a 36 by 32 pitch; a cursor at client (202, 144) gives cell
-        // (2, 2).
-        p0.X = (a.X - 130) / 36;
-        a = Control.MousePosition;
-        a = parent.PointToClient(a);
-        p0.Y = (a.Y - 80) / 32;
-        // Only one axis is clamped per pass, and a clamped pass reports nothing, so progress is
-        // reported only while the cursor is inside the grid.
-        if (parent.Visible)
-        {
-          if (p0.X < 0)
-          {
-            p0.X = 0;
-          }
-          else if (p0.X > 14)
-          {
-            p0.X = 14;
-          }
-          else if (p0.Y < 0)
-          {
-            p0.Y = 0;
-          }
-          else if (p0.Y > 9)
-          {
-            p0.Y = 9;
-          }
-          else
-          {
-            i = i + 1;
-            // ReportProgress hands the work to the UI thread, where the labels may be touched;
-            // this worker thread only reads the cursor.
-            color_worker.ReportProgress(0, i.ToString());
-          }
-        }
-      }
+      // The cursor is read and converted to a cell in ColorProgressChanged, on the UI thread.
+      i = i + 1;
+      color_worker.ReportProgress(0, i.ToString());
       Module1.Sleep(30);
     }
     GC.KeepAlive(this);
@@ -202,6 +165,17 @@ public partial class Clight_confgC
   {
     int i;
     int n, o;
+    // Tracking pauses while the color panel or the percentage panel is open, so clicks on them do
+    // not change the selection.
+    if (color_panel_C.@base.Visible || percentage.base1.Visible || !parent.Visible)
+    {
+      return;
+    }
+    // Grid origin is (130, 80) with a 36 by 32 pitch; a cursor at client (202, 144) gives cell
+    // (2, 2). Positions left of or above the grid give negative values.
+    Point a = parent.PointToClient(Control.MousePosition);
+    int x = (int)Math.Floor((a.X - 130) / 36.0);
+    int y = (int)Math.Floor((a.Y - 80) / 32.0);
     // GetKeyState(1) reads the left mouse button; results 0 and 1 are taken as released (n = 1),
     // anything else as pressed (n = 0).
     i = Module1.GetKeyState(1);
@@ -216,6 +190,18 @@ public partial class Clight_confgC
       break;
     }
     o = mousestate_temp;
+    // Outside the grid a poll only ends a drag that is in progress.
+    if (x < 0 || x > 14 || y < 0 || y > 9)
+    {
+      if (!(n == 1 && o == 0))
+      {
+        return;
+      }
+    }
+    else
+    {
+      p0 = new Point(x, y);
+    }
     // The stored state went from 1 to 0 for a new press and from 0 to 1 for a release.
     if (o > n)
     {
