@@ -345,16 +345,17 @@ public class Chome_game_1
         }
         
         //画面常驻时更改指定启动文件
-        if(Chome_game.home_game_card[0].path.Contains("steam://rungameid/"))
+        if(Chome_game.home_game_card.Length != 0 && Chome_game.home_game_card[0].path.Contains("steam://rungameid/"))
         {
             Module1.GAMEID = Chome_game.home_game_card[0].gameid;
         }
-        else
+        else if(Chome_game.home_game_card.Length != 0)
         {
             //生成ID
             Module1.GAMEID = Module1.GenerateIdByName(Chome_game.home_game_card[0].game_name);
         }
-        ((Label)label[1]).Text = Chome_game.home_game_card[0].game_name;
+        if(Chome_game.home_game_card.Length != 0)
+            ((Label)label[1]).Text = Chome_game.home_game_card[0].game_name;
 
         //面板顯示
         @base.Parent = this.parent;
