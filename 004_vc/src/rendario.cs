@@ -190,25 +190,9 @@ public partial class Clight_confgB {
         Module1.Sleep(30);
         if (stop==false) {
         for (; ; ) {
-            // Tracking pauses while the color panel or the percentage panel is open, so clicks on
-            // them do not change the selection.
-            if (color_panel_C.@base.Visible == false && percentage.base1.Visible == false) {
-                // Converts the cursor position to a cell. For example, x = 187 gives (187-115)/36
-                // = 2. A progress event is reported only when both coordinates are already in
-                // range. An out-of-range coordinate is clamped but not reported that poll.
-                p0.X = (parent.PointToClient(Control.MousePosition).X - 115) / 36;
-                p0.Y = (parent.PointToClient(Control.MousePosition).Y - 80) / 32;
-                if (parent.Visible) {
-                    if (p0.X < 0) p0.X = 0;
-                    else if (p0.X > 8) p0.X = 8;
-                    else if (p0.Y < 0) p0.Y = 0;
-                    else if (p0.Y > 9) p0.Y = 9;
-                    else {
-                        a++;
-                        worker.ReportProgress(0, a.ToString());
-                    }
-                }
-            }
+            // The cursor is read and converted to a cell in ColorProgressChanged, on the UI thread.
+            a++;
+            worker.ReportProgress(0, a.ToString());
             Module1.Sleep(30);
             // stop is set when the window closes, and the loop ends at the next poll.
             if (stop==true) break;
@@ -222,10 +206,23 @@ public partial class Clight_confgB {
     /// and p2 are the normalized top-left and bottom-right corners.
     /// </summary>
     public void ColorProgressChanged(object sender, ProgressChangedEventArgs e) {
+        // Tracking pauses while the color panel or the percentage panel is open, so clicks on
+        // them do not change the selection.
+        if (color_panel_C.@base.Visible || percentage.base1.Visible || !parent.Visible) return;
+        // Converts the cursor position to a cell. For example, x = 187 gives (187-115)/36
+        // = 2. Positions left of or above the grid give negative values.
+        Point pos = parent.PointToClient(Control.MousePosition);
+        int cx = (int)Math.Floor((pos.X - 115) / 36.0);
+        int cy = (int)Math.Floor((pos.Y - 80) / 32.0);
         int keystate = Module1.GetKeyState(1);
         // GetKeyState returns 0 or 1 when the button is up. Here mousestate is 1 for up and 0 for
         // down.
         int mousestate = (keystate == 0 || keystate == 1) ? 1 : 0;
+        // Outside the grid a poll only ends a drag that is in progress.
+        if (cx < 0 || cx > 8 || cy < 0 || cy > 9) {
+            if (!(mousestate == 1 && mousestate_temp == 0)) return;
+        }
+        else p0 = new Point(cx, cy);
         // A drop from 1 to 0 is a press, and a rise from 0 to 1 is a release. mousestate_temp
         // holds the previous state.
         switch (mousestate_temp - mousestate) {

@@ -3,6 +3,7 @@ using rendario;
 using System.IO;
 using System.Linq;
 using System.Reflection;
+using System.Threading;
 using System.Windows.Forms;
 using Xunit;
 
@@ -208,6 +209,37 @@ public class WheelTests
             f.light_confgB.stop = true;
             f.Dispose();
         });
+    }
+
+    // The light grid follows the real mouse: a click left of the grid selects nothing, and a drag
+    // released outside the grid opens the colour panel for the cells it covered.
+    [Fact]
+    public void LightGridSelectsByPressDragAndRelease()
+    {
+        Attach(1);
+        Cwheel_setting.current_lights = Cwheel_setting.Get("GT");
+        Clight_confg_form_B f = TestApp.Ui(() =>
+        {
+            Clight_confg_form_B b = new Clight_confg_form_B();
+            b.UpdateFeatures();
+            b.Show();
+            return b;
+        });
+        try
+        {
+            Assert.True(TestApp.Wait(() => f.Opacity == 1));
+            Thread.Sleep(1500);
+            ShellTests.RealClick(f.form_panel, 100, 60, "mousedown 1 sleep 0.3 mouseup 1");
+            Thread.Sleep(500);
+            Assert.False(TestApp.Ui(() => f.light_confgB.color_panel_C.@base.Visible));
+            ShellTests.RealClick(f.form_panel, 192, 149, "mousedown 1 sleep 0.3 mousemove_relative 36 32 sleep 0.3 mousemove_relative 280 0 sleep 0.3 mouseup 1");
+            Assert.True(TestApp.Wait(() => f.light_confgB.color_panel_C.@base.Visible));
+            Assert.Equal(new System.Drawing.Point(3, 3), TestApp.Ui(() => f.light_confgB.color_panel_C.p2));
+        }
+        finally
+        {
+            TestApp.Ui(() => { f.light_confgB.stop = true; f.Dispose(); });
+        }
     }
 
     [Fact]
