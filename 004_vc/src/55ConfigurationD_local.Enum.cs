@@ -87,15 +87,15 @@ public partial class MyComboBoxB {
     }
 
     public void OnMouseDown(object sender, MouseEventArgs e) {
-        Module1.bir = true;
-        Module1.biq = e.Location;
+        Module1.comboB_drag = true;
+        Module1.comboB_grab = e.Location;
     }
 
     public void OnMouseMove(object sender, MouseEventArgs e) {
-        if (Module1.bir) {
+        if (Module1.comboB_drag) {
             // Subtracting the grab offset keeps the bar from jumping to the cursor. The box moves
             // by the inverse ratio n/-6.
-            int Y = @base.PointToClient(Control.MousePosition).Y - Module1.biq.Y;
+            int Y = @base.PointToClient(Control.MousePosition).Y - Module1.comboB_grab.Y;
             Y = Y >= 0 ? Y : 0;
 
             int bar_max = -33 - bar.Height;
@@ -112,7 +112,7 @@ public partial class MyComboBoxB {
     }
 
     public void OnMouseUp(object sender, MouseEventArgs e) {
-        Module1.bir =false;
+        Module1.comboB_drag =false;
     }
 
     public void Update() {

@@ -19,7 +19,7 @@ public class CPedalPostion : Form
     /// </summary>
     public int position = 0;
 
-    private void byk()
+    private void DisposeComponents()
     {
         if (components != null)
         {
@@ -133,7 +133,7 @@ public class CPedalPostion : Form
         {
             try
             {
-                byk();
+                DisposeComponents();
             }
             finally { base.Dispose(disposing); }
         }

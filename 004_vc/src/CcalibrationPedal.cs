@@ -238,17 +238,17 @@ public partial class CcalibrationPedal
 	/// </summary>
 	public void OnMouseDown(object sender, MouseEventArgs e)
 	{
-		Module1.bgz = true;
-		Module1.bgy = e.Location;
+		Module1.pedal_calibration_drag = true;
+		Module1.pedal_calibration_grab = e.Location;
 	}
 
 	public void OnMouseMove(object sender, MouseEventArgs e)
 	{
-		if (Module1.bgz)
+		if (Module1.pedal_calibration_drag)
 		{
 			MyLabel val = (MyLabel)sender;
 			// New left edge equals the cursor x in panel coordinates minus the grab offset.
-			int num = -Module1.bgy.X + @base.PointToClient(Control.MousePosition).X;
+			int num = -Module1.pedal_calibration_grab.X + @base.PointToClient(Control.MousePosition).X;
 			// Clamped to the left end of the first track, l[20], for every marker.
 			if (num < l[20].Left)
 			{
@@ -265,6 +265,6 @@ public partial class CcalibrationPedal
 
 	public void OnMouseUp(object sender, MouseEventArgs e)
 	{
-		Module1.bgz = false;
+		Module1.pedal_calibration_drag = false;
 	}
 }

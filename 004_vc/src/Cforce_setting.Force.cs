@@ -9,7 +9,7 @@ public partial class Cforce_setting
     /// </summary>
     public void OnMouseUp(object sender, MouseEventArgs e)
     {
-        Module1.bhz = false;
+        Module1.force_setting_drag = false;
         Cpedal_panel.SetBrakeForce((Cforce_setting.l[6].Left - 7) * 100 / 266);
     }
 

@@ -98,21 +98,21 @@ public partial class Cforce_setting
 
     public void OnMouseDown(object sender, MouseEventArgs e)
     {
-        Module1.bhz = true;
+        Module1.force_setting_drag = true;
         // Grab offset within the knob, so the knob does not jump to the cursor when dragging
         // starts.
-        Module1.bhy = e.Location;
+        Module1.force_setting_grab = e.Location;
     }
 
     public void OnMouseMove(object sender, MouseEventArgs e)
     {
-        if (Module1.bhz)
+        if (Module1.force_setting_drag)
         {
             MyLabel myLabel = (MyLabel)sender;
             Point p = Control.MousePosition;
             // Cursor in l[2] coordinates, the knob's parent.
             Point p2 = Cforce_setting.l[2].PointToClient(p);
-            int num = p2.X - Module1.bhy.X;
+            int num = p2.X - Module1.force_setting_grab.X;
             // The knob's left edge is clamped to 7..273, a 266-pixel travel.
             if (num < 7)
             {

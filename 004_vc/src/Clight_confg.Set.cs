@@ -175,9 +175,9 @@ public partial class Ctrackbar_light
     /// </summary>
     public void OnMouseUp(object sender, MouseEventArgs e)
     {
-        Module1.bht = false;
+        Module1.trackbar_light_drag = false;
         Cwheel_setting s = Cwheel_lights.S;
-        if (Module1.clock() - Module1.bhv < 200)
+        if (Module1.clock() - Module1.trackbar_light_pressed_at < 200)
         {
             color_panel_B.@base.Show();
             color_panel_B.@base.BringToFront();
@@ -212,7 +212,7 @@ public partial class CflashingA
 {
     public void OnMouseUp(object sender, MouseEventArgs e)
     {
-        Module1.bhc = false;
+        Module1.flashingA_drag = false;
         flashingA = Cwheel_lights.Flashing(l[3].Top, 222);
         Cwheel_setting s = Cwheel_lights.S;
         s.flashing = flashingA;
@@ -398,7 +398,7 @@ public partial class CflashingB
 {
     public void OnMouseUp(object sender, MouseEventArgs e)
     {
-        Module1.bhh = false;
+        Module1.flashingB_drag = false;
         flashingB = Cwheel_lights.Flashing(l[3].Top, 321);
         Cwheel_setting s = Cwheel_lights.S;
         s.flashing = flashingB;

@@ -403,22 +403,22 @@ public partial class CflashingB
     {
         // Press time, pressed flag and grab offset go to Module1 statics that the move handler
         // reads.
-        Module1.bhj = Module1.clock();
-        Module1.bhh = true;
-        Module1.bhg = e.Location;
+        Module1.flashingB_pressed_at = Module1.clock();
+        Module1.flashingB_drag = true;
+        Module1.flashingB_grab = e.Location;
         this.@base.Focus();
     }
 
     public void OnMouseMove(object sender, MouseEventArgs e)
     {
-        if (Module1.bhh)
+        if (Module1.flashingB_drag)
         {
             MyLabel myLabel = (MyLabel)sender;
             Point position = Control.MousePosition;
             Point client = this.@base.PointToClient(position);
             // Top is the cursor's Y inside base minus the grab offset within the handle, so the
             // handle keeps the point where it was grabbed.
-            int top = client.Y - Module1.bhg.Y;
+            int top = client.Y - Module1.flashingB_grab.Y;
             // Clamped to 33..321: 33 is the handle's resting top and 321 + 20 handle height = 341,
             // inside the 350 px base.
             if (top < 33)

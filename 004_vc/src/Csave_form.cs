@@ -48,7 +48,7 @@ public class Csave_form : Form
         // Starts invisible and becomes opaque in OnShown, hiding the partial first paint.
         Opacity = 0;
     }
-    private void byj()
+    private void DisposeComponents()
     {
         if (components != null)
         {
@@ -161,7 +161,7 @@ public class Csave_form : Form
         {
             try
             {
-                byj();
+                DisposeComponents();
             }
             finally { base.Dispose(disposing); }
         }

@@ -53,11 +53,11 @@ public unsafe class Ctelemetry
     public void Poll(int timeOut)
     {
         // The buffer must hold the game's bufLen before the reader copies into it.
-        if (!Module1.bie)
+        if (!Module1.telemetry_open)
         {
             Module1.irsdk_startup();
         }
-        int length = Module1.bie ? *(int*)((byte*)Module1.bih + 36) : 0;
+        int length = Module1.telemetry_open ? *(int*)((byte*)Module1.telemetry_header + 36) : 0;
         if (data == null || data_length < length)
         {
             Buffer(Math.Max(4096, length));

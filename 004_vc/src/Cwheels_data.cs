@@ -550,13 +550,13 @@ public partial class Ctrackbar_light
     {
 
 
-        Module1.bhv = Module1.clock();
+        Module1.trackbar_light_pressed_at = Module1.clock();
 
 
-        Module1.bht = true;
+        Module1.trackbar_light_drag = true;
 
 
-        Module1.bhs = e.Location;
+        Module1.trackbar_light_grab = e.Location;
 
 
         @base.Focus();
@@ -567,7 +567,7 @@ public partial class Ctrackbar_light
     {
 
 
-        if (Module1.bht)
+        if (Module1.trackbar_light_drag)
         {
 
 
@@ -582,7 +582,7 @@ public partial class Ctrackbar_light
             Point s = bar.PointToClient(p);
 
 
-            int b = -50 - Module1.bhs.X;
+            int b = -50 - Module1.trackbar_light_grab.X;
 
 
             // Inverse of the mapping in Update, measured against the bar, with the grab offset
@@ -790,13 +790,13 @@ public partial class CflashingA
     {
 
 
-        Module1.bhe = Module1.clock();
+        Module1.flashingA_pressed_at = Module1.clock();
 
 
-        Module1.bhc = true;
+        Module1.flashingA_drag = true;
 
 
-        Module1.bhb = e.Location;
+        Module1.flashingA_grab = e.Location;
 
 
         @base.Focus();
@@ -807,7 +807,7 @@ public partial class CflashingA
     {
 
 
-        if (Module1.bhc)
+        if (Module1.flashingA_drag)
         {
 
 
@@ -823,7 +823,7 @@ public partial class CflashingA
             Point j = @base.PointToClient(p);
 
 
-            d = j.Y - Module1.bhb.Y;
+            d = j.Y - Module1.flashingA_grab.Y;
 
 
             // Keeps the knob between y 33 and 222 inside the 250 px base; the stem l[2] stretches

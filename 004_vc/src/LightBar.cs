@@ -112,8 +112,8 @@ public class LightBar : Label
     }
 
     /// <summary>
-    /// Scrolls the source image sideways: destination column i takes source column (i + bik) mod
-    /// width. With width 100 and bik 98, column 5 reads source column 3.
+    /// Scrolls the source image sideways: destination column i takes source column (i + lightbar_offset) mod
+    /// width. With width 100 and lightbar_offset 98, column 5 reads source column 3.
     /// </summary>
     private unsafe void rainbow_effect()
     {
@@ -136,13 +136,13 @@ public class LightBar : Label
                 uint* p = destScan0 + j * width + i;
                 // Row offset uses j * width, which assumes the stride equals width * 4 bytes;
                 // 32bpp rows need no padding, so this holds.
-                uint* p_org = srcScan0 + (((i + Module1.bik) % srcData.Width) + (j * width));
+                uint* p_org = srcScan0 + (((i + Module1.lightbar_offset) % srcData.Width) + (j * width));
                 *p = *(p_org);
             }
         }
         // Moves 2 columns per frame; at 50 ms per tick that is about 40 columns per second.
-        Module1.bik += 2;
-        Module1.bik %= srcData.Width;
+        Module1.lightbar_offset += 2;
+        Module1.lightbar_offset %= srcData.Width;
 
         //解除鎖定
         rainbow_bmp.UnlockBits(destData);
@@ -151,8 +151,8 @@ public class LightBar : Label
     }
 
     /// <summary>
-    /// Fills the whole bitmap with brushColor scaled by bil / 255, keeping the alpha. With R 200
-    /// and bil 128, r = 200 * 128 / 255 = 100.
+    /// Fills the whole bitmap with brushColor scaled by lightbar_level / 255, keeping the alpha. With R 200
+    /// and lightbar_level 128, r = 200 * 128 / 255 = 100.
     /// </summary>
     private unsafe void breathe_effect()
     {
@@ -172,25 +172,25 @@ public class LightBar : Label
             {
                 uint* p = destScan0 + j * width + i;
 
-                uint r = (uint)(brushColor.R * Module1.bil / 255);
-                uint g = (uint)(brushColor.G * Module1.bil / 255);
-                uint b = (uint)(brushColor.B * Module1.bil / 255);
+                uint r = (uint)(brushColor.R * Module1.lightbar_level / 255);
+                uint g = (uint)(brushColor.G * Module1.lightbar_level / 255);
+                uint b = (uint)(brushColor.B * Module1.lightbar_level / 255);
 
                 *p = (uint)(brushColor.A << 24 | r << 16 | g << 8 | b);
             }
         }
-        // bim is the step, ±5. The level bounces between 0 and 255 and is clamped at each end
+        // lightbar_step is the step, ±5. The level bounces between 0 and 255 and is clamped at each end
         // before the step reverses.
-        Module1.bil += Module1.bim;
-        if (Module1.bil > 255)
+        Module1.lightbar_level += Module1.lightbar_step;
+        if (Module1.lightbar_level > 255)
         {
-            Module1.bim = -5;
-            Module1.bil = 255;
+            Module1.lightbar_step = -5;
+            Module1.lightbar_level = 255;
         }
-        else if (Module1.bil < 0)
+        else if (Module1.lightbar_level < 0)
         {
-            Module1.bim = 5;
-            Module1.bil = 0;
+            Module1.lightbar_step = 5;
+            Module1.lightbar_level = 0;
         }
 
         //解除鎖定

@@ -9,15 +9,15 @@ internal static unsafe partial class Module1
     internal static readonly CPedal* pedal = (CPedal*)Module1.NewDeviceBlock(sizeof(CPedal));
     internal static readonly HShifter* shifter = (HShifter*)Module1.NewDeviceBlock(sizeof(HShifter));
 
-    // iRacing telemetry: file mapping (bib), data-valid event (bid), mapped view (bif), its header
-    // (bih), initialised (bie), last tick count (big) and time of the last new data (bij).
-    internal static void* bib;
-    internal static void* bid;
-    internal static sbyte* bif;
-    internal static irsdk_header* bih;
-    internal static bool bie;
-    internal static int big = int.MaxValue;
-    internal static long bij;
+    // iRacing telemetry: file mapping, data-valid event, mapped view, its header, initialised flag,
+    // last tick count and time of the last new data.
+    internal static void* telemetry_map;
+    internal static void* telemetry_event;
+    internal static sbyte* telemetry_view;
+    internal static irsdk_header* telemetry_header;
+    internal static bool telemetry_open;
+    internal static int telemetry_tick = int.MaxValue;
+    internal static long telemetry_time;
 
     static void* NewDeviceBlock(int size)
     {
@@ -31,44 +31,44 @@ internal static unsafe partial class Module1
 
     internal static bool irsdk_startup()
     {
-        if (Module1.bib == null)
+        if (Module1.telemetry_map == null)
         {
-            Module1.bib = Module1.OpenFileMappingW(4U, 0, "Local\\IRSDKMemMapFileName");
-            Module1.big = int.MaxValue;
+            Module1.telemetry_map = Module1.OpenFileMappingW(4U, 0, "Local\\IRSDKMemMapFileName");
+            Module1.telemetry_tick = int.MaxValue;
         }
-        if (Module1.bib != null)
+        if (Module1.telemetry_map != null)
         {
-            if (Module1.bif == null)
+            if (Module1.telemetry_view == null)
             {
-                Module1.bif = (sbyte*)Module1.MapViewOfFile(Module1.bib, 4U, 0U, 0U, 0U);
-                Module1.bih = (irsdk_header*)Module1.bif;
-                Module1.big = int.MaxValue;
+                Module1.telemetry_view = (sbyte*)Module1.MapViewOfFile(Module1.telemetry_map, 4U, 0U, 0U, 0U);
+                Module1.telemetry_header = (irsdk_header*)Module1.telemetry_view;
+                Module1.telemetry_tick = int.MaxValue;
             }
-            if (Module1.bif != null)
+            if (Module1.telemetry_view != null)
             {
-                if (Module1.bid == null)
+                if (Module1.telemetry_event == null)
                 {
-                    Module1.bid = Module1.OpenEventW(1048576U, 0, "Local\\IRSDKDataValidEvent");
-                    Module1.big = int.MaxValue;
+                    Module1.telemetry_event = Module1.OpenEventW(1048576U, 0, "Local\\IRSDKDataValidEvent");
+                    Module1.telemetry_tick = int.MaxValue;
                 }
-                if (Module1.bid != null)
+                if (Module1.telemetry_event != null)
                 {
-                    Module1.bie = true;
+                    Module1.telemetry_open = true;
                     return true;
                 }
             }
         }
-        Module1.bie = false;
+        Module1.telemetry_open = false;
         return false;
     }
 
     internal static bool irsdk_getNewData(sbyte* data)
     {
-        if (!Module1.bie || (*(int*)((byte*)Module1.bih + 4) & 1) == 0)
+        if (!Module1.telemetry_open || (*(int*)((byte*)Module1.telemetry_header + 4) & 1) == 0)
         {
             return false;
         }
-        byte* header = (byte*)Module1.bih;
+        byte* header = (byte*)Module1.telemetry_header;
         // The newest of the numBuf buffers (count at +32, length at +36, descriptors from +48).
         int latest = 0;
         for (int i = 1; i < *(int*)(header + 32); i++)
@@ -79,7 +79,7 @@ internal static unsafe partial class Module1
             }
         }
         int tick = *(int*)(header + 48 + latest * 16);
-        if (Module1.big < tick)
+        if (Module1.telemetry_tick < tick)
         {
             if (data != null)
             {
@@ -88,7 +88,7 @@ internal static unsafe partial class Module1
                 for (int attempt = 0; attempt < 2; attempt++)
                 {
                     int before = *(int*)(header + 48 + latest * 16);
-                    byte* source = (byte*)Module1.bif + *(int*)(header + 52 + latest * 16);
+                    byte* source = (byte*)Module1.telemetry_view + *(int*)(header + 52 + latest * 16);
                     int length = *(int*)(header + 36);
                     for (int i = 0; i < length; i++)
                     {
@@ -96,21 +96,21 @@ internal static unsafe partial class Module1
                     }
                     if (before == *(int*)(header + 48 + latest * 16))
                     {
-                        Module1.big = before;
-                        Module1.bij = Module1._time64(null);
+                        Module1.telemetry_tick = before;
+                        Module1.telemetry_time = Module1._time64(null);
                         return true;
                     }
                 }
                 return false;
             }
-            Module1.big = tick;
-            Module1.bij = Module1._time64(null);
+            Module1.telemetry_tick = tick;
+            Module1.telemetry_time = Module1._time64(null);
             return true;
         }
-        if (Module1.big > tick)
+        if (Module1.telemetry_tick > tick)
         {
             // The game restarted its counter.
-            Module1.big = tick;
+            Module1.telemetry_tick = tick;
         }
         return false;
     }
@@ -124,7 +124,7 @@ internal static unsafe partial class Module1
     // ---- wheel base ----
 
     /// <summary>Selects the page of report 144 (17 filter, 13 EQ) named at +4184: 128/cmd.</summary>
-    internal static void bvt(CMotor* motor)
+    internal static void SelectMotorPage(CMotor* motor)
     {
         byte* data = (byte*)motor;
         data[541] = 128;
@@ -236,7 +236,7 @@ internal static unsafe partial class Module1
     }
 
     /// <summary>P2000 after open: firmware version to +528, settings image, stored limits.</summary>
-    internal static void brr(CPedal* pedal)
+    internal static void ReadP2000AfterOpen(CPedal* pedal)
     {
         *(int*)((byte*)pedal + 528) = Module1.PedalVersion(pedal, 0);
         Module1.ReadPedalImage(pedal, 0);
@@ -244,13 +244,13 @@ internal static unsafe partial class Module1
     }
 
     /// <summary>P1000 after open: firmware version to +532.</summary>
-    internal static void bqu(CPedal* pedal)
+    internal static void ReadP1000Version(CPedal* pedal)
     {
         *(int*)((byte*)pedal + 532) = Module1.PedalVersion(pedal, 4);
     }
 
     /// <summary>P1000 after open: settings image and the stored limits of its three pedals.</summary>
-    internal static void brk(CPedal* pedal)
+    internal static void ReadP1000Settings(CPedal* pedal)
     {
         Module1.ReadPedalImage(pedal, 4);
         Module1.ReadPedalLimits(pedal, 4, 0, 2);
@@ -258,7 +258,7 @@ internal static unsafe partial class Module1
 
     /// <summary>P1000 after each report: its brake sensor mode (report byte 8: 0 pressure, 1 angle,
     /// 2 mixture) to +580.</summary>
-    internal static void bro(CPedal* pedal)
+    internal static void ReadP1000SensorMode(CPedal* pedal)
     {
         byte* data = (byte*)pedal;
         *(int*)(data + 580) = data[20];
@@ -266,7 +266,7 @@ internal static unsafe partial class Module1
 
     /// <summary>TB1 after open: firmware version to +536, settings image and its stored handbrake
     /// limits.</summary>
-    internal static void brq(CPedal* pedal)
+    internal static void ReadTB1AfterOpen(CPedal* pedal)
     {
         *(int*)((byte*)pedal + 536) = Module1.PedalVersion(pedal, 8);
         Module1.ReadPedalImage(pedal, 8);
@@ -274,31 +274,31 @@ internal static unsafe partial class Module1
     }
 
     /// <summary>End of P1000 calibration: send the limits block.</summary>
-    internal static void bwa(CPedal* pedal)
+    internal static void SendP1000Limits(CPedal* pedal)
     {
         Module1.SendPedalLimits(pedal, 4);
     }
 
     /// <summary>End of P1000 calibration: store them on the pedals.</summary>
-    internal static void bwb(CPedal* pedal)
+    internal static void StoreP1000Limits(CPedal* pedal)
     {
         Module1.PedalFeature(pedal, 4, 5, false);
     }
 
     /// <summary>End of TB1 calibration: send the limits block.</summary>
-    internal static void brw(CPedal* pedal)
+    internal static void SendTB1Limits(CPedal* pedal)
     {
         Module1.SendPedalLimits(pedal, 8);
     }
 
     /// <summary>End of TB1 calibration: store them on the handbrake.</summary>
-    internal static void bwc(CPedal* pedal)
+    internal static void StoreTB1Limits(CPedal* pedal)
     {
         Module1.PedalFeature(pedal, 8, 5, false);
     }
 
     /// <summary>End of TB1 calibration: read the stored limit back.</summary>
-    internal static void bwd(CPedal* pedal)
+    internal static void ReadTB1Limits(CPedal* pedal)
     {
         Module1.ReadPedalLimits(pedal, 8, 3, 3);
     }

@@ -8,49 +8,49 @@ internal static partial class Module1
     internal static int tmp_heartbeat = 0;
 
     // The first Test press of a MotorCardView sends 1.
-    internal static bool bin = true;
+    internal static bool motor_test_next_on = true;
 
     // LightBar animation: rainbow column offset, breathing level and its step.
-    internal static int bik = 0;
-    internal static int bil = 0;
-    internal static int bim = 5;
+    internal static int lightbar_offset = 0;
+    internal static int lightbar_level = 0;
+    internal static int lightbar_step = 5;
 
     // clock() stamps of the last press in Cwheels_data and Clight_confg_form_A.
-    internal static int bhe;
-    internal static int bhj;
-    internal static int bhv;
+    internal static int flashingA_pressed_at;
+    internal static int flashingB_pressed_at;
+    internal static int trackbar_light_pressed_at;
 
     // Drag flags and grab points, one pair per dragging control.
-    internal static bool bgz;
-    internal static Point bgy;
-    internal static bool bhc;
-    internal static Point bhb;
-    internal static bool bhh;
-    internal static Point bhg;
-    internal static bool bhr;
-    internal static Point bhq;
-    internal static bool bht;
-    internal static Point bhs;
-    internal static bool bhz;
-    internal static Point bhy;
-    internal static bool bip;
-    internal static Point bio;
-    internal static bool bir;
-    internal static Point biq;
-    internal static bool bit;
-    internal static Point bis;
-    internal static bool bix;
-    internal static Point biw;
-    internal static bool biz;
-    internal static Point biy;
-    internal static bool bjb;
-    internal static Point bja;
-    internal static bool bjf;
-    internal static Point bje;
-    internal static bool bjh;
-    internal static Point bjg;
-    internal static bool bny;
-    internal static Point bnx;
+    internal static bool pedal_calibration_drag;
+    internal static Point pedal_calibration_grab;
+    internal static bool flashingA_drag;
+    internal static Point flashingA_grab;
+    internal static bool flashingB_drag;
+    internal static Point flashingB_grab;
+    internal static bool personalize_drag;
+    internal static Point personalize_grab;
+    internal static bool trackbar_light_drag;
+    internal static Point trackbar_light_grab;
+    internal static bool force_setting_drag;
+    internal static Point force_setting_grab;
+    internal static bool comboA_drag;
+    internal static Point comboA_grab;
+    internal static bool comboB_drag;
+    internal static Point comboB_grab;
+    internal static bool comboC_drag;
+    internal static Point comboC_grab;
+    internal static bool comboE_drag;
+    internal static Point comboE_grab;
+    internal static bool comboF_drag;
+    internal static Point comboF_grab;
+    internal static bool comboH_drag;
+    internal static Point comboH_grab;
+    internal static bool comboJ_drag;
+    internal static Point comboJ_grab;
+    internal static bool comboK_drag;
+    internal static Point comboK_grab;
+    internal static bool trackbarD_drag;
+    internal static Point trackbarD_grab;
     internal static bool mouse_click;
     internal static Point click_p;
     internal static bool press;

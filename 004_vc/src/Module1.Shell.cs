@@ -100,7 +100,7 @@ internal static unsafe partial class Module1
     /// <summary>
     /// Moves the mouse over every icon of the toolbar, so icons of ended processes drop out.
     /// </summary>
-    internal static void bte(HWND__* toolbar)
+    internal static void SweepTrayIcons(HWND__* toolbar)
     {
         RECT rect;
         GetClientRect(toolbar, &rect);

@@ -221,34 +221,34 @@ internal static unsafe partial class Module1
 
     internal static void irsdk_shutdown()
     {
-        bool flag = Module1.bid != null;
+        bool flag = Module1.telemetry_event != null;
         if (flag)
         {
-            Module1.CloseHandle(Module1.bid);
+            Module1.CloseHandle(Module1.telemetry_event);
         }
-        bool flag2 = Module1.bif != null;
+        bool flag2 = Module1.telemetry_view != null;
         if (flag2)
         {
-            Module1.UnmapViewOfFile((void*)Module1.bif);
+            Module1.UnmapViewOfFile((void*)Module1.telemetry_view);
         }
-        bool flag3 = Module1.bib != null;
+        bool flag3 = Module1.telemetry_map != null;
         if (flag3)
         {
-            Module1.CloseHandle(Module1.bib);
+            Module1.CloseHandle(Module1.telemetry_map);
         }
-        Module1.bid = null;
-        Module1.bif = null;
-        Module1.bih = null;
-        Module1.bib = null;
-        Module1.bie = false;
-        // After shutdown every pointer is null and bie is false. Every accessor above then returns
+        Module1.telemetry_event = null;
+        Module1.telemetry_view = null;
+        Module1.telemetry_header = null;
+        Module1.telemetry_map = null;
+        Module1.telemetry_open = false;
+        // After shutdown every pointer is null and telemetry_open is false. Every accessor above then returns
         // null.
-        Module1.big = int.MaxValue;
+        Module1.telemetry_tick = int.MaxValue;
     }
 
     internal static bool irsdk_waitForDataReady(int timeOut, sbyte* data)
     {
-        bool flag = !Module1.bie && !Module1.irsdk_startup();
+        bool flag = !Module1.telemetry_open && !Module1.irsdk_startup();
         if (flag)
         {
             // Even when startup fails, the caller's timeout is still spent sleeping, so a polling
@@ -268,9 +268,9 @@ internal static unsafe partial class Module1
         }
         else
         {
-            // Without fresh data, this waits up to the timeout on the bid handle and checks once
+            // Without fresh data, this waits up to the timeout on the telemetry_event handle and checks once
             // more.
-            Module1.WaitForSingleObject(Module1.bid, (uint)timeOut);
+            Module1.WaitForSingleObject(Module1.telemetry_event, (uint)timeOut);
             result = Module1.irsdk_getNewData(data);
         }
         return result;
@@ -278,14 +278,14 @@ internal static unsafe partial class Module1
 
     internal static bool irsdk_isConnected()
     {
-        bool flag = Module1.bie;
+        bool flag = Module1.telemetry_open;
         bool result;
         if (flag)
         {
             // The session counts as connected only while the status bit in the header is set and
-            // fewer than 30 seconds have passed since the time stored in bij.
-            int num = (int)Module1._difftime64(Module1._time64(null), Module1.bij);
-            result = (*(int*)((byte*)Module1.bih + 4) & 1) > 0 && num < 30.0;
+            // fewer than 30 seconds have passed since the time stored in telemetry_time.
+            int num = (int)Module1._difftime64(Module1._time64(null), Module1.telemetry_time);
+            result = (*(int*)((byte*)Module1.telemetry_header + 4) & 1) > 0 && num < 30.0;
         }
         else
         {
@@ -296,7 +296,7 @@ internal static unsafe partial class Module1
 
     internal static sbyte* irsdk_getData(int index)
     {
-        bool flag = !Module1.bie;
+        bool flag = !Module1.telemetry_open;
         sbyte* result;
         if (flag)
         {
@@ -306,14 +306,14 @@ internal static unsafe partial class Module1
         {
             // Each buffer descriptor in the header is 16 bytes. The data offset of buffer 0 sits
             // at header offset 52 and is relative to the start of the mapped view.
-            result = (sbyte*)((byte*)Module1.bif + *(int*)((byte*)Module1.bih + index * 16 + 52));
+            result = (sbyte*)((byte*)Module1.telemetry_view + *(int*)((byte*)Module1.telemetry_header + index * 16 + 52));
         }
         return result;
     }
 
     internal static sbyte* irsdk_getSessionInfoStr()
     {
-        bool flag = !Module1.bie;
+        bool flag = !Module1.telemetry_open;
         sbyte* result;
         if (flag)
         {
@@ -321,14 +321,14 @@ internal static unsafe partial class Module1
         }
         else
         {
-            result = (sbyte*)((byte*)Module1.bif + *(int*)((byte*)Module1.bih + 20));
+            result = (sbyte*)((byte*)Module1.telemetry_view + *(int*)((byte*)Module1.telemetry_header + 20));
         }
         return result;
     }
 
     internal static irsdk_varHeader* irsdk_getVarHeaderPtr()
     {
-        bool flag = !Module1.bie;
+        bool flag = !Module1.telemetry_open;
         irsdk_varHeader* result;
         if (flag)
         {
@@ -336,14 +336,14 @@ internal static unsafe partial class Module1
         }
         else
         {
-            result = (irsdk_varHeader*)((byte*)Module1.bif + *(int*)((byte*)Module1.bih + 28));
+            result = (irsdk_varHeader*)((byte*)Module1.telemetry_view + *(int*)((byte*)Module1.telemetry_header + 28));
         }
         return result;
     }
 
     internal static irsdk_varHeader* irsdk_getVarHeaderEntry(int index)
     {
-        bool flag = !Module1.bie || index < 0 || index >= *(int*)((byte*)Module1.bih + 24);
+        bool flag = !Module1.telemetry_open || index < 0 || index >= *(int*)((byte*)Module1.telemetry_header + 24);
         irsdk_varHeader* result;
         if (flag)
         {
@@ -353,7 +353,7 @@ internal static unsafe partial class Module1
         {
             // Variable header entries are 144 bytes apiece. The table offset is read from header
             // offset 28 and the entry count from header offset 24.
-            result = (irsdk_varHeader*)((byte*)Module1.bif + *(int*)((byte*)Module1.bih + 28) + index * 144);
+            result = (irsdk_varHeader*)((byte*)Module1.telemetry_view + *(int*)((byte*)Module1.telemetry_header + 28) + index * 144);
         }
         return result;
     }
@@ -363,7 +363,7 @@ internal static unsafe partial class Module1
         if (name != null)
         {
             int index = 0;
-            int count = *(int*)((byte*)Module1.bih + 24);
+            int count = *(int*)((byte*)Module1.telemetry_header + 24);
             while (index < count)
             {
                 irsdk_varHeader* header = Module1.irsdk_getVarHeaderEntry(index);
@@ -376,7 +376,7 @@ internal static unsafe partial class Module1
                 index++;
                 // The count is re-read from the shared header on every pass, so the loop follows
                 // the current entry count.
-                count = *(int*)((byte*)Module1.bih + 24);
+                count = *(int*)((byte*)Module1.telemetry_header + 24);
             }
         }
         return -1;
@@ -387,7 +387,7 @@ internal static unsafe partial class Module1
         if (name != null)
         {
             int index = 0;
-            int count = *(int*)((byte*)Module1.bih + 24);
+            int count = *(int*)((byte*)Module1.telemetry_header + 24);
             while (index < count)
             {
                 irsdk_varHeader* header = Module1.irsdk_getVarHeaderEntry(index);
@@ -398,7 +398,7 @@ internal static unsafe partial class Module1
                     return *(int*)((byte*)header + 4);
                 }
                 index++;
-                count = *(int*)((byte*)Module1.bih + 24);
+                count = *(int*)((byte*)Module1.telemetry_header + 24);
             }
         }
         return -1;
@@ -832,7 +832,7 @@ internal static unsafe partial class Module1
             return;
         }
         *(int*)(data + 4184) = 17;
-        Module1.bvt(motor);
+        Module1.SelectMotorPage(motor);
         if (data[4217] == 0)
         {
             return;
@@ -858,7 +858,7 @@ internal static unsafe partial class Module1
             return;
         }
         *(int*)(data + 4184) = 13;
-        Module1.bvt(motor);
+        Module1.SelectMotorPage(motor);
         if (data[4217] == 0)
         {
             return;
@@ -1020,9 +1020,9 @@ internal static unsafe partial class Module1
     {
         if (Module1.GetHandle(1155, 1316, 768, (void**)pedal) != 0)
         {
-            Module1.brr(pedal);
+            Module1.ReadP2000AfterOpen(pedal);
             int value = *(int*)((byte*)pedal + 528);
-            // The open counts only if the value at 528, read by brr, lies in 3612..3700 inclusive.
+            // The open counts only if the value at 528, read by ReadP2000AfterOpen, lies in 3612..3700 inclusive.
             // Otherwise the handle is opened but reported as failed.
             if (value >= 3612 && value <= 3700)
             {
@@ -1056,7 +1056,7 @@ internal static unsafe partial class Module1
             data[527] = opened;
             if (opened != 0)
             {
-                Module1.brq(pedal);
+                Module1.ReadTB1AfterOpen(pedal);
                 data[525] = 1;
             }
             return;
@@ -1129,8 +1129,8 @@ internal static unsafe partial class Module1
             data[522] = opened;
             if (opened != 0)
             {
-                Module1.bqu(pedal);
-                Module1.brk(pedal);
+                Module1.ReadP1000Version(pedal);
+                Module1.ReadP1000Settings(pedal);
                 data[520] = 1;
             }
             return;
@@ -1170,7 +1170,7 @@ internal static unsafe partial class Module1
                 *(int*)(data + 344) = first;
                 *(int*)(data + 584) = 0;
             }
-            Module1.bro(pedal);
+            Module1.ReadP1000SensorMode(pedal);
         }
     }
 
@@ -1242,8 +1242,8 @@ internal static unsafe partial class Module1
         limits[1] = *(int*)(data + 404 + *(int*)(data + 584) * 4);
         limits[5] = *(int*)(data + 428 + *(int*)(data + 584) * 4);
         Module1.SaveLimits(limits, (int*)(data + 200));
-        Module1.bwa(pedal);
-        Module1.bwb(pedal);
+        Module1.SendP1000Limits(pedal);
+        Module1.StoreP1000Limits(pedal);
         data[519] = 0;
     }
 
@@ -1393,9 +1393,9 @@ internal static unsafe partial class Module1
             limits[i + 4] = *(int*)(data + 412 + i * 4);
         }
         Module1.SaveLimits(limits, (int*)(data + 200));
-        Module1.brw(pedal);
-        Module1.bwc(pedal);
-        Module1.bwd(pedal);
+        Module1.SendTB1Limits(pedal);
+        Module1.StoreTB1Limits(pedal);
+        Module1.ReadTB1Limits(pedal);
         // The calibration flag is cleared only after the limits are saved and the follow-up calls
         // finish.
         data[524] = 0;
@@ -1522,12 +1522,12 @@ internal static unsafe partial class Module1
         HWND__* trayWindow = Module1.btf();
         if (trayWindow != null)
         {
-            Module1.bte(trayWindow);
+            Module1.SweepTrayIcons(trayWindow);
         }
         HWND__* overflowWindow = Module1.btg();
         if (overflowWindow != null)
         {
-            Module1.bte(overflowWindow);
+            Module1.SweepTrayIcons(overflowWindow);
         }
     }
 

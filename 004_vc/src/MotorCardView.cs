@@ -7,7 +7,7 @@ public partial class MotorCardView : Panel
 {
     #region delegate-event setting
     /// <summary>
-    /// Raised when the test label is pressed; the argument is 1 or 0 depending on Module1.bin
+    /// Raised when the test label is pressed; the argument is 1 or 0 depending on Module1.motor_test_next_on
     /// before it flips.
     /// </summary>
     public event MotorTestButtonDelegate MotorTestEvent;
@@ -75,9 +75,9 @@ public partial class MotorCardView : Panel
 
     private void OnTestButtonDownChangedEvent(object sender, MouseEventArgs e)
     {
-        // Each press alternates: with bin true it sends 1 and turns red, otherwise it sends 0 and
+        // Each press alternates: with motor_test_next_on true it sends 1 and turns red, otherwise it sends 0 and
         // turns black. The flag then flips, so the next press sends the other value.
-        if (Module1.bin)
+        if (Module1.motor_test_next_on)
         {
 
             raise_MotorTestEvent(1);
@@ -92,7 +92,7 @@ public partial class MotorCardView : Panel
             TestButton.Set(5, 5);
 
         }
-        Module1.bin = !Module1.bin;
+        Module1.motor_test_next_on = !Module1.motor_test_next_on;
      
     }
     private void OnTestButtonUpChangedEvent(object sender, MouseEventArgs e)

@@ -86,20 +86,20 @@ public class MyComboBoxA
     public void OnMouseDown(object sender, MouseEventArgs e)
     {
         // Drag state is held in Module1, so only one bar can be dragged at a time.
-        Module1.bip = true;
-        Module1.bio = e.Location;
+        Module1.comboA_drag = true;
+        Module1.comboA_grab = e.Location;
         GC.KeepAlive(this);
     }
 
     public void OnMouseMove(object sender, MouseEventArgs e)
     {
         int minNum = 0, maxNum = 0;
-        if (Module1.bip)
+        if (Module1.comboA_drag)
         {
             int barPy = 0;
             Point mousePos = Control.MousePosition;
             Point mControlPos = @base.PointToClient(mousePos);
-            barPy = mControlPos.Y - Module1.bio.Y;
+            barPy = mControlPos.Y - Module1.comboA_grab.Y;
             barPy = barPy < minNum ? minNum : barPy;
             maxNum = -33 - bar.Height;
             if (barPy > @base.Height + maxNum) barPy = @base.Height + maxNum;
@@ -114,7 +114,7 @@ public class MyComboBoxA
 
     public void OnMouseUp(object sender, MouseEventArgs e)
     {
-        Module1.bip = false;
+        Module1.comboA_drag = false;
     }
 
     /// <summary>

@@ -91,22 +91,22 @@ public partial class MyComboBoxC
 	//当在bar中按下鼠标开始滑动
 	public void OnMouseDown(Object sender, MouseEventArgs e)
 	{
-		Module1.bit = true;
+		Module1.comboC_drag = true;
 		// Keeps the press point inside the bar, so the bar does not jump to the cursor while it is
 		// dragged.
-		Module1.bis = e.Location;
+		Module1.comboC_grab = e.Location;
 
 	}
 	
 	public void OnMouseMove(Object sender, MouseEventArgs e)
 	{
-		if(Module1.bit)
+		if(Module1.comboC_drag)
 		{
 			int y;
 			
 			Point point1 = Control.MousePosition;
 			Point point = @base.PointToClient(point1);
-			y = point.Y - Module1.bis.Y;
+			y = point.Y - Module1.comboC_grab.Y;
 			if(y < 0)
 			{
 				y = 0;
@@ -125,7 +125,7 @@ public partial class MyComboBoxC
 	
 	public void OnMouseUp(Object sender, MouseEventArgs e)
 	{
-		Module1.bit = false;
+		Module1.comboC_drag = false;
 	}
 	
 //	生成文件的列表

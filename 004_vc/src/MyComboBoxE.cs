@@ -8,7 +8,7 @@ using System.Drawing;
 public class MyComboBoxE
 {
     /// <summary>
-    /// Same structure as the other drop-downs, with 33 slots and the bix/biw drag fields.
+    /// Same structure as the other drop-downs, with 33 slots and the comboE_drag/comboE_grab drag fields.
     /// </summary>
     public MyComboBoxE()
     {
@@ -174,21 +174,21 @@ public class MyComboBoxE
     //鼠标按下事件的功能实现
     public void OnMouseDown(object sender, MouseEventArgs e)
     {
-        // The drag flag and grab offset for this class are Module1.bix and Module1.biw.
-        Module1.bix = true;
-        Module1.biw = e.Location;
+        // The drag flag and grab offset for this class are Module1.comboE_drag and Module1.comboE_grab.
+        Module1.comboE_drag = true;
+        Module1.comboE_grab = e.Location;
     }
 
     //鼠标移动事件的功能实现，原理是通过不停的刷新来实现
     public void OnMouseMove(object sender, MouseEventArgs e)
     {
-        if (Module1.bix)
+        if (Module1.comboE_drag)
         {
             int num;
             System.Drawing.Point p = Control.MousePosition;
             System.Drawing.Point point2 = this.@base.PointToClient(p);
             // The bar top follows the cursor minus the grab offset, clamped to 0..56.
-            num = point2.Y - Module1.biw.Y;
+            num = point2.Y - Module1.comboE_grab.Y;
             num = (num >= 0) ? num : 0;
             if (num > (this.@base.Height + (-18 - this.bar.Height)))
             {
@@ -204,7 +204,7 @@ public class MyComboBoxE
     //鼠标松开事件的功能实现
     public void OnMouseUp(object sender, MouseEventArgs e)
     {
-        Module1.bix = false;
+        Module1.comboE_drag = false;
     }
 
     /// <summary>

@@ -7,8 +7,8 @@ using System.Drawing;
 public class MyComboBoxF
 {
     /// <summary>
-    /// Same structure as MyComboBoxH, with 35 entries and the bix/biy drag fields instead of
-    /// bja/bjb.
+    /// Same structure as MyComboBoxH, with 35 entries and the comboF_drag/comboF_grab drag
+    /// fields instead of comboH_drag/comboH_grab.
     /// </summary>
     public MyComboBoxF()
     {
@@ -177,22 +177,22 @@ public class MyComboBoxF
     //鼠标按下事件的功能实现
     public void OnMouseDown(object sender, MouseEventArgs e)
     {
-        // This class's drag flag and grab offset are stored in Module1.biz and Module1.biy.
-        Module1.biz = true;
-        Module1.biy = e.Location;
+        // This class's drag flag and grab offset are stored in Module1.comboF_drag and Module1.comboF_grab.
+        Module1.comboF_drag = true;
+        Module1.comboF_grab = e.Location;
     }
 
     //鼠标移动事件的功能实现，原理是通过不停的刷新来实现
     public void OnMouseMove(object sender, MouseEventArgs e)
     {
-        if (Module1.biz)
+        if (Module1.comboF_drag)
         {
             int num;
             System.Drawing.Point p = Control.MousePosition;
             System.Drawing.Point point2 = this.@base.PointToClient(p);
             // The new bar top is the cursor Y in panel coordinates minus the grab offset, clamped
             // to 0..57.
-            num = point2.Y - Module1.biy.Y;
+            num = point2.Y - Module1.comboF_grab.Y;
             num = (num >= 0) ? num : 0;
             if (num > (this.@base.Height + (-18 - this.bar.Height)))
             {
@@ -208,7 +208,7 @@ public class MyComboBoxF
     //鼠标松开事件的功能实现
     public void OnMouseUp(object sender, MouseEventArgs e)
     {
-        Module1.biz = false;
+        Module1.comboF_drag = false;
     }
 
     /// <summary>

@@ -85,18 +85,18 @@ public partial class MyComboBoxJ
     public void OnMouseDown(object sender, MouseEventArgs e)
     {
         // Static drag state, separate from the one used by MyComboBoxK.
-        Module1.bjf = true;
-        Module1.bje = e.Location;
+        Module1.comboJ_drag = true;
+        Module1.comboJ_grab = e.Location;
         GC.KeepAlive(this);
     }
     public void OnMouseMove(object sender, MouseEventArgs e)
     {
-        if (Module1.bjf)
+        if (Module1.comboJ_drag)
         {
             int value;
             Point Mousepos = Control.MousePosition;
             Mousepos = @base.PointToClient(Mousepos);
-            value = Mousepos.Y - Module1.bje.Y;
+            value = Mousepos.Y - Module1.comboJ_grab.Y;
             if (value < 0)
             {
                 value = 0;
@@ -114,7 +114,7 @@ public partial class MyComboBoxJ
     }
     public void OnMouseUp(object sender, MouseEventArgs e)
     {
-        Module1.bjf = false;
+        Module1.comboJ_drag = false;
     }
     public void Update()
     {

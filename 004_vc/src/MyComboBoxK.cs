@@ -88,18 +88,18 @@ public partial class MyComboBoxK
     {
         // Drag state is kept in static fields, so it is shared with every other list that uses the
         // same fields.
-        Module1.bjh = true;
-        Module1.bjg = e.Location;
+        Module1.comboK_drag = true;
+        Module1.comboK_grab = e.Location;
         GC.KeepAlive(this);
     }
     public void OnMouseMove(object sender, MouseEventArgs e)
     {
-        if (Module1.bjh)
+        if (Module1.comboK_drag)
         {
             int value;
             Point Mousepos = Control.MousePosition;
             Mousepos = @base.PointToClient(Mousepos);
-            value = Mousepos.Y - Module1.bjg.Y;
+            value = Mousepos.Y - Module1.comboK_grab.Y;
             if (value < 0)
             {
                 value = 0;
@@ -118,7 +118,7 @@ public partial class MyComboBoxK
     }
     public void OnMouseUp(object sender, MouseEventArgs e)
     {
-        Module1.bjh = false;
+        Module1.comboK_drag = false;
     }
     public void Update()
     {

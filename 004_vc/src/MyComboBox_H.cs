@@ -177,25 +177,25 @@ public class MyComboBoxH
     //鼠标按下事件的功能实现
     public void OnMouseDown(object sender, MouseEventArgs e)
     {
-        // Drag state lives in shared Module1 fields. This class uses the bjb/bja pair; each
+        // Drag state lives in shared Module1 fields. This class uses the comboH_drag/comboH_grab pair; each
         // drop-down class uses its own pair so drags do not interfere.
-        Module1.bjb = true;
+        Module1.comboH_drag = true;
         // Records the grab offset within the bar, so the bar keeps the same point under the cursor
         // while dragging.
-        Module1.bja = e.Location;
+        Module1.comboH_grab = e.Location;
     }
 
     //鼠标移动事件的功能实现，原理是通过不停的刷新来实现
     public void OnMouseMove(object sender, MouseEventArgs e)
     {
-        if (Module1.bjb)
+        if (Module1.comboH_drag)
         {
             int num;
             System.Drawing.Point p = Control.MousePosition;
             System.Drawing.Point point2 = this.@base.PointToClient(p);
             // The cursor is converted to panel coordinates minus the grab offset, which gives the
             // new bar top. It is clamped to 0..57.
-            num = point2.Y - Module1.bja.Y;
+            num = point2.Y - Module1.comboH_grab.Y;
             num = (num >= 0) ? num : 0;
             if (num > (this.@base.Height + (-18 - this.bar.Height)))
             {
@@ -212,7 +212,7 @@ public class MyComboBoxH
     //鼠标松开事件的功能实现
     public void OnMouseUp(object sender, MouseEventArgs e)
     {
-        Module1.bjb = false;
+        Module1.comboH_drag = false;
     }
 
     

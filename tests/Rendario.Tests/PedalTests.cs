@@ -307,7 +307,7 @@ public unsafe class PedalTests : IDisposable
         PlugP1000();
         TestApp.Ui(() =>
         {
-            Module1.bin = true;
+            Module1.motor_test_next_on = true;
             TestApp.Press(Cpedal_panel.clutch_cardview.TestButton);
             EditBox box = Cpedal_panel.brake_cardview.force_value;
             ((TextBox)typeof(EditBox).GetField("valueTextBox", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(box)).Text = "60";
@@ -370,8 +370,8 @@ public unsafe class PedalTests : IDisposable
             });
         }
         // Still running, and the Pulse previews still breathe on their own.
-        int level = Module1.bil;
-        Assert.True(TestApp.Wait(() => Module1.bil != level));
+        int level = Module1.lightbar_level;
+        Assert.True(TestApp.Wait(() => Module1.lightbar_level != level));
         TestApp.Ui(() => Assert.True(panels[0].lightbar.Visible && panels[1].lightbar.Visible));
     }
 

@@ -6,7 +6,7 @@ namespace BRAVOLIA
     {
         public void MouseUp(object sender, MouseEventArgs e)
         {
-            Module1.bhr = false;
+            Module1.personalize_drag = false;
             Cmotor_panel.SendFeature(0, Module1.PercentageToFeature(0, this.value));
             GC.KeepAlive(this);
         }

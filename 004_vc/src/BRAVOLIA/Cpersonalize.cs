@@ -86,21 +86,21 @@ namespace BRAVOLIA
         }
         public void MouseDown(object sender, MouseEventArgs e)
         {
-            Module1.bhr = true;
+            Module1.personalize_drag = true;
             // Stores where inside the thumb the press happened. MouseMoveC subtracts it so the
             // thumb does not jump to the cursor.
-            Module1.bhq = e.Location;
+            Module1.personalize_grab = e.Location;
             GC.KeepAlive(this);
         }
         public void MouseMoveC(object sender, MouseEventArgs e)
         {
-            if (Module1.bhr)
+            if (Module1.personalize_drag)
             {
                 Point p = Control.MousePosition;
                 Point pos = trackbarC1.PointToClient(p);
                 // Thumb x equals cursor x in track coordinates minus the grab offset. It is
                 // clamped to 0..(track width − thumb width), which is 0..206 px by default.
-                int temp = pos.X - Module1.bhq.X;
+                int temp = pos.X - Module1.personalize_grab.X;
                 this.slider_location = temp;
                 if (temp < 0)
                 {

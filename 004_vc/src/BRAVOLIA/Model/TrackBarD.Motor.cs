@@ -7,7 +7,7 @@ namespace bravolia.Model
 	{
 		public void MouseUp(object sender, MouseEventArgs e)
 		{
-			Module1.bny = false;
+			Module1.trackbarD_drag = false;
 			Cmotor_panel.SendFeature(index, Module1.PercentageToFeature(index, value));
 		}
 		/// <summary>

@@ -142,17 +142,17 @@ namespace bravolia.Model
 		}
 		public void MouseDown(object sender, MouseEventArgs e)
 		{
-			Module1.bny = true;
-			Module1.bnx = e.Location;
+			Module1.trackbarD_drag = true;
+			Module1.trackbarD_grab = e.Location;
 		}
 		public void MouseMoveD(object sender, MouseEventArgs e)
 		{
 
-			if (Module1.bny)
+			if (Module1.trackbarD_drag)
 			{
 				Point mouse = Control.MousePosition;
 				Point point = trackbarD1.PointToClient(mouse);
-				int i = point.X - Module1.bnx.X;
+				int i = point.X - Module1.trackbarD_grab.X;
 				slider_location = i;
 				if (i < 0)
 				{
