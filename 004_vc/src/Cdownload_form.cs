@@ -118,9 +118,9 @@ public partial class Cdownload_form : System.Windows.Forms.Form
     /// <summary> 
     /// 清理所有正在使用的资源。
     /// </summary>
-    protected override void Dispose([MarshalAs(UnmanagedType.U1)] bool A_0)
+    protected override void Dispose([MarshalAs(UnmanagedType.U1)] bool disposing)
     {
-        if (A_0)
+        if (disposing)
         {
             try
             {

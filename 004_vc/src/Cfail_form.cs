@@ -140,11 +140,11 @@ public partial class Cfail_form : Form
 	}
 
 	[HandleProcessCorruptedStateExceptions]
-	protected override void Dispose([MarshalAs(UnmanagedType.U1)] bool A_0)
+	protected override void Dispose([MarshalAs(UnmanagedType.U1)] bool disposing)
 	{
 		// True means Dispose() was called directly and the components container is released. False
 		// means finalization, which only runs the base cleanup.
-		if (A_0)
+		if (disposing)
 		{
 			try
 			{

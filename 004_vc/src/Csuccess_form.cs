@@ -147,11 +147,11 @@ public class Csuccess_form : Form
 	}
 
 	[HandleProcessCorruptedStateExceptions]
-	protected override void Dispose([MarshalAs(UnmanagedType.U1)] bool A_0)
+	protected override void Dispose([MarshalAs(UnmanagedType.U1)] bool disposing)
 	{
 		// True means Dispose() was called directly and components are released. False means
 		// finalization, which leaves managed members alone.
-		if (A_0)
+		if (disposing)
 		{
 			try
 			{

@@ -177,11 +177,11 @@ public partial class Cupload_form : Form
 	}
 
 	[HandleProcessCorruptedStateExceptions]
-	protected override void Dispose([MarshalAs(UnmanagedType.U1)] bool A_0)
+	protected override void Dispose([MarshalAs(UnmanagedType.U1)] bool disposing)
 	{
 		// True means Dispose() was called directly. False means finalization, where only the base
 		// cleanup runs.
-		if (A_0)
+		if (disposing)
 		{
 			try
 			{

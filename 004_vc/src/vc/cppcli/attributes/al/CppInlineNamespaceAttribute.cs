@@ -11,7 +11,7 @@ namespace vc.cppcli.attributes.al
     [AttributeUsage(AttributeTargets.Assembly, AllowMultiple = true)]
     internal class CppInlineNamespaceAttribute : Attribute
     {
-        public CppInlineNamespaceAttribute(string A_0)
+        public CppInlineNamespaceAttribute(string ns)
         {
         }
     }

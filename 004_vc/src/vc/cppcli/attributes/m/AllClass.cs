@@ -9,7 +9,7 @@ namespace vc.cppcli.attributes.m
     [AttributeUsage(AttributeTargets.Assembly, AllowMultiple=true)]
     internal class CppInlineNamespaceAttribute : Attribute
     {
-        public CppInlineNamespaceAttribute(string A_0)
+        public CppInlineNamespaceAttribute(string ns)
         {
         }
     }
