@@ -10,7 +10,7 @@ internal static unsafe partial class Module1
     internal static float size = 1f;
 
     // First show of the main window; OnActivated clears it after starting hidden in the tray.
-    internal static bool bha = true;
+    internal static bool first_show = true;
 
     // Drag state of the title bars made by CreateTitlebarA/B and of the dragged items.
     internal static bool mouse_down;

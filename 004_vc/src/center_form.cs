@@ -327,10 +327,10 @@ public partial class center_form : Form
     private void OnActivated(System.Object sender, EventArgs e)
     {
         // Starts hidden in the tray only on the first show of an auto-started session with tray
-        // mode on. Clearing bha keeps later Shown events from hiding the window again.
-        if ((Module1.bha & Settings.items.AppAutoStartup) & Settings.items.AppMinimizeToTray)
+        // mode on. Clearing first_show keeps later Shown events from hiding the window again.
+        if ((Module1.first_show & Settings.items.AppAutoStartup) & Settings.items.AppMinimizeToTray)
         {
-            Module1.bha = false;
+            Module1.first_show = false;
             WindowState = FormWindowState.Minimized;
             // Hidden, as close-to-tray hides it: with no window manager a minimised window stays
             // on screen, and ShowInTaskbar would make Mono rebuild it.
