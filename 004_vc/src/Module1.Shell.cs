@@ -80,7 +80,7 @@ internal static unsafe partial class Module1
     /// <summary>
     /// The notification toolbar of the taskbar, found through the shell's window classes.
     /// </summary>
-    internal static HWND__* btf()
+    internal static HWND__* FindTrayToolbar()
     {
         HWND__* tray = FindWindowW("Shell_TrayWnd", null);
         HWND__* notify = FindWindowExW(tray, null, "TrayNotifyWnd", null);
@@ -91,7 +91,7 @@ internal static unsafe partial class Module1
     /// <summary>
     /// The toolbar of the hidden-icons overflow window.
     /// </summary>
-    internal static HWND__* btg()
+    internal static HWND__* FindOverflowToolbar()
     {
         HWND__* overflow = FindWindowW("NotifyIconOverflowWindow", null);
         return FindWindowExW(overflow, null, "ToolbarWindow32", null);

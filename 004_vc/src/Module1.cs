@@ -1519,12 +1519,12 @@ internal static unsafe partial class Module1
 
     internal static void RefreshNotification()
     {
-        HWND__* trayWindow = Module1.btf();
+        HWND__* trayWindow = Module1.FindTrayToolbar();
         if (trayWindow != null)
         {
             Module1.SweepTrayIcons(trayWindow);
         }
-        HWND__* overflowWindow = Module1.btg();
+        HWND__* overflowWindow = Module1.FindOverflowToolbar();
         if (overflowWindow != null)
         {
             Module1.SweepTrayIcons(overflowWindow);
