@@ -115,7 +115,7 @@ namespace BRAVOLIA.Common
                 }
                 catch (Exception ex)
                 {
-                    if (tmpdir != "" && filename != "" && System.IO.File.Exists(tmpdir + filename)) System.IO.File.Delete(tmpdir + filename);
+                    FileHelper.DeleteFile(tmpdir + filename, true);
                     throw ex;
                 }
             }
@@ -153,7 +153,7 @@ namespace BRAVOLIA.Common
                 }
                 catch (Exception ex)
                 {
-                    if (tmpdir != "" && filename != "" && System.IO.File.Exists(tmpdir + filename)) System.IO.File.Delete(tmpdir + filename);
+                    FileHelper.DeleteFile(tmpdir + filename, true);
                     throw ex;
                 }
             }
@@ -191,7 +191,7 @@ namespace BRAVOLIA.Common
                 }
                 catch (Exception ex)
                 {
-                    if (upfilename != "" && System.IO.File.Exists(upfilename)) System.IO.File.Delete(upfilename);
+                    FileHelper.DeleteFile(upfilename, true);
                     throw ex;
                 }
             }
@@ -270,7 +270,7 @@ namespace BRAVOLIA.Common
                 }
                 catch (Exception)
                 {
-                    if (tmpdir != "" && filename != "" && System.IO.File.Exists(tmpdir + filename)) System.IO.File.Delete(tmpdir + filename);
+                    FileHelper.DeleteFile(tmpdir + filename, true);
                     newimg = oldimage;
                 }
 
