@@ -502,9 +502,9 @@ namespace BRAVOLIA.Common
                     p.StartInfo.Arguments = "-i \"" + FileHelper.GetMapPath(virtual_FullPath) + "\"";
                     p.Start();
                     StreamReader reader = p.StandardError;//截取输出流
+                    string info = reader.ReadToEnd();
                     p.WaitForExit();
 
-                    string info = reader.ReadToEnd();
                     //截取时长
                     String timeStr = info.Substring(info.IndexOf("Duration: ") + "Duration: ".Length, "00:00:00".Length);
                     //"14:22:26.85" 解析

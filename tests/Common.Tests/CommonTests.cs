@@ -306,6 +306,20 @@ public class VideoTests : TempDirTest
     }
 
     [Fact]
+    public void VideoDurationIsReadEvenWhenFfmpegPrintsMoreThanThePipeHolds()
+    {
+        Directory.CreateDirectory(Dir + "mencoder");
+        File.Copy("/usr/bin/ffmpeg", Dir + "mencoder/ffmpeg.exe");
+        File.WriteAllText(Dir + "meta.txt", ";FFMETADATA1\ncomment=" + string.Join("\\\n", Enumerable.Range(0, 4000).Select(i => "line " + i + " of the comment")) + "\n");
+        Ffmpeg("-f lavfi -i testsrc=size=64x64:rate=5 -i \"" + Dir + "meta.txt\" -map_metadata 1 -t 3 -c:v mpeg4 \"" + Dir + "long.mkv\"");
+        SiteRequest.Enter(Dir);
+        HttpContext site = HttpContext.Current;
+        var read = System.Threading.Tasks.Task.Run(() => { HttpContext.Current = site; return VideoHelper.GetVideoDuration("/long.mkv"); });
+        Assert.True(read.Wait(60000));
+        Assert.Equal(3, read.Result);
+    }
+
+    [Fact]
     public void ChangeFileAsMp4ReturnsFalseWhenNothingIsOrCanBeConverted()
     {
         Ffmpeg("-f lavfi -i testsrc=size=320x240:rate=5 -t 1 -c:v mpeg4 -b:v 100k \"" + Dir + "small.mp4\"");
