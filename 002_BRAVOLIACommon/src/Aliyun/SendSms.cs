@@ -100,7 +100,7 @@ namespace BRAVOLIA.Common.Aliyun
                     return "账户余额不足";
                 }
                 {
-                    return "请求成功";
+                    return "短信发送失败！";
                 }
             }
             catch (Exception ex)
