@@ -24,7 +24,7 @@ namespace BRAVOLIA.Common
             sImg = (byte[])dr["fImage"];      //赋值  字节型强制转换  
             int sj = sImg.GetUpperBound(0);         //返回指定维度(0)的上限  
             Image = System.Environment.CurrentDirectory + "/readimage.jpg";//指定路径  
-            FileStream fileStream = new FileStream(Image, FileMode.OpenOrCreate, FileAccess.Write);      //变量(路径,如果存在则打开并配置查找,打开此文件有写入权限)  
+            FileStream fileStream = new FileStream(Image, FileMode.Create, FileAccess.Write);      //变量(路径,如果存在则截断重写,打开此文件有写入权限)  
             fileStream.Write(sImg, 0, sImg.Length);        //取得图片  
             fileStream.Close();
             return Image;
