@@ -89,6 +89,10 @@ namespace BRAVOLIA.Common
                     PropertyInfo[] cols = typeof(T).GetProperties();
                     foreach (PropertyInfo pi in cols)
                     {
+                        if (pi.Name == Primarykey)
+                        {
+                            continue;
+                        }
                         if (updates.Length > 0)
                         {
                             updates.Append(",");
@@ -104,7 +108,7 @@ namespace BRAVOLIA.Common
                 }
                 catch (Exception ex)
                 {
-
+                    throw ex;
                 }
                 finally
                 {
