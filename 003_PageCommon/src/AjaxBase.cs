@@ -5,6 +5,7 @@ using System.Web;
 using System.Configuration;
 using System.Data.SqlClient;
 using System.Text;
+using System.Text.RegularExpressions;
 using System.Web.SessionState;
 using System.Reflection;
 using System.Data;
@@ -36,6 +37,8 @@ namespace PageCommon
 
 		// tableIns 页面重载条件集合
 		private Dictionary<String, Object> dic_tableIns_reload_field = new Dictionary<string, object>();
+		// GetSearchSql 生成的查询条件中的参数
+		private List<SqlParameter> searchParameters = new List<SqlParameter>();
 
 		/// <summary>
 		/// web.comm项目的网址 是站点网址
@@ -334,6 +337,18 @@ namespace PageCommon
 		}
 
 		/// <summary>
+		/// 把值记为查询参数，返回参数名
+		/// </summary>
+		/// <param name="value"></param>
+		/// <returns></returns>
+		private string SearchParameter(string value)
+		{
+			string name = "@p" + searchParameters.Count;
+			searchParameters.Add(new SqlParameter(name, value));
+			return name;
+		}
+
+		/// <summary>
 		/// 公共通过过滤器
 		/// </summary>
 		/// <param name="listName">根据listName</param>
@@ -357,7 +372,7 @@ namespace PageCommon
 				SaveErrorLog.SaveLog("V_Customer 的 SearchSql：" + SearchSql);
 			}
 
-			DataTable badd = ExecuteSql.GetDataPageListOnly(listName, SearchSql, Query<int>("page"), Query<int>("limit"), Query<string>("OrderBy"), ref  RecordCount, ref  PageCount);
+			DataTable badd = ExecuteSql.GetDataPageListOnly(listName, SearchSql, Query<int>("page"), Query<int>("limit"), Query<string>("OrderBy"), ref  RecordCount, ref  PageCount, searchParameters.ToArray());
 
 			//输出Json
 			jsonResult = JsonHelper.OutResult(true, badd, RecordCount);
@@ -374,7 +389,7 @@ namespace PageCommon
 			{
 				listName = Query<string>("tableName");
 			}
-			//post get 只要有这个就直接执行这个  不在乎是什么地方过来的  既然有SQL 就直接执行
+			//post get 只要有这个就按它过滤  不在乎是什么地方过来的  每段是 列 运算符 值 的条件，值作为参数传入
 			string searchSql = Query<string>("searchSql");
 			//过滤where_sql必须放到SearchSql出现之前
 			List<string> lstKey = new List<string>();
@@ -445,13 +460,13 @@ namespace PageCommon
 									switch (strKey)
 									{
 										case "where_greater":
-											value_only += " or " + newValue.Split('|')[0] + " > " + newValue.Split('|')[1];//>
+											value_only += " or " + SqlName(newValue.Split('|')[0]) + " > " + SearchParameter(newValue.Split('|')[1]);//>
 											break;
 										case "where_less":
-											value_only += " or " + newValue.Split('|')[0] + " < " + newValue.Split('|')[1];//<
+											value_only += " or " + SqlName(newValue.Split('|')[0]) + " < " + SearchParameter(newValue.Split('|')[1]);//<
 											break;
 										case "where_or":
-											value_only += " or " + newValue.Split('|')[0] + " = " + newValue.Split('|')[1];//=
+											value_only += " or " + SqlName(newValue.Split('|')[0]) + " = " + SearchParameter(newValue.Split('|')[1]);//=
 											break;
 										default:
 											break;
@@ -472,7 +487,13 @@ namespace PageCommon
 						}
 						else
 						{
-							SearchSql += " and " + item;//基本都这样
+							//基本都这样：列 运算符 '值' 或 数字
+							Match m = Regex.Match(item, @"^\s*(\w+)\s*(=|<>|!=|>=|<=|>|<|not\s+like|like)\s*(?:'((?:[^']|'')*)'|(-?\d+(?:\.\d+)?))\s*$", RegexOptions.IgnoreCase);
+							if (!m.Success)
+							{
+								throw new ArgumentException("无法识别的查询条件：" + item);
+							}
+							SearchSql += " and " + SqlName(m.Groups[1].Value) + " " + m.Groups[2].Value + " " + SearchParameter(m.Groups[3].Success ? m.Groups[3].Value.Replace("''", "'") : m.Groups[4].Value);
 						}
 					}
 				}

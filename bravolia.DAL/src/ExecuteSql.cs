@@ -130,24 +130,25 @@ namespace bravolia.DAL
         }
 
         /// <summary>
-        /// 分页查询：tableOrSelect 是表名或一条 select 语句，whereAnd 以 and 开头
+        /// 分页查询：tableOrSelect 是表名或一条 select 语句，whereAnd 以 and 开头，其中的 @参数 由 parameters 给出
         /// </summary>
-        public static DataTable GetDataPageListOnly(string tableOrSelect, string whereAnd, int pageIndex, int pageSize, string orderBy, ref int recordCount, ref int pageCount)
+        public static DataTable GetDataPageListOnly(string tableOrSelect, string whereAnd, int pageIndex, int pageSize, string orderBy, ref int recordCount, ref int pageCount, params SqlParameter[] parameters)
         {
             string src = tableOrSelect.Trim();
             if (src.StartsWith("select", StringComparison.OrdinalIgnoreCase))
             {
                 src = "(" + src + ")";
             }
-            return PageList("select * from " + src + " t where 1=1 " + whereAnd, orderBy, pageIndex, pageSize, ref recordCount, ref pageCount);
+            return PageList("select * from " + src + " t where 1=1 " + whereAnd, orderBy, pageIndex, pageSize, ref recordCount, ref pageCount,
+                Array.ConvertAll(parameters, p => new MySqlParameter(p.ParameterName, p.Value)));
         }
 
         /// <summary>
         /// 在一条完整的查询上分页并计算总数
         /// </summary>
-        internal static DataTable PageList(string sql, string orderBy, int pageIndex, int pageSize, ref int recordCount, ref int pageCount)
+        internal static DataTable PageList(string sql, string orderBy, int pageIndex, int pageSize, ref int recordCount, ref int pageCount, params MySqlParameter[] parameters)
         {
-            recordCount = Convert.ToInt32(Query("select count(*) from (" + sql + ") c").Rows[0][0]);
+            recordCount = Convert.ToInt32(Query("select count(*) from (" + sql + ") c", parameters).Rows[0][0]);
             if (!string.IsNullOrEmpty(orderBy))
             {
                 sql += " order by " + orderBy;
@@ -162,7 +163,7 @@ namespace bravolia.DAL
             {
                 pageCount = 1;
             }
-            return Query(sql);
+            return Query(sql, parameters);
         }
     }
 }
