@@ -1,6 +1,7 @@
 using bravolia.Model;
 using BRAVOLIA.Common;
 using Newtonsoft.Json;
+using Newtonsoft.Json.Linq;
 using System;
 using System.Collections.Generic;
 using System.Data.SqlClient;
@@ -22,12 +23,9 @@ namespace PageCommon
                 string url = "https://api.weixin.qq.com/cgi-bin/template/get_all_private_template?access_token="+access_token;
                 string responseMsg = string.Empty;
                 string strResult = WeixinHelper.Get(url, out responseMsg, null);
-                // The template list is taken as the text from the first '[' to the first ']' in
-                // the reply, and only that slice is parsed as a JSON array of templates.
-                int i = strResult.IndexOf("[");
-                int j = strResult.IndexOf("]");
-                string strTemplateList = strResult.Substring(i,j-i+1);
-                List<TemplateModel> templateModelTempList = JsonHelper.JsonToModel<List<TemplateModel>>(strTemplateList);
+                // The template list is the reply's template_list property; an error reply (an
+                // expired or invalid token) has none, so no template matches.
+                List<TemplateModel> templateModelTempList = (JsonHelper.JsonToModel<JObject>(strResult)["template_list"] ?? new JArray()).ToObject<List<TemplateModel>>();
                 foreach (TemplateModel templateModel in templateModelTempList)
                 {
                     // Titles are compared exactly and case-sensitively, and the first template
@@ -60,8 +58,8 @@ namespace PageCommon
                         return templateModel;
                     }
                 }
-                // The token was valid but no template has this title, so the caller gets null just
-                // as it does when the token is missing.
+                // No template has this title, or the reply held no template list, so the caller gets
+                // null just as it does when the token is missing.
                 return null;
             }
             else

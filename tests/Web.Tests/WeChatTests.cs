@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
+using System.Reflection;
 using System.Security.Cryptography;
 using System.Text;
 using System.Threading;
@@ -97,6 +98,13 @@ public class WeChatTests
         JToken bad = Call("SendTemplate" + title + "&touser=nobody");
         Assert.Equal(new[] { "40003", "invalid openid" }, new[] { (string)bad["errcode"], (string)bad["errmsg"] });
         Assert.Equal("-1", (string)Call("SendTemplate&title=" + Enc("无此模板") + "&touser=" + touser)["errcode"]);
+
+        Dictionary<string, string> tokens = (Dictionary<string, string>)typeof(WebApiStandIn.WebApiServer).GetField("tokens", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(web.Api);
+        string token = (string)Call("AccessToken");
+        lock (tokens) tokens.Remove(token);
+        JToken expired = Call("SendTemplate" + title + "&touser=" + touser);
+        lock (tokens) tokens[token] = App;
+        Assert.Equal("-1", (string)expired["errcode"]);
     }
 
     [Fact]
