@@ -163,61 +163,68 @@ namespace PageCommon
             {
                 // Every keyword entry ends with a comma, because "remark" is always appended after
                 // textSub.
-                textSub = "\"keyword1\": { \"value\": \"" + sendTemplateParam.keyword1.value + 
-                    "\",\"color\":\"" + sendTemplateParam.keyword1.color+"\"}," ;
+                textSub = "\"keyword1\": { \"value\": \"" + JsonText(sendTemplateParam.keyword1.value) + 
+                    "\",\"color\":\"" + JsonText(sendTemplateParam.keyword1.color)+"\"}," ;
             }
             else if (keywordCount == 2)
             {
-                textSub = "\"keyword1\": { \"value\": \"" + sendTemplateParam.keyword1.value + 
-                    "\",\"color\":\"" + sendTemplateParam.keyword1.color + "\"}," +
-                    "\"keyword2\": { \"value\": \"" + sendTemplateParam.keyword2.value +
-                    "\",\"color\":\"" + sendTemplateParam.keyword2.color + "\"}," ;
+                textSub = "\"keyword1\": { \"value\": \"" + JsonText(sendTemplateParam.keyword1.value) + 
+                    "\",\"color\":\"" + JsonText(sendTemplateParam.keyword1.color) + "\"}," +
+                    "\"keyword2\": { \"value\": \"" + JsonText(sendTemplateParam.keyword2.value) +
+                    "\",\"color\":\"" + JsonText(sendTemplateParam.keyword2.color) + "\"}," ;
             }
             else if (keywordCount == 3)
             {
-                textSub = "\"keyword1\": { \"value\": \"" + sendTemplateParam.keyword1.value + 
-                    "\",\"color\":\"" + sendTemplateParam.keyword1.color + "\"}," +
-                    "\"keyword2\": { \"value\": \"" + sendTemplateParam.keyword2.value +
-                    "\",\"color\":\"" + sendTemplateParam.keyword2.color + "\"}," +
-                    "\"keyword3\": { \"value\": \"" + sendTemplateParam.keyword3.value + 
-                    "\",\"color\":\"" + sendTemplateParam.keyword3.color + "\"}," ;
+                textSub = "\"keyword1\": { \"value\": \"" + JsonText(sendTemplateParam.keyword1.value) + 
+                    "\",\"color\":\"" + JsonText(sendTemplateParam.keyword1.color) + "\"}," +
+                    "\"keyword2\": { \"value\": \"" + JsonText(sendTemplateParam.keyword2.value) +
+                    "\",\"color\":\"" + JsonText(sendTemplateParam.keyword2.color) + "\"}," +
+                    "\"keyword3\": { \"value\": \"" + JsonText(sendTemplateParam.keyword3.value) + 
+                    "\",\"color\":\"" + JsonText(sendTemplateParam.keyword3.color) + "\"}," ;
             }
             else if (keywordCount == 4)
             {
-                textSub = "\"keyword1\": { \"value\": \"" + sendTemplateParam.keyword1.value + 
-                    "\",\"color\":\"" + sendTemplateParam.keyword1.color + "\"}," +
-                    "\"keyword2\": { \"value\": \"" + sendTemplateParam.keyword2.value +
-                    "\",\"color\":\"" + sendTemplateParam.keyword2.color + "\"}," +
-                    "\"keyword3\": { \"value\": \"" + sendTemplateParam.keyword3.value +
-                    "\",\"color\":\"" + sendTemplateParam.keyword3.color + "\"}," +
-                    "\"keyword4\": { \"value\": \"" + sendTemplateParam.keyword4.value + 
-                    "\",\"color\":\"" + sendTemplateParam.keyword4.color + "\"}," ;
+                textSub = "\"keyword1\": { \"value\": \"" + JsonText(sendTemplateParam.keyword1.value) + 
+                    "\",\"color\":\"" + JsonText(sendTemplateParam.keyword1.color) + "\"}," +
+                    "\"keyword2\": { \"value\": \"" + JsonText(sendTemplateParam.keyword2.value) +
+                    "\",\"color\":\"" + JsonText(sendTemplateParam.keyword2.color) + "\"}," +
+                    "\"keyword3\": { \"value\": \"" + JsonText(sendTemplateParam.keyword3.value) +
+                    "\",\"color\":\"" + JsonText(sendTemplateParam.keyword3.color) + "\"}," +
+                    "\"keyword4\": { \"value\": \"" + JsonText(sendTemplateParam.keyword4.value) + 
+                    "\",\"color\":\"" + JsonText(sendTemplateParam.keyword4.color) + "\"}," ;
             }
             else if (keywordCount == 5)
             {
-                textSub = "\"keyword1\": { \"value\": \"" + sendTemplateParam.keyword1.value +
-                    "\",\"color\":\"" + sendTemplateParam.keyword1.color + "\"}," +
-                    "\"keyword2\": { \"value\": \"" + sendTemplateParam.keyword2.value +
-                    "\",\"color\":\"" + sendTemplateParam.keyword2.color + "\"}," +
-                    "\"keyword3\": { \"value\": \"" + sendTemplateParam.keyword3.value +
-                    "\",\"color\":\"" + sendTemplateParam.keyword3.color + "\"}," +
-                    "\"keyword4\": { \"value\": \"" + sendTemplateParam.keyword4.value +
-                    "\",\"color\":\"" + sendTemplateParam.keyword4.color + "\"}," +
-                    "\"keyword5\": { \"value\": \"" + sendTemplateParam.keyword5.value +
-                    "\",\"color\":\"" + sendTemplateParam.keyword5.color + "\"}," ;
+                textSub = "\"keyword1\": { \"value\": \"" + JsonText(sendTemplateParam.keyword1.value) +
+                    "\",\"color\":\"" + JsonText(sendTemplateParam.keyword1.color) + "\"}," +
+                    "\"keyword2\": { \"value\": \"" + JsonText(sendTemplateParam.keyword2.value) +
+                    "\",\"color\":\"" + JsonText(sendTemplateParam.keyword2.color) + "\"}," +
+                    "\"keyword3\": { \"value\": \"" + JsonText(sendTemplateParam.keyword3.value) +
+                    "\",\"color\":\"" + JsonText(sendTemplateParam.keyword3.color) + "\"}," +
+                    "\"keyword4\": { \"value\": \"" + JsonText(sendTemplateParam.keyword4.value) +
+                    "\",\"color\":\"" + JsonText(sendTemplateParam.keyword4.color) + "\"}," +
+                    "\"keyword5\": { \"value\": \"" + JsonText(sendTemplateParam.keyword5.value) +
+                    "\",\"color\":\"" + JsonText(sendTemplateParam.keyword5.color) + "\"}," ;
             }
             // The payload is built by string concatenation in the template-message shape: touser,
-            // template_id, url, a fixed topcolor, and data holding first, keywords and remark. The
-            // first entry carries no color.
-            string tempCode = "{\"touser\": \"" + sendTemplateParam.touser +
-                "\",\"template_id\": \"" + template_id +
-                "\", \"url\":\"" + sendTemplateParam.url +
-                "\", \"topcolor\": \"#FF0000\", \"data\": {\"first\": {\"value\": \"" + sendTemplateParam.first +
+            // template_id, url, a fixed topcolor, and data holding first, keywords and remark, each
+            // value escaped by JsonText. The first entry carries no color.
+            string tempCode = "{\"touser\": \"" + JsonText(sendTemplateParam.touser) +
+                "\",\"template_id\": \"" + JsonText(template_id) +
+                "\", \"url\":\"" + JsonText(sendTemplateParam.url) +
+                "\", \"topcolor\": \"#FF0000\", \"data\": {\"first\": {\"value\": \"" + JsonText(sendTemplateParam.first) +
                 "\"}," +
                 textSub +
-                "\"remark\": {\"value\": \"" + sendTemplateParam.remark.value +
-                "\",\"color\":\"" + sendTemplateParam.remark.color + "\" }}}";
+                "\"remark\": {\"value\": \"" + JsonText(sendTemplateParam.remark.value) +
+                "\",\"color\":\"" + JsonText(sendTemplateParam.remark.color) + "\" }}}";
             return tempCode;
+        }
+        /// <summary>
+        /// 把值写成JSON字符串的内容（不含两端引号），null 写成空串
+        /// </summary>
+        private static string JsonText(string value)
+        {
+            return JsonHelper.QuotationStringToJson(value + string.Empty);
         }
         /// <summary>
         /// 发送模板

@@ -94,6 +94,8 @@ public class WeChatTests
         JObject sent = web.Api.Sent.Last();
         Assert.Equal(new[] { "first", "keyword1", "keyword2", "remark" }, ((JObject)sent["data"]).Properties().Select(p => p.Name));
         Assert.Equal("A1", (string)sent["data"]["keyword1"]["value"]);
+        Assert.Equal("0", (string)Call("SendTemplate" + title + "&touser=" + touser + "&keyword1=" + Enc("say \"hi\"\nbye") + "&remark=R")["errcode"]);
+        Assert.Equal("say \"hi\"\nbye", (string)web.Api.Sent.Last()["data"]["keyword1"]["value"]);
 
         JToken bad = Call("SendTemplate" + title + "&touser=nobody");
         Assert.Equal(new[] { "40003", "invalid openid" }, new[] { (string)bad["errcode"], (string)bad["errmsg"] });
