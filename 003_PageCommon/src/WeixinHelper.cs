@@ -331,10 +331,9 @@ namespace PageCommon
 
                 list.AddRange(userlist.data.openid);
             }
-            // userlist is dereferenced here even when the null check above failed, so an
-            // unparsable response throws.
-            total = userlist.total;
-            count = userlist.count;
+            // An empty or unparsable response gives no userlist, and then total and count are 0.
+            total = userlist == null ? 0 : userlist.total;
+            count = userlist == null ? 0 : userlist.count;
 
             return list;
         }
