@@ -233,14 +233,14 @@ public class RangeSlider : Panel
 
             int d = this.Width - 22;
             int width = x - 11;
-            // The value is stored before the gap check, so a rejected move still changes m_valLeft
-            // without moving the arrow or raising an event.
+            // The value is stored only when the gap check accepts the move, so it stays with the
+            // arrow.
             int val = (width * (m_max - m_min) / d) + m_min;
-            m_valLeft = val;
             // Keeps the left value more than 10 below the right; reaching the limit ends the drag
             // until the mouse is pressed again.
             if ((val + 10) < m_valRight)
             {
+                m_valLeft = val;
                 // The strip is positioned from the arrow's previous location because the arrow
                 // moves after this, so the strip lags one move behind.
                 Point location = new Point(arrowLeft.Right - stripOffset, 3);
@@ -297,13 +297,12 @@ public class RangeSlider : Panel
 
             int d = this.Width - 22;
             int width = x - 11;
-            // As on the left, m_valRight is updated even when the move is rejected by the gap
-            // check.
+            // As on the left, m_valRight is stored only when the gap check accepts the move.
             int val = (width * (m_max - m_min) / d) + m_min;
-            m_valRight = val;
             // Here a gap of exactly 10 is allowed, while the left handle requires more than 10.
             if (m_valLeft + 10 <= val)
             {
+                m_valRight = val;
                 Point location = new Point(arrowLeft.Right - stripOffset, 3);
                 strip.Location = location;
 
