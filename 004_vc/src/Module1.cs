@@ -891,7 +891,7 @@ internal static unsafe partial class Module1
         *(int*)(data + 4188) = data[335];
         int mode = data[336];
         *(int*)(data + 4192) = mode & 3;
-        *(int*)(data + 4200) = mode & 4;
+        *(int*)(data + 4200) = (mode >> 2) & 1;
         *(int*)(data + 4196) = data[337];
         int setting = data[339];
         *(int*)(data + 4204) = setting >> 4;

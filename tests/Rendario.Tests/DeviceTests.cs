@@ -51,9 +51,12 @@ public unsafe class DeviceTests
         *(int*)(m + 1516 + 39 * 4) = 77;
         *(int*)(m + 2396 + 10 * 4) = 1;
         *(int*)(m + 4188) = 9;
+        *(int*)(m + 4200) = 1;
         Module1.ReadBeAdv(motor);
         Clear(m + 1516, 4184 - 1516);
+        *(int*)(m + 4200) = 0;
         Module1.EQ_Filter(motor);
+        Assert.Equal(1, *(int*)(m + 4200));
         Assert.Equal(77, *(int*)(m + 1516 + 39 * 4));
         Assert.Equal(1, *(int*)(m + 2396 + 10 * 4));
         Assert.Equal(9, *(int*)(m + 4188));
