@@ -1680,12 +1680,13 @@ internal static unsafe partial class Module1
     internal static void Grow(Control sender, float zoom)
     {
         Font font = sender.Font;
-        // Fonts are scaled down the whole control tree. Repeated calls compound, so 1.1 twice
-        // gives 1.21.
-        sender.Font = new Font(font.Name, (float)((double)font.Size * (double)zoom), font.Style);
+        // Fonts are scaled down the whole control tree. The children go first, while a child that
+        // inherits its font still reads the unscaled one, so each is scaled once. Repeated calls
+        // compound, so 1.1 twice gives 1.21.
         for (int i = 0; i < sender.Controls.Count; i++)
         {
             Grow(sender.Controls[i], zoom);
         }
+        sender.Font = new Font(font.Name, (float)((double)font.Size * (double)zoom), font.Style);
     }
 }
