@@ -351,7 +351,7 @@ public class Cchange_path_form : Form
         }
         else
         {
-            // add is set before copying and reset to false if a copy throws an IOException, so
+            // add is set before copying and reset to false if a copy fails, so
             // callers see true only after both copies succeed or the name is unchanged.
             add = true;
             // An unchanged name closes without copying, so existing cover files for game_name are
@@ -369,9 +369,8 @@ public class Cchange_path_form : Form
                         if (l[4].Text == Ct.str[2])
                         {
                             // The destination is named from the typed game name, so a name
-                            // containing characters invalid in a path makes File.Copy throw; only
-                            // IOException is caught below, so other exceptions escape this
-                            // handler.
+                            // containing characters invalid in a path makes File.Copy throw; the
+                            // catch below shows that as a failed copy.
                             File.Copy(Application.StartupPath + @"/images/game_panel/default_library_600x900.png", Application.StartupPath + @"/game/images/added/" + l[6].Text + "_library_600x900.jpg", true);
                         }
                         else
@@ -391,7 +390,7 @@ public class Cchange_path_form : Form
                             File.Copy(l[5].Text, Application.StartupPath + @"/game/images/added/" + l[6].Text + "_library_hero.jpg", true);
                         }
                     }
-                    catch (IOException)
+                    catch (Exception ex) when (ex is IOException || ex is UnauthorizedAccessException || ex is ArgumentException || ex is NotSupportedException)
                     {
                     // If the first copy succeeded and the second failed, the portrait file stays
                     // in the folder while add is reset.

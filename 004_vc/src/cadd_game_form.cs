@@ -270,8 +270,7 @@ public class Cadd_game_form : System.Windows.Forms.Form
         }
         else
         {
-            // The public static add flag is set before the copies run. It is not reset when a copy
-            // fails.
+            // The public static add flag is set before the copies run, and reset when a copy fails.
             add = true;
             l[3].Text = nameText.Text;
 
@@ -301,10 +300,11 @@ public class Cadd_game_form : System.Windows.Forms.Form
                     System.IO.File.Copy(l[5].Text, System.Windows.Forms.Application.StartupPath + "/game/images/added/" + l[6].Text + "_library_hero.jpg", true);
                 }
             }
-            catch(System.IO.IOException)
+            catch (System.Exception ex) when (ex is System.IO.IOException || ex is System.UnauthorizedAccessException || ex is System.ArgumentException || ex is System.NotSupportedException)
             {
                 l[8].Text = Ct.str[11];
                 l[8].Show();
+                add = false;
                 return;
             }
             
