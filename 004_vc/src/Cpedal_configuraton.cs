@@ -371,8 +371,20 @@ public partial class Cpedal_configuraton
         imgG.DrawLine(linePen, inputX, 141, inputX, 419);
         imgG.FillEllipse(Brushes.White, inputX - 4, 420 - 280 * game_input_show / 100 - 4, 8, 8);
 
+        // The drawing objects are released once drawn, and so is the bitmap this one replaces.
+        imgG.Dispose();
+        path.Dispose();
+        curvePen.Dispose();
+        linePen.Dispose();
+        foreach (Brush brush in new Brush[] { trackBrush2, trackBrush3, trackBrush4, fillBrush, leftBrush, rightBrush })
+        {
+            brush.Dispose();
+        }
+
         // Assigning the new bitmap replaces the whole canvas, so each Paint draws from scratch.
+        Image oldImage = @base.BackgroundImage;
         @base.BackgroundImage = bmp;
+        if (oldImage != null) oldImage.Dispose();
     }
 
     // 初始设定
