@@ -1594,7 +1594,7 @@ internal static unsafe partial class Module1
         close.Size = new Size(34, 23);
         close.Location = new Point(titlebar.Right - 15 - close.Width, 4);
         ((Label)close).BackgroundImage = new Bitmap(Application.StartupPath + "/images/close_rest.png");
-        // Closing this kind of window only hides it, so it can be shown again.
+        // These windows are modal dialogs made anew for each use, so the close button closes them.
         close.MouseDown += new MouseEventHandler(OnHide);
         close.MouseEnter += new EventHandler(OnMouseEnter);
         close.MouseLeave += new EventHandler(OnMouseLeave);
@@ -1669,7 +1669,7 @@ internal static unsafe partial class Module1
 
     internal static void OnHide(object sender, MouseEventArgs e)
     {
-        ((Form)((MyLabel)sender).Parent.Parent.Parent).Hide();
+        ((Form)((MyLabel)sender).Parent.Parent.Parent).Close();
     }
 
     internal static void OnMini(object sender, MouseEventArgs e)

@@ -133,13 +133,15 @@ public class GameTests : IDisposable
         TestApp.Ui(() => { Cadd_game_form.nameText.Text = exe; TestApp.Press(Cadd_game_form.lf[1]); });
         Assert.True(TestApp.Ui(() => form.Visible && Cadd_game_form.l[8].Text == Ct.str[5]));
 
-        // A name the covers cannot be copied under: the dialog says so, and closing it adds nothing.
+        // A name the covers cannot be copied under: the dialog says so, and closing it with its close
+        // button adds nothing and gives the window back to the mouse.
         TestApp.Ui(() => { Cadd_game_form.textboxB.Text = Cadd_game_form.l[6].Text = "a/b"; TestApp.Press(Cadd_game_form.lf[1]); });
         Assert.True(TestApp.Ui(() => form.Visible && Cadd_game_form.l[8].Text == Ct.str[11]));
-        TestApp.Ui(() => form.Close());
+        ShellTests.RealClick(TestApp.Ui(() => ((Cadd_game_form)form).form_panel.Controls.OfType<Label>().First(c => c.GetType() == typeof(Label)).Controls[0]));
+        Assert.True(TestApp.Wait(() => TestApp.Ui(() => !form.Visible)));
         Assert.DoesNotContain("a/b", Names());
-        PressLater(TestApp.Form.game_base.addb);
-        form = Dialog(f => f is Cadd_game_form);
+        ShellTests.RealClick(TestApp.Form.game_base.addb);
+        form = Dialog(f => f is Cadd_game_form && f != form);
         TestApp.Ui(() => Cadd_game_form.nameText.Text = exe);
 
         TestApp.Ui(() => { Cadd_game_form.textboxB.Text = "Added Game"; Cadd_game_form.l[6].Text = "Added Game"; TestApp.Press(Cadd_game_form.lf[1]); });
