@@ -330,6 +330,31 @@ public unsafe class PedalTests : IDisposable
     }
 
     [Fact]
+    public void ClutchPointLeftHandleDraggedPastTheRightOneSendsTheValueItShows()
+    {
+        PlugP1000();
+        MotorCardView card = Cpedal_panel.clutch_cardview;
+        TestApp.Ui(() =>
+        {
+            TestApp.Form.Location = new System.Drawing.Point(0, 0);
+            center_form.dockA.Device(null, null);
+            center_form.dockB.Pedals(null, null);
+            TestApp.Press(Tab(1));
+        });
+        // The card's feedback tab opens from its drop-down; its clutch-point switch enables the slider.
+        ShellTests.RealClick(TestApp.Ui(() => card.m_RangeSlider.Parent), 296, 22);
+        Assert.True(TestApp.Wait(() => card.m_RangeSlider.Parent.Top < 100));
+        TestApp.Ui(() => TestApp.Click(card.CluthPointButton.switch_button));
+        File.WriteAllText(log, "");
+        // A small step right, then far past the right handle (at 20), which the gap check refuses.
+        ShellTests.RealClick(TestApp.Ui(() => card.m_RangeSlider), 11, 7, "mousedown 1 sleep 0.3 mousemove_relative 10 0 sleep 0.3 mousemove_relative 200 0 sleep 0.3 mouseup 1");
+        Assert.True(TestApp.Wait(() => Log().Contains("p1000 set 241 48 3 ")));
+        string[] sent = Log().Split('\n').Last(line => line.Contains("p1000 set 241 48 3 ")).Split(' ');
+        TestApp.Ui(() => Assert.Equal(new[] { "1", card.RangeSliderLeft_value.Text, "20" }, sent.Skip(10).Take(3)));
+        TestApp.Ui(() => { TestApp.Press(Tab(0)); center_form.dockA.Home(null, null); });
+    }
+
+    [Fact]
     public void LedPreviewsKeepAnimatingWhileThePageRepaints()
     {
         if (Environment.GetEnvironmentVariable("PEDALTESTS_LED") != "1")
