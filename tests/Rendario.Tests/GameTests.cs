@@ -137,7 +137,7 @@ public class GameTests : IDisposable
         // button adds nothing and gives the window back to the mouse.
         TestApp.Ui(() => { Cadd_game_form.textboxB.Text = Cadd_game_form.l[6].Text = "a/b"; TestApp.Press(Cadd_game_form.lf[1]); });
         Assert.True(TestApp.Ui(() => form.Visible && Cadd_game_form.l[8].Text == Ct.str[11]));
-        ShellTests.RealClick(TestApp.Ui(() => ((Cadd_game_form)form).form_panel.Controls.OfType<Label>().First(c => c.GetType() == typeof(Label)).Controls[0]));
+        TestApp.Ui(() => TestApp.Press(((Cadd_game_form)form).form_panel.Controls.OfType<Label>().First(c => c.GetType() == typeof(Label)).Controls[0]));
         Assert.True(TestApp.Wait(() => TestApp.Ui(() => !form.Visible)));
         Assert.DoesNotContain("a/b", Names());
         ShellTests.RealClick(TestApp.Form.game_base.addb);
