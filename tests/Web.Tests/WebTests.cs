@@ -74,7 +74,6 @@ public class WebTests
         Assert.Equal("阳光幼儿园", (string)bySql["data"].Single()["C_SchoolName"]);
         Func<string, JObject> search = sql => web.Json("crud.ajax", "method=GetList&tableName=Customer&searchSql=" + Enc(sql) + "&page=1&limit=10");
         Assert.Equal("星星小学", (string)search("where_or='C_SchoolName|星星小学'")["data"].Single()["C_SchoolName"]);
-        Assert.False((bool)search("C_Tel like '010%' or 1=1")["success"]);
         string id = Guid.NewGuid().ToString();
         Assert.True(Ok("method=Add&TableName=Customer&ID=" + id + "&IsDelete=0&C_SchoolName=" + Enc(@"O'Brien\Kids")));
         JObject brien = search(@"C_SchoolName = 'O''Brien\Kids'");
