@@ -78,12 +78,20 @@ namespace bravolia.DAL
         /// </summary>
         public static int ExecuteSqlParameter(string sql, params SqlParameter[] parameters)
         {
+            return Execute(sql, ToMySql(parameters));
+        }
+
+        /// <summary>
+        /// 调用方给的 SqlParameter 转为本库的 MySqlParameter
+        /// </summary>
+        private static MySqlParameter[] ToMySql(SqlParameter[] parameters)
+        {
             List<MySqlParameter> list = new List<MySqlParameter>();
             foreach (SqlParameter p in parameters)
             {
                 list.Add(new MySqlParameter(p.ParameterName, p.Value));
             }
-            return Execute(sql, list.ToArray());
+            return list.ToArray();
         }
 
         /// <summary>
@@ -139,8 +147,7 @@ namespace bravolia.DAL
             {
                 src = "(" + src + ")";
             }
-            return PageList("select * from " + src + " t where 1=1 " + whereAnd, orderBy, pageIndex, pageSize, ref recordCount, ref pageCount,
-                Array.ConvertAll(parameters, p => new MySqlParameter(p.ParameterName, p.Value)));
+            return PageList("select * from " + src + " t where 1=1 " + whereAnd, orderBy, pageIndex, pageSize, ref recordCount, ref pageCount, ToMySql(parameters));
         }
 
         /// <summary>
