@@ -330,7 +330,7 @@ public unsafe class PedalTests : IDisposable
     }
 
     [Fact]
-    public void ClutchPointLeftHandleDraggedPastTheRightOneSendsTheValueItShows()
+    public void ClutchPointHandlesDraggedPastEachOtherSendTheValuesTheyShow()
     {
         PlugP1000();
         MotorCardView card = Cpedal_panel.clutch_cardview;
@@ -351,6 +351,13 @@ public unsafe class PedalTests : IDisposable
         Assert.True(TestApp.Wait(() => Log().Contains("p1000 set 241 48 3 ")));
         string[] sent = Log().Split('\n').Last(line => line.Contains("p1000 set 241 48 3 ")).Split(' ');
         TestApp.Ui(() => Assert.Equal(new[] { "1", card.RangeSliderLeft_value.Text, "20" }, sent.Skip(10).Take(3)));
+        // The right handle (its arrow centred at 64): a small step right, then far past the left one.
+        File.WriteAllText(log, "");
+        ShellTests.RealClick(TestApp.Ui(() => card.m_RangeSlider), 64, 7, "mousedown 1 sleep 0.3 mousemove_relative 10 0 sleep 0.3 mousemove_relative -- -200 0 sleep 0.3 mouseup 1");
+        Assert.True(TestApp.Wait(() => Log().Contains("p1000 set 241 48 3 ")));
+        sent = Log().Split('\n').Last(line => line.Contains("p1000 set 241 48 3 ")).Split(' ');
+        TestApp.Ui(() => Assert.Equal(new[] { "1", card.RangeSliderLeft_value.Text, card.RangeSliderRight_value.Text }, sent.Skip(10).Take(3)));
+        TestApp.Ui(() => Assert.NotEqual("20", card.RangeSliderRight_value.Text));
         TestApp.Ui(() => { TestApp.Press(Tab(0)); center_form.dockA.Home(null, null); });
     }
 
