@@ -345,18 +345,21 @@ public unsafe class PedalTests : IDisposable
         ShellTests.RealClick(TestApp.Ui(() => card.m_RangeSlider.Parent), 296, 22);
         Assert.True(TestApp.Wait(() => card.m_RangeSlider.Parent.Top < 100));
         TestApp.Ui(() => TestApp.Click(card.CluthPointButton.switch_button));
-        File.WriteAllText(log, "");
-        // A small step right, then far past the right handle (at 20), which the gap check refuses.
-        ShellTests.RealClick(TestApp.Ui(() => card.m_RangeSlider), 11, 7, "mousedown 1 sleep 0.3 mousemove_relative 10 0 sleep 0.3 mousemove_relative 200 0 sleep 0.3 mouseup 1");
-        Assert.True(TestApp.Wait(() => Log().Contains("p1000 set 241 48 3 ")));
-        string[] sent = Log().Split('\n').Last(line => line.Contains("p1000 set 241 48 3 ")).Split(' ');
-        TestApp.Ui(() => Assert.Equal(new[] { "1", card.RangeSliderLeft_value.Text, "20" }, sent.Skip(10).Take(3)));
-        // The right handle (its arrow centred at 64): a small step right, then far past the left one.
-        File.WriteAllText(log, "");
-        ShellTests.RealClick(TestApp.Ui(() => card.m_RangeSlider), 64, 7, "mousedown 1 sleep 0.3 mousemove_relative 10 0 sleep 0.3 mousemove_relative -- -200 0 sleep 0.3 mouseup 1");
-        Assert.True(TestApp.Wait(() => Log().Contains("p1000 set 241 48 3 ")));
-        sent = Log().Split('\n').Last(line => line.Contains("p1000 set 241 48 3 ")).Split(' ');
-        TestApp.Ui(() => Assert.Equal(new[] { "1", card.RangeSliderLeft_value.Text, card.RangeSliderRight_value.Text }, sent.Skip(10).Take(3)));
+        // Presses a handle at x, steps 10 right, then moves far by `far` and lets go; returns the
+        // clutch-point switch and the two values the P1000 is sent on the release.
+        string[] Drag(int x, int far)
+        {
+            File.WriteAllText(log, "");
+            ShellTests.RealClick(TestApp.Ui(() => card.m_RangeSlider), x, 7, "mousedown 1 sleep 0.3 mousemove_relative 10 0 sleep 0.3 mousemove_relative -- " + far + " 0 sleep 0.3 mouseup 1");
+            Assert.True(TestApp.Wait(() => Log().Contains("p1000 set 241 48 3 ")));
+            return Log().Split('\n').Last(line => line.Contains("p1000 set 241 48 3 ")).Split(' ').Skip(10).Take(3).ToArray();
+        }
+        // The left handle: far past the right one (at 20), which the gap check refuses.
+        string[] sent = Drag(11, 200);
+        TestApp.Ui(() => Assert.Equal(new[] { "1", card.RangeSliderLeft_value.Text, "20" }, sent));
+        // The right handle (its arrow centred at 64): far past the left one.
+        sent = Drag(64, -200);
+        TestApp.Ui(() => Assert.Equal(new[] { "1", card.RangeSliderLeft_value.Text, card.RangeSliderRight_value.Text }, sent));
         TestApp.Ui(() => Assert.NotEqual("20", card.RangeSliderRight_value.Text));
         TestApp.Ui(() => { TestApp.Press(Tab(0)); center_form.dockA.Home(null, null); });
     }
